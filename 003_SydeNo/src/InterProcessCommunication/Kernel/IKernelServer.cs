@@ -1,0 +1,14 @@
+using SydeNo.Helpers;
+using SydeNo.Models;
+
+namespace SydeNo.InterProcessCommunication.Kernel
+{
+    /// <summary>
+    /// Server side of the calculation process; Start begins serving.
+    /// </summary>
+    public interface IKernelServer
+    {
+        void Start();
+    }
+
+}

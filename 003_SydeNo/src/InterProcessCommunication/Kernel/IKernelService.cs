@@ -1,0 +1,22 @@
+using System.Net.Sockets;
+using SydeNo.Helpers;
+
+namespace SydeNo.InterProcessCommunication.Kernel
+{
+    /// <summary>
+    /// Handles one connected socket; exposes its port, protocol versions and sends progress as a
+    /// percentage.
+    /// </summary>
+    public interface IKernelService
+    {
+        void HandleCommunication(Socket socket);
+
+        int PortNumber { get; }
+
+        int OutputProtocolVersion { get; }
+
+        int InputProtocolVersion { get; }
+
+        void SendAdvancement(double percentage);
+    }
+}

@@ -1,0 +1,13 @@
+using SydeNo.InterProcessCommunication.Kernel;
+using SydeNo.Models;
+
+namespace SydeNo.InterProcessCommunication.UserInterface
+{
+    /// <summary>
+    /// Launches a calculation through the numbered service, handled by the given caller service.
+    /// </summary>
+    public interface IKernelCaller
+    {
+        void StartCalculation(int serviceNumber, IKernelCallerService service);
+    }
+}

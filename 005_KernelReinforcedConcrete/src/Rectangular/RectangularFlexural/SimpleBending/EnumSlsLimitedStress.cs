@@ -1,0 +1,15 @@
+using ScageBusinessLibrary.Wall;
+using ScageBusinessLibrary.KernelInputs;
+using KernelReinforcedConcrete.Rectangular.SlsRectangularFlexural;
+using ScageBusinessLibrary.Materials;
+
+namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.SimpleBending;
+
+/// <summary>
+/// Names the material whose SLS stress limit governs.
+/// </summary>
+public enum EnumSlsLimitedStress
+{
+    ConcreteLimitedStress,
+    SteelLimitedStress
+}

@@ -1,0 +1,15 @@
+using ScageBusinessLibrary.Wall;
+using KernelReinforcedConcrete.Rectangular.RectangularFlexural.SimpleBending;
+using KernelReinforcedConcrete.Rectangular.SlsRectangularFlexural;
+using ScageBusinessLibrary.Materials;
+
+namespace KernelReinforcedConcrete.Shared;
+
+/// <summary>
+/// Chooses incremental or dichotomous search.
+/// </summary>
+public enum EnumResearchType
+{
+    Incremental,
+    Dichotomous
+}

@@ -1,0 +1,10 @@
+namespace KernelReinforcedConcrete.Shared;
+
+/// <summary>
+/// Traction means tension.
+/// </summary>
+public enum EnumStressStatus
+{
+    Compression,
+    Traction
+}

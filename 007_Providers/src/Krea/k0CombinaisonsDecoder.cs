@@ -1,0 +1,971 @@
+#region
+
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Ionic.Zip;
+using KReaBusinessLibrary;
+using KReaBusinessLibrary.Actions;
+using KReaBusinessLibrary.CasDeCharges;
+using KReaBusinessLibrary.DonneesInitiales.ProjectOptions;
+using KReaBusinessLibrary.Resultats;
+using KReaBusinessLibrary.Serialization;
+using Providers.Krea;
+
+#endregion
+
+namespace Providers.Krea;
+
+internal class k0CombinaisonsDecoder
+{
+    private Project project;
+
+    private string fileToload;
+
+    private K0Decoder k0decoder;
+
+    private bool estBinaire;
+
+    public static k0CombinaisonsDecoder GetNewInstance(Project projet, string fileToload, K0Decoder k0decoder)
+    {
+        return new k0CombinaisonsDecoder(projet, fileToload, k0decoder);
+    }
+
+    private k0CombinaisonsDecoder(Project projet, string fileToload, K0Decoder k0decoder)
+    {
+        project = projet;
+        this.fileToload = fileToload;
+        this.k0decoder = k0decoder;
+    }
+
+    public ResultatsCombinaisons GetResultatsCombinaisonsForPhase(Phase phase)
+    {
+        ResultatsCombinaisons resultatsCombinaisons = new ResultatsCombinaisons();
+        resultatsCombinaisons.resultatEcran1 = new ResultatsCombinaisonsEcran();
+        if (project.ProjectOptions.CombinaisonsDeCharges.IsEnabled)
+        {
+            TableauCombinaisons combinaisonsDeCharges = project.ProjectOptions.CombinaisonsDeCharges;
+            // One combination phase number is collected per requested combination; the order of
+            // this list fixes the index of each combination in every result list filled
+            // afterwards.
+            List<Combinaison> combinaisonsDemandeesForPhase = combinaisonsDeCharges.GetCombinaisonsDemandeesForPhase(phase.NumeroPhase);
+            List<int> list = new List<int>();
+            foreach (Combinaison item in combinaisonsDemandeesForPhase)
+            {
+                list.Add(combinaisonsDeCharges.GetNumeroPhaseCombinaison(phase.NumeroPhase, item));
+            }
+            ChargeResultatsCombinaisons(resultatsCombinaisons, phase, list);
+            // The envelope is only computed for the all-combinations request; the
+            // single-combination method below returns raw results without one.
+            resultatsCombinaisons.CalculeEnveloppe();
+        }
+        return resultatsCombinaisons;
+    }
+
+    /// <summary>
+    /// Loads one combination only, and does so even when combinations are disabled in the project
+    /// options. resultatEcran1 is not created here, so it must already be set up by
+    /// ResultatsCombinaisons itself.
+    /// </summary>
+    public ResultatsCombinaisons GetResultatsCombinaisonForPhase(Phase phase, Combinaison combinaison)
+    {
+        ResultatsCombinaisons resultatsCombinaisons = new ResultatsCombinaisons();
+        TableauCombinaisons combinaisonsDeCharges = project.ProjectOptions.CombinaisonsDeCharges;
+        List<int> list = new List<int>();
+        list.Add(combinaisonsDeCharges.GetNumeroPhaseCombinaison(phase.NumeroPhase, combinaison));
+        ChargeResultatsCombinaisons(resultatsCombinaisons, phase, list);
+        return resultatsCombinaisons;
+    }
+
+    private void ChargeResultatsCombinaisons(ResultatsCombinaisons result, Phase phaseMere, List<int> listePhasesCombinaisons)
+    {
+        using ZipFile zip = ZipFile.Read(project.GetResultFilePath());
+        // Serviceability results must load first: the ultimate-limit readers take coteButee from
+        // the ResultatsELS entries, and the log reader indexes ResultatsELS by combination
+        // position.
+        ChargeResultatsCombinaisonsELS(zip, result, listePhasesCombinaisons);
+        if (project.ProjectOptions.EffectuerVerificationsELU)
+        {
+            ChargeResultatsCombinaisonsELU(zip, result, phaseMere, listePhasesCombinaisons);
+        }
+        // Runs last because it writes iteration counts into entries created by the ELS and ELU
+        // loaders; with ELU checks off, a row whose first value is not 1 would index an empty
+        // ResultatsELU list.
+        ChargeResultatsLogInfos(zip, result, listePhasesCombinaisons);
+    }
+
+    private void ChargeResultatsCombinaisonsELS(ZipFile zip1, ResultatsCombinaisons result, List<int> listePhasesCombinaisons)
+    {
+        ChargeResultatsCombinaisonsTableauxELS(zip1, result, listePhasesCombinaisons);
+        ChargeResultatsCombinaisonsSyntheseELS(zip1, result, listePhasesCombinaisons);
+        ChargeResultatsCombinaisonsAncragesELS(zip1, result, listePhasesCombinaisons);
+        // Min and max are computed only after tables, synthesis and anchor forces have all been
+        // loaded, because they draw on all three.
+        foreach (ResultatsELS item in result.resultatEcran1.ResultatsELS)
+        {
+            item.CalculeMinMax();
+        }
+        if (project.ProjectOptions.TypeProjet == EnumTypeProjet.PCBorde)
+        {
+            foreach (ResultatsELS item2 in result.resultatEcran2.ResultatsELS)
+            {
+                item2.CalculeMinMax();
+            }
+        }
+    }
+
+    private void ChargeResultatsLogInfos(ZipFile zip1, ResultatsCombinaisons resultComb, List<int> listePhasesCombinaisons)
+    {
+        ZipEntry zipEntry = zip1.FindFirst((ZipEntry item) => item.FileName == "file.info");
+        using MemoryStream memoryStream = new MemoryStream();
+        zipEntry.Extract(memoryStream);
+        memoryStream.Position = 0L;
+        using StreamReader streamReader = new StreamReader(memoryStream, Encoding.GetEncoding("Windows-1252"));
+        // Holds the position in listePhasesCombinaisons of the current row's phase, so results for
+        // combination k always land at index k.
+        int num = -1;
+        while (!streamReader.EndOfStream)
+        {
+            double[] nextArrayFromStreamReader = k0Tools.getNextArrayFromStreamReader(streamReader);
+            if (nextArrayFromStreamReader.Length == 0)
+            {
+                continue;
+            }
+            int num2 = (int)nextArrayFromStreamReader[0];
+            int num3 = (int)nextArrayFromStreamReader[1];
+            int num4 = (int)nextArrayFromStreamReader[2];
+            if (!listePhasesCombinaisons.Contains(num3))
+            {
+                continue;
+            }
+            num = listePhasesCombinaisons.IndexOf(num3);
+            // Kind 1 rows carry the serviceability iteration count directly; every other kind
+            // keeps the largest count seen so far on both ELS and ELU. For example, rows with 12
+            // then 30 leave 30 in both lists.
+            if (num2 == 1)
+            {
+                resultComb.resultatEcran1.ResultatsELS[num].NbIterations = num4;
+                // Convergence means the count stayed strictly below the per-phase iteration limit;
+                // reaching the limit counts as not converged.
+                resultComb.resultatEcran1.ResultatsELS[num].AConverge = num4 < project.ProjectOptions.NbIterationParPhase.Value;
+            }
+            else
+            {
+                if (resultComb.resultatEcran1.ResultatsELU[num].NbIterations < num4)
+                {
+                    resultComb.resultatEcran1.ResultatsELU[num].NbIterations = num4;
+                }
+                if (resultComb.resultatEcran1.ResultatsELS[num].NbIterations < num4)
+                {
+                    resultComb.resultatEcran1.ResultatsELS[num].NbIterations = num4;
+                }
+                resultComb.resultatEcran1.ResultatsELS[num].AConverge = resultComb.resultatEcran1.ResultatsELS[num].NbIterations < project.ProjectOptions.NbIterationParPhase.Value;
+                resultComb.resultatEcran1.ResultatsELU[num].AConverge = resultComb.resultatEcran1.ResultatsELU[num].NbIterations < project.ProjectOptions.NbIterationParPhase.Value;
+            }
+            if (project.ProjectOptions.TypeProjet != EnumTypeProjet.PCBorde)
+            {
+                continue;
+            }
+            // A second wall shares the first wall's iteration counts and convergence flags, since
+            // the log only describes wall 1.
+            resultComb.resultatEcran2.ResultatsELS[num].NbIterations = resultComb.resultatEcran1.ResultatsELS[num].NbIterations;
+            resultComb.resultatEcran2.ResultatsELS[num].AConverge = resultComb.resultatEcran1.ResultatsELS[num].AConverge;
+            if (project.ProjectOptions.EffectuerVerificationsELU)
+            {
+                resultComb.resultatEcran2.ResultatsELU[num].NbIterations = resultComb.resultatEcran1.ResultatsELU[num].NbIterations;
+                resultComb.resultatEcran2.ResultatsELU[num].AConverge = resultComb.resultatEcran1.ResultatsELU[num].AConverge;
+            }
+        }
+    }
+
+    private void ChargeResultatsCombinaisonsELU(ZipFile zip1, ResultatsCombinaisons result, Phase phase, List<int> listePhasesCombinaisons)
+    {
+        for (int i = 0; i < listePhasesCombinaisons.Count; i++)
+        {
+            // Result objects are created up front, one per combination and wall, so the synthesis
+            // readers can fill them by position. A cantilever phase gets the MEL type, otherwise
+            // MISS, and the later casts depend on this choice.
+            if (project.DonneesProjet1.Phasage.Phases[phase.NumeroPhase].EcranConsole)
+            {
+                result.resultatEcran1.ResultatsELU.Add(new ResultatsELUMEL());
+            }
+            else
+            {
+                result.resultatEcran1.ResultatsELU.Add(new ResultatsELUMISS());
+            }
+            if (project.ProjectOptions.TypeProjet == EnumTypeProjet.PCBorde)
+            {
+                if (project.DonneesProjet2.Phasage.Phases[phase.NumeroPhase].EcranConsole)
+                {
+                    result.resultatEcran2.ResultatsELU.Add(new ResultatsELUMEL());
+                }
+                else
+                {
+                    result.resultatEcran2.ResultatsELU.Add(new ResultatsELUMISS());
+                }
+            }
+        }
+        // The synthesis files are read before the tables because the binary table reader checks
+        // VerifDefButMEL.MethodeDReussie, which the MEL synthesis fills.
+        ChargeResultatsCombinaisonsSyntheseELU(zip1, result, listePhasesCombinaisons, phase);
+        ChargeResultatsCombinaisonsTableauxELU(zip1, result, listePhasesCombinaisons, phase);
+        ChargeResultatsCombinaisonsTableauxCaractELU(zip1, result, listePhasesCombinaisons, phase);
+        ChargeResultatsCombinaisonsSyntheseCaractELU(zip1, result, listePhasesCombinaisons, phase);
+        // Anchor forces and the Kranz check exist only for anchored walls; the Kranz reader casts
+        // to ResultatsELUMISS, so it relies on the phase not being a cantilever.
+        if (phase.EcranAncre)
+        {
+            ChargeResultatsCombinaisonsAncragesELU(zip1, result, listePhasesCombinaisons);
+            ChargeResultatsCombinaisonsELUKRZ(zip1, result, listePhasesCombinaisons);
+        }
+        foreach (ResultatsELU item in result.resultatEcran1.ResultatsELU)
+        {
+            item.CalculeMinMax();
+            item.UpdateMinMaxValeurCalcul();
+        }
+        if (project.ProjectOptions.TypeProjet == EnumTypeProjet.PCBorde)
+        {
+            foreach (ResultatsELU item2 in result.resultatEcran2.ResultatsELU)
+            {
+                item2.CalculeMinMax();
+                item2.UpdateMinMaxValeurCalcul();
+            }
+        }
+    }
+
+    private void ChargeResultatsCombinaisonsTableauxELU(ZipFile zip1, ResultatsCombinaisons result, List<int> listePhasesCombinaisons, Phase phaseMere)
+    {
+        if (estBinaire)
+        {
+            bool isDouble = project.ProjectOptions.TypeProjet == EnumTypeProjet.PCBorde;
+            int num = -1;
+            foreach (int listePhasesCombinaison in listePhasesCombinaisons)
+            {
+                num++;
+                ChargeResultatsELUPhase(zip1, result.resultatEcran1.ResultatsELU[num], phaseMere, listePhasesCombinaison, 1, isDouble);
+                if (isDouble)
+                {
+                    ChargeResultatsELUPhase(zip1, result.resultatEcran2.ResultatsELU[num], phaseMere, listePhasesCombinaison, 2, isDouble);
+                }
+            }
+            return;
+        }
+        string fileok;
+        // For text files, the table file depends on the wall type: a cantilever uses file.ok072
+        // when computed by K0 and file.ok082 otherwise, and any other wall uses file.ok062.
+        if (phaseMere.EcranConsole)
+        {
+            if (phaseMere.GetActionMEL().CalculMEL == ActionCoefficientMEL.EnumCalculMEL.CalculParK0)
+            {
+                fileok = "file.ok072";
+            }
+            else
+            {
+                fileok = "file.ok082";
+            }
+        }
+        else
+        {
+            fileok = "file.ok062";
+        }
+        ZipEntry zipEntry = zip1.FindFirst((ZipEntry item) => item.FileName == fileok);
+        using MemoryStream memoryStream = new MemoryStream();
+        zipEntry.Extract(memoryStream);
+        memoryStream.Position = 0L;
+        using StreamReader streamReader = new StreamReader(memoryStream, Encoding.GetEncoding("Windows-1252"));
+        int num2 = 0;
+        int num3 = -1;
+        int num4 = 0;
+        while (!streamReader.EndOfStream)
+        {
+            double[] nextArrayFromStreamReader = k0Tools.getNextArrayFromStreamReader(streamReader);
+            // Rows with two values or fewer are headers or blank lines and are skipped.
+            if (nextArrayFromStreamReader.Count() <= 2)
+            {
+                continue;
+            }
+            int num5 = Convert.ToInt32(nextArrayFromStreamReader[0]);
+            int num6 = Convert.ToInt32(nextArrayFromStreamReader[1]);
+            if (!listePhasesCombinaisons.Contains(num5))
+            {
+                continue;
+            }
+            List<ResultatsELU> list = ((num6 == 1) ? result.resultatEcran1.ResultatsELU : result.resultatEcran2.ResultatsELU);
+            // Text mode adds new result objects to the lists already filled in
+            // ChargeResultatsCombinaisonsELU, so num3 points at the newly appended entries rather
+            // than at the first ones.
+            if (num5 != num2 || (num4 != num6 && num6 == 2))
+            {
+                num2 = num5;
+                if (phaseMere.EcranConsole)
+                {
+                    list.Add(new ResultatsELUMEL());
+                }
+                else
+                {
+                    list.Add(new ResultatsELUMISS());
+                }
+                num3 = list.Count - 1;
+                num4 = num6;
+            }
+            if (phaseMere.EcranConsole)
+            {
+                list[num3].LignesResultats.Add(k0Tools.Getok0782LineToResultat(nextArrayFromStreamReader));
+            }
+            else
+            {
+                list[num3].LignesResultats.Add(k0Tools.Getok062LineToResultat(nextArrayFromStreamReader));
+            }
+        }
+    }
+
+    private void ChargeResultatsELUPhase(ZipFile zip1, ResultatsELU resultats, Phase phaseMere, int numPhase, int numEcran, bool isDouble)
+    {
+        Phase phase = ((numEcran == 1) ? project.DonneesProjet1.Phasage.Phases[phaseMere.NumeroPhase] : project.DonneesProjet2.Phasage.Phases[phaseMere.NumeroPhase]);
+        bool isBoM = false;
+        if (phase.EcranConsole)
+        {
+            ActionCoefficientMEL actionMEL = phase.GetActionMEL();
+            ResultatsELUMEL resultatsELUMEL = (ResultatsELUMEL)resultats;
+            // The mobilisable-mode layout is used only when the MEL verification succeeded with
+            // method D, a flag set by the synthesis reader that runs before this.
+            isBoM = actionMEL != null && actionMEL.CalculMEL == ActionCoefficientMEL.EnumCalculMEL.Mobilisable && resultatsELUMEL.VerifDefButMEL.MethodeDReussie;
+        }
+        k0Tools.ChargeBinaryResultatsELUPhase(zip1, numPhase, numEcran, resultats, phase.EcranConsole, isBoM, isDouble);
+    }
+
+    private void ChargeResultatsCombinaisonsTableauxCaractELU(ZipFile zip1, ResultatsCombinaisons result, List<int> listePhasesCombinaisons, Phase phase)
+    {
+        ZipEntry zipEntry = zip1.FindFirst((ZipEntry item) => item.FileName == "file.ok021");
+        using MemoryStream memoryStream = new MemoryStream();
+        int num = 0;
+        int num2 = -1;
+        zipEntry.Extract(memoryStream);
+        memoryStream.Position = 0L;
+        if (estBinaire)
+        {
+            using BinaryReader binaryReader = new BinaryReader(memoryStream);
+            // Skips the 4-byte file header, plus 4 more bytes when there are two walls.
+            binaryReader.BaseStream.Seek(4L, SeekOrigin.Begin);
+            if (project.ProjectOptions.TypeProjet == EnumTypeProjet.PCBorde)
+            {
+                binaryReader.BaseStream.Seek(4L, SeekOrigin.Current);
+            }
+            while (binaryReader.BaseStream.Position < binaryReader.BaseStream.Length)
+            {
+                int num3 = binaryReader.ReadInt16();
+                int num4 = binaryReader.ReadInt16();
+                int num5 = binaryReader.ReadInt16();
+                int num6 = binaryReader.ReadInt16();
+                if (listePhasesCombinaisons.Contains(num3))
+                {
+                    // The result index moves forward only when the phase number changes, so this
+                    // depends on the file listing phases in the same order as
+                    // listePhasesCombinaisons.
+                    if (num3 != num)
+                    {
+                        num2++;
+                        num = num3;
+                    }
+                    if (!((num4 == 1) ? project.DonneesProjet1.Phasage.Phases[phase.NumeroPhase].EcranConsole : project.DonneesProjet2.Phasage.Phases[phase.NumeroPhase].EcranConsole))
+                    {
+                        // Each wall side (column 3) has two rows (column 4), stored in pairs: for
+                        // example side 2, row 1 gives index (2-1)*2 + (1-1) = 2.
+                        int num7 = (num5 - 1) * 2 + (num6 - 1);
+                        LigneResultatsELU ligneResultatsELU = ((num4 == 1) ? result.resultatEcran1.ResultatsELU[num2] : result.resultatEcran2.ResultatsELU[num2]).LignesResultats[num7];
+                        k0Tools.ReadBinaryLineToResultat(binaryReader, ligneResultatsELU, -1L);
+                    }
+                    else
+                    {
+                        // Records for cantilever walls are not used here, but their fixed 316-byte
+                        // body is skipped to stay aligned with the next record.
+                        binaryReader.BaseStream.Seek(316L, SeekOrigin.Current);
+                    }
+                }
+                else
+                {
+                    // 316 bytes is the size of one record body after the four 16-bit keys;
+                    // skipping it keeps the reader aligned on the next record.
+                    binaryReader.BaseStream.Seek(316L, SeekOrigin.Current);
+                }
+            }
+            return;
+        }
+        using StreamReader streamReader = new StreamReader(memoryStream, Encoding.GetEncoding("Windows-1252"));
+        while (!streamReader.EndOfStream)
+        {
+            double[] nextArrayFromStreamReader = k0Tools.getNextArrayFromStreamReader(streamReader);
+            int num8 = Convert.ToInt32(nextArrayFromStreamReader[0]);
+            int num9 = Convert.ToInt32(nextArrayFromStreamReader[1]);
+            if (!listePhasesCombinaisons.Contains(num8))
+            {
+                continue;
+            }
+            if (num8 != num)
+            {
+                num2++;
+                num = num8;
+            }
+            if (!phase.EcranConsole)
+            {
+                int num10 = Convert.ToInt32(nextArrayFromStreamReader[2] - 1.0) * 2 + Convert.ToInt32(nextArrayFromStreamReader[3] - 1.0);
+                LigneResultatsELU ligneResultatsELU2 = ((num9 == 1) ? result.resultatEcran1.ResultatsELU[num2] : result.resultatEcran2.ResultatsELU[num2]).LignesResultats[num10];
+                k0Tools.Setok021LineToResultat(nextArrayFromStreamReader, ligneResultatsELU2);
+            }
+        }
+    }
+
+    private void ChargeResultatsCombinaisonsSyntheseCaractELU(ZipFile zip1, ResultatsCombinaisons result, List<int> listePhasesCombinaisons, Phase phase)
+    {
+        int num = 0;
+        ResultatsELU resultatsELU;
+        int num2 = -1;
+        ZipEntry zipEntry = zip1.FindFirst((ZipEntry item) => item.FileName == "file.ok023");
+        using MemoryStream memoryStream = new MemoryStream();
+        zipEntry.Extract(memoryStream);
+        memoryStream.Position = 0L;
+        if (estBinaire)
+        {
+            using (BinaryReader binaryReader = new BinaryReader(memoryStream))
+            {
+                _ = project.DonneesProjet1.Phasage.Phases.Count;
+                while (binaryReader.BaseStream.Position < binaryReader.BaseStream.Length)
+                {
+                    int num3 = binaryReader.ReadInt16();
+                    int num4 = binaryReader.ReadInt16();
+                    if (!listePhasesCombinaisons.Contains(num3))
+                    {
+                        // Skips the six 8-byte doubles of a record that belongs to another
+                        // combination.
+                        binaryReader.BaseStream.Seek(48L, SeekOrigin.Current);
+                        continue;
+                    }
+                    List<ResultatsELU> list = ((num4 == 1) ? result.resultatEcran1.ResultatsELU : result.resultatEcran2.ResultatsELU);
+                    if (num3 != num)
+                    {
+                        num2++;
+                        num = num3;
+                    }
+                    resultatsELU = list[num2];
+                    // Each value is rounded to 2 decimals, and the order of these six reads
+                    // matches the layout of the record on disk.
+                    resultatsELU.ValeurCaracteristiqueResultanteButeeMobiliseeGauche.Value = Math.Round(binaryReader.ReadDouble(), 2);
+                    resultatsELU.ValeurCaracteristiqueResultanteButeeMobiliseeDroite.Value = Math.Round(binaryReader.ReadDouble(), 2);
+                    resultatsELU.ValeurCaracteristiqueResultanteButeeMobilisableGauche.Value = Math.Round(binaryReader.ReadDouble(), 2);
+                    resultatsELU.ValeurCaracteristiqueResultanteButeeMobilisableDroite.Value = Math.Round(binaryReader.ReadDouble(), 2);
+                    resultatsELU.RapportButeesCaracteristiquesGauche.Value = Math.Round(binaryReader.ReadDouble(), 2);
+                    resultatsELU.RapportButeesCaracteristiquesDroite.Value = Math.Round(binaryReader.ReadDouble(), 2);
+                    resultatsELU.ActualiseCoteButee(phase);
+                }
+                return;
+            }
+        }
+        using StreamReader streamReader = new StreamReader(memoryStream, Encoding.GetEncoding("Windows-1252"));
+        _ = project.DonneesProjet1.Phasage.Phases.Count;
+        while (!streamReader.EndOfStream)
+        {
+            double[] nextArrayFromStreamReader = k0Tools.getNextArrayFromStreamReader(streamReader);
+            int num5 = (int)nextArrayFromStreamReader[0];
+            if (listePhasesCombinaisons.Contains(num5))
+            {
+                List<ResultatsELU> list2 = (((int)nextArrayFromStreamReader[1] == 1) ? result.resultatEcran1.ResultatsELU : result.resultatEcran2.ResultatsELU);
+                if (num5 != num)
+                {
+                    num2++;
+                    num = num5;
+                }
+                resultatsELU = list2[num2];
+                k0Tools.Setok023LineToResultat(nextArrayFromStreamReader, resultatsELU);
+            }
+        }
+    }
+
+    private void ChargeResultatsCombinaisonsELUKRZ(ZipFile zip1, ResultatsCombinaisons result, List<int> listePhasesCombinaisons)
+    {
+        int num = 0;
+        int num2 = -1;
+        ZipEntry zipEntry = zip1.FindFirst((ZipEntry item) => item.FileName == "file.okz01");
+        using MemoryStream memoryStream = new MemoryStream();
+        zipEntry.Extract(memoryStream);
+        memoryStream.Position = 0L;
+        if (estBinaire)
+        {
+            using BinaryReader binaryReader = new BinaryReader(memoryStream);
+            while (binaryReader.BaseStream.Position < binaryReader.BaseStream.Length)
+            {
+                int num3 = binaryReader.ReadInt16();
+                int num4 = binaryReader.ReadInt16();
+                int value = binaryReader.ReadInt16();
+                int num5 = binaryReader.ReadInt16();
+                // The fourth key gives the number of Kranz lines that follow; records with zero
+                // lines carry no body.
+                if (listePhasesCombinaisons.Contains(num3) && num5 > 0)
+                {
+                    if (num3 != num)
+                    {
+                        num2++;
+                        num = num3;
+                    }
+                    ResultatsELUMISS resultatsELUMISS = (ResultatsELUMISS)((num4 == 1) ? result.resultatEcran1.ResultatsELU : result.resultatEcran2.ResultatsELU)[num2];
+                    if (resultatsELUMISS.VerifBilanKranz.LignesVerifBilanKranz == null)
+                    {
+                        resultatsELUMISS.VerifBilanKranz.LignesVerifBilanKranz = new List<LigneVerifBilanKranz>();
+                    }
+                    resultatsELUMISS.VerifBilanKranz.coteMassif = ((value == 1) ? KReaAction.EnumCoteParoi.CoteGauche : KReaAction.EnumCoteParoi.CoteDroit);
+                    for (int i = 0; i < num5; i++)
+                    {
+                        // Each Kranz line repeats its three 16-bit keys; they are read again only
+                        // to move past them.
+                        num3 = binaryReader.ReadInt16();
+                        num4 = binaryReader.ReadInt16();
+                        value = binaryReader.ReadInt16();
+                        LigneVerifBilanKranz ligneVerifBilanKranz = new LigneVerifBilanKranz();
+                        k0Tools.ReadBinaryLineELUKRZ(binaryReader, ligneVerifBilanKranz, -1L);
+                        resultatsELUMISS.VerifBilanKranz.LignesVerifBilanKranz.Add(ligneVerifBilanKranz);
+                    }
+                }
+                else if (num5 > 0)
+                {
+                    // Each Kranz line takes 148 bytes, so an unused record with n lines is skipped
+                    // by 148*n bytes.
+                    binaryReader.BaseStream.Seek(148 * num5, SeekOrigin.Current);
+                }
+            }
+            return;
+        }
+        using StreamReader streamReader = new StreamReader(memoryStream, Encoding.GetEncoding("Windows-1252"));
+        while (!streamReader.EndOfStream)
+        {
+            double[] nextArrayFromStreamReader = k0Tools.getNextArrayFromStreamReader(streamReader);
+            // Rows with fewer than 22 values are not Kranz lines and are skipped.
+            if (nextArrayFromStreamReader.Count() < 22)
+            {
+                continue;
+            }
+            int num6 = (int)nextArrayFromStreamReader[0];
+            if (listePhasesCombinaisons.Contains(num6))
+            {
+                if (num6 != num)
+                {
+                    num2++;
+                    num = num6;
+                }
+                ResultatsELUMISS resultatsELUMISS2 = (ResultatsELUMISS)(((int)nextArrayFromStreamReader[1] == 1) ? result.resultatEcran1.ResultatsELU : result.resultatEcran2.ResultatsELU)[num2];
+                if (resultatsELUMISS2.VerifBilanKranz.LignesVerifBilanKranz == null)
+                {
+                    resultatsELUMISS2.VerifBilanKranz.LignesVerifBilanKranz = new List<LigneVerifBilanKranz>();
+                }
+                resultatsELUMISS2.VerifBilanKranz.coteMassif = ((nextArrayFromStreamReader[2] == 1.0) ? KReaAction.EnumCoteParoi.CoteGauche : KReaAction.EnumCoteParoi.CoteDroit);
+                LigneVerifBilanKranz ligneVerifBilanKranz2 = new LigneVerifBilanKranz();
+                k0Tools.ChargeResultatsELUKRZ(ligneVerifBilanKranz2, nextArrayFromStreamReader);
+                resultatsELUMISS2.VerifBilanKranz.LignesVerifBilanKranz.Add(ligneVerifBilanKranz2);
+            }
+        }
+    }
+
+    private void ChargeResultatsCombinaisonsAncragesELU(ZipFile zip1, ResultatsCombinaisons result, List<int> listePhasesCombinaisons)
+    {
+        ZipEntry zipEntry = zip1.FindFirst((ZipEntry item) => item.FileName == "file.ok065");
+        using MemoryStream memoryStream = new MemoryStream();
+        zipEntry.Extract(memoryStream);
+        memoryStream.Position = 0L;
+        if (estBinaire)
+        {
+            int num = -1;
+            using BinaryReader binaryReader = new BinaryReader(memoryStream);
+            foreach (int listePhasesCombinaison in listePhasesCombinaisons)
+            {
+                num++;
+                SerializableDictionary<KReaAction, ResultatsEffortsAncrage> resultatsEffortsAncrages = result.resultatEcran1.ResultatsELU[num].ResultatsEffortsAncrages;
+                // A single-wall project has no second dictionary; the shared reader receives null
+                // for wall 2.
+                SerializableDictionary<KReaAction, ResultatsEffortsAncrage> resultatsEffortsAncrages2 = ((project.ProjectOptions.TypeProjet == EnumTypeProjet.PCSeul) ? null : result.resultatEcran2.ResultatsELU[num].ResultatsEffortsAncrages);
+                k0Tools.ReadBinaryPhaseok1525(binaryReader, project, resultatsEffortsAncrages, resultatsEffortsAncrages2, listePhasesCombinaison);
+            }
+            return;
+        }
+        using StreamReader streamReader = new StreamReader(memoryStream, Encoding.GetEncoding("Windows-1252"));
+        int num2 = 0;
+        int num3 = -1;
+        k0ListAncrageProjet listeAncrages = new k0ListAncrageProjet(project);
+        while (!streamReader.EndOfStream)
+        {
+            double[] nextArrayFromStreamReader = k0Tools.getNextArrayFromStreamReader(streamReader);
+            int num4 = Convert.ToInt32(nextArrayFromStreamReader[0]);
+            if (!listePhasesCombinaisons.Contains(num4))
+            {
+                continue;
+            }
+            if (num4 != num2)
+            {
+                num3++;
+                num2 = num4;
+            }
+            int num5 = Convert.ToInt32(nextArrayFromStreamReader[1]);
+            Tuple<KReaAction, ResultatsEffortsAncrage> resultatAncrageFromok015Line = k0Tools.GetResultatAncrageFromok015Line(nextArrayFromStreamReader, listeAncrages);
+            // Kind 4 anchors are added to both walls, because they connect the two of them.
+            if (num5 == 4)
+            {
+                result.resultatEcran1.ResultatsELU[num3].ResultatsEffortsAncrages.Add(resultatAncrageFromok015Line.Item1, resultatAncrageFromok015Line.Item2);
+                // With a single wall resultatEcran2 is not used by the loaders, so this line
+                // depends on kind 4 appearing only in two-wall projects.
+                result.resultatEcran2.ResultatsELU[num3].ResultatsEffortsAncrages.Add(resultatAncrageFromok015Line.Item1, resultatAncrageFromok015Line.Item2);
+            }
+            else
+            {
+                ((resultatAncrageFromok015Line.Item1.ParentPhase.ParentPhasage.ParentDonneesProjet.Equals(project.DonneesProjet1) ? 1 : 2) == 1 ? result.resultatEcran1.ResultatsELU : result.resultatEcran2.ResultatsELU)[num3].ResultatsEffortsAncrages.Add(resultatAncrageFromok015Line.Item1, resultatAncrageFromok015Line.Item2);
+            }
+        }
+    }
+
+    private void ChargeResultatsCombinaisonsSyntheseELU(ZipFile zip1, ResultatsCombinaisons result, List<int> listePhasesCombinaisons, Phase phaseMere)
+    {
+        // All three synthesis files are read no matter what wall type the phase has. In binary
+        // mode each call reads a block per combination, so none of them can be skipped.
+        ChargeResultatsCombinaisonsSyntheseELUMISS(zip1, result, listePhasesCombinaisons, phaseMere);
+        ChargeResultatsCombinaisonsSyntheseELUMELD(zip1, result, listePhasesCombinaisons, phaseMere);
+        ChargeResultatsCombinaisonsSyntheseELUMELF(zip1, result, listePhasesCombinaisons, phaseMere);
+    }
+
+    private void ChargeResultatsCombinaisonsSyntheseELUMISS(ZipFile zip1, ResultatsCombinaisons result, List<int> listePhasesCombinaisons, Phase phaseMere)
+    {
+        int num = 0;
+        ResultatsELU resultatsELU;
+        int num2 = -1;
+        ZipEntry zipEntry = zip1.FindFirst((ZipEntry item) => item.FileName == "file.ok061");
+        using MemoryStream memoryStream = new MemoryStream();
+        zipEntry.Extract(memoryStream);
+        memoryStream.Position = 0L;
+        if (estBinaire)
+        {
+            using (BinaryReader binaryReader = new BinaryReader(memoryStream))
+            {
+                foreach (int i in listePhasesCombinaisons)
+                {
+                    num2++;
+                    resultatsELU = result.resultatEcran1.ResultatsELU[num2];
+                    KReaAction.EnumCoteParoi coteParoi = result.resultatEcran1.ResultatsELS[num2].coteButee;
+                    Phase phase = project.DonneesProjet1.Phasage.Phases[phaseMere.NumeroPhase];
+                    k0Tools.ChargeResultatsELU_ChargeTableauxok061(binaryReader, phase, resultatsELU, coteParoi, 1, i);
+                    if (project.ProjectOptions.TypeProjet == EnumTypeProjet.PCBorde)
+                    {
+                        phase = project.DonneesProjet2.Phasage.Phases[phaseMere.NumeroPhase];
+                        resultatsELU = result.resultatEcran2.ResultatsELU[num2];
+                        coteParoi = result.resultatEcran2.ResultatsELS[num2].coteButee;
+                        k0Tools.ChargeResultatsELU_ChargeTableauxok061(binaryReader, phase, resultatsELU, coteParoi, 2, i);
+                    }
+                }
+                return;
+            }
+        }
+        using StreamReader streamReader = new StreamReader(memoryStream, Encoding.GetEncoding("Windows-1252"));
+        while (!streamReader.EndOfStream)
+        {
+            double[] nextArrayFromStreamReader = k0Tools.getNextArrayFromStreamReader(streamReader);
+            // Every record in file.ok061 takes two lines, read as one pair even when the
+            // combination is not wanted, so that the lines stay paired.
+            double[] nextArrayFromStreamReader2 = k0Tools.getNextArrayFromStreamReader(streamReader);
+            int num3 = (int)nextArrayFromStreamReader[0];
+            int num4 = (int)nextArrayFromStreamReader[1];
+            if (listePhasesCombinaisons.Contains(num3))
+            {
+                List<ResultatsELU> list = ((num4 == 1) ? result.resultatEcran1.ResultatsELU : result.resultatEcran2.ResultatsELU);
+                if (num3 != num)
+                {
+                    num2++;
+                    num = num3;
+                }
+                k0Tools.Setok061LineToResultat(nextArrayFromStreamReader, nextArrayFromStreamReader2, (ResultatsELUMISS)list[num2]);
+            }
+        }
+    }
+
+    private void ChargeResultatsCombinaisonsSyntheseELUMELD(ZipFile zip1, ResultatsCombinaisons result, List<int> listePhasesCombinaisons, Phase phaseMere)
+    {
+        int num = 0;
+        ResultatsELU resultatsELU;
+        int num2 = -1;
+        ZipEntry zipEntry = zip1.FindFirst((ZipEntry item) => item.FileName == "file.ok081");
+        using MemoryStream memoryStream = new MemoryStream();
+        zipEntry.Extract(memoryStream);
+        memoryStream.Position = 0L;
+        if (estBinaire)
+        {
+            using (BinaryReader binaryReader = new BinaryReader(memoryStream))
+            {
+                foreach (int i in listePhasesCombinaisons)
+                {
+                    num2++;
+                    resultatsELU = result.resultatEcran1.ResultatsELU[num2];
+                    Phase phase = project.DonneesProjet1.Phasage.Phases[phaseMere.NumeroPhase];
+                    k0Tools.ChargeResultatsELU_ChargeTableauxok081(binaryReader, phase, resultatsELU, 1, i);
+                    if (project.ProjectOptions.TypeProjet == EnumTypeProjet.PCBorde)
+                    {
+                        phase = project.DonneesProjet2.Phasage.Phases[phaseMere.NumeroPhase];
+                        resultatsELU = result.resultatEcran2.ResultatsELU[num2];
+                        k0Tools.ChargeResultatsELU_ChargeTableauxok081(binaryReader, phase, resultatsELU, 2, i);
+                    }
+                }
+                return;
+            }
+        }
+        using StreamReader streamReader = new StreamReader(memoryStream, Encoding.GetEncoding("Windows-1252"));
+        while (!streamReader.EndOfStream)
+        {
+            double[] nextArrayFromStreamReader = k0Tools.getNextArrayFromStreamReader(streamReader);
+            double[] nextArrayFromStreamReader2 = k0Tools.getNextArrayFromStreamReader(streamReader);
+            // file.ok081 records span four lines and are always read as a group of four.
+            double[] nextArrayFromStreamReader3 = k0Tools.getNextArrayFromStreamReader(streamReader);
+            double[] nextArrayFromStreamReader4 = k0Tools.getNextArrayFromStreamReader(streamReader);
+            int num3 = (int)nextArrayFromStreamReader[0];
+            int num4 = (int)nextArrayFromStreamReader[1];
+            if (listePhasesCombinaisons.Contains(num3))
+            {
+                List<ResultatsELU> list = ((num4 == 1) ? result.resultatEcran1.ResultatsELU : result.resultatEcran2.ResultatsELU);
+                if (num3 != num)
+                {
+                    num2++;
+                    num = num3;
+                }
+                k0Tools.Setok081LineToResultat(nextArrayFromStreamReader, nextArrayFromStreamReader2, nextArrayFromStreamReader3, nextArrayFromStreamReader4, (ResultatsELUMEL)list[num2]);
+            }
+        }
+    }
+
+    private void ChargeResultatsCombinaisonsSyntheseELUMELF(ZipFile zip1, ResultatsCombinaisons result, List<int> listePhasesCombinaisons, Phase phaseMere)
+    {
+        int num = 0;
+        ResultatsELU resultatsELU;
+        int num2 = -1;
+        ZipEntry zipEntry = zip1.FindFirst((ZipEntry item) => item.FileName == "file.ok071");
+        using MemoryStream memoryStream = new MemoryStream();
+        zipEntry.Extract(memoryStream);
+        memoryStream.Position = 0L;
+        if (estBinaire)
+        {
+            using (BinaryReader binaryReader = new BinaryReader(memoryStream))
+            {
+                foreach (int i in listePhasesCombinaisons)
+                {
+                    num2++;
+                    resultatsELU = result.resultatEcran1.ResultatsELU[num2];
+                    Phase phase = project.DonneesProjet1.Phasage.Phases[phaseMere.NumeroPhase];
+                    k0Tools.ChargeResultatsELU_ChargeTableauxok071(binaryReader, phase, resultatsELU, 1, i);
+                    if (project.ProjectOptions.TypeProjet == EnumTypeProjet.PCBorde)
+                    {
+                        phase = project.DonneesProjet2.Phasage.Phases[phaseMere.NumeroPhase];
+                        resultatsELU = result.resultatEcran2.ResultatsELU[num2];
+                        k0Tools.ChargeResultatsELU_ChargeTableauxok071(binaryReader, phase, resultatsELU, 2, i);
+                    }
+                }
+                return;
+            }
+        }
+        using StreamReader streamReader = new StreamReader(memoryStream, Encoding.GetEncoding("Windows-1252"));
+        while (!streamReader.EndOfStream)
+        {
+            double[] nextArrayFromStreamReader = k0Tools.getNextArrayFromStreamReader(streamReader);
+            double[] nextArrayFromStreamReader2 = k0Tools.getNextArrayFromStreamReader(streamReader);
+            // file.ok071 records also span four lines, consumed together so the grouping stays in
+            // step.
+            double[] nextArrayFromStreamReader3 = k0Tools.getNextArrayFromStreamReader(streamReader);
+            double[] nextArrayFromStreamReader4 = k0Tools.getNextArrayFromStreamReader(streamReader);
+            int num3 = (int)nextArrayFromStreamReader[0];
+            int num4 = (int)nextArrayFromStreamReader[1];
+            if (listePhasesCombinaisons.Contains(num3))
+            {
+                List<ResultatsELU> list = ((num4 == 1) ? result.resultatEcran1.ResultatsELU : result.resultatEcran2.ResultatsELU);
+                if (num3 != num)
+                {
+                    num2++;
+                    num = num3;
+                }
+                k0Tools.Setok071LineToResultat(nextArrayFromStreamReader, nextArrayFromStreamReader2, nextArrayFromStreamReader3, nextArrayFromStreamReader4, (ResultatsELUMEL)list[num2]);
+            }
+        }
+    }
+
+    private void ChargeResultatsCombinaisonsSyntheseELS(ZipFile zip1, ResultatsCombinaisons result, List<int> listePhasesCombinaisons)
+    {
+        ZipEntry zipEntry = zip1.FindFirst((ZipEntry item) => item.FileName == "file.ok013");
+        using MemoryStream memoryStream = new MemoryStream();
+        zipEntry.Extract(memoryStream);
+        memoryStream.Position = 0L;
+        int num = 0;
+        int num2 = -1;
+        if (estBinaire)
+        {
+            using BinaryReader binaryReader = new BinaryReader(memoryStream);
+            bool flag = project.ProjectOptions.TypeProjet == EnumTypeProjet.PCBorde;
+            foreach (int listePhasesCombinaison in listePhasesCombinaisons)
+            {
+                num2++;
+                ResultatsELS resultatsELS = result.resultatEcran1.ResultatsELS[num2];
+                k0Tools.ReadBinaryPhaseok13(binaryReader, resultatsELS, listePhasesCombinaison, 1, flag);
+                if (flag)
+                {
+                    // In binary mode, wall 2 gets new ELS entries here, after the ones already
+                    // added by the table reader, so later loaders that index by combination
+                    // position look only at the earlier entries.
+                    result.resultatEcran2.ResultatsELS.Add(new ResultatsELS());
+                    resultatsELS = result.resultatEcran2.ResultatsELS[result.resultatEcran2.ResultatsELS.Count - 1];
+                    k0Tools.ReadBinaryPhaseok13(binaryReader, resultatsELS, listePhasesCombinaison, 2, flag);
+                }
+            }
+            return;
+        }
+        // Rewinds the stream because the binary probe has already moved it forward.
+        memoryStream.Position = 0L;
+        using StreamReader streamReader = new StreamReader(memoryStream, Encoding.GetEncoding("Windows-1252"));
+        while (!streamReader.EndOfStream)
+        {
+            double[] nextArrayFromStreamReader = k0Tools.getNextArrayFromStreamReader(streamReader);
+            int num3 = (int)nextArrayFromStreamReader[0];
+            int num4 = (int)nextArrayFromStreamReader[1];
+            if (!listePhasesCombinaisons.Contains(num3))
+            {
+                continue;
+            }
+            List<ResultatsELS> list = ((num4 == 1) ? result.resultatEcran1.ResultatsELS : result.resultatEcran2.ResultatsELS);
+            if (num3 != num)
+            {
+                num2++;
+                num = num3;
+            }
+            ResultatsELS resultatsELS2 = list[num2];
+            k0Tools.Setok013LineToResultat(nextArrayFromStreamReader, resultatsELS2);
+        }
+    }
+
+    private void ChargeResultatsCombinaisonsAncragesELS(ZipFile zip1, ResultatsCombinaisons result, List<int> listePhasesCombinaisons)
+    {
+        ZipEntry zipEntry = zip1.FindFirst((ZipEntry item) => item.FileName == "file.ok015");
+        using MemoryStream memoryStream = new MemoryStream();
+        zipEntry.Extract(memoryStream);
+        memoryStream.Position = 0L;
+        if (estBinaire)
+        {
+            int num = -1;
+            bool flag = project.ProjectOptions.TypeProjet == EnumTypeProjet.PCBorde;
+            using BinaryReader binaryReader = new BinaryReader(memoryStream);
+            foreach (int listePhasesCombinaison in listePhasesCombinaisons)
+            {
+                num++;
+                SerializableDictionary<KReaAction, ResultatsEffortsAncrage> resultatsEffortsAncrages = result.resultatEcran1.ResultatsELS[num].ResultatsEffortsAncrages;
+                SerializableDictionary<KReaAction, ResultatsEffortsAncrage> resultatsEffortsAncrages2 = (flag ? result.resultatEcran2.ResultatsELS[num].ResultatsEffortsAncrages : null);
+                k0Tools.ReadBinaryPhaseok1525(binaryReader, project, resultatsEffortsAncrages, resultatsEffortsAncrages2, listePhasesCombinaison);
+            }
+            return;
+        }
+        using StreamReader streamReader = new StreamReader(memoryStream, Encoding.GetEncoding("Windows-1252"));
+        int num2 = 0;
+        int num3 = -1;
+        k0ListAncrageProjet listeAncrages = new k0ListAncrageProjet(project);
+        while (!streamReader.EndOfStream)
+        {
+            double[] nextArrayFromStreamReader = k0Tools.getNextArrayFromStreamReader(streamReader);
+            int num4 = Convert.ToInt32(nextArrayFromStreamReader[0]);
+            if (!listePhasesCombinaisons.Contains(num4))
+            {
+                continue;
+            }
+            if (num4 != num2)
+            {
+                num3++;
+                num2 = num4;
+            }
+            int num5 = Convert.ToInt32(nextArrayFromStreamReader[1]);
+            Tuple<KReaAction, ResultatsEffortsAncrage> resultatAncrageFromok015Line = k0Tools.GetResultatAncrageFromok015Line(nextArrayFromStreamReader, listeAncrages);
+            if (num5 == 4)
+            {
+                result.resultatEcran1.ResultatsELS[num3].ResultatsEffortsAncrages.Add(resultatAncrageFromok015Line.Item1, resultatAncrageFromok015Line.Item2);
+                result.resultatEcran2.ResultatsELS[num3].ResultatsEffortsAncrages.Add(resultatAncrageFromok015Line.Item1, resultatAncrageFromok015Line.Item2);
+            }
+            else
+            {
+                ((resultatAncrageFromok015Line.Item1.ParentPhase.ParentPhasage.ParentDonneesProjet.Equals(project.DonneesProjet1) ? 1 : 2) == 1 ? result.resultatEcran1.ResultatsELS : result.resultatEcran2.ResultatsELS)[num3].ResultatsEffortsAncrages.Add(resultatAncrageFromok015Line.Item1, resultatAncrageFromok015Line.Item2);
+            }
+        }
+    }
+
+    private void ChargeResultatsCombinaisonsTableauxELS(ZipFile zip1, ResultatsCombinaisons result, List<int> listePhasesCombinaisons)
+    {
+        // Must run before every other loader: it is the only place estBinaire is set, and every
+        // later reader branches on it, so calling any other loader first would read with the value
+        // left by the previous call.
+        estBinaire = false;
+        ZipEntry zipEntry = zip1.FindFirst((ZipEntry item) => item.FileName == "file.ok011");
+        using MemoryStream memoryStream = new MemoryStream();
+        zipEntry.Extract(memoryStream);
+        memoryStream.Position = 0L;
+        // The reader is opened with leaveOpen set to true so the same MemoryStream can be rewound
+        // and handed to the StreamReader when the binary test fails.
+        using (BinaryReader binaryReader = new BinaryReader(memoryStream, Encoding.UTF8, true))
+        {
+            bool flag = project.ProjectOptions.TypeProjet == EnumTypeProjet.PCBorde;
+            binaryReader.BaseStream.Seek(0L, SeekOrigin.Begin);
+            binaryReader.ReadInt16();
+            int num = binaryReader.ReadInt16();
+            // A two-wall project stores one extra pair of 16-bit header values, so the probe reads
+            // two more values before the pair that decides the format.
+            if (flag)
+            {
+                binaryReader.ReadInt16();
+                num = binaryReader.ReadInt16();
+            }
+            short num2 = binaryReader.ReadInt16();
+            num = binaryReader.ReadInt16();
+            // The archive is treated as binary only when the two 16-bit values read after the
+            // header words both equal 1; anything else falls back to text, so a text file whose
+            // first bytes happen to decode that way would be misread as binary.
+            if (num2 == 1 && num == 1)
+            {
+                estBinaire = true;
+                foreach (int listePhasesCombinaison in listePhasesCombinaisons)
+                {
+                    result.resultatEcran1.ResultatsELS.Add(new ResultatsELS());
+                    result.resultatEcran1.ResultatsELS[result.resultatEcran1.ResultatsELS.Count - 1].LignesResultats = k0Tools.ReadBinaryPhaseok11(binaryReader, listePhasesCombinaison, 1, flag);
+                    if (flag)
+                    {
+                        result.resultatEcran2.ResultatsELS.Add(new ResultatsELS());
+                        result.resultatEcran2.ResultatsELS[result.resultatEcran2.ResultatsELS.Count - 1].LignesResultats = k0Tools.ReadBinaryPhaseok11(binaryReader, listePhasesCombinaison, 2, flag);
+                    }
+                }
+            }
+        }
+        if (!estBinaire)
+        {
+            memoryStream.Position = 0L;
+            using StreamReader streamReader = new StreamReader(memoryStream, Encoding.GetEncoding("Windows-1252"));
+            int num3 = 0;
+            int num4 = 0;
+            ResultatsELS resultatsELS = new ResultatsELS();
+            while (!streamReader.EndOfStream)
+            {
+                double[] nextArrayFromStreamReader = k0Tools.getNextArrayFromStreamReader(streamReader);
+                int num5 = Convert.ToInt32(nextArrayFromStreamReader[0]);
+                int num6 = Convert.ToInt32(nextArrayFromStreamReader[1]);
+                if (!listePhasesCombinaisons.Contains(num5))
+                {
+                    continue;
+                }
+                List<ResultatsELS> list = ((num6 == 1) ? result.resultatEcran1.ResultatsELS : result.resultatEcran2.ResultatsELS);
+                // A new result block starts when the combination phase number changes, or when
+                // lines switch to wall 2 within the same phase; the switch back to wall 1 is
+                // caught by the phase change, since wall 1 always comes first for a new phase.
+                if (num5 != num3 || (num4 != num6 && num6 == 2))
+                {
+                    list.Add(new ResultatsELS());
+                    resultatsELS = list[list.Count - 1];
+                    num3 = num5;
+                    num4 = num6;
+                }
+                // Columns 2, 3, 24 and 25 are not read into the line; the text row must therefore
+                // carry at least 27 values or indexing throws.
+                resultatsELS.LignesResultats.Add(new LigneResultatsELS(nextArrayFromStreamReader[4], nextArrayFromStreamReader[5], nextArrayFromStreamReader[6], nextArrayFromStreamReader[7], nextArrayFromStreamReader[8], Convert.ToInt32(nextArrayFromStreamReader[9]), Convert.ToInt32(nextArrayFromStreamReader[10]), nextArrayFromStreamReader[11], nextArrayFromStreamReader[12], nextArrayFromStreamReader[13], nextArrayFromStreamReader[14], nextArrayFromStreamReader[15], nextArrayFromStreamReader[16], nextArrayFromStreamReader[17], nextArrayFromStreamReader[18], nextArrayFromStreamReader[19], nextArrayFromStreamReader[20], nextArrayFromStreamReader[21], nextArrayFromStreamReader[22], nextArrayFromStreamReader[23], nextArrayFromStreamReader[26]));
+            }
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using System;
+using Unity;
+using UnitsNet;
+
+namespace ScageBusinessLibrary.CalcParameters
+{
+    /// <summary>
+    /// Classe contenant les informations de géométrie de la section du voile
+    /// </summary>
+    [Serializable]
+    public class RectangularSectionGeometry : IRectangularSectionGeometry
+    {
+        #region Constructor
+
+        [InjectionConstructor]
+        public RectangularSectionGeometry()
+        {
+        }
+
+        public RectangularSectionGeometry(IRectangularSectionGeometry rectangularSectionGeometry)
+        {
+            Thickness = rectangularSectionGeometry.Thickness;
+            Width = rectangularSectionGeometry.Width;
+        }
+        #endregion
+        #region Properties
+        /// <summary>
+        /// NaN marks a dimension that has not been set.
+        /// </summary>
+        public Length Thickness { get; set; } = Length.FromMeters(double.NaN);
+        public Length Width { get; set; } = Length.FromMeters(double.NaN);
+        #endregion
+
+        public WallSectionType GetSectionType()
+        {
+            return WallSectionType.Rectangular;
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using ScageBusinessLibrary.SharedCage;
+using UnitsNet;
+
+namespace ScageBusinessLibrary.CircularCage
+{
+    public class CircularCageProperties : ICircularCageProperties
+    {
+        #region Constructor
+        public CircularCageProperties(ICircularCage parent)
+        {
+            ParentCage = parent;
+        }
+        #endregion
+
+        #region Properties
+
+        /// <summary>
+        /// NaN marks a limit that has not been set. GetCopy carries it over unchanged.
+        /// </summary>
+        public Length MaxLongitudinalBarLength { get; set; } = Length.FromMeters(double.NaN);
+        public Length MinimalDistanceBetweenTransversalZoneLevels { get; set; } = Length.FromMeters(double.NaN);
+        public Length MinimalDistanceWithWall { get; set; } = Length.FromMeters(double.NaN);
+        #endregion
+
+        /// <summary>
+        /// Copies the three limits onto a new properties object bound to the given cage.
+        /// </summary>
+        public ICircularCageProperties GetCopy(ICircularCage parent)
+        {
+            return new CircularCageProperties(parent)
+            {
+                MaxLongitudinalBarLength = this.MaxLongitudinalBarLength,
+                MinimalDistanceBetweenTransversalZoneLevels = this.MinimalDistanceBetweenTransversalZoneLevels,
+                MinimalDistanceWithWall = this.MinimalDistanceWithWall,
+            };
+        }
+
+        #region ICircularCageProperties Members
+        public ICircularCage ParentCage { get;}
+        #endregion
+    }
+}

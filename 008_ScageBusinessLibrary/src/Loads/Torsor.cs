@@ -1,0 +1,80 @@
+using System;
+using UnitsNet;
+namespace ScageBusinessLibrary.Loads
+    {
+    /// <summary>
+    /// Wall load set: N, shear and moment bounds.
+    /// </summary>
+    [Serializable]
+    public class Torsor : ITorsor
+        {
+        /// <summary>
+        /// Starts all NaN so IsEmpty is true.
+        /// </summary>
+        public Torsor() => Clear();
+
+        private Torsor( ITorsor loads )
+            {
+            N = loads.N;
+            V = loads.V;
+            MPos = loads.MPos;
+            MNeg = loads.MNeg;
+            VPos = loads.VPos;
+            VNeg = loads.VNeg;
+            NPos = loads.NPos;
+            NNeg = loads.NNeg;
+            }
+
+        public Force N { get; set; }
+
+        public Torque MPos { get; set; }
+
+        public Torque MNeg { get; set; }
+
+        public Force V { get; set; }
+
+        public Force VPos { get; set; }
+
+        public Force VNeg { get; set; }
+
+        public Force NPos { get; set; }
+
+        public Force NNeg { get; set; }
+
+        /// <summary>Check if all numbers are NaN </summary>
+        public bool IsEmpty => double.IsNaN( N.Value ) && double.IsNaN( MPos.Value ) && double.IsNaN( MNeg.Value ) && double.IsNaN( V.Value );
+
+        public void Clear()
+            {
+            FillWith( double.NaN );
+            }
+
+        /// <summary>
+        /// Leaves VPos, VNeg, NPos and NNeg untouched.
+        /// </summary>
+        public void FillWith( double v )
+            {
+            N = Force.FromKilonewtons( v );
+            V = Force.FromKilonewtons( v );
+            MPos = Torque.FromKilonewtonMeters( v );
+            MNeg = Torque.FromKilonewtonMeters( v );
+            }
+
+        /// <summary>
+        /// Scales every field, including the bounds that FillWith skips; NaN stays NaN.
+        /// </summary>
+        public void Multiply( double multiplicator )
+            {
+            N *= multiplicator;
+            NNeg *= multiplicator;
+            NPos *= multiplicator;
+            V *= multiplicator;
+            VPos *= multiplicator;
+            VNeg *= multiplicator;
+            MPos *= multiplicator;
+            MNeg *= multiplicator;
+            }
+
+        public ITorsor GetClone() => new Torsor( this );
+        }
+    }

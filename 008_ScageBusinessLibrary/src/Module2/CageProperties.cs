@@ -1,0 +1,52 @@
+using UnitsNet;
+
+namespace ScageBusinessLibrary.Module2
+{
+    public class CageProperties : ICageProperties
+    {
+        /// <summary>
+        /// Dimensions start as NaN, so any result computed before they are set is also NaN.
+        /// </summary>
+        public Length Width { get; set; } = Length.FromMeters(double.NaN);
+
+        public Length Thickness { get; set; } = Length.FromMeters(double.NaN);
+        
+        public Length MaxElementLength { get; set; } = Length.FromMeters(double.NaN);
+
+        public Length MaxLongitudinalBarLength { get; set; } = Length.FromMeters(double.NaN);
+
+        /// <summary>
+        /// The default is 0.1 m.
+        /// </summary>
+        public Length MinimalDistanceBetweenTransversalZoneLevels { get; set; } = Length.FromMeters(.1);
+
+        public int NumberOfBarEndsToBeChecked { get; set; } = 2;
+
+        public CageProperties(IRectangularCage parent)
+        {
+            ParentCage = parent;
+        }
+
+        /// <summary>
+        /// Builds a copy attached to the given parent rather than to the original cage.
+        /// </summary>
+        public ICageProperties GetCopy(IRectangularCage parent)
+        {
+            return new CageProperties(parent)
+            {
+                Width = Width,
+                Thickness = Thickness,
+                MaxElementLength = MaxElementLength,
+                MaxLongitudinalBarLength = MaxLongitudinalBarLength,
+                MinimalDistanceBetweenTransversalZoneLevels = MinimalDistanceBetweenTransversalZoneLevels,
+                NumberOfBarEndsToBeChecked = NumberOfBarEndsToBeChecked
+            };
+        }
+
+        public IRectangularCage ParentCage { get; }
+
+        public Length Offset { get; set; }
+        public Length Dtop { get; set; }
+        public Length DBottom { get; set; }
+    }
+}

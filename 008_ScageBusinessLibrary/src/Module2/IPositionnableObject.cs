@@ -1,0 +1,9 @@
+namespace ScageBusinessLibrary.Module2;
+
+/// <summary>
+/// Anything given a position code for labelling.
+/// </summary>
+public interface IPositionnableObject
+{
+    string PositionCode { get; set; }
+}

@@ -1,0 +1,10 @@
+namespace ScageBusinessLibrary.Options;
+
+/// <summary>
+/// Software the project loads were imported from.
+/// </summary>
+public enum ProgramSource
+{
+    Rido,
+    KRea
+}

@@ -1,0 +1,83 @@
+namespace ScageBusinessLibrary.Phasage;
+
+public class 
+    FoxtaGroupiePile : IFoxtaGroupiePile
+{
+    public string Name { get; set; }
+    public UnitsNet.Length X { get; set; }
+    public UnitsNet.Length Y { get; set; }
+    public UnitsNet.Length Z { get; set; }
+    
+    /// <summary>
+    /// True only for the exact marker from GetDefaultVariant: an empty name and NaN X, Y and Z. NaN
+    /// is tested with IsNaN because NaN never equals itself.
+    /// </summary>
+    public bool IsDefaultVariant()
+    {
+        if (this.Name == "")
+        {
+            if (double.IsNaN(this.X.Meters))
+            {
+                if (double.IsNaN(this.Y.Meters))
+                {
+                    if (double.IsNaN(this.Z.Meters))
+                    {
+                        return true;
+                    }
+                }
+            }
+        }
+
+        return false;
+    }
+
+    public ScageBusinessLibrary.Phasage.IFoxtaGroupiePile Copy()
+    {
+       return new ScageBusinessLibrary.Phasage.FoxtaGroupiePile()
+        {
+            Name = this.Name,
+            X = this.X,
+            Y = this.Y,
+            Z = this.Z
+        };
+    }
+
+    public bool IsEqual(IFoxtaGroupiePile? other)
+    {
+        if (other == null)
+        {
+            return false;
+        }
+
+        if (other.Name == this.Name)
+        {
+            // UnitsNet equality here; NaN coordinates may make two default piles unequal.
+            if (other.X.Equals(this.X))
+            {
+                if (other.Y.Equals(this.Y))
+                {
+                    if (other.Z.Equals(this.Z))
+                    {
+                        return true;
+                    }
+                }
+            }
+        }
+
+        return false;
+    }
+
+    /// <summary>
+    /// Marker meaning no pile chosen; IsDefaultVariant recognises it.
+    /// </summary>
+    public static ScageBusinessLibrary.Phasage.IFoxtaGroupiePile GetDefaultVariant()
+    {
+        return new ScageBusinessLibrary.Phasage.FoxtaGroupiePile()
+        {
+            Name = "",
+            X = UnitsNet.Length.FromMeters(double.NaN),
+            Y = UnitsNet.Length.FromMeters(double.NaN),
+            Z = UnitsNet.Length.FromMeters(double.NaN)
+        };
+    }
+}

@@ -1,0 +1,6 @@
+namespace ScageBusinessLibrary.Phasage;
+
+public interface ISlsFoxtaPhaseSourceConfig : IFoxtaPhaseSourceConfig
+{
+    void CopyInto(ISlsFoxtaPhaseSourceConfig toCopy);
+}

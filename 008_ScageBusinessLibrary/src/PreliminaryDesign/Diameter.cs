@@ -1,0 +1,9 @@
+namespace ScageBusinessLibrary.PreliminaryDesign;
+
+public class Diameter : ScageBusinessLibrary.PreliminaryDesign.IDiameter
+{
+    /// <summary>
+    /// NaN until set.
+    /// </summary>
+    public UnitsNet.Length Value { get; set; } = UnitsNet.Length.FromMeters(double.NaN);
+}

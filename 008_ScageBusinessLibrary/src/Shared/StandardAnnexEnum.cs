@@ -1,0 +1,11 @@
+namespace ScageBusinessLibrary.Shared
+{
+    /// <summary>
+    /// French is member zero, so an unset annex reads as French.
+    /// </summary>
+    public enum StandardAnnexEnum
+    {
+        French,
+        Belgian
+    }
+}

@@ -1,0 +1,21 @@
+using UnitsNet;
+using System;
+
+namespace ScageBusinessLibrary.Wall
+{
+    /// <summary>
+    /// Both depths start as NaN, so the absence of a value can be detected.
+    /// </summary>
+    [Serializable]
+    public class SteelPositions : ISteelPositions
+    {
+        public SteelPositions()
+        {
+            Dbottom = Length.FromMeters(double.NaN);
+            Dtop = Length.FromMeters(double.NaN);
+        }
+
+        public Length Dbottom { get; set; }
+        public Length Dtop { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace DalveNo.DiagramManager
+{
+    /// <summary>
+    /// Position of a point relative to a reference level.
+    /// </summary>
+    internal enum EnumRelativePosition
+    {
+        Above,
+        Below,
+        Single,
+    }
+}

@@ -1,0 +1,80 @@
+using KReaBusinessLibrary.DtoModels;
+using ScageBusinessLibrary.PreliminaryDesign;
+using Providers.Validation.ModelValidation.CircularPreliminaryDesign;
+using System;
+using SydeNo.ObservableObjects;
+using UnitsNet;
+using SydeNo.Validation;
+
+namespace ViewModels.ObservableModels.CircularPreliminaryDesign
+{
+    /// <summary>
+    /// Search settings for the circular preliminary design. Longitudinal ratios have a min and max
+    /// bound, the transversal ratio has only a minimum, and RatioSteelNumberOfValues sets the count
+    /// of values searched.
+    /// </summary>
+    public class ObversableCircularPreliminaryDesignResearchParameters : ObservableModel<ICircularPreliminaryDesignResearchParameters, IValidatableCircularPreliminaryDesignResearchParameters>,IObversableCircularPreliminaryDesignResearchParameters
+    {
+        public IObservableProperty<Length> SteelPositionFromEdge { get; }
+        public IObservableProperty<Pressure> SteelSlsAllowedStress { get; }
+        public IObservableProperty<double> LongitudinalRatioSteelMax { get; }        
+        public IObservableProperty<double> LongitudinalRatioSteelMin { get; }        
+        public IObservableProperty<double> TransversalRatioMin { get; }        
+        public IObservableProperty<int> RatioSteelNumberOfValues { get; }
+
+        public ObversableCircularPreliminaryDesignResearchParameters(ICircularPreliminaryDesignResearchParameters model, Action onChanged, IValidatableCircularPreliminaryDesignResearchParameters validatableModel) : base(model, onChanged, validatableModel)
+        {
+            SteelPositionFromEdge = new ObservableProperty<Length>(
+
+                getter: () => Model.SteelPositionFromEdge,
+                setter: (length) => Model.SteelPositionFromEdge = length,
+                validation: () => Validate(true),
+                validationGetter: () => _validatableModel.SteelPositionFromEdge
+                );
+
+            SteelSlsAllowedStress = new ObservableProperty<Pressure>(
+
+                getter: () => Model.SteelSlsAllowedStress,
+                setter: (pressure) => Model.SteelSlsAllowedStress = pressure,
+                validation: () => Validate(true),
+                validationGetter: () => _validatableModel.SteelSlsAllowedStress
+                );
+
+            // LongitudinalRatioSteelMax and LongitudinalRatioSteelMin are written separately.
+            // Because Validate(true) checks the whole model, an error between the two can show
+            // partway through editing the range.
+            LongitudinalRatioSteelMax = new ObservableProperty<double>(
+
+                getter: () => Model.LongitudinalRatioSteelMax,
+                setter: (val) => Model.LongitudinalRatioSteelMax = val,
+                validation: () => Validate(true),
+                validationGetter: () => _validatableModel.LongitudinalRatioSteelMax
+                );
+
+            LongitudinalRatioSteelMin = new ObservableProperty<double>(
+
+                getter: () => Model.LongitudinalRatioSteelMin,
+                setter: (val) => Model.LongitudinalRatioSteelMin = val,
+                validation: () => Validate(true),
+                validationGetter: () => _validatableModel.LongitudinalRatioSteelMin
+                );
+
+            // Only a lower bound exists for the transversal ratio, with no matching maximum.
+            TransversalRatioMin = new ObservableProperty<double>(
+
+                getter: () => Model.TransversalRatioMin,
+                setter: (val) => Model.TransversalRatioMin = val,
+                validation: () => Validate(true),
+                validationGetter: () => _validatableModel.TransversalRatioMin
+                );
+
+            RatioSteelNumberOfValues = new ObservableProperty<int>(
+
+                getter: () => Model.RatioSteelNumberOfValues,
+                setter: (val) => Model.RatioSteelNumberOfValues = val,
+                validation: () => Validate(true),
+                validationGetter: () => _validatableModel.RatioSteelNumberOfValues
+                );
+        }
+    }
+}

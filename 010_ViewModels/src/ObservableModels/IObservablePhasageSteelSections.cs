@@ -1,0 +1,17 @@
+using ScageBusinessLibrary.Phasage;
+using Providers.Validation.ModelValidation;
+using SydeNo.ObservableObjects;
+using SydeNo.Validation;
+using UnitsNet;
+
+namespace ViewModels.ObservableModels;
+
+/// <summary>
+/// Reduced phasing view exposing only the depths, over the same model and validator as
+/// IObservablePhasage.
+/// </summary>
+public interface IObservablePhasageSteelSections : IObservableModel<IPhasage, IValidatablePhasage>, IValidationResult
+{
+	IObservableProperty<Length> Dbottom { get; }
+	IObservableProperty<Length> Dtop { get; }
+}

@@ -1,0 +1,44 @@
+namespace ViewModels.ObservableModels
+{
+    using System;
+    using ScageBusinessLibrary.CalcParameters;
+    using SydeNo.ObservableObjects;
+    using Providers.Validation.ModelValidation;
+    using UnitsNet;
+
+    /// <summary>
+    /// Wraps the rectangular section size.
+    /// </summary>
+    public class ObservableRectangularSectionGeometry : ObservableModel<IRectangularSectionGeometry,IValidatableRectangularSectionGeometry>, IObservableRectangularSectionGeometry
+    {
+        public IObservableProperty<Length> Width { get; }
+        public IObservableProperty<Length> Thickness { get; }
+
+        /// <summary>
+        /// Width and thickness are lengths in UnitsNet, so unit conversion happens in the library
+        /// and not in this class.
+        /// </summary>
+        public ObservableRectangularSectionGeometry(IRectangularSectionGeometry model, Action onChanged, IValidatableRectangularSectionGeometry validatableModel) : base(model, onChanged, validatableModel)
+        {
+            Width = new ObservableProperty<Length>(
+
+                getFunction: () => Model.Width,
+
+                setAction: length => Model.Width = length,
+
+                onValueChanged: () => Validate(),
+
+                getOwnValidationResult: () => _validatableModel.Width);
+
+            Thickness = new ObservableProperty<Length>(
+
+                getFunction: () => Model.Thickness,
+
+                setAction: length => Model.Thickness = length,
+
+                onValueChanged: () => Validate(),
+
+                getOwnValidationResult: () => _validatableModel.Thickness);
+        }
+    }
+}
