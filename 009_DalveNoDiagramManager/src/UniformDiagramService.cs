@@ -143,7 +143,6 @@ namespace DalveNo.DiagramManager
                         {
                             SetInterpolatedValues(diagram[diagramIndexCounter], diagram[diagramIndexCounter - 1], cutLines[cutIndex]);
                             cutIndex++;
-                            diagramIndexCounter++;
                         }
                         else if (diagram[diagramIndexCounter].GetZ() > cutLines[cutIndex].GetZ())
                         {

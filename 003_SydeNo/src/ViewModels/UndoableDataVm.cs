@@ -37,7 +37,7 @@ namespace SydeNo.ViewModels
         /// <summary>
         /// Equal values never create an undo entry, and the stored instance is returned unchanged.
         /// </summary>
-        protected T StackUndo<T>(T newValue, T actualValue, string propertyName)
+        protected T StackUndo<T>(T newValue, T actualValue, [CallerMemberName] string propertyName = "")
         {
 
             if (newValue is IComparable newValueAsComparable && newValueAsComparable.CompareTo(actualValue) == 0)

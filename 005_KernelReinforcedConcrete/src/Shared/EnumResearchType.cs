@@ -1,7 +1,6 @@
 using ScageBusinessLibrary.Wall;
 using KernelReinforcedConcrete.Rectangular.RectangularFlexural.SimpleBending;
 using KernelReinforcedConcrete.Rectangular.SlsRectangularFlexural;
-using ScageBusinessLibrary.Materials;
 
 namespace KernelReinforcedConcrete.Shared;
 

@@ -1,11 +1,8 @@
-using ScageBusinessLibrary.Checks.StirrupsBendedDown;
 using ScageBusinessLibrary.Results.Design;
 using ScageBusinessLibrary.Results.Design.Uls;
 using ScageBusinessLibrary.Results.Design.Uls.Shear;
 using ScageBusinessLibrary.Wall;
-using ScageBusinessLibrary.Wall.ReferenceParameters;
 using System;
-using SydeNo.Functions;
 
 namespace KernelReinforcedConcrete.Shear
 {

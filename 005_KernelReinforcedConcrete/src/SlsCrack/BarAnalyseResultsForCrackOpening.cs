@@ -1,6 +1,5 @@
 using KernelReinforcedConcrete.Shared;
 using ScageBusinessLibrary.CircularCage;
-using SydeNo.Functions;
 using UnitsNet;
 using System.Collections.Generic;
 

@@ -3,7 +3,6 @@ using ScageBusinessLibrary.CalcParameters;
 using ScageBusinessLibrary.Results.Design.Sls.Crack;
 using ScageBusinessLibrary.Results.Design.Sls.Crack.Interfaces;
 using ScageBusinessLibrary.Wall;
-using SydeNo.Functions;
 using UnitsNet;
 
 namespace KernelReinforcedConcrete.SlsCrack

@@ -18,7 +18,7 @@ namespace Providers.Calculation
     /// </summary>
     public class CircularDesignCalculationCaller : KernelCallerService<ICircularDesignCalculationInput, List<ICircularLoadSectionResult>>, ICircularDesignCalculationCaller
     {
-        public CircularDesignCalculationCaller(ICircularDesignCalculationInput input, Action<double> receiveAdvancement) : base(input, receiveAdvancement)
+        public CircularDesignCalculationCaller(ICircularDesignCalculationInput input, Action<double> receiveAdvancement = null) : base(input, receiveAdvancement)
         {
         }
 

@@ -17,7 +17,7 @@ namespace Providers.Calculation
     /// </summary>
     public class DesignCalculationCaller : KernelCallerService<IDesignCalculationInput, List<ISectionResults>>, IDesignCalculationCaller
     {
-        public DesignCalculationCaller(IDesignCalculationInput input, Action<double> receiveAdvancement) : base(input, receiveAdvancement)
+        public DesignCalculationCaller(IDesignCalculationInput input, Action<double> receiveAdvancement = null) : base(input, receiveAdvancement)
         {
         }
 

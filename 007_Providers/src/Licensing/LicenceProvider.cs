@@ -261,16 +261,16 @@ namespace Providers.Licensing
                                     }
                                 }
 
-                                // One trial feature anywhere on the key makes the whole key Demo.
+                                // One trial feature anywhere on the key makes the whole key Trial.
                                 // Only non-trial keys get their customer name read from key
                                 // memory.
                                 if (isTrial)
                                 {
-                                    licence.LicenceType = LicenceTypeEnum.Demo;
+                                    licence.LicenceType = LicenceTypeEnum.Trial;
                                 }
                                 else
                                 {
-                                    licence.LicenceType = LicenceTypeEnum.Permanent;
+                                    licence.LicenceType = LicenceTypeEnum.Full;
                                     var hasp = new Producer(HaspFeature.Default);
                                     scopeSearch = "<?xml version=\"1.0\" encoding=\"UTF-8\" ?><haspscope>" +
                                                   $"    <hasp id=\"{licence.KeyId}\" />" +
@@ -303,21 +303,21 @@ namespace Providers.Licensing
                     }
                 }
 
-                // With no current licence, the choice order is: the saved key if it is not Demo,
-                // then any Permanent key, then the saved Demo key, then the first key found.
+                // With no current licence, the choice order is: the saved key if it is not Trial,
+                // then any Full key, then the saved Trial key, then the first key found.
                 if (CurrentLicence == null)
                 {
                     var options = ServiceLocator.Current.GetInstance<IOptionFile>();
                     ILicence last = Licences.Find(x => x.KeyId == options.SelectedKey);
                     if (last != null)
                     {
-                        if (last.LicenceType != LicenceTypeEnum.Demo)
+                        if (last.LicenceType != LicenceTypeEnum.Trial)
                         {
                             CurrentLicence = last;
                         }
                         else
                         {
-                            ILicence permanent = Licences.Find(x => x.LicenceType == LicenceTypeEnum.Permanent);
+                            ILicence permanent = Licences.Find(x => x.LicenceType == LicenceTypeEnum.Full);
                             if (permanent != null)
                             {
                                 CurrentLicence = permanent;
@@ -332,7 +332,7 @@ namespace Providers.Licensing
                     {
                         if (Licences.Count > 0)
                         {
-                            ILicence permanent = Licences.Find(x => x.LicenceType == LicenceTypeEnum.Permanent);
+                            ILicence permanent = Licences.Find(x => x.LicenceType == LicenceTypeEnum.Full);
                             if (permanent != null)
                             {
                                 CurrentLicence = permanent;

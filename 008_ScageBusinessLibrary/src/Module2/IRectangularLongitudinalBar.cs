@@ -26,6 +26,7 @@ public interface IRectangularLongitudinalBar : ILongitudinalBar, ICageElementChi
     IRectangularCageElement ParentRectangularCageElement { get; }
     IRectangularLongitudinalBar GetCopy(IRectangularCageElement parent);
     EnumSide Side { get; set; }
+    IBarType BarType { get; set; }
     List<IBar> BarItems { get; }
     /// <summary>
     /// True when one of its bars sits at the given group corner.

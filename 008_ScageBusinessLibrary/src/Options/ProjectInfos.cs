@@ -20,7 +20,7 @@ namespace ScageBusinessLibrary.Options
             PersonnalizedLandmark = string.Empty;
             CalculationSection = string.Empty;
             LandMark = EnumLandmark.Ngf;
-            UnitSystem = EnumUnitSystem.French;
+            UnitSystem = EnumUnitSystem.Metric;
             // Default is 1000; the code here does not show how the factor is applied to WkMax.
             WkMaxCoefficient = 1000;
         }

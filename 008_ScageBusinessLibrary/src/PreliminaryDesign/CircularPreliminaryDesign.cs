@@ -76,8 +76,8 @@ public class CircularPreliminaryDesign : ICircularPreliminaryDesign
 
             // When combinations differ the earlier branch already returned, so here both share one
             // combination.
-            if (x.Combination == PreliminaryDesignSituationCombination.Uls
-                && y.Combination == PreliminaryDesignSituationCombination.Uls)
+            if (x.Combination == Shared.EnumSlsUls.Uls
+                && y.Combination == Shared.EnumSlsUls.Uls)
             {
                 return x.UlsSituation.CompareTo(y.UlsSituation);
             }

@@ -328,9 +328,9 @@ namespace ScageBusinessLibrary.SharedCage
             }
 
             // We initialize the lenght values
-            var maxLenght = Length.MinValue;
+            var maxLenght = Length.FromMeters(double.MinValue);
             // Start at the opposite extremes so that the first real level always replaces them.
-            var minLength = Length.MaxValue;
+            var minLength = Length.FromMeters(double.MaxValue);
 
             // We loop through each cage element
             foreach (var cageElement in CageElementItems)
@@ -383,7 +383,7 @@ namespace ScageBusinessLibrary.SharedCage
             }
 
             // We initialize the level values
-            zTop = Length.MinValue;
+            zTop = Length.FromMeters(double.MinValue);
 
             // We loop through each cage element
             foreach (var cageElement in CageElementItems)

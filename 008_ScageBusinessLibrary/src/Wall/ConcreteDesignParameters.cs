@@ -102,7 +102,7 @@ namespace ScageBusinessLibrary.Wall
             // an infinite or NaN result, not an exception.
             FckStar = new LockableValue<Pressure>(() =>
             {
-                double factor = _wallMaterial.StandardAnnex == StandardAnnexEnum.Eurocode ? K1 * K2 : Kf;
+                double factor = _wallMaterial.StandardAnnex == StandardAnnexEnum.French ? K1 * K2 : Kf;
                 return Pressure.FromMegapascals(Math.Min(Fck.Value.Megapascals, Cmax.Megapascals) / factor);
             }, Pressure.FromKilopascals(double.NaN));
         }
@@ -220,7 +220,7 @@ namespace ScageBusinessLibrary.Wall
         public void ChangeNationalAnnex(StandardAnnexEnum annex)
         {
             // Apply changes
-            if (annex == StandardAnnexEnum.Eurocode)
+            if (annex == StandardAnnexEnum.French)
             {
                 // The Eurocode branch returns early, so Kf keeps whatever value it already had. Kf
                 // is not used in FckStar under this annex.

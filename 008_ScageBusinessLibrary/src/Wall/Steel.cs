@@ -72,7 +72,7 @@ namespace ScageBusinessLibrary.Wall
         public void ChangeNationalAnnex(StandardAnnexEnum annex)
         {
             // Annexes other than Eurocode and Belgian leave the ratio unchanged.
-            if (annex == StandardAnnexEnum.Eurocode)
+            if (annex == StandardAnnexEnum.French)
             {
                 EpsilonUdEpsilonUk = 0.9;
                 return;

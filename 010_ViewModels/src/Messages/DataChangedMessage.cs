@@ -16,7 +16,7 @@ public class DataChangedMessage : MessageBase
     /// The compiler fills memberName and filePath with the caller's method and source path, so
     /// callers pass neither.
     /// </summary>
-    public DataChangedMessage(DataChangedType dataChangedType, bool forceReload = false, [CallerMemberName] string memberName = "",
+    public DataChangedMessage(DataChangedType dataChangedType = DataChangedType.NoImpact, bool forceReload = false, [CallerMemberName] string memberName = "",
             [CallerFilePath] string filePath = "")
     {
         DataChangedType = dataChangedType;

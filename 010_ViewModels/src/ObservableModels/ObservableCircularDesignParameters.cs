@@ -7,15 +7,6 @@ using UnitsNet;
 
 namespace ViewModels.ObservableModels
 {
-    public interface IObservableCircularDesignParameters : IObservableModel<ICircularDesignParameters, IValidatableCircularDesignParameters>
-    {
-        IObservableProperty<string> Name { get; }
-
-        IObservableProperty<Pressure> SigmaLimSls { get; }
-
-        IObservableProperty<Length> MinimalDistanceWithWall { get; }
-    }
-
     /// <summary>
     /// Binds the circular-section design parameters to the UI. Every edit writes straight into the
     /// model and then revalidates.

@@ -7,25 +7,6 @@ using UnitsNet;
 
 namespace ViewModels.ObservableModels
 {
-    public interface IObservableCircularLoadsSection : IObservableModel<ICircularLoadsSection, IValidatableCircularLoadSection>
-    {
-        IObservableProperty<Force> NUls { get; }
-
-        IObservableProperty<Torque> MxUls { get; }
-
-        IObservableProperty<Torque> MyUls { get; }
-
-        IObservableProperty<Force> VxUls { get; }
-
-        IObservableProperty<Force> VyUls { get; }
-
-        IObservableProperty<Force> NSls { get; }
-
-        IObservableProperty<Torque> MxSls { get; }
-
-        IObservableProperty<Torque> MySls { get; }
-    }
-
     /// <summary>
     /// Exposes ULS and SLS loads of a circular section. Each moment is stored as a separate
     /// negative and positive component in the model but edited here as a single signed value.

@@ -7,11 +7,6 @@ using System;
 
 namespace ViewModels.ObservableModels
 {
-    public interface IObservableCircularSectionGeometry : IObservableModel<ICircularSectionGeometry, IValidatableCircularSectionGeometry>
-    {
-        IObservableProperty<Length> Diameter { get; }
-    }
-
     /// <summary>
     /// Binds the circular section diameter to the UI.
     /// </summary>

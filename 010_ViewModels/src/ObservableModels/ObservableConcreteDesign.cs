@@ -8,45 +8,6 @@ using UnitsNet;
 
 namespace ViewModels.ObservableModels
 {
-    public interface IObservableConcreteDesign : IObservableModel<IConcreteDesignParameters, IValidatableConcreteDesign>
-    {
-        IObservableProperty<Pressure> Cmax { get; }
-
-        IObservableProperty<double> K1 { get; }
-
-        IObservableProperty<double> K2 { get; }
-
-        IObservableProperty<double> K3 { get; }
-
-        IObservableProperty<double> Kf { get; }
-
-        IObservableProperty<double> AlphaCc { get; }
-
-        IObservableProperty<double> AlphaCt { get; }
-
-        IObservableProperty<double> CotgTheta { get; }
-
-        ILockableObservableProperty<Pressure> Smoylim { get; }
-
-        ILockableObservableProperty<Pressure> Smaxlim { get; }
-
-        ILockableObservableProperty<Pressure> EluFcd { get; }
-
-        ILockableObservableProperty<Pressure> EluFctd { get; }
-
-        ILockableObservableProperty<Pressure> ElaFcd { get; }
-
-        ILockableObservableProperty<Pressure> ElaFctd { get; }
-
-        ILockableObservableProperty<Pressure> Fck { get; }
-
-        ILockableObservableProperty<Pressure> Fctm { get; }
-
-        ILockableObservableProperty<Pressure> Fctk005 { get; }
-
-        ILockableObservableProperty<Pressure> Fckstar { get; }
-    }
-
     /// <summary>
     /// Concrete design parameters for the UI. Plain properties are user inputs. Lockable properties
     /// have a getter only, so they display values held by the model and cannot be written through

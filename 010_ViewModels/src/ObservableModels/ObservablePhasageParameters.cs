@@ -7,11 +7,6 @@ using UnitsNet;
 
 namespace ViewModels.ObservableModels
 {
-    public interface IObservablePhasageParameters : IObservableModel<IPhasageParameters, IValidatablePhasageParameters>
-    {
-        IObservableProperty<Length> MaxCalculationStep { get; }
-    }
-
     /// <summary>
     /// Binds calculation-stage settings to the UI.
     /// </summary>

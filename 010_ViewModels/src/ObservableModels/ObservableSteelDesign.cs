@@ -1,5 +1,3 @@
-using KReaBusinessLibrary.DtoModels;
-using ScageBusinessLibrary.Materials;
 using ScageBusinessLibrary.Wall;
 using Providers.Validation.ModelValidation;
 using System;

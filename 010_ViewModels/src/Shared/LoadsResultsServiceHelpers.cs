@@ -2,7 +2,6 @@ using System;
 using OxyPlot;
 using ScageBusinessLibrary.Options;
 using ScageBusinessLibrary.Results.Design.MinimumSteelSection;
-using ScageBusinessLibrary.Results.Diaphragm;
 using SydeNo.Localisation;
 using Providers.DataFormater;
 using ScageBusinessLibrary.Results.Circular;

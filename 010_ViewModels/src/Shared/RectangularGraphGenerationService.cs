@@ -14,7 +14,6 @@ using System.Windows.Media;
 using DalveNo.DiagramManager;
 using SydeNo.GraphWithTable.ViewModel;
 using SydeNo.Logging;
-using SydeNo.Models;
 using SydeNo.ModelUtils;
 using UnitsNet;
 using ViewModels.Messages;

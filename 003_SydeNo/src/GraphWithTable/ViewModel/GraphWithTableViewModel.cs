@@ -5,6 +5,7 @@ using GalaSoft.MvvmLight.Threading;
 using OxyPlot;
 using OxyPlot.Annotations;
 using OxyPlot.Axes;
+using OxyPlot.Legends;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -203,9 +204,9 @@ namespace SydeNo.GraphWithTable.ViewModel
                 TitleFontSize = 12,
                 TitleFontWeight = OxyPlot.FontWeights.Bold,
                 TitlePadding = 5,
-                PlotAreaBorderThickness = new OxyThickness(0),
-                LegendPosition = GraphLegendPosition
+                PlotAreaBorderThickness = new OxyThickness(0)
             };
+            model.Legends.Add(new Legend { LegendPosition = GraphLegendPosition });
             // NaN compares unequal to itself, so the NaN defaults pass through and OxyPlot scales
             // the axis itself. Equal bounds are widened by 5%, so 10 and 10 become 9.5 to 10.5.
             model.Axes.Add(new LinearAxis

@@ -2,6 +2,7 @@ using System.ComponentModel;
 using System.Windows.Input;
 
 using OxyPlot;
+using OxyPlot.Legends;
 using System.Data;
 using Common;
 

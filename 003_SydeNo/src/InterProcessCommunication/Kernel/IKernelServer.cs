@@ -1,5 +1,4 @@
 using SydeNo.Helpers;
-using SydeNo.Models;
 
 namespace SydeNo.InterProcessCommunication.Kernel
 {

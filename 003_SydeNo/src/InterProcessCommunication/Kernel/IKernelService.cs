@@ -19,4 +19,12 @@ namespace SydeNo.InterProcessCommunication.Kernel
 
         void SendAdvancement(double percentage);
     }
+
+    /// <summary>
+    /// Typed variant: decodes a TInput request and answers with a TOutput; both type arguments
+    /// must be reference types.
+    /// </summary>
+    public interface IKernelService<TInput, TOutput> : IKernelService where TInput : class where TOutput : class
+    {
+    }
 }

@@ -1,5 +1,4 @@
 using SydeNo.InterProcessCommunication.Kernel;
-using SydeNo.Models;
 
 namespace SydeNo.InterProcessCommunication.UserInterface
 {

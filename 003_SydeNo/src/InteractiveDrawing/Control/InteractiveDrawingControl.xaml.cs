@@ -7,7 +7,8 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using SydeNo.InteractiveDrawing.Utils;
-using static SydeNo.ViewModels.Utils;
+using SydeNo.InteractiveDrawing.ViewModel;
+using static SydeNo.Utils;
 
 namespace SydeNo.InteractiveDrawing.Control
 {

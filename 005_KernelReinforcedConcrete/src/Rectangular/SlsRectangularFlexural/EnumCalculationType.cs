@@ -1,7 +1,6 @@
 using ScageBusinessLibrary.Wall;
 using ScageBusinessLibrary.KernelInputs;
 using KernelReinforcedConcrete.Rectangular.RectangularFlexural.SimpleBending;
-using ScageBusinessLibrary.Materials;
 using ScageBusinessLibrary.Results.Checks;
 
 namespace KernelReinforcedConcrete.Rectangular.SlsRectangularFlexural;

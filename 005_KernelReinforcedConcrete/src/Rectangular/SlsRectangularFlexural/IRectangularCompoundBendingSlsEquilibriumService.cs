@@ -1,4 +1,3 @@
-using ScageBusinessLibrary.Materials;
 using ScageBusinessLibrary.Results.Checks;
 using ScageBusinessLibrary.Wall;
 

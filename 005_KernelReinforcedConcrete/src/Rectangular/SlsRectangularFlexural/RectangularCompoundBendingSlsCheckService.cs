@@ -1,4 +1,3 @@
-using KernelReinforcedConcrete.Factories;
 using ScageBusinessLibrary.Shared;
 using ScageBusinessLibrary.Wall;
 using ScageBusinessLibrary.Results.Checks;

@@ -7,20 +7,6 @@ using UnitsNet;
 
 namespace ViewModels.ObservableModels.Cage;
 
-public interface IObservableCageProperties
-{
-    IObservableProperty<Length> Thickness { get; }
-    IObservableProperty<Length> Width { get; }
-    IObservableProperty<int> GroupsCount { get; }
-    IObservableProperty<Length> MinimalZoneDistance { get; }
-    IObservableProperty<Length> MaxElementLength { get; }
-    IObservableProperty<Length> MaxLongitudinalBarLength { get; }
-    IObservableProperty<Length> Offset { get; }
-    IObservableProperty<Length> DTop { get; }
-    IObservableProperty<Length> DBottom { get; }
-    IObservableProperty<int> NumberOfBarEndsToBeChecked { get; }
-}
-
 /// <summary>
 /// Wraps ICageProperties so each dimension or count can be edited and validated on its own, with
 /// every setter followed by Validate(true).

@@ -7,13 +7,6 @@ using UnitsNet;
 
 namespace ViewModels.ObservableModels.Cage;
 
-public interface IObservableConcretingColumn
-{
-    IObservableProperty<Length> XPosition { get; }
-    IObservableProperty<Length> YPosition { get; }
-    IObservableProperty<Length> Diameter { get; }
-}
-
 
 /// <summary>
 /// Wraps a concreting column's plan position and diameter; each setter writes to the model and then

@@ -7,12 +7,6 @@ using UnitsNet;
 
 namespace ViewModels.ObservableModels.Cage;
 
-public interface IObservableRectangularCageElement
-{
-    IObservableProperty<Length> Ztop { get; }
-    IObservableProperty<Length> Zbottom { get; }
-}
-
 
 /// <summary>
 /// Wraps a rectangular cage element's top and bottom levels, revalidating after each edit.

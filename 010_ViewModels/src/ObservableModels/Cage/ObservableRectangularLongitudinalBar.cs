@@ -7,12 +7,6 @@ using UnitsNet;
 
 namespace ViewModels.ObservableModels.Cage;
 
-public interface IObservableRectangularLongitudinalBar
-{
-    IObservableProperty<Length> Ztop { get; }
-    IObservableProperty<Length> Zbottom { get; }
-}
-
 /// <summary>
 /// Rectangular counterpart of the circular longitudinal bar wrapper, exposing editable Ztop and
 /// Zbottom levels.

@@ -7,12 +7,6 @@ using UnitsNet;
 
 namespace ViewModels.ObservableModels.Cage;
 
-public interface IObservableRectangularTransversalZone
-{
-    IObservableProperty<Length> Ztop { get; }
-    IObservableProperty<Length> Spacing { get; }
-}
-
 /// <summary>
 /// Rectangular counterpart of the circular transversal zone wrapper, exposing Ztop and Spacing.
 /// </summary>

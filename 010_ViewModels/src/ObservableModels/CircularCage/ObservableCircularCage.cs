@@ -1,4 +1,3 @@
-using KReaBusinessLibrary.DtoModels;
 using ScageBusinessLibrary.CircularCage;
 using Providers.Validation.ModelValidation.CircularCage;
 using System;

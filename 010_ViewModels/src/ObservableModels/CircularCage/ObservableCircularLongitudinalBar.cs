@@ -6,12 +6,6 @@ using SydeNo.Validation;
 
 namespace ViewModels.ObservableModels.CircularCage;
 
-public interface IObservableCircularLongitudinalBar
-{
-    IObservableProperty<UnitsNet.Length> Ztop { get; }
-    IObservableProperty<UnitsNet.Length> Zbottom { get; }
-}
-
 /// <summary>
 /// Wraps a circular longitudinal bar so its top and bottom levels can be edited; each setter writes
 /// straight to the model and then revalidates.

@@ -6,12 +6,6 @@ using SydeNo.Validation;
 
 namespace ViewModels.ObservableModels.CircularCage;
 
-public interface IObservableCircularTransversalZone
-{
-    IObservableProperty<UnitsNet.Length> Ztop { get; }
-    IObservableProperty<UnitsNet.Length> Spacing { get; }
-}
-
 /// <summary>
 /// Wraps a circular transversal zone, exposing its top level and spacing for editing with
 /// validation after each change.

@@ -7,13 +7,6 @@ using UnitsNet;
 
 namespace ViewModels.ObservableModels.CircularCage;
 
-public interface IObservableLongitudinalBarWizard
-{
-    IObservableProperty<int> N { get; }
-    IObservableProperty<Length> Position { get; }
-    IObservableProperty<Angle> AlphaZero { get; }
-}
-
 /// <summary>
 /// Wraps the circular longitudinal bar wizard: a count N, a Position length and a starting angle
 /// AlphaZero, each validated after every edit.

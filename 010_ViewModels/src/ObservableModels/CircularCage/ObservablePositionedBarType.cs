@@ -7,12 +7,6 @@ using UnitsNet;
 
 namespace ViewModels.ObservableModels.CircularCage;
 
-public interface IObservablePositionedBarType
-{
-    IObservableProperty<Length> EdgeDistance { get; }
-    IObservableProperty<Angle> Alpha { get; }
-}
-
 /// <summary>
 /// Wraps a positioned bar type so its edge distance and polar angle can be edited and validated.
 /// </summary>

@@ -1,8 +1,6 @@
-using KReaBusinessLibrary.DtoModels;
 using ScageBusinessLibrary.Loads;
 using ScageBusinessLibrary.PreliminaryDesign;
 using Providers.Validation.ModelValidation.CircularPreliminaryDesign;
-using Providers.Validation.ModelValidation.PreliminaryDesign;
 using System;
 using SydeNo.ObservableObjects;
 using UnitsNet;

@@ -1,4 +1,3 @@
-using KReaBusinessLibrary.DtoModels;
 using ScageBusinessLibrary.Loads;
 using ScageBusinessLibrary.PreliminaryDesign;
 using Providers.Validation.ModelValidation.CircularPreliminaryDesign;

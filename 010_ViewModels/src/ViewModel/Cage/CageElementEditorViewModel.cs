@@ -1,9 +1,4 @@
-using Actions.Bim;
-using Actions.Projects;
-using Actions.Terrains;
 using Common;
-using Data.Models.Shared;
-using Data.Models.Terrains;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using Providers.DataFormater;

@@ -1,5 +1,4 @@
 using Common;
-using Common.Enums;
 using GalaSoft.MvvmLight.Command;
 using ScageBusinessLibrary;
 using ScageBusinessLibrary.Module2;

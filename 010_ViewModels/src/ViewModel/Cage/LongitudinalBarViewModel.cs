@@ -10,6 +10,7 @@ using ScageBusinessLibrary.SharedCage;
 using System;
 using System.Windows.Media;
 using SydeNo.ModelUtils;
+using SydeNo.ObservableObjects;
 using SydeNo.Validation;
 using SydeNo.ViewModels;
 using UnitsNet;

@@ -1,6 +1,5 @@
 using CommonServiceLocator;
 using ScageBusinessLibrary;
-using ScageBusinessLibrary.CalcChecks;
 using ScageBusinessLibrary.CalcParameters;
 using ScageBusinessLibrary.Results.Design;
 using ScageBusinessLibrary.Shared;

@@ -35,8 +35,6 @@ using Unity;
 
 namespace ViewModels.ViewModel.Calculator
 {
-  public interface IConcreteCalculatorViewModel : ICard, ILayoutContainer { }
-
   public class ConcreteCalculatorViewModel : LayoutContainerViewModel, IConcreteCalculatorViewModel
   {
     public IGeometryEditorCalculatorViewModel GeometryViewModel { get; }

@@ -4,6 +4,8 @@ using System;
 using ViewModels.Messages;
 using ViewModels.ViewModel.Shared;
 
+using ViewModels.ViewModel.Cards;
+
 namespace ViewModels.ViewModel.Calculator
 {
     /// <summary>

@@ -4,7 +4,6 @@ using ScageBusinessLibrary.Shared;
 using ScageBusinessLibrary.Wall;
 using SydeNo.Localisation;
 using SydeNo.ViewModels;
-using SydeNo.ViewModels.Services.Dialog;
 using Unity;
 using ViewModels.Messages;
 using ViewModels.ViewModel.Cards;

@@ -17,6 +17,8 @@ using System;
 using System.Diagnostics;
 using WPFLocalizeExtension.Engine;
 
+using ViewModels.ViewModel.Shared;
+
 namespace ViewModels.ViewModel.Cards
 {
     /// <summary>

@@ -13,6 +13,8 @@ using SydeNo.ViewModels;
 
 using ViewModels.ObservableModels;
 
+using ViewModels.ViewModel.Shared;
+
 namespace ViewModels.ViewModel.Cards
 {
     /// <summary>

@@ -9,9 +9,10 @@ using MonitoredUndo;
 
 using ScageBusinessLibrary;
 using ScageBusinessLibrary.CalcParameters;
-using ScageBusinessLibrary.CalcParameters.DataConnector;
 using ScageBusinessLibrary.Options;
 using ScageBusinessLibrary.Wall;
+
+using ViewModels.ViewModel.Shared;
 
 namespace ViewModels.ViewModel.Cards
 {
@@ -88,10 +89,10 @@ namespace ViewModels.ViewModel.Cards
             // standard situations, in this fixed order.
             PartialFactors = new ObservableCollection<IPartialFactorLineViewModel>();
 
-            AddPartialFactorFor(EnumSlsSituation.Construction);
-            AddPartialFactorFor(EnumSlsSituation.QuasiPermanentLoad);
-            AddPartialFactorFor(EnumUlsSituation.Construction);
-            AddPartialFactorFor(EnumUlsSituation.Normal);
+            AddPartialFactorFor(EnumSlsSituation.Frequent);
+            AddPartialFactorFor(EnumSlsSituation.Permanent);
+            AddPartialFactorFor(EnumUlsSituation.Transient);
+            AddPartialFactorFor(EnumUlsSituation.Accidental);
 
             PartialFactors.CollectionChanged += OnPartialFactorsChanged;
         }

@@ -1,11 +1,8 @@
 using GalaSoft.MvvmLight.Messaging;
 using ScageBusinessLibrary;
 using ScageBusinessLibrary.Loads;
-using ScageBusinessLibrary.Messenger;
 using ScageBusinessLibrary.Options;
 using ScageBusinessLibrary.Results.Circular;
-using ScageBusinessLibrary.Robots;
-using ScageBusinessLibrary.User;
 using DalveNo;
 using SydeNo.GraphWithTable.ViewModel;
 using SydeNo.Localisation;

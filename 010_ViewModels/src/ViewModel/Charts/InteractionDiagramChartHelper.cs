@@ -10,7 +10,6 @@ using ScageBusinessLibrary.Results.Circular;
 using SydeNo.GraphWithTable.ViewModel;
 using SydeNo.Localisation;
 using LineSeries = SydeNo.GraphWithTable.ViewModel.LineSeries;
-using ScatterSeries = SydeNo.GraphWithTable.ViewModel.ScatterSeries;
 using Providers.DataFormater;
 using ViewModels.Shared;
 using UnitsNet.Units;

@@ -12,7 +12,6 @@ using Common;
 using Providers.DrawingService.CircularSection;
 using System.Linq;
 using SydeNo.InteractiveDrawing.Utils;
-using ViewModels.ViewModel.RectangularSteelSections;
 using CommonServiceLocator;
 using System.Windows.Media;
 using SydeNo.Localisation;

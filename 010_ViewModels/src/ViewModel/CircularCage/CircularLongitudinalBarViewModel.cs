@@ -2,7 +2,6 @@ using CommonServiceLocator;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using Providers.DataFormater;
-using Providers.RouletteProcess;
 using Providers.Validation.ModelValidation.CircularCage;
 using ScageBusinessLibrary;
 using ScageBusinessLibrary.CalcParameters;
@@ -25,6 +24,7 @@ using ViewModels.ObservableModels.CircularCage;
 using ViewModels.ViewModel.Cage;
 using ViewModels.Shared;
 using System.Collections.ObjectModel;
+using ScageBusinessLibrary.Options;
 
 namespace ViewModels.ViewModel.CircularCage
 {

@@ -1,13 +1,11 @@
 using CommonServiceLocator;
 using Providers.DataFormater;
-using Providers.RouletteProcess;
 using ScageBusinessLibrary.CircularCage;
 using ScageBusinessLibrary.Shared;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows.Media;
-using DalveNo.Extensions;
 using SydeNo.ModelUtils;
 using SydeNo.Localisation;
 using SydeNo;

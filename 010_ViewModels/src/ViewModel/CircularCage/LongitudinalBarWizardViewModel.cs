@@ -1,5 +1,4 @@
 using CommonServiceLocator;
-using Providers.RouletteProcess;
 using Providers.Validation.ModelValidation.CircularCage;
 using ScageBusinessLibrary.CalcParameters;
 using ScageBusinessLibrary.CircularCage;
@@ -14,7 +13,6 @@ using SydeNo.ModelUtils;
 using SydeNo.ObservableObjects;
 using SydeNo.ViewModels;
 using SydeNo.Validation;
-using DalveNo.Extensions;
 using UnitsNet;
 using UnitsNet.Units;
 using ViewModels.ObservableModels.CircularCage;

@@ -1,5 +1,4 @@
 using CommonServiceLocator;
-using Providers.RouletteProcess;
 using ScageBusinessLibrary;
 using ScageBusinessLibrary.CalcParameters;
 using ScageBusinessLibrary.CircularCage;
@@ -7,7 +6,6 @@ using ScageBusinessLibrary.SharedCage;
 using ScageBusinessLibrary.Shared;
 using System.Collections.Generic;
 using System.Windows;
-using DalveNo.Extensions;
 using SydeNo.ModelUtils;
 using SydeNo.Localisation;
 using SydeNo.ObservableObjects;

@@ -9,7 +9,6 @@ using ViewModels.Messages;
 using Providers.Validation.ModelValidation.CircularPreliminaryDesign;
 using SydeNo.ModelUtils;
 using Providers.DataFormater;
-using ViewModels.ViewModel.SpecificPropertiesProjectDoubleCell;
 
 namespace ViewModels.ViewModel.CircularPreliminaryDesign
 {

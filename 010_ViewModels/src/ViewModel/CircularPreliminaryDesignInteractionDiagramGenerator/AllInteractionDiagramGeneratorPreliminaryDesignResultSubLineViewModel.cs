@@ -4,7 +4,6 @@ using UnitsNet;
 using ViewModels.Shared;
 using ScageBusinessLibrary.Results.Circular;
 using SydeNo.Localisation;
-using ViewModels.ViewModel.Circular;
 using ScageBusinessLibrary;
 
 namespace ViewModels.ViewModel.CircularPreliminaryDesignInteractionDiagramGenerator

@@ -6,7 +6,6 @@ using ViewModels.Shared;
 using ScageBusinessLibrary.Results.Circular;
 using Providers.DataFormater;
 using SydeNo.Localisation;
-using ViewModels.ViewModel.Circular;
 using ScageBusinessLibrary;
 
 namespace ViewModels.ViewModel.CircularPreliminaryDesignInteractionDiagramGenerator

@@ -1,4 +1,3 @@
-using ScageBusiness.ModelUtils;
 using ScageBusinessLibrary;
 using SydeNo.ViewModels;
 using ScageBusinessLibrary.CircularCage;
@@ -8,7 +7,6 @@ using static CommonServiceLocator.ServiceLocator;
 using ViewModels.Messages;
 using GalaSoft.MvvmLight.Messaging;
 using System;
-using ScageBusiness;
 using Providers.Validation.ModelValidation.CircularCage;
 using ViewModels.ObservableModels.CircularCage;
 using ViewModels.ViewModel.CircularCage;

@@ -1,15 +1,9 @@
 using ScageBusinessLibrary;
 using ScageBusinessLibrary.CircularCage;
 using GongSolutions.Wpf.DragDrop;
-using ScageBusiness;
-using SydeNo.CommandWpf;
-using ViewModels.Resources;
 using System.Windows;
-using SydeNo.Services;
 using ScageBusinessLibrary.CalcParameters;
 using SydeNo.ModelUtils;
-using SydeNo.Extensions;
-using ScageBusinessLibrary.Utils;
 using UnitsNet;
 using static CommonServiceLocator.ServiceLocator;
 using GalaSoft.MvvmLight.Messaging;

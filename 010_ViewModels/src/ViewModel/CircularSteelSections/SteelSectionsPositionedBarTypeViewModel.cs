@@ -1,8 +1,6 @@
 using ScageBusinessLibrary;
 using ScageBusinessLibrary.CircularCage;
-using SydeNo.CommandWpf;
 using System.Windows;
-using ScageBusiness.ModelUtils;
 using Providers.Validation.ModelValidation.CircularCage;
 using ViewModels.ObservableModels.CircularCage;
 using static CommonServiceLocator.ServiceLocator;

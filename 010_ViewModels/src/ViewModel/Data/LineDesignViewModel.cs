@@ -22,7 +22,6 @@ namespace ViewModels.ViewModel.Data
     using ScageBusinessLibrary.Results.Design.Uls;
     using ScageBusinessLibrary.Wall;
 
-    using ViewModels.Undoable.Wall;
 
     using ViewModels.ObservableModels;
     using SydeNo.ViewModels;

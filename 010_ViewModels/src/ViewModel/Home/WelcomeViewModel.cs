@@ -26,6 +26,8 @@ namespace ViewModels.ViewModel.Home
     using ScageBusinessLibrary;
     using ScageBusinessLibrary.Options;
 
+    using SydeNo.ViewModels;
+
     using ViewModels.Messages;
 
     public class WelcomeViewModel : UndoableDataVm<IScageFile>, IWelcomeViewModel

@@ -6,6 +6,8 @@ using ScageBusinessLibrary.CalcParameters;
 using ViewModels.Messages;
 using ViewModels.ViewModel.Shared;
 
+using ViewModels.ViewModel.Cards;
+
 namespace ViewModels.ViewModel.Materials
 {
     /// <summary>

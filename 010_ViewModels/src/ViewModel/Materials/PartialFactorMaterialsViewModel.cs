@@ -5,6 +5,8 @@ using ScageBusinessLibrary.CalcParameters;
 using Unity;
 using ViewModels.ViewModel.Shared;
 
+using ViewModels.ViewModel.Cards;
+
 namespace ViewModels.ViewModel.Materials
 {
     /// <summary>

@@ -1,18 +1,8 @@
 using CommonServiceLocator;
 using GalaSoft.MvvmLight.Messaging;
-using Providers.Messages;
-using Providers.Statics;
-using Providers.Validation.Exceptions;
 using Providers.Validation.ModelValidation;
-using ScageBusinessLibrary.Implementation;
-using ScageBusinessLibrary.Logging;
-using ScageBusinessLibrary.Messages;
 using ScageBusinessLibrary.Options;
-using ScageBusinessLibrary.Output.ElementModel;
 using ScageBusinessLibrary.Phasage;
-using ScageBusinessLibrary.Printing;
-using ScageBusinessLibrary.Wall.Pile;
-using SydeNo.Messages;
 using SydeNo.ModelUtils;
 using SydeNo.ObservableObjects;
 using SydeNo.ViewModels;
@@ -22,6 +12,7 @@ using ViewModels.ObservableModels;
 using Providers.DataFormater;
 using ViewModels.Shared;
 using ScageBusinessLibrary.CalcParameters;
+using ScageBusinessLibrary;
 
 namespace ViewModels.ViewModel.PhasesEnvelopes
 {

@@ -10,8 +10,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
-using SydeNo.CommonServices;
-using SydeNo.CommonServices.Interfaces;
 using SydeNo.GraphWithTable.ViewModel;
 using SydeNo.Logging;
 using SydeNo.ViewModels;

@@ -22,8 +22,6 @@ using SydeNo.ModelUtils;
 using SydeNo.ViewModels;
 using UnitsNet;
 using ViewModels.Messages;
-using ViewModels.ViewModel.BasicProperties;
-using ViewModels.ViewModel.PhasesEnvelopes.PhaseLine;
 using ViewModels.ViewModel.Shared;
 using WPFLocalizeExtension.Engine;
 

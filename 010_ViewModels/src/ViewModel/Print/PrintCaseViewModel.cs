@@ -1,17 +1,13 @@
 using ScageBusinessLibrary;
 using ScageBusinessLibrary.Cases;
-using ScageBusinessLibrary.Implementation;
 using System;
 using System.Printing;
 using SydeNo.ViewModels;
-using Providers.Messages;
 using Providers.Validation.ModelValidation;
-using ScageBusinessLibrary.Logging;
 using GalaSoft.MvvmLight.Messaging;
 using CommonServiceLocator;
 using GalaSoft.MvvmLight;
 using System.Xml.Xsl;
-using ScageBusinessLibrary.Logging.ExcelFile;
 using ScageBusinessLibrary.Options;
 using SydeNo.Licence;
 using SydeNo.ModelUtils;

@@ -6,15 +6,12 @@ using System.Printing;
 using CommonServiceLocator;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
-using Providers.Messages;
-using Providers.Printing;
 using Providers.Validation.ModelValidation;
-using ScageBusinessLibrary.Implementation;
-using ScageBusinessLibrary.Logging;
 using ScageBusinessLibrary.Wall;
 using SydeNo.Licence;
 using SydeNo.ViewModels;
 using ViewModels.Messages;
+using ScageBusinessLibrary;
 
 namespace ViewModels.ViewModel.Print
 {

@@ -9,7 +9,6 @@ using Providers.Validation.ModelValidation;
 using System;
 using System.Collections.ObjectModel;
 using System.Text;
-using SydeNo.Enums;
 using SydeNo.Localisation;
 using SydeNo.ModelUtils;
 using SydeNo.ObservableObjects;

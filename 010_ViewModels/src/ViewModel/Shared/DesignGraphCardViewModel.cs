@@ -1,13 +1,10 @@
 using CommonServiceLocator;
 using GalaSoft.MvvmLight.Ioc;
-using GongSolutions.Wpf.DragDrop.Utilities;
 using OxyPlot;
 using Providers.DataFormater;
 using ScageBusinessLibrary;
 using ScageBusinessLibrary.Options;
 using ScageBusinessLibrary.Results.Design;
-using ScageBusinessLibrary.Results.Design.Common;
-using ScageBusinessLibrary.Results.Design.Sls.Common;
 using ScageBusinessLibrary.Results.Design.Sls.Flexural;
 using ScageBusinessLibrary.Results.Design.Sls.Flexural.Interfaces;
 using ScageBusinessLibrary.Results.Design.Uls;
@@ -20,8 +17,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
-using SydeNo.CommandInterface;
-using SydeNo.Events;
 using SydeNo.GraphWithTable.ViewModel;
 using SydeNo.Localisation;
 using UnitsNet;
@@ -31,11 +26,8 @@ using ViewModels.ViewModel.Cards;
 using ViewModels.ViewModel.Calculator;
 using ViewModels.ViewModel.Charts;
 using ViewModels.ViewModel.Results;
-using ViewModels.ViewModel.Settings;
-using ViewModels.View.Converters;
 using ScageBusinessLibrary.CalcParameters;
 using ScageBusinessLibrary.Shared;
-using ViewModels.ViewModel.Configure;
 
 namespace ViewModels.ViewModel.Shared
 {

@@ -6,7 +6,6 @@ using System.Windows.Data;
 using System.Windows.Input;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
-using SydeNo.Assertion;
 using SydeNo.ModelUtils;
 using Providers;
 using Providers.DataFormater;
@@ -17,7 +16,6 @@ using ViewModels.Messages;
 using ViewModels.Shared;
 using ViewModels.ViewModel.Cards;
 using ViewModels.ViewModel.Data;
-using ViewExecutionEngine = Providers.ViewExecutionEngine;
 
 namespace ViewModels.ViewModel.Shared
 {

@@ -1,6 +1,5 @@
 using CommonServiceLocator;
 
-using Curves;
 
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
@@ -18,7 +17,6 @@ using ScageBusinessLibrary.CalcParameters;
 using ScageBusinessLibrary.Options;
 using ScageBusinessLibrary.Phasage;
 using ScageBusinessLibrary.Results.Design;
-using ScageBusinessLibrary.Rider;
 using ScageBusinessLibrary.Shared;
 using ScageBusinessLibrary.Wall;
 
@@ -32,7 +30,6 @@ using System.Windows.Media;
 using SydeNo.GraphWithTable.ViewModel;
 using SydeNo.Localisation;
 using SydeNo.ModelUtils;
-using SydeNo.ViewModels.GraphWithTable;
 using SydeNo.Logging;
 using SydeNo.Validation;
 
@@ -43,28 +40,14 @@ using ViewModels.ViewModel.Charts;
 using ViewModels.ViewModel.Cards;
 using ViewModels.ViewModel.Shared.PhaseEnvelope;
 using ViewModels.ViewModel.Shared;
-using ViewModels.ViewModel.Shared.DesignParameters;
 using ViewModels.ViewModel.Shared.Rectangular;
-using ViewModels.ViewModel.Wall.PhaseEnvelope;
 using ViewModels.ViewModel.Data;
-using ViewModels.ViewModel.Rider.PhaseEnvelope;
-using ViewModels.ViewModel.RCSection.PhaseEnvelope;
-using ViewModels.ViewModel.Shared.DesignParameters.Line.Rider;
-using ViewModels.ViewModel.Shared.DesignParameters.Line.RCSection;
-using ViewModels.ViewModel.Wall.DesignParameters.Line;
-using ViewModels.ViewModel.Shared.DesignParameters.Line;
-using ViewModels.ViewModel.RCSection.DesignParameters.Line;
-using ViewModels.ViewModel.Rider.DesignParameters.Line;
 using ViewModels.Messages;
-using ViewModels.OxyPlot;
 
 using DalveNo;
 using Unity;
-using Unity.Dynamic;
 using SydeNo.ViewModels;
-using ScageBusinessLibrary.Phasage.Results;
 using ViewModels.ObservableModels;
-using ScageBusinessLibrary.CalcParameters.DataConnector;
 
 namespace ViewModels.ViewModel.Shared
 {

@@ -8,8 +8,6 @@ using Providers.Validation.ModelValidation;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using SydeNo.Dialogs;
-using SydeNo.Enums;
 using SydeNo.Localisation;
 using SydeNo.ModelUtils;
 using SydeNo.ObservableObjects;

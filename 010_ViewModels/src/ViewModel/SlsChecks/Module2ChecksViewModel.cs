@@ -2,14 +2,11 @@ using System;
 using System.Threading.Tasks;
 using GalaSoft.MvvmLight.Messaging;
 using ScageBusinessLibrary;
-using SydeNo.Assertion;
-using SydeNo.Helper;
 using SydeNo.ViewModels;
 using ViewModels.Messages;
 using ViewModels.ViewModel.Cards;
 using ViewModels.ViewModel.Shared;
 using Unity;
-using ViewExecutionEngine = Providers.ViewExecutionEngine;
 
 namespace ViewModels.ViewModel.SlsChecks
 {

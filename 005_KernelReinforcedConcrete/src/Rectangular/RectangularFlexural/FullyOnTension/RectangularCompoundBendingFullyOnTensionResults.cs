@@ -1,6 +1,6 @@
 using UnitsNet;
-using EvrobexBusinessLibrary.Results.Design;
-using EvrobexBusinessLibrary.Results.Design.Uls.Flexural.MuAnalysis;
+using ScageBusinessLibrary.Results.Design;
+using ScageBusinessLibrary.Results.Design.Uls.Flexural.MuAnalysis;
 
 namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.FullyOnTension
 {

@@ -1,17 +1,17 @@
 using KernelReinforcedConcrete.Rectangular.RectangularFlexural.StatusAnalysis;
 using System;
 using System.Collections.Generic;
-using EvrobexBusinessLibrary.CalcParameters;
-using EvrobexBusinessLibrary.Loads;
-using EvrobexBusinessLibrary.Results.Design;
-using EvrobexBusinessLibrary.Results.Design.Shared;
-using EvrobexBusinessLibrary.Results.Design.Sls;
-using EvrobexBusinessLibrary.Results.Design.Sls.Flexural.SimpleBending;
-using EvrobexBusinessLibrary.Results.Design.Uls;
-using EvrobexBusinessLibrary.Shared;
-using EvrobexBusinessLibrary.Wall;
+using ScageBusinessLibrary.CalcParameters;
+using ScageBusinessLibrary.Loads;
+using ScageBusinessLibrary.Results.Design;
+using ScageBusinessLibrary.Results.Design.Shared;
+using ScageBusinessLibrary.Results.Design.Sls;
+using ScageBusinessLibrary.Results.Design.Sls.Flexural.SimpleBending;
+using ScageBusinessLibrary.Results.Design.Uls;
+using ScageBusinessLibrary.Shared;
+using ScageBusinessLibrary.Wall;
 using UnitsNet;
-using LoadsSection = EvrobexBusinessLibrary.Loads.LoadsSection;
+using LoadsSection = ScageBusinessLibrary.Loads.LoadsSection;
 
 namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.FullyOnTension
 {

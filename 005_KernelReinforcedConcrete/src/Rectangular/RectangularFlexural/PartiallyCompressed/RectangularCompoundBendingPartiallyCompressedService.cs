@@ -9,7 +9,6 @@ using ScageBusinessLibrary.Results.Design;
 using ScageBusinessLibrary.Results.Design.Shared;
 using ScageBusinessLibrary.Results.Design.Sls;
 using ScageBusinessLibrary.Results.Design.Sls.Flexural.Interfaces;
-using ScageBusinessLibrary.Results.Design.Sls.Flexural.Shared;
 using ScageBusinessLibrary.Results.Design.Uls;
 using ScageBusinessLibrary.Results.Design.Uls.Flexural.MuAnalysis;
 using ScageBusinessLibrary.Shared;

@@ -1,5 +1,4 @@
 using ScageBusinessLibrary.Loads;
-using ScageBusinessLibrary.SteelSections;
 
 namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.Shared
 {

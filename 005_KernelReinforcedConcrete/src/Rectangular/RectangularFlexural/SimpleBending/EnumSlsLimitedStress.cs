@@ -1,7 +1,6 @@
 using ScageBusinessLibrary.Wall;
 using ScageBusinessLibrary.KernelInputs;
 using KernelReinforcedConcrete.Rectangular.SlsRectangularFlexural;
-using ScageBusinessLibrary.Materials;
 
 namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.SimpleBending;
 

@@ -7,7 +7,6 @@ using ScageBusinessLibrary.Results.Design.Sls.Flexural.SimpleBending;
 using ScageBusinessLibrary.Results.Design.Uls.Flexural.MuAnalysis;
 using KernelReinforcedConcrete.Rectangular.SlsRectangularFlexural;
 using ScageBusinessLibrary.Loads;
-using KernelReinforcedConcrete.Common.Design;
 using ScageBusinessLibrary.Shared;
 using ScageBusinessLibrary.Wall;
 using UnitsNet;

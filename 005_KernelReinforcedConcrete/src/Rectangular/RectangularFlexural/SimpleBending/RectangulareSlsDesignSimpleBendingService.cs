@@ -1,13 +1,12 @@
 using System;
 using System.Linq;
-using EvrobexBusinessLibrary.CalcParameters;
-using EvrobexBusinessLibrary.Loads;
-using EvrobexBusinessLibrary.Results.Design;
-using EvrobexBusinessLibrary.Results.Design.Sls.Flexural.SimpleBending;
-using EvrobexBusinessLibrary.Results.Design.Uls.Flexural.MuAnalysis;
-using EvrobexBusinessLibrary.Results.Design.Uls.Flexural.SimpleBending.Interfaces;
-using EvrobexBusinessLibrary.Shared;
-using EvrobexBusinessLibrary.Wall;
+using ScageBusinessLibrary.CalcParameters;
+using ScageBusinessLibrary.Loads;
+using ScageBusinessLibrary.Results.Design;
+using ScageBusinessLibrary.Results.Design.Sls.Flexural.SimpleBending;
+using ScageBusinessLibrary.Results.Design.Uls.Flexural.MuAnalysis;
+using ScageBusinessLibrary.Shared;
+using ScageBusinessLibrary.Wall;
 using UnitsNet;
 using Pressure = UnitsNet.Pressure;
 

@@ -2,7 +2,6 @@ using ScageBusinessLibrary.Wall;
 using ScageBusinessLibrary.KernelInputs;
 using KernelReinforcedConcrete.Rectangular.RectangularFlexural.SimpleBending;
 using KernelReinforcedConcrete.Rectangular.SlsRectangularFlexural;
-using ScageBusinessLibrary.Materials;
 using UnitsNet;
 
 

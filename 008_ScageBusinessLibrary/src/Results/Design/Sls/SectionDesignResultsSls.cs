@@ -51,7 +51,7 @@ public class SectionDesignResultsSls : Flexural.Interfaces.ISectionDesignResults
         {
             // A single cage takes only the positive-bending results, and a negative side takes
             // only the negative ones.
-            if (CalculationSide == EnumCalculationSide.SingleCage)
+            if (CalculationSide == EnumCalculationSide.Positive)
             {
                 return PositiveFlexural.AsTop;
             }
@@ -74,7 +74,7 @@ public class SectionDesignResultsSls : Flexural.Interfaces.ISectionDesignResults
         // AsLeft follows the same side rule as AsRight but uses the bottom areas.
         get
         {
-            if (CalculationSide == EnumCalculationSide.SingleCage)
+            if (CalculationSide == EnumCalculationSide.Positive)
             {
                 return PositiveFlexural.AsBottom;
             }

@@ -1,4 +1,3 @@
-using Resources.Localization;
 using ScageBusinessLibrary;
 using ScageBusinessLibrary.Phasage;
 using SydeNo.ViewModels;

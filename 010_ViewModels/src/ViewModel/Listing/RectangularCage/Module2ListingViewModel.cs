@@ -62,5 +62,12 @@ namespace ViewModels.ViewModel.Listing.RectangularCage
         public string MeterLengthUnit => "[" + MeterLengthDataFormater.GetUnit(_infos.UnitSystem) + "]";
         public string MassUnit => "[" + KilogramMassDataFormater.GetUnit(_infos.UnitSystem) + "]";
         public IBarTotalSynthesis BarTotalSynthesis { get; private set; }
+
+        /// <summary>
+        /// The listing holds no cards, so it has no layout to write back, like the circular cage listing.
+        /// </summary>
+        protected override void SaveLayout()
+        {
+        }
     }
 }

@@ -103,7 +103,7 @@ namespace ViewModels.ViewModel.Shared.PhaseEnvelope
             base.SetDatas(scageFile);
         }
 
-        protected virtual void Notify(DataChangedType changedType = DataChangedType.DataDependantChanged)
+        protected virtual void Notify(DataChangedType changedType = DataChangedType.Module1)
         {
             // Nothing is sent while no envelope is selected.
             if (SelectedEnvelope == null)

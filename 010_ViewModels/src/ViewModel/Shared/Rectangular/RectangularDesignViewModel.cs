@@ -1,16 +1,13 @@
 using CommonServiceLocator;
 using GalaSoft.MvvmLight.Messaging;
 using ScageBusinessLibrary;
-using ScageBusinessLibrary.Properties;
 using ScageBusinessLibrary.Wall;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using SydeNo.Models;
 using SydeNo.ModelUtils;
 using SydeNo.ViewModels;
 using Unity;
-using ViewModels.Resources;
 using ViewModels.ViewModel.Cards;
 using ViewModels.ViewModel.Data;
 

@@ -1,0 +1,76 @@
+using System.Collections.Generic;
+using ScageBusinessLibrary.KernelInputs;
+using ScageBusinessLibrary.Loads;
+using ScageBusinessLibrary.Phasage;
+using ScageBusinessLibrary.Results;
+using ScageBusinessLibrary.Results.Design;
+using ScageBusinessLibrary.Shared;
+using ScageBusinessLibrary.Wall;
+using UnitsNet;
+
+namespace KernelReinforcedConcrete.Rectangular
+{
+    /// <summary>
+    /// Rectangular module 1: designs every load section of every phase of one envelope and keeps,
+    /// per section, the steel needed at ULS and at SLS.
+    /// </summary>
+    public class RectangularModule1Service
+    {
+        public List<IPhaseResult> Calculate(IModule1RectangularInput input)
+        {
+            var results = new List<IPhaseResult>();
+            foreach (var phase in input.PhasesItems)
+            {
+                if (phase.LoadsSection.Count > 0)
+                {
+                    // Levels left without loads take the values interpolated between their
+                    // neighbours.
+                    LoadsSectionsHelpers.InterpolateEmptyTorsors(phase.LoadsSection);
+                }
+
+                var phaseResult = new PhaseResult(phase);
+                phaseResult.GenerateLoadsResultsFromPhase();
+                if (input.RecalculateSteelSections)
+                {
+                    foreach (var loadResult in phaseResult.LoadResults)
+                    {
+                        CalculateSteelSections(input, phase, loadResult);
+                    }
+                }
+                results.Add(phaseResult);
+            }
+            return results;
+        }
+
+        private void CalculateSteelSections(IModule1RectangularInput input, IPhase phase, ILoadsSectionResults loadResult)
+        {
+            var level = loadResult.Loads.Level;
+            var envelope = phase.RefEnvelope;
+            var designParameters = new RectangularDesignParameters()
+            {
+                UlsSituation = input.UlsSituation,
+                SlsSituation = input.SlsSituation,
+                BendingMode = phase.BendingMode,
+                SteelPositionModule1 = input.SteelPosition,
+                LoadSection = loadResult.Loads,
+                SlsSigmaLeft = envelope.GetSigmaSls(level, EnumSide.Left),
+                SlsSigmaRight = envelope.GetSigmaSls(level, EnumSide.Right),
+                WkMaxLeft = envelope.GetWkMax(level, EnumSide.Left),
+                WkMaxRight = envelope.GetWkMax(level, EnumSide.Right)
+            };
+
+            var sectionResults = RectangularDesignLinesService.Design(input.WallMaterial, input.RectangularSection, designParameters);
+            loadResult.Results = sectionResults;
+
+            var uls = sectionResults.Design.Uls;
+            var sls = sectionResults.Design.Sls;
+            loadResult.RequiredSteelSectionsUls.AsLeft.Section = uls.AsLeft;
+            loadResult.RequiredSteelSectionsUls.AsRight.Section = uls.AsRight;
+            loadResult.RequiredSteelSectionsUls.AsTrans.Section = uls.Shear.AsTransPerMeter > uls.Shear.AstransMin
+                ? uls.Shear.AsTransPerMeter : uls.Shear.AstransMin;
+            loadResult.RequiredSteelSectionsSls.AsLeft.Section = sls.AsLeft;
+            loadResult.RequiredSteelSectionsSls.AsRight.Section = sls.AsRight;
+            loadResult.RequiredSteelSectionsSls.AsTrans.Section = Area.Zero;
+        }
+    }
+}

@@ -1,0 +1,42 @@
+// Replaces gong-wpf-dragdrop's DropTargetAdorners and its two adorners: a frame around the target
+// item (Highlight) and a line along the target item's top edge, where the dragged item goes (Insert).
+using System;
+using System.Windows;
+using System.Windows.Documents;
+using System.Windows.Media;
+
+namespace GongSolutions.Wpf.DragDrop
+{
+    public static class DropTargetAdorners
+    {
+        public static Type Highlight => typeof(DropTargetHighlightAdorner);
+
+        public static Type Insert => typeof(DropTargetInsertionAdorner);
+    }
+
+    public class DropTargetHighlightAdorner : Adorner
+    {
+        public DropTargetHighlightAdorner(UIElement adornedElement) : base(adornedElement)
+        {
+            IsHitTestVisible = false;
+        }
+
+        protected override void OnRender(DrawingContext drawingContext)
+        {
+            drawingContext.DrawRectangle(null, new Pen(SystemColors.HighlightBrush, 2), new Rect(AdornedElement.RenderSize));
+        }
+    }
+
+    public class DropTargetInsertionAdorner : Adorner
+    {
+        public DropTargetInsertionAdorner(UIElement adornedElement) : base(adornedElement)
+        {
+            IsHitTestVisible = false;
+        }
+
+        protected override void OnRender(DrawingContext drawingContext)
+        {
+            drawingContext.DrawLine(new Pen(SystemColors.HighlightBrush, 2), new Point(0, 0), new Point(AdornedElement.RenderSize.Width, 0));
+        }
+    }
+}

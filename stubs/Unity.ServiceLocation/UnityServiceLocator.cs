@@ -1,0 +1,27 @@
+// Replaces Unity.ServiceLocation (UnityServiceLocator): the service locator over a Unity container.
+using System;
+using System.Collections.Generic;
+using CommonServiceLocator;
+
+namespace Unity.ServiceLocation
+{
+    public class UnityServiceLocator : ServiceLocatorImplBase
+    {
+        private readonly IUnityContainer container;
+
+        public UnityServiceLocator(IUnityContainer container)
+        {
+            this.container = container;
+        }
+
+        protected override object DoGetInstance(Type serviceType, string key)
+        {
+            return container.Resolve(serviceType, key);
+        }
+
+        protected override IEnumerable<object> DoGetAllInstances(Type serviceType)
+        {
+            return container.ResolveAll(serviceType);
+        }
+    }
+}
