@@ -2,7 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using GalaSoft.MvvmLight.Command;
-using Providers;
+using DataFormater = Providers.DataFormater;
 using SydeNo.ModelUtils;
 using ViewModels.Shared;
 
@@ -20,7 +20,7 @@ namespace GardeLia
             DependencyProperty.Register(nameof(DataSubscriptText), typeof(string), typeof(HorizontalValidatableDataLabel), new PropertyMetadata(""));
 
         public static readonly DependencyProperty UnitProperty =
-            DependencyProperty.Register(nameof(Unit), typeof(string), typeof(HorizontalValidatableDataLabel), new PropertyMetadata(""));
+            DependencyProperty.Register("Unit", typeof(string), typeof(HorizontalValidatableDataLabel), new PropertyMetadata(""));
 
         /// <summary>
         /// Two-way by default so edits in the field flow back to the bound source without the

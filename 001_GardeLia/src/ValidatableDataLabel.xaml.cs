@@ -5,7 +5,7 @@ using System.Windows.Controls;
 
 using ViewModels.Shared;
 
-using Providers;
+using DataFormater = Providers.DataFormater;
 
 namespace GardeLia
 {

@@ -3,7 +3,7 @@ using GalaSoft.MvvmLight.Command;
 using System.Windows;
 using System.Windows.Controls;
 using ViewModels.Shared;
-using Providers;
+using DataFormater = Providers.DataFormater;
 
 namespace GardeLia
 {

@@ -1556,6 +1556,12 @@ namespace Resources {
             }
         }
         
+        public static string ExcelFiles {
+            get {
+                return ResourceManager.GetString("ExcelFiles", resourceCulture);
+            }
+        }
+        
         public static string ExcelFilesNotSynchro {
             get {
                 return ResourceManager.GetString("ExcelFilesNotSynchro", resourceCulture);

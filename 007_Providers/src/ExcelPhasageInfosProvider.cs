@@ -8,7 +8,6 @@ using ScageBusinessLibrary.Phasage;
 using System;
 using System.Collections.Generic;
 using System.IO;
-using SydeNo.Exceptions;
 using SydeNo.Localisation;
 using SydeNo.ModelUtils;
 using UnitsNet;
@@ -202,10 +201,10 @@ namespace Providers
 
             // Only "ft" (case-insensitive) selects feet and kip-based units. Any other marker is
             // read as metres and kilonewtons.
-            var unitSystem = sheet.GetRow(1).GetCell(0).ToString().ToLower() == "ft" ? EnumUnitSystem.FrenchUnitSystem : EnumUnitSystem.InternationalUnitSystem;
+            var unitSystem = sheet.GetRow(1).GetCell(0).ToString().ToLower() == "ft" ? EnumUnitSystem.Imperial : EnumUnitSystem.Metric;
             // The Length multiplier is expressed in the sheet's own length unit and scales every
             // force and moment. For example, 1 m gives 1.0 in SI or about 3.28 in feet.
-            var multiplicator = unitSystem == EnumUnitSystem.InternationalUnitSystem ? lengthMultiplicator.Meters : lengthMultiplicator.Feet;
+            var multiplicator = unitSystem == EnumUnitSystem.Metric ? lengthMultiplicator.Meters : lengthMultiplicator.Feet;
 
             // On cherche la première ligne ayant une cote de niveau
             var j = 0;
@@ -252,7 +251,7 @@ namespace Providers
                             return new List<ICircularLoadsSection>();
                         }
 
-                        section.Level = unitSystem == EnumUnitSystem.InternationalUnitSystem ? Length.FromMeters(val) : Length.FromFeet(val);
+                        section.Level = unitSystem == EnumUnitSystem.Metric ? Length.FromMeters(val) : Length.FromFeet(val);
                     }
                     catch (Exception)
                     {
@@ -270,7 +269,7 @@ namespace Providers
             }
 
             // Interpolation runs on the raw sheet order, before any depth conversion or sorting.
-            updatedSheet.InterpolateEmptyTorsors();
+            LoadsSectionsHelpers.InterpolateEmptyTorsors(updatedSheet);
 
             // Unlike ExtractPhases, the depth test here needs more than three sections. With three
             // or fewer, levels are kept as they are.
@@ -322,8 +321,8 @@ namespace Providers
             var sheet = _wb.GetSheetAt(i);
             var ulsSheet = _ulsWb.GetSheetAt(i);
 
-            var unitSystem = sheet.GetRow(1).GetCell(0).ToString().ToLower() == "ft" ? EnumUnitSystem.FrenchUnitSystem : EnumUnitSystem.InternationalUnitSystem;
-            var unitMultiplicator = unitSystem == EnumUnitSystem.InternationalUnitSystem ? multiplicator.Meters : multiplicator.Feet;
+            var unitSystem = sheet.GetRow(1).GetCell(0).ToString().ToLower() == "ft" ? EnumUnitSystem.Imperial : EnumUnitSystem.Metric;
+            var unitMultiplicator = unitSystem == EnumUnitSystem.Metric ? multiplicator.Meters : multiplicator.Feet;
 
             // On recherche la première ligne ayant une cote de sollicitation
             var j = 0;
@@ -360,7 +359,7 @@ namespace Providers
                             return new List<ILoadsSection>();
                         }
 
-                        section.Level = unitSystem == EnumUnitSystem.InternationalUnitSystem ? Length.FromMeters(val) : Length.FromFeet(val);
+                        section.Level = unitSystem == EnumUnitSystem.Metric ? Length.FromMeters(val) : Length.FromFeet(val);
                     }
                     catch (Exception)
                     {
@@ -377,7 +376,7 @@ namespace Providers
                 j++;
             }
 
-            updatedSheet.InterpolateEmptyTorsors();
+            LoadsSectionsHelpers.InterpolateEmptyTorsors(updatedSheet);
 
             // More than three sections are required before a depth conversion is attempted, the
             // same threshold as in the circular path.
@@ -416,12 +415,12 @@ namespace Providers
                     if (val < 0)
                     {
                         // A negative moment stays negative in MxNeg and is not negated.
-                        returned.MxNeg = unitSystem == EnumUnitSystem.InternationalUnitSystem ? Torque.FromKilonewtonMeters(val * multiplicator) : Torque.FromKilopoundForceFeet(val * multiplicator);
+                        returned.MxNeg = unitSystem == EnumUnitSystem.Metric ? Torque.FromKilonewtonMeters(val * multiplicator) : Torque.FromKilopoundForceFeet(val * multiplicator);
                         returned.MxPos = Torque.Zero;
                     }
                     else if (val > 0)
                     {
-                        returned.MxPos = unitSystem == EnumUnitSystem.InternationalUnitSystem ? Torque.FromKilonewtonMeters(val * multiplicator) : Torque.FromKilopoundForceFeet(val * multiplicator);
+                        returned.MxPos = unitSystem == EnumUnitSystem.Metric ? Torque.FromKilonewtonMeters(val * multiplicator) : Torque.FromKilopoundForceFeet(val * multiplicator);
                         returned.MxNeg = Torque.Zero;
                     }
                     else
@@ -449,12 +448,12 @@ namespace Providers
                     var val = row.GetCell(3).NumericCellValue;
                     if (val < 0)
                     {
-                        returned.MyNeg = unitSystem == EnumUnitSystem.InternationalUnitSystem ? Torque.FromKilonewtonMeters(val * multiplicator) : Torque.FromKilopoundForceFeet(val * multiplicator);
+                        returned.MyNeg = unitSystem == EnumUnitSystem.Metric ? Torque.FromKilonewtonMeters(val * multiplicator) : Torque.FromKilopoundForceFeet(val * multiplicator);
                         returned.MyPos = Torque.Zero;
                     }
                     else if (val > 0)
                     {
-                        returned.MyPos = unitSystem == EnumUnitSystem.InternationalUnitSystem ? Torque.FromKilonewtonMeters(val * multiplicator) : Torque.FromKilopoundForceFeet(val * multiplicator);
+                        returned.MyPos = unitSystem == EnumUnitSystem.Metric ? Torque.FromKilonewtonMeters(val * multiplicator) : Torque.FromKilopoundForceFeet(val * multiplicator);
                         returned.MyNeg = Torque.Zero;
                     }
                     else
@@ -480,7 +479,7 @@ namespace Providers
                 try
                 {
                     var val = row.GetCell(4).NumericCellValue;
-                    returned.Vx = unitSystem == EnumUnitSystem.InternationalUnitSystem ? Force.FromKilonewtons(val * multiplicator) : Force.FromKiloPonds(val * multiplicator);
+                    returned.Vx = unitSystem == EnumUnitSystem.Metric ? Force.FromKilonewtons(val * multiplicator) : Force.FromKiloPonds(val * multiplicator);
                 }
                 catch (Exception)
                 {
@@ -497,7 +496,7 @@ namespace Providers
                 try
                 {
                     var val = row.GetCell(5).NumericCellValue;
-                    returned.Vy = unitSystem == EnumUnitSystem.InternationalUnitSystem ? Force.FromKilonewtons(val * multiplicator) : Force.FromKiloPonds(val * multiplicator);
+                    returned.Vy = unitSystem == EnumUnitSystem.Metric ? Force.FromKilonewtons(val * multiplicator) : Force.FromKiloPonds(val * multiplicator);
                 }
                 catch (Exception)
                 {
@@ -514,7 +513,7 @@ namespace Providers
                 try
                 {
                     var val = row.GetCell(7).NumericCellValue;
-                    returned.N = unitSystem == EnumUnitSystem.InternationalUnitSystem ? Force.FromKilonewtons(val * multiplicator) : Force.FromKiloPonds(val * multiplicator);
+                    returned.N = unitSystem == EnumUnitSystem.Metric ? Force.FromKilonewtons(val * multiplicator) : Force.FromKiloPonds(val * multiplicator);
                 }
                 catch (Exception)
                 {
@@ -542,12 +541,12 @@ namespace Providers
                     var val = row.GetCell(2).NumericCellValue;
                     if (val < 0)
                     {
-                        returned.MNeg = unitSystem == EnumUnitSystem.InternationalUnitSystem ? Torque.FromKilonewtonMeters(val * multiplicator) : Torque.FromKilopoundForceFeet(val * multiplicator);
+                        returned.MNeg = unitSystem == EnumUnitSystem.Metric ? Torque.FromKilonewtonMeters(val * multiplicator) : Torque.FromKilopoundForceFeet(val * multiplicator);
                         returned.MPos = Torque.Zero;
                     }
                     else if (val > 0)
                     {
-                        returned.MPos = unitSystem == EnumUnitSystem.InternationalUnitSystem ? Torque.FromKilonewtonMeters(val * multiplicator) : Torque.FromKilopoundForceFeet(val * multiplicator);
+                        returned.MPos = unitSystem == EnumUnitSystem.Metric ? Torque.FromKilonewtonMeters(val * multiplicator) : Torque.FromKilopoundForceFeet(val * multiplicator);
                         returned.MNeg = Torque.Zero;
                     }
                     else
@@ -573,7 +572,7 @@ namespace Providers
                 try
                 {
                     var val = row.GetCell(3).NumericCellValue;
-                    returned.V = unitSystem == EnumUnitSystem.InternationalUnitSystem ? Force.FromKilonewtons(val * multiplicator) : Force.FromKiloPonds(val * multiplicator);
+                    returned.V = unitSystem == EnumUnitSystem.Metric ? Force.FromKilonewtons(val * multiplicator) : Force.FromKiloPonds(val * multiplicator);
                 }
                 catch (Exception)
                 {
@@ -590,7 +589,7 @@ namespace Providers
                 try
                 {
                     var val = row.GetCell(7).NumericCellValue;
-                    returned.N = unitSystem == EnumUnitSystem.InternationalUnitSystem ? Force.FromKilonewtons(val * multiplicator) : Force.FromKiloPonds(val * multiplicator);
+                    returned.N = unitSystem == EnumUnitSystem.Metric ? Force.FromKilonewtons(val * multiplicator) : Force.FromKiloPonds(val * multiplicator);
                 }
                 catch (Exception)
                 {

@@ -38,7 +38,7 @@ namespace Providers
         /// <summary>
         /// A double-wall project keeps the second wall's data in DonneesProjet2.
         /// </summary>
-        public bool IsDoubleWall => _kreaProject.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.DeuxParois;
+        public bool IsDoubleWall => _kreaProject.ProjectOptions.TypeProjet == ProjectOptions.EnumTypeProjet.PCBorde;
 
         /// <inheritdoc />
         public IList<IPhase> ExtractPhases(out bool isDepth)
@@ -55,7 +55,7 @@ namespace Providers
             // The second wall's data is used only in a double-wall project whose chosen wall is
             // not the first. A single-wall project always reads the first wall's data, whatever
             // the choice.
-            var donneesKrea = PhaseSource.KreaWallChoice == EnumWallChoice.FirstWall || !IsDoubleWall
+            var donneesKrea = PhaseSource.KreaWallChoice == EnumWallChoice.Wall1 || !IsDoubleWall
                 ? _kreaProject.DonneesProjet1
                 : _kreaProject.DonneesProjet2;
 
@@ -111,7 +111,7 @@ namespace Providers
                 return new List<ICircularLoadsSection>();
             }
 
-            var donneesKrea = PhaseSource.KreaWallChoice == EnumWallChoice.FirstWall || !IsDoubleWall
+            var donneesKrea = PhaseSource.KreaWallChoice == EnumWallChoice.Wall1 || !IsDoubleWall
                 ? _kreaProject.DonneesProjet1
                 : _kreaProject.DonneesProjet2;
 
@@ -136,7 +136,7 @@ namespace Providers
             {
                 var decoder = k0CombinaisonsDecoder.GetNewInstance(_kreaProject, "", null);
                 var resCombinaisons = decoder.GetResultatsCombinaisonsForPhase(donneesKrea.Phasage.Phases[phase.Number]);
-                var results1 = PhaseSource.KreaWallChoice == EnumWallChoice.FirstWall || !IsDoubleWall
+                var results1 = PhaseSource.KreaWallChoice == EnumWallChoice.Wall1 || !IsDoubleWall
                     ? resCombinaisons.resultatEcran1
                     : resCombinaisons.resultatEcran2;
 
@@ -268,7 +268,7 @@ namespace Providers
                 return new List<ILoadsSection>();
             }
 
-            var donneesKrea = PhaseSource.KreaWallChoice == EnumWallChoice.FirstWall || !IsDoubleWall
+            var donneesKrea = PhaseSource.KreaWallChoice == EnumWallChoice.Wall1 || !IsDoubleWall
                 ? _kreaProject.DonneesProjet1
                 : _kreaProject.DonneesProjet2;
 

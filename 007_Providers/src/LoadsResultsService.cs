@@ -40,7 +40,7 @@ namespace Providers
                     // phase of that source is skipped and left unchanged.
                     if (cageWidthIsNotEntered && Double.IsNaN(multiplicator.Meters))
                     {
-                        if (project.CalculationParameters.SectionType == WallSectionType.rectangular)
+                        if (project.CalculationParameters.SectionType == WallSectionType.Rectangular)
                         {
                             error += LocalizationProvider.Get("CheckCageWidth");
                         }
@@ -60,7 +60,7 @@ namespace Providers
                         if (provider != null)
                         {
                             string errorMessage;
-                            if (project.CalculationParameters.SectionType == WallSectionType.rectangular)
+                            if (project.CalculationParameters.SectionType == WallSectionType.Rectangular)
                             {
                                 List<ILoadsSection> phaseLoadSections = provider.GetResults(phase, multiplicator, out errorMessage).ToList();
                                 // Adds a newline only between two non-empty messages, so the
@@ -124,7 +124,7 @@ namespace Providers
         /// </summary>
         private static void SetUniformPhases(IScageProject project, out string error)
         {
-            if (project.CalculationParameters.SectionType == WallSectionType.circular)
+            if (project.CalculationParameters.SectionType == WallSectionType.Circular)
             {
                 List<IList<ICircularLoadsSection>> diagramsList = new CircularUniformPhaseService().GetUniformDiagrams(project.Phasage.Phases.Select(x => x.CircularLoadsSection).ToList(), project.Phasage.PhasageParameters.MaxCalculationStep, out error);
                 if (diagramsList.Count == 0)

@@ -31,12 +31,12 @@ namespace Providers
             {
                 // A Krea source is used only when the sibling file exists, named by replacing the
                 // last character of the path with "R".
-                if (phaseSource.PhaseSourceType == EnumPhaseSourceType.kreaFiles && phaseSource.KreaPhaseSourceFile.Length > 0 && File.Exists(phaseSource.KreaPhaseSourceFile.Substring(0, phaseSource.KreaPhaseSourceFile.Length - 1) + "R"))
+                if (phaseSource.PhaseSourceType == EnumPhaseSourceType.Krea && phaseSource.KreaPhaseSourceFile.Length > 0 && File.Exists(phaseSource.KreaPhaseSourceFile.Substring(0, phaseSource.KreaPhaseSourceFile.Length - 1) + "R"))
                 {
                     return new KreaPhasageInfosProvider(phaseSource);
                 }
 
-                if (phaseSource.PhaseSourceType == EnumPhaseSourceType.excelFile)
+                if (phaseSource.PhaseSourceType == EnumPhaseSourceType.Excel)
                 {
                     // Both the SLS and ULS workbooks must end in .xls or .xlsx,
                     // case-insensitively; otherwise the source gets no provider.
@@ -51,7 +51,7 @@ namespace Providers
                     }
                 }
 
-                if (phaseSource.PhaseSourceType == EnumPhaseSourceType.foxtaFiles)
+                if (phaseSource.PhaseSourceType == EnumPhaseSourceType.Foxta)
                 {
                     return new FoxtaPhasageInfosProvider(phaseSource);
                 }

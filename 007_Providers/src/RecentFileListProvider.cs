@@ -1,4 +1,4 @@
-using KReaBusinessLibrary;
+using ScageBusinessLibrary.Shared;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;

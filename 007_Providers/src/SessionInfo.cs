@@ -21,7 +21,7 @@ namespace Providers
             {
                 XDocument doc = XDocument.Parse(sessionInfo);
                 // A haspsl element under keycaps marks the key as ads; otherwise it is classical.
-                KeyType = doc.Element("hasp_info").Element("keyspec").Element("keycaps").Descendants("haspsl").Any() ? EnumKeyType.ads : EnumKeyType.classical;
+                KeyType = doc.Element("hasp_info").Element("keyspec").Element("keycaps").Descendants("haspsl").Any() ? EnumKeyType.SoftKey : EnumKeyType.Usb;
                 HaspId = doc.Element("hasp_info").Element("keyspec").Element("hasp").Element("haspid").Value;
                 NetHaspType = Convert.ToInt32(doc.Element("hasp_info").Element("keyspec").Element("hasp").Element("nethasptype").Value);
                 // A port with a type child means a local key; a port without one, or a

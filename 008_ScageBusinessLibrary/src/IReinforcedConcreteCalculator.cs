@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using SydeNo.Dto.Materials.GenericTypes;
 using ScageBusinessLibrary.CalcParameters;
 using ScageBusinessLibrary.Options;
 using ScageBusinessLibrary.Shared;

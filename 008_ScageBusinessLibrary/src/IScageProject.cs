@@ -1,8 +1,6 @@
-using ScageBusinessLibrary.Async;
 using ScageBusinessLibrary.CalcParameters;
 using ScageBusinessLibrary.CircularCage;
 using ScageBusinessLibrary.KernelInputs;
-using ScageBusinessLibrary.Messages.Enums;
 using ScageBusinessLibrary.Module2;
 using ScageBusinessLibrary.Options;
 using ScageBusinessLibrary.Phasage;

@@ -29,19 +29,19 @@ namespace KReaBusinessLibrary
         public DonneesProjet DonneesProjet2 { get; } = new DonneesProjet();
 
         public string FilePath { get; private set; }
-        private string _resultFile;
 
         /// <summary>
-        /// The zip of combination results named in the project, beside the project file.
+        /// The zip of combination results beside the project file: its name with the last letter
+        /// changed to R ("wall.kd" gives "wall.kR").
         /// </summary>
         public string GetResultFilePath()
         {
-            return Path.Combine(Path.GetDirectoryName(FilePath) ?? "", _resultFile ?? "");
+            return FilePath.Substring(0, FilePath.Length - 1) + "R";
         }
 
         /// <summary>
         /// Reads a project file:
-        /// &lt;KReaProject typeProjet verificationsELU nbIterationParPhase fichierResultats&gt;
+        /// &lt;KReaProject typeProjet verificationsELU nbIterationParPhase&gt;
         /// &lt;Combinaison numero nom phase phaseCombinaison/&gt;...
         /// &lt;Paroi numero&gt;&lt;Phase numero nom console ancre coteButee&gt;
         /// &lt;ELS|ELU&gt;&lt;Ligne niveau moment tranchant normal/&gt;...
@@ -53,7 +53,7 @@ namespace KReaBusinessLibrary
             if (root == null || root.Name.LocalName != "KReaProject")
                 throw new InvalidDataException(fileName);
 
-            var project = new Project { FilePath = fileName, _resultFile = (string)root.Attribute("fichierResultats") };
+            var project = new Project { FilePath = fileName };
             project.ProjectOptions.TypeProjet = Enum.Parse<ProjectOptions.EnumTypeProjet>((string)root.Attribute("typeProjet") ?? "PCSeul");
             project.ProjectOptions.EffectuerVerificationsELU = (bool?)root.Attribute("verificationsELU") ?? true;
             project.ProjectOptions.NbIterationParPhase.Value = (int?)root.Attribute("nbIterationParPhase") ?? 50;

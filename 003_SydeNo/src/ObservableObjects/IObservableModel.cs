@@ -13,7 +13,7 @@ namespace SydeNo.ObservableObjects
         /// <summary>
         /// The flag decides whether change notifications fire after validating.
         /// </summary>
-        void Validate(bool fireOnChangedEvent);
+        void Validate(bool fireOnChangedEvent = true);
         void SetModel(T model, V validatableModel);
     }
 }

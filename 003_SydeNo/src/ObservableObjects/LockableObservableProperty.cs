@@ -20,14 +20,14 @@ public class LockableObservableProperty<T> : ObservableProperty<T>, ILockableObs
 	/// <summary>
 	/// A lockable observable property. This is the viewmodel property of a lockable value
 	/// </summary>
-	/// <param name="getModel">The getter of the lockable value</param>
+	/// <param name="getter">The getter of the lockable value</param>
 	/// <param name="onChanged">Action that should be perform when the value property changes</param>
-	/// <param name="validationResult">The validation result</param>
-	public LockableObservableProperty(Func<LockableValue<T>> getModel, Action onChanged,
-		Func<IValidationResult> validationResult) : base(() => getModel().Value,
-		(n) => { getModel().Value = n; }, onChanged, validationResult)
+	/// <param name="validation">The validation result</param>
+	public LockableObservableProperty(Func<LockableValue<T>> getter, Action onChanged,
+		Func<IValidationResult> validation) : base(() => getter().Value,
+		(n) => { getter().Value = n; }, onChanged, validation)
 	{
-		_getModel = getModel;
+		_getModel = getter;
 		InvertLockCommand = new RelayCommand(InvertLock);
 	}
 

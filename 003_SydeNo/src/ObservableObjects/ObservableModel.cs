@@ -63,7 +63,7 @@ public abstract class ObservableModel<T, V> : SimpleObservableObject, IObservabl
 	/// Validates the model
 	/// </summary>
 	/// <param name="fireOnChangedEvent">Should it trigger the onChange method</param>
-	public void Validate(bool fireOnChangedEvent)
+	public void Validate(bool fireOnChangedEvent = true)
 	{
 		// Validation runs before the change callback, so listeners see the fresh errors.
 		_validatableModel.Validate();

@@ -37,13 +37,24 @@ public class ObservableProperty<T> : UndoableDataVm, IObservableProperty<T>
 	/// <param name="getter">Value getter</param>
 	/// <param name="setter">Value setter</param>
 	/// <param name="onChanged">Do something when the value changes</param>
-	/// <param name="validationResult">Validation results of the value</param>
-	public ObservableProperty(Func<T> getter, Action<T> setter, Action onChanged, Func<IValidationResult> validationResult)
+	/// <param name="validation">Validation results of the value</param>
+	public ObservableProperty(Func<T> getter, Action<T> setter, Action onChanged, Func<IValidationResult> validation)
 	{
 		_getter = getter;
 		_setter = setter;
 		OnChanged = onChanged;
-		Validatable = validationResult;
+		Validatable = validation;
+	}
+
+	/// <summary>
+	/// A read-only value: no setter, nothing to do on change, and no validation rule, so it is
+	/// always valid.
+	/// </summary>
+	/// <param name="getter">Value getter</param>
+	public ObservableProperty(Func<T> getter) : this(getter, null, null, null)
+	{
+		var noRules = new ValidatableProperty<T>(getter);
+		Validatable = () => noRules;
 	}
 
 	/// <summary>

@@ -61,7 +61,7 @@ namespace SydeNo.ViewModels
         /// The constraints also admit non-enum structs such as int, so those are rejected here at
         /// run time with ArgumentException.
         /// </summary>
-        protected T StackEnumUndo<T>(T newValue, T actualValue, string propertyName) where T : struct, IComparable, IFormattable, IConvertible
+        protected T StackEnumUndo<T>(T newValue, T actualValue, [CallerMemberName] string propertyName = null) where T : struct, IComparable, IFormattable, IConvertible
         {
 
             if (typeof(T).IsEnum == false) throw new ArgumentException("T must be an enumerated type");

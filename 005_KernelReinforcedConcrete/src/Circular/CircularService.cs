@@ -134,7 +134,7 @@ namespace KernelReinforcedConcrete.Circular
             return slsCircularResultsRegularFlexion;
         }
 
-        private AppliedTorsor GetRegularResultantTorsor(ICircularTorsor circularTorsor, EnumBendingMode bendingMode)
+        internal AppliedTorsor GetRegularResultantTorsor(ICircularTorsor circularTorsor, EnumBendingMode bendingMode)
         {
             var n = circularTorsor.N;
             Torque mx, my;
@@ -143,19 +143,19 @@ namespace KernelReinforcedConcrete.Circular
             // falls back to the negative ones, so the two stay opposite.
             switch (circularTorsor.CombinationMxMy)
             {
-                case EnumCombinationMxMy.PosPos:
+                case EnumCombinationMxMy.MxPosMyPos:
                     mx = circularTorsor.MxPos;
                     my = circularTorsor.MyPos;
                     break;
-                case EnumCombinationMxMy.PosNeg:
+                case EnumCombinationMxMy.MxPosMyNeg:
                     mx = circularTorsor.MxPos;
                     my = circularTorsor.MyNeg;
                     break;
-                case EnumCombinationMxMy.NegPos:
+                case EnumCombinationMxMy.MxNegMyPos:
                     mx = circularTorsor.MxNeg;
                     my = circularTorsor.MyPos;
                     break;
-                case EnumCombinationMxMy.NegNeg:
+                case EnumCombinationMxMy.MxNegMyNeg:
                     mx = circularTorsor.MxNeg;
                     my = circularTorsor.MyNeg;
                     break;
@@ -167,21 +167,21 @@ namespace KernelReinforcedConcrete.Circular
             // Calcul de l'effort par résultante des torseurs qui a le plus grand moment résultant de flexion
             switch (bendingMode)
             {
-                case EnumBendingMode.FlexionRx:
+                case EnumBendingMode.SimpleFlexionX:
                     n = Force.Zero;
                     my = Torque.Zero;
                     break;
-                case EnumBendingMode.FlexionRy:
+                case EnumBendingMode.SimpleFlexionY:
                     n = Force.Zero;
                     mx = Torque.Zero;
                     break;
-                case EnumBendingMode.FlexionRxRy:
+                case EnumBendingMode.CompoundFlexionX:
                     my = Torque.Zero;
                     break;
-                case EnumBendingMode.FlexionRyRz:
+                case EnumBendingMode.CompoundFlexionY:
                     mx = Torque.Zero;
                     break;
-                case EnumBendingMode.FlexionRxRz:
+                case EnumBendingMode.BiaxialFlexion:
                     n = Force.Zero;
                     break;
             }
@@ -192,7 +192,7 @@ namespace KernelReinforcedConcrete.Circular
             return new AppliedTorsor(n, mx, my, circularTorsor.Vx, circularTorsor.Vy, flexionMode, false, false);
         }
 
-        private AppliedTorsor GetInversedResultantTorsor(ICircularTorsor circularTorsor, EnumBendingMode bendingMode)
+        internal AppliedTorsor GetInversedResultantTorsor(ICircularTorsor circularTorsor, EnumBendingMode bendingMode)
         {
             var n = circularTorsor.N;
             Torque mx, my;
@@ -201,19 +201,19 @@ namespace KernelReinforcedConcrete.Circular
             // GetRegularResultantTorsor. For example, PosNeg becomes MxNeg with MyPos.
             switch (circularTorsor.CombinationMxMy)
             {
-                case EnumCombinationMxMy.PosPos:
+                case EnumCombinationMxMy.MxPosMyPos:
                     mx = circularTorsor.MxNeg;
                     my = circularTorsor.MyNeg;
                     break;
-                case EnumCombinationMxMy.PosNeg:
+                case EnumCombinationMxMy.MxPosMyNeg:
                     mx = circularTorsor.MxNeg;
                     my = circularTorsor.MyPos;
                     break;
-                case EnumCombinationMxMy.NegPos:
+                case EnumCombinationMxMy.MxNegMyPos:
                     mx = circularTorsor.MxPos;
                     my = circularTorsor.MyNeg;
                     break;
-                case EnumCombinationMxMy.NegNeg:
+                case EnumCombinationMxMy.MxNegMyNeg:
                     mx = circularTorsor.MxPos;
                     my = circularTorsor.MyPos;
                     break;
@@ -225,21 +225,21 @@ namespace KernelReinforcedConcrete.Circular
             // Calcul de l'effort par résultante des torseurs qui a le plus grand moment résultant de flexion
             switch (bendingMode)
             {
-                case EnumBendingMode.FlexionRx:
+                case EnumBendingMode.SimpleFlexionX:
                     n = Force.Zero;
                     my = Torque.Zero;
                     break;
-                case EnumBendingMode.FlexionRy:
+                case EnumBendingMode.SimpleFlexionY:
                     n = Force.Zero;
                     mx = Torque.Zero;
                     break;
-                case EnumBendingMode.FlexionRxRy:
+                case EnumBendingMode.CompoundFlexionX:
                     my = Torque.Zero;
                     break;
-                case EnumBendingMode.FlexionRyRz:
+                case EnumBendingMode.CompoundFlexionY:
                     mx = Torque.Zero;
                     break;
-                case EnumBendingMode.FlexionRxRz:
+                case EnumBendingMode.BiaxialFlexion:
                     n = Force.Zero;
                     break;
             }
@@ -454,7 +454,7 @@ namespace KernelReinforcedConcrete.Circular
         {
             // Crack opening is computed only for the characteristic combination. Every other SLS
             // situation returns null.
-            if (slsSituation != EnumSlsSituation.CaracteristicCombination)
+            if (slsSituation != EnumSlsSituation.Frequent)
                 return null;
 
             var rectangularSectionGeometry = new RectangularSectionGeometry()
@@ -498,7 +498,7 @@ namespace KernelReinforcedConcrete.Circular
             };
 
             var flexuralCalculationSidesToBeCalculated = new RectangularFlexuralCalculationSidesToBeCalculated(true, false);
-            var calculationSide = EnumCalculationSide.Left; // Cause is the only side possible in circular
+            var calculationSide = EnumCalculationSide.Positive; // Cause is the only side possible in circular
             var inputCrackOpeningParameters = new CrackOpeningInputParameters()
             {
                 CrackOpeningRequested = true,
@@ -635,7 +635,7 @@ namespace KernelReinforcedConcrete.Circular
         {
             // Compression with axial force is reported only for the FlexionRxRy mode with negative
             // N. All other cases are plain flexion.
-            if (resultantTorsor.FlexionMode == EnumFlexionMode.FlexionRxRy && resultantTorsor.N.Meganewtons < 0)
+            if (resultantTorsor.FlexionMode == EnumFlexionMode.CenteredCompression && resultantTorsor.N.Meganewtons < 0)
                 return EnumCompoundBendingStatus.FlexionWithAxialForceCompression;
 
             return EnumCompoundBendingStatus.Flexion;
@@ -909,35 +909,35 @@ namespace KernelReinforcedConcrete.Circular
         {
             if (n.Meganewtons != 0 && mx.MeganewtonMeters != 0 && my.MeganewtonMeters != 0)
             {
-                return EnumFlexionMode.Flexion;
+                return EnumFlexionMode.CompoundBiaxialFlexion;
             }
             else if (n.Meganewtons != 0 && mx.MeganewtonMeters != 0 && my.MeganewtonMeters == 0)
             {
-                return EnumFlexionMode.FlexionRx;
+                return EnumFlexionMode.CompoundFlexionAboutX;
             }
             else if (n.Meganewtons != 0 && mx.MeganewtonMeters == 0 && my.MeganewtonMeters != 0)
             {
-                return EnumFlexionMode.FlexionRy;
+                return EnumFlexionMode.CompoundFlexionAboutY;
             }
             else if (n.Meganewtons != 0 && mx.MeganewtonMeters == 0 && my.MeganewtonMeters == 0)
             {
-                return EnumFlexionMode.FlexionRxRy;
+                return EnumFlexionMode.CenteredCompression;
             }
             else if (n.Meganewtons == 0 && mx.MeganewtonMeters != 0 && my.MeganewtonMeters != 0)
             {
-                return EnumFlexionMode.FlexionRz;
+                return EnumFlexionMode.SimpleBiaxialFlexion;
             }
             else if (n.Meganewtons == 0 && mx.MeganewtonMeters != 0 && my.MeganewtonMeters == 0)
             {
-                return EnumFlexionMode.FlexionRxRz;
+                return EnumFlexionMode.SimpleFlexionAboutX;
             }
             else if (n.Meganewtons == 0 && mx.MeganewtonMeters == 0 && my.MeganewtonMeters != 0)
             {
-                return EnumFlexionMode.FlexionRyRz;
+                return EnumFlexionMode.SimpleFlexionAboutY;
             }
             else
             {
-                return EnumFlexionMode.FlexionRxRyRz;
+                return EnumFlexionMode.None;
             }
         }
 

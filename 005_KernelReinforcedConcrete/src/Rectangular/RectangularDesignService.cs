@@ -59,7 +59,7 @@ namespace KernelReinforcedConcrete.Rectangular
 
         private EnumCalculationSide IdentifyCalculationSide()
         {
-            if (_sidesToBeCalculated.Positive && _sidesToBeCalculated.Negative) return EnumCalculationSide.Dual;
+            if (_sidesToBeCalculated.Positive && _sidesToBeCalculated.Negative) return EnumCalculationSide.PositiveAndNegative;
             if (_sidesToBeCalculated.Positive) return EnumCalculationSide.Positive;
             if (_sidesToBeCalculated.Negative) return EnumCalculationSide.Negative;
             // None results when neither side has both moments.

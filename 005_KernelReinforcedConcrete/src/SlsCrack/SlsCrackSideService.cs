@@ -138,7 +138,7 @@ namespace KernelReinforcedConcrete.SlsCrack
         /// <summary>
         /// Any situation other than ShortTerm is treated as long-term.
         /// </summary>
-        private double CalculateKt(EnumSlsSituation slsSituation) => (slsSituation == EnumSlsSituation.ShortTerm) ? 0.6 : 0.4;
+        private double CalculateKt(EnumSlsSituation slsSituation) => (slsSituation == EnumSlsSituation.Frequent) ? 0.6 : 0.4;
 
         Length SrMaxCalculation()
         {
@@ -156,7 +156,7 @@ namespace KernelReinforcedConcrete.SlsCrack
         Length CalculateC()
         {
             // _targetSection is never assigned here, so its default value decides the branch.
-            var equivalentDiameter = (_targetSection == EnumTargetSteelSection.Practical) ? GetOverallDiameterByInterpolation(_equivalentDiameter) : _equivalentDiameter;
+            var equivalentDiameter = (_targetSection == EnumTargetSteelSection.AvailableSteelSection) ? GetOverallDiameterByInterpolation(_equivalentDiameter) : _equivalentDiameter;
             // Cover is measured to the bar surface: steel position minus half the diameter.
             return _steelPosition - equivalentDiameter / 2; // assumo che sia congruente
         }

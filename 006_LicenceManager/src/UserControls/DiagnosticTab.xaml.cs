@@ -46,7 +46,7 @@ namespace LicenceManager.UserControls
                     {
                         // The address comes from the "RunTimeUrl" app setting and is opened with
                         // the shell's default handler.
-                        Process.Start(LDKDownloadLink);
+                        Process.Start(new ProcessStartInfo(LDKDownloadLink) { UseShellExecute = true });
                     });
 
                 return _downloadLDKCommand;
@@ -61,7 +61,7 @@ namespace LicenceManager.UserControls
                 if (_goToSolnerexWebPageLicenceCommand == null)
                     _goToSolnerexWebPageLicenceCommand = new RelayCommand(() =>
                     {
-                        Process.Start(SolnerexWebPageLicence);
+                        Process.Start(new ProcessStartInfo(SolnerexWebPageLicence) { UseShellExecute = true });
                     });
 
                 return _goToSolnerexWebPageLicenceCommand;

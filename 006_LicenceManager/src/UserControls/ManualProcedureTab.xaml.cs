@@ -121,7 +121,7 @@ namespace LicenceManager.UserControls
             string documentationFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Doc/" + LocalizationProvider.GetCurrentLanguage() + "/ManualDoc.pdf");
             if (File.Exists(documentationFile))
             {
-                Process.Start(documentationFile);
+                Process.Start(new ProcessStartInfo(documentationFile) { UseShellExecute = true });
             }
         }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ScageBusinessLibrary.Export;
 using ScageBusinessLibrary.KernelExchange;
 using ScageBusinessLibrary.Results;
 using ScageBusinessLibrary.Serialization;
@@ -18,7 +17,7 @@ namespace Providers.Calculation
     /// </summary>
     public class CircularDesignCalculationCaller : KernelCallerService<ICircularDesignCalculationInput, List<ICircularLoadSectionResult>>, ICircularDesignCalculationCaller
     {
-        public CircularDesignCalculationCaller(ICircularDesignCalculationInput input, Action<double> receiveAdvancement = null) : base(input, receiveAdvancement)
+        public CircularDesignCalculationCaller(ICircularDesignCalculationInput input, Action<double> receiveAdvancement = null) : base(input, receiveAdvancement ?? (_ => { }))
         {
         }
 

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.IO;
 using System.Windows.Threading;
-using ScageBusinessLibrary.Export;
 using ScageBusinessLibrary.KernelExchange;
 using ScageBusinessLibrary.KernelInputs;
 using ScageBusinessLibrary.Results;
@@ -18,7 +17,7 @@ namespace Providers.Calculation
     /// </summary>
     public class CircularInteractionDiagramCalculationService : KernelCallerService<IModule1CircularInteractionDiagramInput, IModule1CircularInteractionDiagramResults>
     {
-        public CircularInteractionDiagramCalculationService(IModule1CircularInteractionDiagramInput input, Action<double> receiveAdvancement) : base(input, receiveAdvancement)
+        public CircularInteractionDiagramCalculationService(IModule1CircularInteractionDiagramInput input, Action<double> receiveAdvancement = null) : base(input, receiveAdvancement ?? (_ => { }))
         {
         }
 

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.IO;
 using System.Windows.Threading;
-using ScageBusinessLibrary.Export;
 using ScageBusinessLibrary.KernelExchange;
 using ScageBusinessLibrary.KernelInputs;
 using ScageBusinessLibrary.Results;
@@ -20,7 +19,7 @@ namespace Providers.Calculation
     {
 
 
-        public CircularPreliminaryDesignCalculationService(IModule1CircularPreliminaryDesignInput input, Action<double> receiveAdvancement) : base(input, receiveAdvancement)
+        public CircularPreliminaryDesignCalculationService(IModule1CircularPreliminaryDesignInput input, Action<double> receiveAdvancement = null) : base(input, receiveAdvancement ?? (_ => { }))
         {
         }
 

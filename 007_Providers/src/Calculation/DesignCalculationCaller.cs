@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ScageBusinessLibrary.Export;
 using ScageBusinessLibrary.KernelExchange;
 using ScageBusinessLibrary.Results;
 using ScageBusinessLibrary.Serialization;
@@ -17,7 +16,7 @@ namespace Providers.Calculation
     /// </summary>
     public class DesignCalculationCaller : KernelCallerService<IDesignCalculationInput, List<ISectionResults>>, IDesignCalculationCaller
     {
-        public DesignCalculationCaller(IDesignCalculationInput input, Action<double> receiveAdvancement = null) : base(input, receiveAdvancement)
+        public DesignCalculationCaller(IDesignCalculationInput input, Action<double> receiveAdvancement = null) : base(input, receiveAdvancement ?? (_ => { }))
         {
         }
 

@@ -15,7 +15,7 @@ namespace Providers.Calculation
     /// </summary>
     public class Module1CalculationService : KernelCallerService<IModule1RectangularInput, List<IPhaseResult>>
     {
-        public Module1CalculationService(IModule1RectangularInput input, Action<double> receiveAdvancement) : base(input, receiveAdvancement) { }
+        public Module1CalculationService(IModule1RectangularInput input, Action<double> receiveAdvancement = null) : base(input, receiveAdvancement ?? (_ => { })) { }
 
         /// <summary>
         /// Protocol version 2 must match the kernel's format for both the request and the reply.

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.IO;
 using System.Windows.Threading;
-using ScageBusinessLibrary.Export;
 using ScageBusinessLibrary.KernelExchange;
 using ScageBusinessLibrary.KernelInputs;
 using ScageBusinessLibrary.Results;
@@ -20,7 +19,7 @@ namespace Providers.Calculation
     {
         private bool _getCageResult;
 
-        public Module1CircularCalculationService(IModule1CircularInput input, Action<double> receiveAdvancement) : base(input, receiveAdvancement) {
+        public Module1CircularCalculationService(IModule1CircularInput input, Action<double> receiveAdvancement = null) : base(input, receiveAdvancement ?? (_ => { })) {
             // Captured at construction so the reader later knows whether the reply contains cage
             // results.
             _getCageResult = input.DoReinforcedConcreteCalculation;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.IO;
 using System.Windows.Threading;
-using ScageBusinessLibrary.Export;
 using ScageBusinessLibrary.KernelExchange;
 using ScageBusinessLibrary.KernelInputs;
 using ScageBusinessLibrary.Results;
@@ -18,7 +17,7 @@ namespace Providers.Calculation
     /// </summary>
     public class Module2CalculationService : KernelCallerService<IModule2RectangularInput, IRectangularCageResults>
     {
-        public Module2CalculationService(IModule2RectangularInput input, Action<double> receiveAdvancement) : base(input, receiveAdvancement) { }
+        public Module2CalculationService(IModule2RectangularInput input, Action<double> receiveAdvancement = null) : base(input, receiveAdvancement ?? (_ => { })) { }
 
         /// <summary>
         /// Protocol version 2 must match the kernel for both directions.

@@ -153,8 +153,8 @@ namespace Providers.Calculation
             if (!valWall.Validate())
                 return;
 
-            if (currentProject.CalculationParameters.SectionType == WallSectionType.CircularPile &&
-               currentProject.CalculationParameters.ProjectType == ProjectType.CircularLineDesign)
+            if (currentProject.CalculationParameters.SectionType == WallSectionType.Circular &&
+               currentProject.CalculationParameters.ProjectType == ProjectType.PreliminaryDesign)
             {
                 // The two circular steps run one after the other, each gated on its own dirty
                 // flag. A failure keeps that flag set.
@@ -379,7 +379,7 @@ namespace Providers.Calculation
                     // Loads for section-width projects are sent as they are. Otherwise they are
                     // per metre, and copies are scaled by the section width in metres, e.g. a 2.5
                     // m width multiplies every ULS and SLS load by 2.5.
-                    if (project.WorkWidth == EnumWorkWidth.SectionWidth)
+                    if (project.WorkWidth == EnumWorkWidth.Cage)
                     {
                         input.PhasesItems.Add(phase);
                     }
@@ -604,7 +604,7 @@ namespace Providers.Calculation
 
                         // Loads are per metre unless the work width is the section width, so a 1 m
                         // section of the same thickness is sent instead.
-                        if (project.WorkWidth != EnumWorkWidth.SectionWidth)
+                        if (project.WorkWidth != EnumWorkWidth.Cage)
                         {
                             rectangularSection = new RectangularSectionGeometry()
                             {

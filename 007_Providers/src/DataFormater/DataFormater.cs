@@ -93,7 +93,7 @@ namespace Providers.DataFormater
             }
             else
             {
-                if (infos.UnitSystem == EnumUnitSystem.Standard)
+                if (infos.UnitSystem == EnumUnitSystem.Metric)
                 {
                     // The "{0} {1}" pattern places the unit abbreviation after the number. The
                     // datum label is then appended after one more space.
@@ -118,7 +118,7 @@ namespace Providers.DataFormater
             }
             else
             {
-                if (infos.UnitSystem == EnumUnitSystem.Standard)
+                if (infos.UnitSystem == EnumUnitSystem.Metric)
                 {
                     return source.ToString(LengthUnit.Meter, System.Globalization.CultureInfo.CurrentCulture, "{0:0.00}");
                 }
@@ -141,7 +141,7 @@ namespace Providers.DataFormater
 
             if (double.TryParse(value, out newVal))
             {
-                if (infos.UnitSystem == EnumUnitSystem.Standard)
+                if (infos.UnitSystem == EnumUnitSystem.Metric)
                     return Length.FromMeters(newVal);
                 else
                     return Length.FromFeet(newVal);
@@ -173,7 +173,7 @@ namespace Providers.DataFormater
 
                 string rr = "{0:" + format + "}";
 
-                if (infos.UnitSystem == EnumUnitSystem.Standard)
+                if (infos.UnitSystem == EnumUnitSystem.Metric)
                 {
                     return source.ToString(PressureUnit.Megapascal, System.Globalization.CultureInfo.CurrentCulture, rr);
                 }
@@ -194,7 +194,7 @@ namespace Providers.DataFormater
 
             if (double.TryParse(value, out newVal))
             {
-                if (infos.UnitSystem == EnumUnitSystem.Standard)
+                if (infos.UnitSystem == EnumUnitSystem.Metric)
                     return Pressure.FromMegapascals(newVal);
                 else
                     return Pressure.FromKilopoundsForcePerSquareFoot(newVal);
@@ -275,7 +275,7 @@ namespace Providers.DataFormater
 
             if (string.IsNullOrEmpty(format))
             {
-                format = unitSystem == EnumUnitSystem.Standard ? "{0:0}" : "{0:0}";
+                format = unitSystem == EnumUnitSystem.Metric ? "{0:0}" : "{0:0}";
             }
 
             return Value.ToString(
@@ -333,13 +333,13 @@ namespace Providers.DataFormater
 
         static MassUnit GetUnitType(EnumUnitSystem unitSystem)
         {
-            return unitSystem == EnumUnitSystem.Standard ? MassUnit.Kilogram : MassUnit.Pound;
+            return unitSystem == EnumUnitSystem.Metric ? MassUnit.Kilogram : MassUnit.Pound;
         }
 
 
         public double GetDouble(EnumUnitSystem unitSystem)
         {
-            return unitSystem == EnumUnitSystem.Standard ? Value.Kilograms : Value.Pounds;
+            return unitSystem == EnumUnitSystem.Metric ? Value.Kilograms : Value.Pounds;
         }
         #region IDataFormater<Mass> Members
 
@@ -352,7 +352,7 @@ namespace Providers.DataFormater
 
             if (string.IsNullOrEmpty(format))
             {
-                format = unitSystem == EnumUnitSystem.Standard ? "{0:0.000}" : "{0:0.00}";
+                format = unitSystem == EnumUnitSystem.Metric ? "{0:0.000}" : "{0:0.00}";
             }
             return Value.ToString(
                 GetUnitType(unitSystem),
@@ -374,7 +374,7 @@ namespace Providers.DataFormater
             double newVal;
             if (double.TryParse(newValue, out newVal))
             {
-                if (unitSystem == EnumUnitSystem.Standard)
+                if (unitSystem == EnumUnitSystem.Metric)
                 {
                     return Mass.FromKilograms(newVal);
                 }
@@ -417,13 +417,13 @@ namespace Providers.DataFormater
 
         static MassUnit GetUnitType(EnumUnitSystem unitSystem)
         {
-            return unitSystem == EnumUnitSystem.Standard ? MassUnit.Kilogram : MassUnit.Pound;
+            return unitSystem == EnumUnitSystem.Metric ? MassUnit.Kilogram : MassUnit.Pound;
         }
 
 
         public double GetDouble(EnumUnitSystem unitSystem)
         {
-            return unitSystem == EnumUnitSystem.Standard ? Value.Kilograms : Value.Pounds;
+            return unitSystem == EnumUnitSystem.Metric ? Value.Kilograms : Value.Pounds;
         }
         #region IDataFormater<Mass> Members
 
@@ -454,7 +454,7 @@ namespace Providers.DataFormater
             double newVal;
             if (double.TryParse(newValue, out newVal))
             {
-                if (unitSystem == EnumUnitSystem.Standard)
+                if (unitSystem == EnumUnitSystem.Metric)
                 {
                     return Mass.FromKilograms(newVal);
                 }
@@ -494,13 +494,13 @@ namespace Providers.DataFormater
 
         static ForceUnit GetUnitType(EnumUnitSystem unitSystem)
         {
-            return unitSystem == EnumUnitSystem.Standard ? ForceUnit.Kilonewton : ForceUnit.KiloPond;
+            return unitSystem == EnumUnitSystem.Metric ? ForceUnit.Kilonewton : ForceUnit.KiloPond;
         }
 
 
         public double GetDouble(EnumUnitSystem unitSystem)
         {
-            return unitSystem == EnumUnitSystem.Standard ? Value.Kilonewtons : Value.KiloPonds;
+            return unitSystem == EnumUnitSystem.Metric ? Value.Kilonewtons : Value.KiloPonds;
         }
         #region IDataFormater<Force> Members
 
@@ -513,7 +513,7 @@ namespace Providers.DataFormater
 
             if (string.IsNullOrEmpty(format))
             {
-                format = unitSystem == EnumUnitSystem.Standard ? "{0:0}" : "{0:0}";
+                format = unitSystem == EnumUnitSystem.Metric ? "{0:0}" : "{0:0}";
             }
             return Value.ToString(
                 GetUnitType(unitSystem),
@@ -531,7 +531,7 @@ namespace Providers.DataFormater
             double newVal;
             if (double.TryParse(newValue, out newVal))
             {
-                if (unitSystem == EnumUnitSystem.Standard)
+                if (unitSystem == EnumUnitSystem.Metric)
                     return Force.FromKilonewtons(newVal);
                 else
                     return Force.FromKiloPonds(newVal);
@@ -567,13 +567,13 @@ namespace Providers.DataFormater
 
         static ForceUnit GetUnitType(EnumUnitSystem unitSystem)
         {
-            return unitSystem == EnumUnitSystem.Standard ? ForceUnit.Meganewton : ForceUnit.KiloPond;
+            return unitSystem == EnumUnitSystem.Metric ? ForceUnit.Meganewton : ForceUnit.KiloPond;
         }
 
 
         public double GetDouble(EnumUnitSystem unitSystem)
         {
-            return unitSystem == EnumUnitSystem.Standard ? Value.Meganewtons : Value.KiloPonds;
+            return unitSystem == EnumUnitSystem.Metric ? Value.Meganewtons : Value.KiloPonds;
         }
         #region IDataFormater<Force> Members
 
@@ -604,7 +604,7 @@ namespace Providers.DataFormater
             double newVal;
             if (double.TryParse(newValue, out newVal))
             {
-                if (unitSystem == EnumUnitSystem.Standard)
+                if (unitSystem == EnumUnitSystem.Metric)
                     return Force.FromMeganewtons(newVal);
                 else
                     return Force.FromKiloPonds(newVal);
@@ -643,13 +643,13 @@ namespace Providers.DataFormater
 
         static UnitsNet.Units.TorqueUnit GetUnitType(EnumUnitSystem unitSystem)
         {
-            return unitSystem == EnumUnitSystem.Standard ? TorqueUnit.KilonewtonMeter : TorqueUnit.KilopoundForceFoot;
+            return unitSystem == EnumUnitSystem.Metric ? TorqueUnit.KilonewtonMeter : TorqueUnit.KilopoundForceFoot;
         }
 
 
         public double GetDouble(EnumUnitSystem unitSystem)
         {
-            return unitSystem == EnumUnitSystem.Standard ? Value.KilonewtonMeters : Value.KilopoundForceFeet;
+            return unitSystem == EnumUnitSystem.Metric ? Value.KilonewtonMeters : Value.KilopoundForceFeet;
         }
         #region IDataFormater<Torque> Members
 
@@ -662,7 +662,7 @@ namespace Providers.DataFormater
 
             if (string.IsNullOrEmpty(format))
             {
-                format = unitSystem == EnumUnitSystem.Standard ? "{0:0}" : "{0:0}";
+                format = unitSystem == EnumUnitSystem.Metric ? "{0:0}" : "{0:0}";
             }
             return Value.ToString(
                 GetUnitType(unitSystem),
@@ -680,7 +680,7 @@ namespace Providers.DataFormater
             double newVal;
             if (double.TryParse(newValue, out newVal))
             {
-                if (unitSystem == EnumUnitSystem.Standard)
+                if (unitSystem == EnumUnitSystem.Metric)
                     return Torque.FromKilonewtonMeters(newVal);
                 else
                     return Torque.FromKilopoundForceFeet(newVal);
@@ -711,7 +711,7 @@ namespace Providers.DataFormater
         /// </summary>
         public static string GetLandMarkString(EnumLandmark landMark, string personnalizedLandmark)
         {
-            if (landMark == EnumLandmark.Personalized)
+            if (landMark == EnumLandmark.Personnalized)
             {
                 return personnalizedLandmark;
             }
@@ -746,7 +746,7 @@ namespace Providers.DataFormater
                 case EnumLandmark.Ref:
                     result = Resources.Strings.EnumLandmark_Ref;
                     break;
-                case EnumLandmark.Personalized:
+                case EnumLandmark.Personnalized:
                     result = Resources.Strings.EnumLandmark_Personnalized;
                     break;
             }
@@ -771,13 +771,13 @@ namespace Providers.DataFormater
 
         static TorqueUnit GetUnitType(EnumUnitSystem unitSystem)
         {
-            return unitSystem == EnumUnitSystem.Standard ? TorqueUnit.MeganewtonMeter : TorqueUnit.MegapoundForceFoot;
+            return unitSystem == EnumUnitSystem.Metric ? TorqueUnit.MeganewtonMeter : TorqueUnit.MegapoundForceFoot;
         }
 
 
         public double GetDouble(EnumUnitSystem unitSystem)
         {
-            return unitSystem == EnumUnitSystem.Standard ? Value.MeganewtonMeters : Value.MegapoundForceFeet;
+            return unitSystem == EnumUnitSystem.Metric ? Value.MeganewtonMeters : Value.MegapoundForceFeet;
         }
         #region IDataFormater<Torque> Members
 
@@ -808,7 +808,7 @@ namespace Providers.DataFormater
             double newVal;
             if (double.TryParse(newValue, out newVal))
             {
-                if (unitSystem == EnumUnitSystem.Standard)
+                if (unitSystem == EnumUnitSystem.Metric)
                     return Torque.FromMeganewtonMeters(newVal);
                 else
                     return Torque.FromMegapoundForceFeet(newVal);
@@ -846,13 +846,13 @@ namespace Providers.DataFormater
 
         static LengthUnit GetUnitType(EnumUnitSystem unitSystem)
         {
-            return unitSystem == EnumUnitSystem.Standard ? LengthUnit.Meter : LengthUnit.Foot;
+            return unitSystem == EnumUnitSystem.Metric ? LengthUnit.Meter : LengthUnit.Foot;
         }
 
 
         public double GetDouble(EnumUnitSystem unitSystem)
         {
-            return unitSystem == EnumUnitSystem.Standard ? Value.Meters : Value.Feet;
+            return unitSystem == EnumUnitSystem.Metric ? Value.Meters : Value.Feet;
         }
         #region IDataFormater<Length> Members
 
@@ -884,7 +884,7 @@ namespace Providers.DataFormater
             double newVal;
             if (double.TryParse(newValue, out newVal))
             {
-                if (unitSystem == EnumUnitSystem.Standard)
+                if (unitSystem == EnumUnitSystem.Metric)
                     return Length.FromMeters(newVal);
                 else
                     return Length.FromFeet(newVal);
@@ -921,13 +921,13 @@ namespace Providers.DataFormater
 
         static LengthUnit GetUnitType(EnumUnitSystem unitSystem)
         {
-            return unitSystem == EnumUnitSystem.Standard ? LengthUnit.Millimeter : LengthUnit.Inch;
+            return unitSystem == EnumUnitSystem.Metric ? LengthUnit.Millimeter : LengthUnit.Inch;
         }
 
 
         public double GetDouble(EnumUnitSystem unitSystem)
         {
-            return unitSystem == EnumUnitSystem.Standard ? Value.Millimeters : Value.Inches;
+            return unitSystem == EnumUnitSystem.Metric ? Value.Millimeters : Value.Inches;
         }
         #region IDataFormater<Length> Members
 
@@ -940,7 +940,7 @@ namespace Providers.DataFormater
 
             if (string.IsNullOrEmpty(format))
             {
-                format = unitSystem == EnumUnitSystem.Standard ? "{0:0}" : "{0:0.00}";
+                format = unitSystem == EnumUnitSystem.Metric ? "{0:0}" : "{0:0.00}";
             }
 
             return Value.ToString(
@@ -961,7 +961,7 @@ namespace Providers.DataFormater
             double newVal;
             if (double.TryParse(newValue, out newVal))
             {
-                if (unitSystem == EnumUnitSystem.Standard)
+                if (unitSystem == EnumUnitSystem.Metric)
                     return Length.FromMillimeters(newVal);
                 else
                     return Length.FromInches(newVal);
@@ -998,13 +998,13 @@ namespace Providers.DataFormater
 
         static LengthUnit GetUnitType(EnumUnitSystem unitSystem)
         {
-            return unitSystem == EnumUnitSystem.Standard ? LengthUnit.Millimeter : LengthUnit.Inch;
+            return unitSystem == EnumUnitSystem.Metric ? LengthUnit.Millimeter : LengthUnit.Inch;
         }
 
 
         public double GetDouble(EnumUnitSystem unitSystem)
         {
-            return unitSystem == EnumUnitSystem.Standard ? Value.Millimeters : Value.Inches;
+            return unitSystem == EnumUnitSystem.Metric ? Value.Millimeters : Value.Inches;
         }
         #region IDataFormater<Length> Members
 
@@ -1036,7 +1036,7 @@ namespace Providers.DataFormater
             double newVal;
             if (double.TryParse(newValue, out newVal))
             {
-                if (unitSystem == EnumUnitSystem.Standard)
+                if (unitSystem == EnumUnitSystem.Metric)
                     return Length.FromMillimeters(newVal);
                 else
                     return Length.FromInches(newVal);

@@ -49,6 +49,11 @@ namespace Providers.DataFormater
 
         // no unit
         NoUnit,
+
+        /// <summary>
+        /// A ratio shown with a "%" label (unit label only, no formatter).
+        /// </summary>
+        RatioSafety,
     }
 
 	public interface IDataFormater<T>

@@ -18,12 +18,12 @@ namespace Providers.DataFormater
 
         static PressureUnit GetUnitType(EnumUnitSystem unitSystem)
         {
-            return (unitSystem == EnumUnitSystem.SI ? PressureUnit.Megapascal : PressureUnit.KilopoundForcePerSquareFoot);
+            return (unitSystem == EnumUnitSystem.Metric ? PressureUnit.Megapascal : PressureUnit.KilopoundForcePerSquareFoot);
         }
 
         public double GetDouble(EnumUnitSystem unitSystem)
         {
-            return (unitSystem == EnumUnitSystem.SI ? Value.Megapascals : Value.KilopoundsForcePerSquareFoot);
+            return (unitSystem == EnumUnitSystem.Metric ? Value.Megapascals : Value.KilopoundsForcePerSquareFoot);
         }
 
         public Pressure Value { get; set; }
@@ -39,7 +39,7 @@ namespace Providers.DataFormater
             {
                 // SI keeps one decimal (2.35 MPa shows as 2.4); imperial values are rounded to
                 // whole numbers.
-                format = (unitSystem == EnumUnitSystem.SI ? "{0:0.0}" : "{0:0}");
+                format = (unitSystem == EnumUnitSystem.Metric ? "{0:0.0}" : "{0:0}");
             }
             return Value.ToString(GetUnitType(unitSystem), CultureInfo.CurrentCulture, format);
         }
@@ -56,7 +56,7 @@ namespace Providers.DataFormater
             {
                 // The typed number is read in the unit currently displayed, so the same text means
                 // different pressures in each system.
-                if (unitSystem == EnumUnitSystem.SI)
+                if (unitSystem == EnumUnitSystem.Metric)
                     return Pressure.FromMegapascals(val);
                 else
                     return Pressure.FromKilopoundsForcePerSquareFoot(val);

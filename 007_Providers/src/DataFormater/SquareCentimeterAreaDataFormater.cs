@@ -18,12 +18,12 @@ namespace Providers.DataFormater
 
         static AreaUnit GetUnitType(EnumUnitSystem unitSystem)
         {
-                return (unitSystem == EnumUnitSystem.SI ?  AreaUnit.SquareCentimeter : AreaUnit.SquareInch);
+                return (unitSystem == EnumUnitSystem.Metric ?  AreaUnit.SquareCentimeter : AreaUnit.SquareInch);
         }
 
         public double GetDouble(EnumUnitSystem unitSystem)
         {
-            return (unitSystem == EnumUnitSystem.SI ? Value.SquareCentimeters : Value.SquareInches);
+            return (unitSystem == EnumUnitSystem.Metric ? Value.SquareCentimeters : Value.SquareInches);
         }
 
         public Area Value { get; set; }
@@ -38,7 +38,7 @@ namespace Providers.DataFormater
             {
                 // Square inches get three decimals because they are about 6.45 times larger than
                 // square centimetres.
-                format = (unitSystem == EnumUnitSystem.SI ? "{0:0.00}" : "{0:0.000}");
+                format = (unitSystem == EnumUnitSystem.Metric ? "{0:0.00}" : "{0:0.000}");
             }
             return Value.ToString(GetUnitType(unitSystem), CultureInfo.CurrentCulture, format);
         }
@@ -55,7 +55,7 @@ namespace Providers.DataFormater
             {
                 // The parsed number is taken in the displayed unit, so it must match the unit
                 // system passed to Get.
-                if (unitSystem == EnumUnitSystem.SI)
+                if (unitSystem == EnumUnitSystem.Metric)
                     return Area.FromSquareCentimeters(val);
                 else
                     return Area.FromSquareInches(val);

@@ -17,12 +17,12 @@ namespace Providers.DataFormater
 
         static AreaUnit GetUnitType(EnumUnitSystem unitSystem)
         {
-                    return (unitSystem == EnumUnitSystem.SI ? AreaUnit.SquareMeter : AreaUnit.SquareFoot);
+                    return (unitSystem == EnumUnitSystem.Metric ? AreaUnit.SquareMeter : AreaUnit.SquareFoot);
         }
 
         public double GetDouble(EnumUnitSystem unitSystem)
         {
-            return (unitSystem == EnumUnitSystem.SI ? Value.SquareMeters : Value.SquareFeet);
+            return (unitSystem == EnumUnitSystem.Metric ? Value.SquareMeters : Value.SquareFeet);
         }
 
         public Area Value { get; set; }
@@ -37,7 +37,7 @@ namespace Providers.DataFormater
             {
                 // One square metre is about 10.76 square feet, so one decimal in feet keeps
                 // precision close to two in metres.
-                format = (unitSystem == EnumUnitSystem.SI ? "{0:0.00}" : "{0:0.0}");
+                format = (unitSystem == EnumUnitSystem.Metric ? "{0:0.00}" : "{0:0.0}");
             }
             return Value.ToString(GetUnitType(unitSystem), CultureInfo.CurrentCulture, format);
         }
@@ -53,7 +53,7 @@ namespace Providers.DataFormater
             if (double.TryParse(newValue, out val))
             {
                 // Input is interpreted in the unit matching unitSystem, mirroring GetUnitType.
-                if (unitSystem == EnumUnitSystem.SI)
+                if (unitSystem == EnumUnitSystem.Metric)
                     return Area.FromSquareMeters(val);
                 else
                     return Area.FromSquareFeet(val);

@@ -17,12 +17,12 @@ namespace Providers.DataFormater
 
         static TorqueUnit GetUnitType(EnumUnitSystem unitSystem)
         {
-                    return (unitSystem == EnumUnitSystem.SI ? TorqueUnit.KilonewtonMeter : TorqueUnit.KilopoundForceFoot);
+                    return (unitSystem == EnumUnitSystem.Metric ? TorqueUnit.KilonewtonMeter : TorqueUnit.KilopoundForceFoot);
         }
 
         public double GetDouble(EnumUnitSystem unitSystem)
         {
-            return (unitSystem == EnumUnitSystem.SI ? Value.KilonewtonMeters : Value.KilopoundForceFeet);
+            return (unitSystem == EnumUnitSystem.Metric ? Value.KilonewtonMeters : Value.KilopoundForceFeet);
         }
 
         public Torque Value { get; set; }
@@ -38,7 +38,7 @@ namespace Providers.DataFormater
             {
                 // SI shows two decimals and imperial three, for example 12.345 kN·m shows as
                 // "12.35".
-                format = (unitSystem == EnumUnitSystem.SI ? "{0:0.00}" : "{0:0.000}");
+                format = (unitSystem == EnumUnitSystem.Metric ? "{0:0.00}" : "{0:0.000}");
             }
             return Value.ToString(GetUnitType(unitSystem), CultureInfo.CurrentCulture, format);
         }
@@ -55,7 +55,7 @@ namespace Providers.DataFormater
             {
                 // The number is read in the displayed unit, so the same text gives a different
                 // torque in each system.
-                if (unitSystem == EnumUnitSystem.SI)
+                if (unitSystem == EnumUnitSystem.Metric)
                     return Torque.FromKilonewtonMeters(val);
                 else
                     return Torque.FromKilopoundForceFeet(val);

@@ -52,7 +52,7 @@ namespace Providers.DrawingService
 
             // Tooltip values are added on each Draw call. Drawing more than once may add repeated
             // entries to the same tooltip.
-            if (_hasEnumSystem.UnitSystem == EnumUnitSystem.MetricUnitSystem)
+            if (_hasEnumSystem.UnitSystem == EnumUnitSystem.Metric)
             {
                 _toolTip.AddValue("x", Item.XPosition.Meters.ToString(), "m");
                 _toolTip.AddValue("y", Item.YPosition.Meters.ToString(), "m");

@@ -72,10 +72,10 @@ namespace Providers.DrawingService
                 // When a group exists, the tie is centred on the widest group over the zone's
                 // levels instead of on the stored left position.
                 double centerX = Item.Position.LeftPosition.Centimeters + maxOverallWidthForBothSide / 2;
-                double maxOverallDiameterOnLeft = Item.Position.GetMaxOverallDiameterForBothSide(EnumInGroupPosition.LeftBottom).Centimeters;
+                double maxOverallDiameterOnLeft = Item.Position.GetMaxOverallDiameterForBothSide(EnumInGroupPosition.LowerLeft).Centimeters;
                 // The largest of the two in-group positions decides how far left of the centre the
                 // tie must sit to clear both bars.
-                double maxOverallDiameterOnRight = Item.Position.GetMaxOverallDiameterForBothSide(EnumInGroupPosition.LeftUp).Centimeters;
+                double maxOverallDiameterOnRight = Item.Position.GetMaxOverallDiameterForBothSide(EnumInGroupPosition.UpperLeft).Centimeters;
                 leftPosition = centerX - Math.Max(maxOverallDiameterOnLeft, maxOverallDiameterOnRight) / 2 - mandrelDiameter - barDiameter / 2;
 
                 // A double group widens the tie vertically; half the extra goes to each end, and
@@ -131,7 +131,7 @@ namespace Providers.DrawingService
 
             // Both branches format through the same formatter with the unit system; only the
             // displayed unit label differs.
-            if (_hasEnumSystem.UnitSystem == EnumUnitSystem.International)
+            if (_hasEnumSystem.UnitSystem == EnumUnitSystem.Metric)
             {
                 _toolTip.AddValue(LocalizationProvider.Get("Width"), DataFormater.DataFormater.Formater<Length>(Item.GetAxialWidth(), EnumDataFormat.MeterLength).Get(_hasEnumSystem.UnitSystem), "m");
                 // Section is doubled because a cross tie crosses the section with two legs.

@@ -145,7 +145,7 @@ namespace Providers.DrawingService
         {
             // The option chooses overall or nominal diameter for the circle, but the stacking
             // offsets in Generate always use overall diameter.
-            var diameter = ServiceLocator.Current.GetInstance<IOptionFile>().DiameterUsedForSteelBarRepresentation == EnumDiameterSteelBarRepresentation.EsteemBarToBar
+            var diameter = ServiceLocator.Current.GetInstance<IOptionFile>().DiameterUsedForSteelBarRepresentation == EnumDiameterSteelBarRepresentation.OverallDiameter
                             ? bar.BarType.OverallDiameter.Centimeters
                             : bar.BarType.NominalDiameter.Centimeters;
 

@@ -101,7 +101,7 @@ namespace Providers.DrawingService
             {
                 _toolTip.AddValue(LocalizationProvider.Get("Mandrel"), Item.Folding.Name ?? "", "");
             }
-            if (_hasEnumSystem.UnitSystem == EnumUnitSystem.SI)
+            if (_hasEnumSystem.UnitSystem == EnumUnitSystem.Metric)
             {
                 _toolTip.AddValue(LocalizationProvider.Get("Width"), DataFormater.DataFormater.Formater(Item.GetAxialWidth(), EnumDataFormat.MeterLength).Get(_hasEnumSystem.UnitSystem, ""), "m");
                 _toolTip.AddValue(LocalizationProvider.Get("Height"), DataFormater.DataFormater.Formater(Item.GetAxialHeight(), EnumDataFormat.MeterLength).Get(_hasEnumSystem.UnitSystem, ""), "m");

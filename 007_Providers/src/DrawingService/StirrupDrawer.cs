@@ -68,7 +68,7 @@ namespace Providers.DrawingService
                 
                 // Centers on half the group width, minus half the larger diameter of the crampton
                 // or bar chain, minus the same corner and bar offsets as above.
-                drawX = Item.Position.LeftPosition.Centimeters + posX / 2 - Math.Max(Item.Position.GetMaxOverallDiameterForBothSide(EnumInGroupPosition.CramptonChain).Centimeters, Item.Position.GetMaxOverallDiameterForBothSide(EnumInGroupPosition.BarChain).Centimeters) / 2 - mandrelDiameter - overallDiameter / 2;
+                drawX = Item.Position.LeftPosition.Centimeters + posX / 2 - Math.Max(Item.Position.GetMaxOverallDiameterForBothSide(EnumInGroupPosition.LowerLeft).Centimeters, Item.Position.GetMaxOverallDiameterForBothSide(EnumInGroupPosition.UpperLeft).Centimeters) / 2 - mandrelDiameter - overallDiameter / 2;
                 var addLength = Item.GetAdditionnalWidthWhenDoubleGroupBar().Centimeters;
                 // The extra height is split evenly above and below, so the stirrup grows
                 // symmetrically around its original middle.
@@ -98,12 +98,12 @@ namespace Providers.DrawingService
             _shapes[_shapes.Count - 1].Shape.Fill = Brushes.Transparent;
 
             // Unlike the drawing code above, this reads the bar type without a null check.
-            _toolTip.AddValue(LocalizationProvider.Get("BarType"), Item.BarType.Name ?? "");
+            _toolTip.AddValue(LocalizationProvider.Get("BarType"), Item.BarType.Name ?? "", "");
             if (Item.Folding != null)
             {
-                _toolTip.AddValue(LocalizationProvider.Get("Mandrel"), Item.Folding.Name ?? "");
+                _toolTip.AddValue(LocalizationProvider.Get("Mandrel"), Item.Folding.Name ?? "", "");
             }
-            if (_hasEnumSystem.UnitSystem == EnumUnitSystem.MKS)
+            if (_hasEnumSystem.UnitSystem == EnumUnitSystem.Metric)
             {
                 _toolTip.AddValue(LocalizationProvider.Get("Width"), DataFormater.DataFormater.Formater(Item.GetAxialWidth(), EnumDataFormat.MeterLength).Get(_hasEnumSystem.UnitSystem, ""), "m");
                 // Available section counts two legs of the stirrup, hence twice the nominal

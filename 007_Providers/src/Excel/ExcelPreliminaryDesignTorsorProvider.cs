@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Common;
-using ExceptionService;
 using ScageBusinessLibrary.Loads;
 using ScageBusinessLibrary.Shared;
 using ScageBusinessLibrary.Wall;
-using DalveNo.Logging;
 using NPOI.SS.UserModel;
 using SydeNo.Localisation;
 using UnitsNet;
@@ -80,7 +78,7 @@ namespace Providers.Excel
                 return new List<ICircularTorsorPreliminaryDesign>();
             }
             //Check if torsors are in Kn.m or Kp.ft !
-            var unitSystem = torsorSheet.GetRow(1).GetCell(3).ToString().ToLower() == "kp" ? ModelUtils.EnumUnitSystem.ImperialUnitSystem : ModelUtils.EnumUnitSystem.MetricUnitSystem;
+            var unitSystem = torsorSheet.GetRow(1).GetCell(3).ToString().ToLower() == "kp" ? ModelUtils.EnumUnitSystem.Imperial : ModelUtils.EnumUnitSystem.Metric;
 
             // Rows are read until the first row whose column A cell is missing. A blank pile name
             // in the middle of the table therefore ends the import, and later rows are ignored.
@@ -134,10 +132,10 @@ namespace Providers.Excel
                         switch (row.GetCell(1).NumericCellValue)
                         {
                             case 1d:
-                                torsor.Combination = EnumSlsUls.Ultimate;
+                                torsor.Combination = EnumSlsUls.Uls;
                                 break;
                             case 2d:
-                                torsor.Combination = EnumSlsUls.Serviceability;
+                                torsor.Combination = EnumSlsUls.Sls;
                                 break;
                         }
                     }
@@ -159,16 +157,16 @@ namespace Providers.Excel
                         switch (row.GetCell(2).NumericCellValue)
                         {
                             case 1d:
-                                torsor.UlsSituation = EnumUlsSituation.INormal;
+                                torsor.UlsSituation = EnumUlsSituation.Transient;
                                 break;
                             case 2d:
-                                torsor.UlsSituation = EnumUlsSituation.IiEarthquake;
+                                torsor.UlsSituation = EnumUlsSituation.Accidental;
                                 break;
                             case 3d:
-                                torsor.SlsSituation = EnumSlsSituation.IWithoutWater;
+                                torsor.SlsSituation = EnumSlsSituation.Frequent;
                                 break;
                             case 4d:
-                                torsor.SlsSituation = EnumSlsSituation.IiWithWater;
+                                torsor.SlsSituation = EnumSlsSituation.Permanent;
                                 break;
                         }
                     }
@@ -190,7 +188,7 @@ namespace Providers.Excel
                         // sets N to zero. A missing cell leaves N at the constructor default
                         // instead.
                         double value = row.GetCell(3).NumericCellValue;
-                        torsor.CircularTorsor.N = unitSystem == ModelUtils.EnumUnitSystem.MetricUnitSystem ? Force.FromKilonewtons(value) : Force.FromKiloPonds(value);
+                        torsor.CircularTorsor.N = unitSystem == ModelUtils.EnumUnitSystem.Metric ? Force.FromKilonewtons(value) : Force.FromKiloPonds(value);
                     }
                     catch (Exception)
                     {
@@ -212,12 +210,12 @@ namespace Providers.Excel
                         // example -35 kN·m stores MxNeg = -35 kN·m and MxPos = 0.
                         if (value < 0.0)
                         {
-                            torsor.CircularTorsor.MxNeg = unitSystem == ModelUtils.EnumUnitSystem.MetricUnitSystem ? Torque.FromKilonewtonMeters(value) : Torque.FromKilopoundForceFeet(value);
+                            torsor.CircularTorsor.MxNeg = unitSystem == ModelUtils.EnumUnitSystem.Metric ? Torque.FromKilonewtonMeters(value) : Torque.FromKilopoundForceFeet(value);
                             torsor.CircularTorsor.MxPos = Torque.Zero;
                         }
                         else if (value > 0.0)
                         {
-                            torsor.CircularTorsor.MxPos = unitSystem == ModelUtils.EnumUnitSystem.MetricUnitSystem ? Torque.FromKilonewtonMeters(value) : Torque.FromKilopoundForceFeet(value);
+                            torsor.CircularTorsor.MxPos = unitSystem == ModelUtils.EnumUnitSystem.Metric ? Torque.FromKilonewtonMeters(value) : Torque.FromKilopoundForceFeet(value);
                             torsor.CircularTorsor.MxNeg = Torque.Zero;
                         }
                         else
@@ -244,12 +242,12 @@ namespace Providers.Excel
                         {
                             // The negative value is stored as it is, not as an absolute value, so
                             // MyNeg holds a value of zero or below.
-                            torsor.CircularTorsor.MyNeg = unitSystem == ModelUtils.EnumUnitSystem.MetricUnitSystem ? Torque.FromKilonewtonMeters(value) : Torque.FromKilopoundForceFeet(value);
+                            torsor.CircularTorsor.MyNeg = unitSystem == ModelUtils.EnumUnitSystem.Metric ? Torque.FromKilonewtonMeters(value) : Torque.FromKilopoundForceFeet(value);
                             torsor.CircularTorsor.MyPos = Torque.Zero;
                         }
                         else if (value > 0.0)
                         {
-                            torsor.CircularTorsor.MyPos = unitSystem == ModelUtils.EnumUnitSystem.MetricUnitSystem ? Torque.FromKilonewtonMeters(value) : Torque.FromKilopoundForceFeet(value);
+                            torsor.CircularTorsor.MyPos = unitSystem == ModelUtils.EnumUnitSystem.Metric ? Torque.FromKilonewtonMeters(value) : Torque.FromKilopoundForceFeet(value);
                             torsor.CircularTorsor.MyNeg = Torque.Zero;
                         }
                         else
@@ -275,7 +273,7 @@ namespace Providers.Excel
                         var value = row.GetCell(6).NumericCellValue;
                         // Forces use kilonewtons in metric and kiloponds otherwise, to match the
                         // unit label read from row 1.
-                        torsor.CircularTorsor.Vx = unitSystem == ModelUtils.EnumUnitSystem.MetricUnitSystem ? Force.FromKilonewtons(value) : Force.FromKiloPonds(value);
+                        torsor.CircularTorsor.Vx = unitSystem == ModelUtils.EnumUnitSystem.Metric ? Force.FromKilonewtons(value) : Force.FromKiloPonds(value);
                     }
                     catch (Exception)
                     {
@@ -292,7 +290,7 @@ namespace Providers.Excel
                     try
                     {
                         var value = row.GetCell(7).NumericCellValue;
-                        torsor.CircularTorsor.Vy = unitSystem == ModelUtils.EnumUnitSystem.MetricUnitSystem ? Force.FromKilonewtons(value) : Force.FromKiloPonds(value);
+                        torsor.CircularTorsor.Vy = unitSystem == ModelUtils.EnumUnitSystem.Metric ? Force.FromKilonewtons(value) : Force.FromKiloPonds(value);
                     }
                     catch (Exception)
                     {
@@ -347,7 +345,7 @@ namespace Providers.Excel
                 return new List<ICircularTorsorPreliminaryDesign>();
             }
 
-            var unitSystem = torsorSheet.GetRow(1).GetCell(3).ToString().ToLower() == "kp" ? ModelUtils.EnumUnitSystem.ImperialUnitSystem : ModelUtils.EnumUnitSystem.MetricUnitSystem;
+            var unitSystem = torsorSheet.GetRow(1).GetCell(3).ToString().ToLower() == "kp" ? ModelUtils.EnumUnitSystem.Imperial : ModelUtils.EnumUnitSystem.Metric;
 
             // The data loop ends at the first missing cell in column A, which here is the
             // situation code rather than a pile name.
@@ -368,10 +366,10 @@ namespace Providers.Excel
                         switch (row.GetCell(0).NumericCellValue)
                         {
                             case 1d:
-                                torsor.UlsSituation = EnumUlsSituation.INormal;
+                                torsor.UlsSituation = EnumUlsSituation.Transient;
                                 break;
                             case 2d:
-                                torsor.UlsSituation = EnumUlsSituation.IiEarthquake;
+                                torsor.UlsSituation = EnumUlsSituation.Accidental;
                                 break;
                         }
                     }
@@ -390,7 +388,7 @@ namespace Providers.Excel
                     try
                     {
                         double value = row.GetCell(1).NumericCellValue;
-                        torsor.CircularTorsor.N = unitSystem == ModelUtils.EnumUnitSystem.MetricUnitSystem ? Force.FromKilonewtons(value) : Force.FromKiloPonds(value);
+                        torsor.CircularTorsor.N = unitSystem == ModelUtils.EnumUnitSystem.Metric ? Force.FromKilonewtons(value) : Force.FromKiloPonds(value);
                     }
                     catch (Exception)
                     {
@@ -408,12 +406,12 @@ namespace Providers.Excel
                         var value = row.GetCell(2).NumericCellValue;
                         if (value < 0.0)
                         {
-                            torsor.CircularTorsor.MxNeg = unitSystem == ModelUtils.EnumUnitSystem.MetricUnitSystem ? Torque.FromKilonewtonMeters(value) : Torque.FromKilopoundForceFeet(value);
+                            torsor.CircularTorsor.MxNeg = unitSystem == ModelUtils.EnumUnitSystem.Metric ? Torque.FromKilonewtonMeters(value) : Torque.FromKilopoundForceFeet(value);
                             torsor.CircularTorsor.MxPos = Torque.Zero;
                         }
                         else if (value > 0.0)
                         {
-                            torsor.CircularTorsor.MxPos = unitSystem == ModelUtils.EnumUnitSystem.MetricUnitSystem ? Torque.FromKilonewtonMeters(value) : Torque.FromKilopoundForceFeet(value);
+                            torsor.CircularTorsor.MxPos = unitSystem == ModelUtils.EnumUnitSystem.Metric ? Torque.FromKilonewtonMeters(value) : Torque.FromKilopoundForceFeet(value);
                             torsor.CircularTorsor.MxNeg = Torque.Zero;
                         }
                         else
@@ -438,12 +436,12 @@ namespace Providers.Excel
                         var value = row.GetCell(3).NumericCellValue;
                         if (value < 0.0)
                         {
-                            torsor.CircularTorsor.MyNeg = unitSystem == ModelUtils.EnumUnitSystem.MetricUnitSystem ? Torque.FromKilonewtonMeters(value) : Torque.FromKilopoundForceFeet(value);
+                            torsor.CircularTorsor.MyNeg = unitSystem == ModelUtils.EnumUnitSystem.Metric ? Torque.FromKilonewtonMeters(value) : Torque.FromKilopoundForceFeet(value);
                             torsor.CircularTorsor.MyPos = Torque.Zero;
                         }
                         else if (value > 0.0)
                         {
-                            torsor.CircularTorsor.MyPos = unitSystem == ModelUtils.EnumUnitSystem.MetricUnitSystem ? Torque.FromKilonewtonMeters(value) : Torque.FromKilopoundForceFeet(value);
+                            torsor.CircularTorsor.MyPos = unitSystem == ModelUtils.EnumUnitSystem.Metric ? Torque.FromKilonewtonMeters(value) : Torque.FromKilopoundForceFeet(value);
                             torsor.CircularTorsor.MyNeg = Torque.Zero;
                         }
                         else
@@ -505,7 +503,7 @@ namespace Providers.Excel
                 return new List<ICircularTorsorPreliminaryDesign>();
             }
 
-            var unitSystem = torsorSheet.GetRow(1).GetCell(3).ToString().ToLower() == "kp" ? ModelUtils.EnumUnitSystem.ImperialUnitSystem : ModelUtils.EnumUnitSystem.MetricUnitSystem;
+            var unitSystem = torsorSheet.GetRow(1).GetCell(3).ToString().ToLower() == "kp" ? ModelUtils.EnumUnitSystem.Imperial : ModelUtils.EnumUnitSystem.Metric;
             
             while (torsorSheet.GetRow(rowIndex)?.GetCell(0) != null)
             {
@@ -523,10 +521,10 @@ namespace Providers.Excel
                         switch (row.GetCell(0).NumericCellValue)
                         {
                             case 3d:
-                                torsor.SlsSituation = EnumSlsSituation.IWithoutWater;
+                                torsor.SlsSituation = EnumSlsSituation.Frequent;
                                 break;
                             case 4d:
-                                torsor.SlsSituation = EnumSlsSituation.IiWithWater;
+                                torsor.SlsSituation = EnumSlsSituation.Permanent;
                                 break;
                         }
                     }
@@ -543,7 +541,7 @@ namespace Providers.Excel
                     try
                     {
                         var value = row.GetCell(1).NumericCellValue;
-                        torsor.CircularTorsor.N = unitSystem == ModelUtils.EnumUnitSystem.MetricUnitSystem ? Force.FromKilonewtons(value) : Force.FromKiloPonds(value);
+                        torsor.CircularTorsor.N = unitSystem == ModelUtils.EnumUnitSystem.Metric ? Force.FromKilonewtons(value) : Force.FromKiloPonds(value);
                     }
                     catch (Exception)
                     {
@@ -561,12 +559,12 @@ namespace Providers.Excel
                         var value = row.GetCell(2).NumericCellValue;
                         if (value < 0.0)
                         {
-                            torsor.CircularTorsor.MxNeg = unitSystem == ModelUtils.EnumUnitSystem.MetricUnitSystem ? Torque.FromKilonewtonMeters(value) : Torque.FromKilopoundForceFeet(value);
+                            torsor.CircularTorsor.MxNeg = unitSystem == ModelUtils.EnumUnitSystem.Metric ? Torque.FromKilonewtonMeters(value) : Torque.FromKilopoundForceFeet(value);
                             torsor.CircularTorsor.MxPos = Torque.Zero;
                         }
                         else if (value > 0.0)
                         {
-                            torsor.CircularTorsor.MxPos = unitSystem == ModelUtils.EnumUnitSystem.MetricUnitSystem ? Torque.FromKilonewtonMeters(value) : Torque.FromKilopoundForceFeet(value);
+                            torsor.CircularTorsor.MxPos = unitSystem == ModelUtils.EnumUnitSystem.Metric ? Torque.FromKilonewtonMeters(value) : Torque.FromKilopoundForceFeet(value);
                             torsor.CircularTorsor.MxNeg = Torque.Zero;
                         }
                         else
@@ -592,12 +590,12 @@ namespace Providers.Excel
                         var value = row.GetCell(3).NumericCellValue;
                         if (value < 0.0)
                         {
-                            torsor.CircularTorsor.MyNeg = unitSystem == ModelUtils.EnumUnitSystem.MetricUnitSystem ? Torque.FromKilonewtonMeters(value) : Torque.FromKilopoundForceFeet(value);
+                            torsor.CircularTorsor.MyNeg = unitSystem == ModelUtils.EnumUnitSystem.Metric ? Torque.FromKilonewtonMeters(value) : Torque.FromKilopoundForceFeet(value);
                             torsor.CircularTorsor.MyPos = Torque.Zero;
                         }
                         else if (value > 0.0)
                         {
-                            torsor.CircularTorsor.MyPos = unitSystem == ModelUtils.EnumUnitSystem.MetricUnitSystem ? Torque.FromKilonewtonMeters(value) : Torque.FromKilopoundForceFeet(value);
+                            torsor.CircularTorsor.MyPos = unitSystem == ModelUtils.EnumUnitSystem.Metric ? Torque.FromKilonewtonMeters(value) : Torque.FromKilopoundForceFeet(value);
                             torsor.CircularTorsor.MyNeg = Torque.Zero;
                         }
                         else

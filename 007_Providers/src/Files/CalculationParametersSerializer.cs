@@ -53,7 +53,7 @@ namespace Providers.Files
             Value.SectionType = csObj.EnumAttributeValue<WallSectionType>("SectionType", Value.SectionType);
             // Unlike SectionType, a missing ProjectType falls back to EarthRetaining, not to the
             // current value.
-            Value.ProjectType = csObj.EnumAttributeValue<ProjectType>("ProjectType", ProjectType.EarthRetaining);
+            Value.ProjectType = csObj.EnumAttributeValue<ProjectType>("ProjectType", ProjectType.DetailedDesign);
 
             Value.RectangularSectionGeometry.GetSerializerProxy().ContinueDeserialization(csObj);
             Value.CircularSectionGeometry.GetSerializerProxy().ContinueDeserialization(csObj);

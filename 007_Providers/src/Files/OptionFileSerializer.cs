@@ -63,7 +63,7 @@ namespace Providers.Files
             // When the element is missing, the parse receives "Nominal", so the setting resets to
             // Nominal rather than keeping its current value.
             if (Enum.TryParse(root.XPathSelectElement("DiameterUsedForSteelBarRepresentation")?.Value
-                              ?? EnumDiameterSteelBarRepresentation.Nominal.ToString(),
+                              ?? EnumDiameterSteelBarRepresentation.NominalDiameter.ToString(),
                     out EnumDiameterSteelBarRepresentation diameterUsedForSteelBarRepresentation))
             {
                 Value.DiameterUsedForSteelBarRepresentation = diameterUsedForSteelBarRepresentation;
@@ -76,7 +76,7 @@ namespace Providers.Files
             Value.SelectedKey = root.XPathSelectElement("SelectedKey")?.Value ?? Value.Language;
 
             // When UnitSystem is missing, it resets to IS.
-            if (Enum.TryParse(root.XPathSelectElement("UnitSystem")?.Value ?? EnumUnitSystem.IS.ToString(), out EnumUnitSystem unitSystem))
+            if (Enum.TryParse(root.XPathSelectElement("UnitSystem")?.Value ?? EnumUnitSystem.Metric.ToString(), out EnumUnitSystem unitSystem))
             {
                 Value.UnitSystem = unitSystem;
             }

@@ -120,7 +120,7 @@ namespace Providers.Files
                 Value.DisplayedGraphs.Clear();
                 foreach (XElement graphNode in graphsNode.Elements("DisplayedGraph"))
                 {
-                    Value.DisplayedGraphs.Add(graphNode.EnumAttributeValue("Type", EnumGraph.MomentMaxForPhase));
+                    Value.DisplayedGraphs.Add(graphNode.EnumAttributeValue("Type", EnumGraph.Bending));
                 }
             }
 
@@ -187,10 +187,10 @@ namespace Providers.Files
         {
             var phasesKreaFilePath = xmlNode.StringAttributeValue("PhasesSourceFile", "");
             var ulsPhasesExcelFilePath = xmlNode.StringAttributeValue("UlsPhasesSourceFile", "");
-            var kreaWallChoice = xmlNode.EnumAttributeValue("KReaWall", EnumWallChoice.Left);
+            var kreaWallChoice = xmlNode.EnumAttributeValue("KReaWall", EnumWallChoice.Wall1);
             // A missing RefLevel gives a NaN length rather than a default level.
             var refLevel = UnitsNet.Length.FromMeters(xmlNode.DoubleAttributeValue("RefLevel", double.NaN));
-            var phaseSourceType = xmlNode.EnumAttributeValue("ShowKreaExcel", EnumPhaseSourceType.Ulm);
+            var phaseSourceType = xmlNode.EnumAttributeValue("ShowKreaExcel", EnumPhaseSourceType.Krea);
 
 
             if (!string.IsNullOrEmpty(phasesKreaFilePath))

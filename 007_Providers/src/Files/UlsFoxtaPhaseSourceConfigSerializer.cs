@@ -1,5 +1,4 @@
 using ScageBusinessLibrary.Phasage;
-using ScageBusinessLibrary.Streams.FileRelated;
 using System;
 using System.Globalization;
 using System.Xml;

@@ -19,9 +19,9 @@ namespace Providers.Files
             // concurrent calls share and overwrite it.
             _factorsDefaultValues = PartialFactorsDefaultValuesProvider.GetNewDefaultValuesDictionnary();
 
-            ReadPartialFactorsPair(partialFactors, EnumSlsSituation.Quasipermanent, fromItem);
+            ReadPartialFactorsPair(partialFactors, EnumSlsSituation.Permanent, fromItem);
             ReadPartialFactorsPair(partialFactors, EnumSlsSituation.Frequent, fromItem);
-            ReadPartialFactorsPair(partialFactors, EnumUlsSituation.Persistent, fromItem);
+            ReadPartialFactorsPair(partialFactors, EnumUlsSituation.Transient, fromItem);
             ReadPartialFactorsPair(partialFactors, EnumUlsSituation.Accidental, fromItem);
         }
 

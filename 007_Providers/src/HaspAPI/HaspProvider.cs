@@ -17,7 +17,7 @@ namespace Providers.HaspAPI
     {
         private const string EmsUrl = "https://activation.vendor.example:8443/ems";
         private const int PortTimeout = 3000;
-        private const string VendorCode = "";
+        private static readonly string VendorCode = Licensing.Licence.VendorCode;
 
         private const string LocalScope = "<?xml version=\"1.0\" encoding=\"UTF-8\" ?><haspscope><license_manager hostname=\"localhost\" /></haspscope>";
         private const string VersionFormat = "<?xml version=\"1.0\" encoding=\"UTF-8\" ?><haspformat root=\"hasp_info\"><license_manager><element name=\"version\" /></license_manager></haspformat>";

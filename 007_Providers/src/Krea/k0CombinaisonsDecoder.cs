@@ -9,10 +9,11 @@ using Ionic.Zip;
 using KReaBusinessLibrary;
 using KReaBusinessLibrary.Actions;
 using KReaBusinessLibrary.CasDeCharges;
-using KReaBusinessLibrary.DonneesInitiales.ProjectOptions;
+using static KReaBusinessLibrary.DonneesInitiales.ProjectOptions;
 using KReaBusinessLibrary.Resultats;
 using KReaBusinessLibrary.Serialization;
 using Providers.Krea;
+using ScageBusinessLibrary.Shared;
 
 #endregion
 

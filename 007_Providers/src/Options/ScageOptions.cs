@@ -83,7 +83,7 @@ namespace Providers.Options
             DisableModule2 = false;
             SelectedKey = "";
             FillAutomaticallyLongitudinalBarDimensions = true;
-            DiameterUsedForSteelBarRepresentation = EnumDiameterSteelBarRepresentation.Nominal;
+            DiameterUsedForSteelBarRepresentation = EnumDiameterSteelBarRepresentation.NominalDiameter;
             MaterialsLayout = new Layout();
             CalculatorLayout = new Layout();
             CrossSectionsLayout = new Layout();
@@ -93,7 +93,7 @@ namespace Providers.Options
             // A missing file is not an error; the defaults above remain in effect.
             if (File.Exists(DestPath))
             {
-                this.GetSerializerProxy<IOptionFile>().DeserializeFromFile(DestPath);
+                this.GetSerializerProxy<IOptionFile>().DeserializeFromFile<ISerializerProxy<IOptionFile>, IOptionFile>(DestPath);
             }
             else
             {

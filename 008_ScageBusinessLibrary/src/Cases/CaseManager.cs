@@ -2,7 +2,6 @@ using SydeNo.ModelUtils;
 using CommonServiceLocator;
 using System.Collections.Generic;
 using System.Linq;
-using SydeNo.Utils;
 using Unity;
 
 

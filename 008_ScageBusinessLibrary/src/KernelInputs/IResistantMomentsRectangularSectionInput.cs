@@ -1,5 +1,4 @@
 using ScageBusinessLibrary.CalcParameters;
-using ScageBusinessLibrary.Moments;
 using ScageBusinessLibrary.Results;
 using ScageBusinessLibrary.Shared;
 using ScageBusinessLibrary.Wall;

@@ -1,8 +1,5 @@
 using System;
-using SydeNo.Calc;
 using SydeNo.ModelUtils;
-using SydeNo.Module1;
-using ScageBusinessLibrary.Module2.Color;
 using ScageBusinessLibrary.SharedCage;
 using ScageBusinessLibrary.Shared;
 using UnitsNet;

@@ -1,5 +1,4 @@
 using SydeNo.ModelUtils;
-using ScageBusinessLibrary.Module2.Parameters;
 using System;
 using UnitsNet;
 using ScageBusinessLibrary.SharedCage;

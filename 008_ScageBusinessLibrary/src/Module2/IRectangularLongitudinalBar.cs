@@ -20,7 +20,7 @@ public interface IRectangularLongitudinalBarDesign
 /// <summary>
 /// A longitudinal bar on one side of a rectangular cage element, made of bars in group positions.
 /// </summary>
-public interface IRectangularLongitudinalBar : ILongitudinalBar, ICageElementChild, IPositionnableObject
+public interface IRectangularLongitudinalBar : ILongitudinalBar, ICageElementChild, IPositionnableObject, ISteelBarObject
 {
     IRectangularCage ParentRectangularCage { get; }
     IRectangularCageElement ParentRectangularCageElement { get; }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ScageBusinessLibrary.Plan;
 using SydeNo.ModelUtils;
 
 namespace ScageBusinessLibrary.Options;

@@ -1,5 +1,4 @@
 using ScageBusinessLibrary.Loads;
-using ScageBusinessLibrary.Scage;
 using ScageBusinessLibrary.Wall;
 using DalveNo.DiagramManager;
 

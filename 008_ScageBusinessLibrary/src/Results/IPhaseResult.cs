@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using ScageBusinessLibrary.Helper;
 using ScageBusinessLibrary.Phasage;
 using Unity;
 using DalveNo.DiagramManager;

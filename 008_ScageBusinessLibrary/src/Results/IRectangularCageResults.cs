@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using ScageBusinessLibrary.Helper;
-using ScageBusinessLibrary.Scage;
 using UnitsNet;
 
 namespace ScageBusinessLibrary.Results

@@ -4,7 +4,7 @@ using UnitsNet;
 namespace ScageBusinessLibrary.Results
 {
     /// <summary>
-    /// A steel area. It starts at NaN, so a section never entered is told apart from zero.
+    /// A steel area.
     /// </summary>
     [Serializable]
     public class SteelSection : ISteelSection
@@ -12,7 +12,7 @@ namespace ScageBusinessLibrary.Results
         #region Properties
 
         /// <inheritdoc />
-        public Area Section { get; set; } = Area.FromSquareMeters(double.NaN);
+        public Area Section { get; set; }
 
         #endregion
 

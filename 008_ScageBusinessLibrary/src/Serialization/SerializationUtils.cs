@@ -1,4 +1,3 @@
-using KernelReinforcedConcrete.Rectangular;
 using ScageBusinessLibrary;
 using ScageBusinessLibrary.CalcParameters;
 using ScageBusinessLibrary.CircularCage;

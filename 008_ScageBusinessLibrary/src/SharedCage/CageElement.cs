@@ -1,5 +1,3 @@
-using ScageBusinessLibrary.Tools;
-using ScageBusinessLibrary.Tools.Kernel;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.Contracts;

@@ -1,5 +1,3 @@
-using ScageBusinessLibrary.Tools;
-using ScageBusinessLibrary.Tools.Kernel;
 using System;
 using UnitsNet;
 

@@ -1,4 +1,3 @@
-using ScageBusinessLibrary.Tools.Kernel;
 using System;
 using UnitsNet;
 

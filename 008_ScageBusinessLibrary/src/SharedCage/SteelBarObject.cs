@@ -1,7 +1,6 @@
 using System;
 using UnitsNet;
 using UnitsNet.Units;
-using ScageBusinessLibrary.Tools.Kernel;
 
 namespace ScageBusinessLibrary.SharedCage
 {

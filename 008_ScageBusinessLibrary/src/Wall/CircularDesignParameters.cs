@@ -39,22 +39,22 @@ namespace ScageBusinessLibrary.Wall
         /// <summary>
         /// The concrete maximum stress for SLS situation
         /// </summary>
-        public Pressure SlsSigma { get; set; } = Pressure.FromMegapascals(double.NaN);
+        public Pressure SlsSigma { get; set; }
 
         /// <summary>
         /// The equivalent diameter for crack opening
         /// </summary>
-        public Length PhiEq { get; set; } = Length.FromMeters(double.NaN);
+        public Length PhiEq { get; set; }
 
         /// <summary>
         /// The minimal distance between the bars and the wall
         /// </summary>
-        public Length MinimalDistanceWithWall { get; set; } = Length.FromMeters(double.NaN);
+        public Length MinimalDistanceWithWall { get; set; }
 
         /// <summary>
         /// Maximum crack opening
         /// </summary>
-        public Length WkMax { get; set; } = Length.FromMeters(double.NaN);
+        public Length WkMax { get; set; }
 
         /// <summary>
         /// The loads, level by level

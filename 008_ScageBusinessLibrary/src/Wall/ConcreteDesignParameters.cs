@@ -5,7 +5,6 @@ using ScageBusinessLibrary.CalcParameters;
 using System.Collections.Generic;
 using ScageBusinessLibrary.Shared;
 using UnitsNet;
-using ScageBusinessLibrary.Ec2;
 
 namespace ScageBusinessLibrary.Wall
 {

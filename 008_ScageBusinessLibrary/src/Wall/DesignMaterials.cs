@@ -1,5 +1,3 @@
-using ScageBusinessLibrary.Ec2;
-using ScageBusinessLibrary.Ec2.Checker;
 using System;
 
 namespace ScageBusinessLibrary.Wall

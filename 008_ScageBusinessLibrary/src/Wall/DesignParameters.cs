@@ -1,5 +1,4 @@
 using SydeNo.ModelUtils;
-using SydeNo.Utils;
 
 namespace ScageBusinessLibrary.Wall
 {

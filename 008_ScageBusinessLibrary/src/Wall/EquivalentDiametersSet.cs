@@ -1,4 +1,3 @@
-using SydeNo.Utils;
 using UnitsNet;
 
 namespace ScageBusinessLibrary.Wall

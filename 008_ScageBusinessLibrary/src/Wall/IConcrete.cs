@@ -1,5 +1,4 @@
 using System;
-using SydeNo.Extensions;
 using UnitsNet;
 
 namespace ScageBusinessLibrary.Wall

@@ -1,5 +1,4 @@
 using ScageBusinessLibrary.Shared;
-using SydeNo.Extensions;
 using UnitsNet;
 
 namespace ScageBusinessLibrary.Wall

@@ -22,33 +22,33 @@ namespace ViewModels.ObservableModels
         {
             GammaS = new ObservableProperty<double>(
 
-                getFunction: () => Model.GammaS,
+                getter: () => Model.GammaS,
 
-                setAction: value => Model.GammaS = value,
+                setter: value => Model.GammaS = value,
 
-                onValueChanged: () => Validate(),
+                onChanged: () => Validate(),
 
-                getOwnValidationResult: () => _validatableModel.GammaS);
+                validation: () => _validatableModel.GammaS);
 
             GammaC = new ObservableProperty<double>(
                 
-                getFunction: () => Model.GammaC,
+                getter: () => Model.GammaC,
 
-                setAction: value => Model.GammaC = value,
+                setter: value => Model.GammaC = value,
 
-                onValueChanged: () => Validate(),
+                onChanged: () => Validate(),
 
-                getOwnValidationResult: () => _validatableModel.GammaC);
+                validation: () => _validatableModel.GammaC);
             
             AlphaE = new ObservableProperty<double>(
                 
-                getFunction: () => Model.AlphaE,
+                getter: () => Model.AlphaE,
 
-                setAction: value => Model.AlphaE = value,
+                setter: value => Model.AlphaE = value,
 
-                onValueChanged: () => Validate(),
+                onChanged: () => Validate(),
 
-                getOwnValidationResult: () => _validatableModel.AlphaE);
+                validation: () => _validatableModel.AlphaE);
         }
     }
 }

@@ -22,22 +22,22 @@ namespace ViewModels.ObservableModels
         public ObservablePhasage(IPhasage model, Action onChanged, IValidatablePhasage validatableModel) : base(model, onChanged, validatableModel)
         {
             Dtop = new ObservableProperty<Length>(
-                getFunction: () => Model.PhasageParameters.Dtop,
-                setAction: length => Model.PhasageParameters.Dtop = length,
-                onValueChanged: () => Validate(),
-                getOwnValidationResult: () => _validatableModel.Dtop);
+                getter: () => Model.PhasageParameters.Dtop,
+                setter: length => Model.PhasageParameters.Dtop = length,
+                onChanged: () => Validate(),
+                validation: () => _validatableModel.Dtop);
 
             Dbottom = new ObservableProperty<Length>(
-                getFunction: () => Model.PhasageParameters.Dbottom,
-                setAction: length => Model.PhasageParameters.Dbottom = length,
-                onValueChanged: () => Validate(),
-                getOwnValidationResult: () => _validatableModel.Dbottom);
+                getter: () => Model.PhasageParameters.Dbottom,
+                setter: length => Model.PhasageParameters.Dbottom = length,
+                onChanged: () => Validate(),
+                validation: () => _validatableModel.Dbottom);
 
             Offset = new ObservableProperty<Length>(
-                getFunction: () => Model.PhasageParameters.Offset,
-                setAction: length => Model.PhasageParameters.Offset = length,
-                onValueChanged: () => Validate(),
-                getOwnValidationResult: () => _validatableModel.Offset);
+                getter: () => Model.PhasageParameters.Offset,
+                setter: length => Model.PhasageParameters.Offset = length,
+                onChanged: () => Validate(),
+                validation: () => _validatableModel.Offset);
         }
     }
 }

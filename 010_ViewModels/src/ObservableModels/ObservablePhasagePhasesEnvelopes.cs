@@ -19,10 +19,10 @@ namespace ViewModels.ObservableModels
         public ObservablePhasagePhasesEnvelopes(IPhasage model, Action onChanged, IValidatablePhasage validatableModel) : base(model, onChanged, validatableModel)
         {
             Offset = new ObservableProperty<Length>(
-                getFunction: () => Model.PhasageParameters.Offset,
-                setAction: length => Model.PhasageParameters.Offset = length,
-                onValueChanged: () => Validate(),
-                getOwnValidationResult: () => _validatableModel.Offset);
+                getter: () => Model.PhasageParameters.Offset,
+                setter: length => Model.PhasageParameters.Offset = length,
+                onChanged: () => Validate(),
+                validation: () => _validatableModel.Offset);
         }
     }
 }

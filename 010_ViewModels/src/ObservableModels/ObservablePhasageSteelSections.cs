@@ -21,16 +21,16 @@ namespace ViewModels.ObservableModels
         public ObservablePhasageSteelSections(IPhasage model, Action onChanged, IValidatablePhasage validatableModel) : base(model, onChanged, validatableModel)
         {
             Dtop = new ObservableProperty<Length>(
-                getFunction: () => Model.PhasageParameters.Dtop,
-                setAction: length => Model.PhasageParameters.Dtop = length,
-                onValueChanged: () => Validate(),
-                getOwnValidationResult: () => _validatableModel.Dtop);
+                getter: () => Model.PhasageParameters.Dtop,
+                setter: length => Model.PhasageParameters.Dtop = length,
+                onChanged: () => Validate(),
+                validation: () => _validatableModel.Dtop);
 
             Dbottom = new ObservableProperty<Length>(
-                getFunction: () => Model.PhasageParameters.Dbottom,
-                setAction: length => Model.PhasageParameters.Dbottom = length,
-                onValueChanged: () => Validate(),
-                getOwnValidationResult: () => _validatableModel.Dbottom);
+                getter: () => Model.PhasageParameters.Dbottom,
+                setter: length => Model.PhasageParameters.Dbottom = length,
+                onChanged: () => Validate(),
+                validation: () => _validatableModel.Dbottom);
         }
     }
 }

@@ -19,10 +19,10 @@ namespace ViewModels.ObservableModels
         public ObservableProjectInfos(IProjectInfos model, Action onChanged, IValidatableProjectInfos validatableModel) : base(model, onChanged, validatableModel)
         {
             WkMaxCoefficient = new ObservableProperty<double>(
-                getFunction: () => Model.WkMaxCoefficient,
-                setAction: value => Model.WkMaxCoefficient = value,
-                onValueChanged: () => Validate(),
-                getOwnValidationResult: () => _validatableModel.WkMaxCoefficient);
+                getter: () => Model.WkMaxCoefficient,
+                setter: value => Model.WkMaxCoefficient = value,
+                onChanged: () => Validate(),
+                validation: () => _validatableModel.WkMaxCoefficient);
         }
     }
 }

@@ -37,49 +37,49 @@ namespace ViewModels.ObservableModels
         public IObservableProperty<Area> AsLeft { get; }
         /// <summary>
         /// Model and the validatable model are expected to describe the same object, since every
-        /// getOwnValidationResult reads the member that matches its own property.
+        /// validation reads the member that matches its own property.
         /// </summary>
         public ObservableRectangularDesignParameters(IRectangularDesignParameters model, Action onChanged, IValidatableRectangularDesignParameters validatableModel)
             : base(model, onChanged, validatableModel)
         {
             Level = new ObservableProperty<Length>(
 
-                getFunction: () => Model.LoadSection.Level,
+                getter: () => Model.LoadSection.Level,
 
-                setAction: length => Model.LoadSection.Level = length,
+                setter: length => Model.LoadSection.Level = length,
 
-                onValueChanged: () => Validate(),
+                onChanged: () => Validate(),
 
-                getOwnValidationResult: () => _validatableModel.Level);
+                validation: () => _validatableModel.Level);
 
             NUls = new ObservableProperty<Force>(
 
-                getFunction: () => Model.LoadSection.Uls.N,
+                getter: () => Model.LoadSection.Uls.N,
 
-                setAction: length => Model.LoadSection.Uls.N = length,
+                setter: length => Model.LoadSection.Uls.N = length,
 
-                onValueChanged: () => Validate(),
+                onChanged: () => Validate(),
 
-                getOwnValidationResult: () => _validatableModel.NUls);
+                validation: () => _validatableModel.NUls);
 
             VUls = new ObservableProperty<Force>(
 
-                getFunction: () => Model.LoadSection.Uls.V,
+                getter: () => Model.LoadSection.Uls.V,
 
-                setAction: length => Model.LoadSection.Uls.V = length,
+                setter: length => Model.LoadSection.Uls.V = length,
 
-                onValueChanged: () => Validate(),
+                onChanged: () => Validate(),
 
-                getOwnValidationResult: () => _validatableModel.VUls);
+                validation: () => _validatableModel.VUls);
 
             // The model keeps a positive and a negative moment, and at most one of them is nonzero
             // after an edit here. The getter returns MNeg whenever it is nonzero, otherwise MPos,
             // so both zero reads back as zero.
             MUls = new ObservableProperty<Torque>(
 
-                getFunction: () => Model.LoadSection.Uls.MNeg.Value != 0 ? Model.LoadSection.Uls.MNeg : Model.LoadSection.Uls.MPos,
+                getter: () => Model.LoadSection.Uls.MNeg.Value != 0 ? Model.LoadSection.Uls.MNeg : Model.LoadSection.Uls.MPos,
 
-                setAction: torque =>
+                setter: torque =>
                 {
                     // The sign picks the slot. For example, -50 kN·m goes to MNeg and clears MPos,
                     // while 0 or +50 kN·m goes to MPos and clears MNeg.
@@ -97,26 +97,26 @@ namespace ViewModels.ObservableModels
                     }
                 },
 
-                onValueChanged: () => Validate(),
+                onChanged: () => Validate(),
 
-                getOwnValidationResult: () => _validatableModel.MUls);
+                validation: () => _validatableModel.MUls);
 
             NSls = new ObservableProperty<Force>(
 
-                getFunction: () => Model.LoadSection.Sls.N,
+                getter: () => Model.LoadSection.Sls.N,
 
-                setAction: length => Model.LoadSection.Sls.N = length,
+                setter: length => Model.LoadSection.Sls.N = length,
 
-                onValueChanged: () => Validate(),
+                onChanged: () => Validate(),
 
-                getOwnValidationResult: () => _validatableModel.NSls);
+                validation: () => _validatableModel.NSls);
 
             // SLS moment uses the same split and read-back rule as the ULS moment above.
             MSls = new ObservableProperty<Torque>(
 
-                getFunction: () => Model.LoadSection.Sls.MNeg.Value != 0 ? Model.LoadSection.Sls.MNeg : Model.LoadSection.Sls.MPos,
+                getter: () => Model.LoadSection.Sls.MNeg.Value != 0 ? Model.LoadSection.Sls.MNeg : Model.LoadSection.Sls.MPos,
 
-                setAction: torque =>
+                setter: torque =>
                 {
                     if (torque.Value < 0)
                     {
@@ -130,59 +130,59 @@ namespace ViewModels.ObservableModels
                     }
                 },
 
-                onValueChanged: () => Validate(),
+                onChanged: () => Validate(),
 
-                getOwnValidationResult: () => _validatableModel.MSls);
+                validation: () => _validatableModel.MSls);
 
             // Dbottom and Dtop edit only SteelPositionModule1 of the model.
             Dbottom = new ObservableProperty<Length>(
 
-                getFunction: () => Model.SteelPositionModule1.Dbottom,
+                getter: () => Model.SteelPositionModule1.Dbottom,
 
-                setAction: length => Model.SteelPositionModule1.Dbottom = length,
+                setter: length => Model.SteelPositionModule1.Dbottom = length,
 
-                onValueChanged: () => Validate(),
+                onChanged: () => Validate(),
 
-                getOwnValidationResult: () => _validatableModel.Dbottom);
+                validation: () => _validatableModel.Dbottom);
 
             Dtop = new ObservableProperty<Length>(
 
-                getFunction: () => Model.SteelPositionModule1.Dtop,
+                getter: () => Model.SteelPositionModule1.Dtop,
 
-                setAction: length => Model.SteelPositionModule1.Dtop = length,
+                setter: length => Model.SteelPositionModule1.Dtop = length,
 
-                onValueChanged: () => Validate(),
+                onChanged: () => Validate(),
 
-                getOwnValidationResult: () => _validatableModel.Dtop);
+                validation: () => _validatableModel.Dtop);
 
             SlsSigmaLeft = new ObservableProperty<Pressure>(
 
-                getFunction: () => Model.SlsSigmaLeft,
+                getter: () => Model.SlsSigmaLeft,
 
-                setAction: pressure => Model.SlsSigmaLeft = pressure,
+                setter: pressure => Model.SlsSigmaLeft = pressure,
 
-                onValueChanged: () => Validate(),
+                onChanged: () => Validate(),
 
-                getOwnValidationResult: () => _validatableModel.SlsSigmaLeft);
+                validation: () => _validatableModel.SlsSigmaLeft);
 
             SlsSigmaRight = new ObservableProperty<Pressure>(
 
-                getFunction: () => Model.SlsSigmaRight,
+                getter: () => Model.SlsSigmaRight,
 
-                setAction: pressure => Model.SlsSigmaRight = pressure,
+                setter: pressure => Model.SlsSigmaRight = pressure,
 
-                onValueChanged: () => Validate(),
+                onChanged: () => Validate(),
 
-                getOwnValidationResult: () => _validatableModel.SlsSigmaRight);
+                validation: () => _validatableModel.SlsSigmaRight);
 
             // PhiEqTop maps to the Right entry of the equivalent diameter set, and PhiEqBottom
             // maps to Left; keep this pairing if either side is renamed.
             PhiEqTop = new ObservableProperty<Length>(
-                getFunction: () => Model.CrackOpeningInputParameters.EquivalentDiametersSet.Right,
+                getter: () => Model.CrackOpeningInputParameters.EquivalentDiametersSet.Right,
                 
-                setAction: length => Model.CrackOpeningInputParameters.EquivalentDiametersSet.Right = length,
+                setter: length => Model.CrackOpeningInputParameters.EquivalentDiametersSet.Right = length,
 
-                onValueChanged: () =>
+                onChanged: () =>
                 { 
                     // Listeners are told to re-sort their lists before validation runs, so the
                     // order reflects the new diameter.
@@ -190,42 +190,42 @@ namespace ViewModels.ObservableModels
                     Validate();
                 },
 
-                getOwnValidationResult: () => _validatableModel.PhiEqTop);
+                validation: () => _validatableModel.PhiEqTop);
 
             PhiEqBottom = new ObservableProperty<Length>(
-                getFunction: () => Model.CrackOpeningInputParameters.EquivalentDiametersSet.Left,
+                getter: () => Model.CrackOpeningInputParameters.EquivalentDiametersSet.Left,
                 
-                setAction: length => Model.CrackOpeningInputParameters.EquivalentDiametersSet.Left = length,
+                setter: length => Model.CrackOpeningInputParameters.EquivalentDiametersSet.Left = length,
 
-                onValueChanged: () => 
+                onChanged: () => 
                 {                    
                     ServiceLocator.Current.GetInstance<IMessenger>().Send(new ReorderCollectionMessage());
                     Validate();
                 },
             
-                getOwnValidationResult: () => _validatableModel.PhiEqBottom);
+                validation: () => _validatableModel.PhiEqBottom);
 
             // AsLeft and AsRight edit the Section area of each practical steel section, not the
             // section objects themselves.
             AsLeft = new ObservableProperty<Area>(
 
-                getFunction: () => Model.PracticalSteelSectionsSet.AsLeft.Section,
+                getter: () => Model.PracticalSteelSectionsSet.AsLeft.Section,
 
-                setAction: area => Model.PracticalSteelSectionsSet.AsLeft.Section = area,
+                setter: area => Model.PracticalSteelSectionsSet.AsLeft.Section = area,
 
-                onValueChanged: () => Validate(),
+                onChanged: () => Validate(),
 
-                getOwnValidationResult: () => _validatableModel.AsLeft);
+                validation: () => _validatableModel.AsLeft);
 
             AsRight = new ObservableProperty<Area>(
 
-                getFunction: () => Model.PracticalSteelSectionsSet.AsRight.Section,
+                getter: () => Model.PracticalSteelSectionsSet.AsRight.Section,
 
-                setAction: area => Model.PracticalSteelSectionsSet.AsRight.Section = area,
+                setter: area => Model.PracticalSteelSectionsSet.AsRight.Section = area,
 
-                onValueChanged: () => Validate(),
+                onChanged: () => Validate(),
 
-                getOwnValidationResult: () => _validatableModel.AsRight);
+                validation: () => _validatableModel.AsRight);
         }
     }
 }

@@ -22,23 +22,23 @@ namespace ViewModels.ObservableModels
         {
             Width = new ObservableProperty<Length>(
 
-                getFunction: () => Model.Width,
+                getter: () => Model.Width,
 
-                setAction: length => Model.Width = length,
+                setter: length => Model.Width = length,
 
-                onValueChanged: () => Validate(),
+                onChanged: () => Validate(),
 
-                getOwnValidationResult: () => _validatableModel.Width);
+                validation: () => _validatableModel.Width);
 
             Thickness = new ObservableProperty<Length>(
 
-                getFunction: () => Model.Thickness,
+                getter: () => Model.Thickness,
 
-                setAction: length => Model.Thickness = length,
+                setter: length => Model.Thickness = length,
 
-                onValueChanged: () => Validate(),
+                onChanged: () => Validate(),
 
-                getOwnValidationResult: () => _validatableModel.Thickness);
+                validation: () => _validatableModel.Thickness);
         }
     }
 }

@@ -34,33 +34,33 @@ namespace ViewModels.ObservableModels
 
             SigmaSlsLeft = new ObservableProperty<Pressure>(
 
-                getFunction: () => Model.SigmaSlsLeft,
+                getter: () => Model.SigmaSlsLeft,
 
-                setAction: pressure => Model.SigmaSlsLeft = pressure,
+                setter: pressure => Model.SigmaSlsLeft = pressure,
 
-                onValueChanged: () => Validate(),
+                onChanged: () => Validate(),
 
-                getOwnValidationResult: () => _validatableModel.SigmaSlsLeft);
+                validation: () => _validatableModel.SigmaSlsLeft);
 
             SigmaSlsRight = new ObservableProperty<Pressure>(
 
-                getFunction: () => Model.SigmaSlsRight,
+                getter: () => Model.SigmaSlsRight,
 
-                setAction: pressure => Model.SigmaSlsRight = pressure,
+                setter: pressure => Model.SigmaSlsRight = pressure,
 
-                onValueChanged: () => Validate(),
+                onChanged: () => Validate(),
 
-                getOwnValidationResult: () => _validatableModel.SigmaSlsRight);
+                validation: () => _validatableModel.SigmaSlsRight);
 
             // Changing WkMaxLeft does not validate directly. It validates through the SigmaSlsLeft
             // update that it triggers.
             WkMaxLeft = new ObservableProperty<Length>(
 
-                getFunction: () => Model.WkMaxLeft,
+                getter: () => Model.WkMaxLeft,
 
-                setAction: length => Model.WkMaxLeft = length,
+                setter: length => Model.WkMaxLeft = length,
 
-                onValueChanged: () => 
+                onChanged: () => 
                 {
                     // Stress in MPa is the crack width in mm times the coefficient. For example,
                     // 0.3 mm × 1000 gives 300 MPa. Any stress entered by hand on this side is
@@ -68,29 +68,29 @@ namespace ViewModels.ObservableModels
                     SigmaSlsLeft.Value = Pressure.FromMegapascals(Model.WkMaxLeft.Millimeters * _projectInfos.WkMaxCoefficient);
                 },
 
-                getOwnValidationResult: () => _validatableModel.WkMaxLeft);
+                validation: () => _validatableModel.WkMaxLeft);
 
             WkMaxRight = new ObservableProperty<Length>(
 
-                getFunction: () => Model.WkMaxRight,
+                getter: () => Model.WkMaxRight,
 
-                setAction: length => Model.WkMaxRight = length,
+                setter: length => Model.WkMaxRight = length,
 
-                onValueChanged: () => 
+                onChanged: () => 
                 {
                     // Same rule for the right side: 0.2 mm × 1000 gives 200 MPa.
                     SigmaSlsRight.Value = Pressure.FromMegapascals(Model.WkMaxRight.Millimeters * _projectInfos.WkMaxCoefficient);
                 },
 
-                getOwnValidationResult: () => _validatableModel.WkMaxRight);
+                validation: () => _validatableModel.WkMaxRight);
 
             Level = new ObservableProperty<Length>(
                 
-                getFunction: () => Model.Level,
+                getter: () => Model.Level,
 
-                setAction: length => Model.Level = length,
+                setter: length => Model.Level = length,
 
-                onValueChanged: () => 
+                onChanged: () => 
                 { 
                     // A level change can move this zone within a level-ordered list, so listeners
                     // are asked to re-sort before validation runs.
@@ -98,7 +98,7 @@ namespace ViewModels.ObservableModels
                     Validate();
                 },
                 
-                getOwnValidationResult: () => _validatableModel.Level);
+                validation: () => _validatableModel.Level);
         }
     }
 }

@@ -27,16 +27,16 @@ namespace ViewModels.ObservableModels
 
                 getter: () => Model.Fyk,
                 setter: (pressure) => Model.Fyk = pressure,
-                validation: () => Validate(true),
-                validationGetter: () => _validatableModel.Fyk
+                onChanged: () => Validate(true),
+                validation: () => _validatableModel.Fyk
                 );
 
             Es = new ObservableProperty<Pressure>(
 
                 getter: () => Model.Es,
                 setter: (pressure) => Model.Es = pressure,
-                validation: () => Validate(true),
-                validationGetter: () => _validatableModel.Es
+                onChanged: () => Validate(true),
+                validation: () => _validatableModel.Es
                 );
 
             // A plain double with no unit, unlike the two Pressure properties above.
@@ -44,8 +44,8 @@ namespace ViewModels.ObservableModels
 
                 getter: () => Model.EpsilonUdEpsilonUk,
                 setter: (d) => Model.EpsilonUdEpsilonUk = d,
-                validation: () => Validate(true),
-                validationGetter: () => _validatableModel.EpsilonUdEpsilonUk
+                onChanged: () => Validate(true),
+                validation: () => _validatableModel.EpsilonUdEpsilonUk
                 );
         }
     }

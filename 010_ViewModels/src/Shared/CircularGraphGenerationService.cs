@@ -90,8 +90,8 @@ namespace ViewModels.Shared
                 {
                     // Area is converted to square centimetres and level to the default unit of the
                     // project's unit system, so the points share units with the other charts.
-                    double xValue = Providers.DataFormater.DataFormater.Formater<Area>(diagram.Section, EnumDataFormat.Squarecentimeter).GetDouble(this._projectInfos.UnitSystem);
-                    double yValue = Providers.DataFormater.DataFormater.Formater<Length>(diagram.Level, EnumDataFormat.DefaultForUnit).GetDouble(this._projectInfos.UnitSystem);
+                    double xValue = Providers.DataFormater.DataFormater.Formater<Area>(diagram.Section, EnumDataFormat.SquareCentimeterArea).GetDouble(this._projectInfos.UnitSystem);
+                    double yValue = Providers.DataFormater.DataFormater.Formater<Length>(diagram.Level, EnumDataFormat.MeterLength).GetDouble(this._projectInfos.UnitSystem);
 
                     results.Bounds.MaxAsLong = Utils.NoNaNMax(results.Bounds.MaxAsLong, xValue);
                     results.Bounds.MinAsLong = Utils.NoNaNMin(results.Bounds.MinAsLong, xValue);
@@ -101,8 +101,8 @@ namespace ViewModels.Shared
                 results.AsLong.Add(lineSeriesAs);
                 foreach (ICircularSteelSectionSet diagram in this._envelope.CircularResults.PracticalSteelSections.TransversalDiagram.Diagram)
                 {
-                    double xValue = Providers.DataFormater.DataFormater.Formater<Area>(diagram.Section, EnumDataFormat.Squarecentimeter).GetDouble(this._projectInfos.UnitSystem);
-                    double yValue = Providers.DataFormater.DataFormater.Formater<Length>(diagram.Level, EnumDataFormat.DefaultForUnit).GetDouble(this._projectInfos.UnitSystem);
+                    double xValue = Providers.DataFormater.DataFormater.Formater<Area>(diagram.Section, EnumDataFormat.SquareCentimeterArea).GetDouble(this._projectInfos.UnitSystem);
+                    double yValue = Providers.DataFormater.DataFormater.Formater<Length>(diagram.Level, EnumDataFormat.MeterLength).GetDouble(this._projectInfos.UnitSystem);
 
                     results.Bounds.MaxAsTrans = Utils.NoNaNMax(results.Bounds.MaxAsTrans, xValue);
                     results.Bounds.MinAsTrans = Utils.NoNaNMin(results.Bounds.MinAsTrans, xValue);
@@ -110,11 +110,11 @@ namespace ViewModels.Shared
                 }
                 results.AsTrans.Add(lineSeriesAsTrans);
 
-                RectangularSectionGeometry dimensions;
+                IRectangularSectionGeometry dimensions;
 
-                if (_project.WorkWidth == EnumWorkWidth.MMeter)
+                if (_project.WorkWidth == EnumWorkWidth.UnitLength)
                 {
-                    dimensions = new()
+                    dimensions = new RectangularSectionGeometry()
                     {
                         Width = Length.FromMeters(1),
                         Thickness = this._project.CalculationParameters.RectangularSectionGeometry.Thickness,
@@ -320,35 +320,35 @@ namespace ViewModels.Shared
                 ICircularTorsor x = this._typeElsElu == EnumSlsUls.Sls ? res.Loads.SlsTorsor : res.Loads.UlsTorsor;
                 ICircularResults circularResults = this._typeElsElu == EnumSlsUls.Sls ? res.SlsCircularResults : res.UlsCircularResults;
 
-                double xLevel = DataFormater.Formater(res.Loads.Level, EnumDataFormat.DefaultForUnit).GetDouble(this._projectInfos.UnitSystem);
+                double xLevel = DataFormater.Formater(res.Loads.Level, EnumDataFormat.MeterLength).GetDouble(this._projectInfos.UnitSystem);
 
-                double xValueForAddMx = DataFormater.Formater(x.MxPos, EnumDataFormat.KiloNewtonMeter).GetDouble(this._projectInfos.UnitSystem);
-                double xValueForAddMxForBoundaryMaterialResults = DataFormater.Formater(x.MxNeg, EnumDataFormat.KiloNewtonMeter).GetDouble(this._projectInfos.UnitSystem);
-                double xValueForAddMy = DataFormater.Formater(x.MyPos, EnumDataFormat.KiloNewtonMeter).GetDouble(this._projectInfos.UnitSystem);
-                double xValueForAddMyForBoundaryMaterialResults = DataFormater.Formater(x.MyNeg, EnumDataFormat.KiloNewtonMeter).GetDouble(this._projectInfos.UnitSystem);
-                double xValueForAddVx = DataFormater.Formater(x.Vx, EnumDataFormat.Kilonewton).GetDouble(this._projectInfos.UnitSystem);
-                double xValueForAddVy = DataFormater.Formater(x.Vy, EnumDataFormat.Kilonewton).GetDouble(this._projectInfos.UnitSystem);
-                double xValueForAddN = DataFormater.Formater(x.N, EnumDataFormat.Kilonewton).GetDouble(this._projectInfos.UnitSystem);
+                double xValueForAddMx = DataFormater.Formater(x.MxPos, EnumDataFormat.KiloNewtonMeterTorque).GetDouble(this._projectInfos.UnitSystem);
+                double xValueForAddMxForBoundaryMaterialResults = DataFormater.Formater(x.MxNeg, EnumDataFormat.KiloNewtonMeterTorque).GetDouble(this._projectInfos.UnitSystem);
+                double xValueForAddMy = DataFormater.Formater(x.MyPos, EnumDataFormat.KiloNewtonMeterTorque).GetDouble(this._projectInfos.UnitSystem);
+                double xValueForAddMyForBoundaryMaterialResults = DataFormater.Formater(x.MyNeg, EnumDataFormat.KiloNewtonMeterTorque).GetDouble(this._projectInfos.UnitSystem);
+                double xValueForAddVx = DataFormater.Formater(x.Vx, EnumDataFormat.KiloNewtonForce).GetDouble(this._projectInfos.UnitSystem);
+                double xValueForAddVy = DataFormater.Formater(x.Vy, EnumDataFormat.KiloNewtonForce).GetDouble(this._projectInfos.UnitSystem);
+                double xValueForAddN = DataFormater.Formater(x.N, EnumDataFormat.KiloNewtonForce).GetDouble(this._projectInfos.UnitSystem);
                 double xValueForAddRateOfBendingStrength = circularResults.MobilizationRateOfBendingStrength;
                 // The combined moment is read from the second item of EquivalentTorsor.
-                double xValueForAddEquivalentTorsorTorsor = DataFormater.Formater(circularResults.EquivalentTorsor.Item2, EnumDataFormat.KiloNewtonMeter).GetDouble(this._projectInfos.UnitSystem);
+                double xValueForAddEquivalentTorsorTorsor = DataFormater.Formater(circularResults.EquivalentTorsor.Item2, EnumDataFormat.KiloNewtonMeterTorque).GetDouble(this._projectInfos.UnitSystem);
 
                 // Shear values always come from the ULS results, whatever _typeElsElu selects, so
                 // an SLS chart still shows ULS shear mobilisation and VEd.
                 double xValueForAddRateOfShearStrength = res.UlsCircularResults.UlsShearResults.MobilizationRateOfShearStrength;
-                double xValueForAddVEd = DataFormater.Formater(res.UlsCircularResults.UlsShearResults.VEd, EnumDataFormat.Kilonewton).GetDouble(this._projectInfos.UnitSystem);
+                double xValueForAddVEd = DataFormater.Formater(res.UlsCircularResults.UlsShearResults.VEd, EnumDataFormat.KiloNewtonForce).GetDouble(this._projectInfos.UnitSystem);
 
                 // Steel stress, concrete stress and crack width always come from the SLS results,
                 // whatever _typeElsElu selects.
-                double xValueForAddTensileSteelStress = DataFormater.Formater(res.SlsCircularResults.SteelStress, EnumDataFormat.Megapascal).GetDouble(this._projectInfos.UnitSystem); ;
-                double xValueForAddConcreteCompressiveStress = DataFormater.Formater(res.SlsCircularResults.ConcreteStress, EnumDataFormat.Megapascal).GetDouble(this._projectInfos.UnitSystem);
+                double xValueForAddTensileSteelStress = DataFormater.Formater(res.SlsCircularResults.SteelStress, EnumDataFormat.MegaPascalPressure).GetDouble(this._projectInfos.UnitSystem); ;
+                double xValueForAddConcreteCompressiveStress = DataFormater.Formater(res.SlsCircularResults.ConcreteStress, EnumDataFormat.MegaPascalPressure).GetDouble(this._projectInfos.UnitSystem);
                 // Crack width stays NaN when the section has no crack results. That section then
                 // adds no point, the bounds update skips the NaN, and the Wk series may end up
                 // empty.
                 double xValueForAddWk = double.NaN;
                 if (res.SlsCircularResults.SlsCrackSideResults != null)
                 {
-                    xValueForAddWk = DataFormater.Formater(res.SlsCircularResults.SlsCrackSideResults.Wk, EnumDataFormat.Millimeter).GetDouble(this._projectInfos.UnitSystem);
+                    xValueForAddWk = DataFormater.Formater(res.SlsCircularResults.SlsCrackSideResults.Wk, EnumDataFormat.MilimeterLength).GetDouble(this._projectInfos.UnitSystem);
                 }
 
                 #region Minimum and maximum determination
@@ -424,50 +424,15 @@ namespace ViewModels.Shared
 
                 #region Graph
 
-                // Points on the force and moment charts can be edited. The callback stores the
-                // edited value back into this section's torsor in kN or kN·m and sends a
-                // DataChangedMessage for Module1. Each lambda captures the torsor of its own loop
-                // iteration.
-                xSeriesMaxVx.DataPointValues.Add(new DataPoint(xValueForAddVx, xLevel, value =>
-                {
-                    x.Vx = Force.FromKilonewtons(value);
-                    ServiceLocator.Current.GetInstance<IMessenger>().Send(new DataChangedMessage(DataChangedType.Module1, false));
-                }));
-                xSeriesMaxVy.DataPointValues.Add(new DataPoint(xValueForAddVy, xLevel, value =>
-                {
-                    x.Vy = Force.FromKilonewtons(value);
-                    ServiceLocator.Current.GetInstance<IMessenger>().Send(new DataChangedMessage(DataChangedType.Module1, false));
-                }));
-                xSeriesMaxN.DataPointValues.Add(new DataPoint(xValueForAddN, xLevel, value =>
-                {
-                    x.N = Force.FromKilonewtons(value);
-                    ServiceLocator.Current.GetInstance<IMessenger>().Send(new DataChangedMessage(DataChangedType.Module1, false));
-                }));
-                xSeriesMaxMx.DataPointValues.Add(new DataPoint(xValueForAddMx, xLevel, value =>
-                {
-                    // An edited moment is displayed in the chart's sign convention, so the
-                    // negation is undone before storing. With the reversed convention, editing a
-                    // point to -40 stores +40 in MxPos.
-                    x.MxPos = Torque.FromKilonewtonMeters(globalOptions.ChangeBendingMomentSignConvention ? (-value) : value);
-                    ServiceLocator.Current.GetInstance<IMessenger>().Send(new DataChangedMessage(DataChangedType.Module1, false));
-                }));
-                xSeriesMinMx.DataPointValues.Add(new DataPoint(xValueForAddMxForBoundaryMaterialResults, xLevel, value =>
-                {
-                    x.MxNeg = Torque.FromKilonewtonMeters(globalOptions.ChangeBendingMomentSignConvention ? (-value) : value);
-                    ServiceLocator.Current.GetInstance<IMessenger>().Send(new DataChangedMessage(DataChangedType.Module1, false));
-                }));
-                xSeriesMaxMy.DataPointValues.Add(new DataPoint(xValueForAddMy, xLevel, value =>
-                {
-                    x.MyPos = Torque.FromKilonewtonMeters(globalOptions.ChangeBendingMomentSignConvention ? (-value) : value);
-                    ServiceLocator.Current.GetInstance<IMessenger>().Send(new DataChangedMessage(DataChangedType.Module1, false));
-                }));
-                xSeriesMinMy.DataPointValues.Add(new DataPoint(xValueForAddMyForBoundaryMaterialResults, xLevel, value =>
-                {
-                    x.MyNeg = Torque.FromKilonewtonMeters(globalOptions.ChangeBendingMomentSignConvention ? (-value) : value);
-                    ServiceLocator.Current.GetInstance<IMessenger>().Send(new DataChangedMessage(DataChangedType.Module1, false));
-                }));
-                // Mobilisation rates, combined values, stresses and crack widths are added without
-                // a callback, so they cannot be edited from the chart.
+                // OxyPlot's DataPoint holds only X and Y and the chart table is read-only, so the
+                // points are shown, not edited back into the torsor.
+                xSeriesMaxVx.DataPointValues.Add(new DataPoint(xValueForAddVx, xLevel));
+                xSeriesMaxVy.DataPointValues.Add(new DataPoint(xValueForAddVy, xLevel));
+                xSeriesMaxN.DataPointValues.Add(new DataPoint(xValueForAddN, xLevel));
+                xSeriesMaxMx.DataPointValues.Add(new DataPoint(xValueForAddMx, xLevel));
+                xSeriesMinMx.DataPointValues.Add(new DataPoint(xValueForAddMxForBoundaryMaterialResults, xLevel));
+                xSeriesMaxMy.DataPointValues.Add(new DataPoint(xValueForAddMy, xLevel));
+                xSeriesMinMy.DataPointValues.Add(new DataPoint(xValueForAddMyForBoundaryMaterialResults, xLevel));
                 xSeriesRateOfBendingStrength.DataPointValues.Add(new DataPoint(xValueForAddRateOfBendingStrength, xLevel));
 
                 // A mobilisation rate above 100 is drawn again in red as an "excessive" series.
@@ -620,45 +585,45 @@ namespace ViewModels.Shared
             {
                 switch (graph)
                 {
-                    case EnumGraph.Mx:
-                        boundaryDiagram = new BoundaryDiagramService<ICircularPhaseResult, ICircularLoadSectionResult>(phaseResults, x => DataFormater.Formater(getTorsor.Invoke(x).MxPos, EnumDataFormat.KiloNewtonMeter).GetDouble(this._projectInfos.UnitSystem), x => DataFormater.Formater(getTorsor.Invoke(x).MxNeg, EnumDataFormat.KiloNewtonMeter).GetDouble(this._projectInfos.UnitSystem)).Calculate();
+                    case EnumGraph.BendingX:
+                        boundaryDiagram = new BoundaryDiagramService<ICircularPhaseResult, ICircularLoadSectionResult>(phaseResults, x => DataFormater.Formater(getTorsor.Invoke(x).MxPos, EnumDataFormat.KiloNewtonMeterTorque).GetDouble(this._projectInfos.UnitSystem), x => DataFormater.Formater(getTorsor.Invoke(x).MxNeg, EnumDataFormat.KiloNewtonMeterTorque).GetDouble(this._projectInfos.UnitSystem)).Calculate();
                         // The x-bound setters overwrite the stored bound. The Z setters instead
                         // widen the existing MinZ and MaxZ, so level bounds from the phase series
                         // survive the envelope pass.
                         this.GenerateEnvelope(boundaryDiagram, envelopeGraphResult.BendingX, graph, "Mx", x => envelopeGraphResult.Bounds.MinMx = x, x => envelopeGraphResult.Bounds.MaxMx = x, x => envelopeGraphResult.Bounds.MinZ = Utils.NoNaNMin(envelopeGraphResult.Bounds.MinZ, x), x => envelopeGraphResult.Bounds.MaxZ = Utils.NoNaNMax(envelopeGraphResult.Bounds.MaxZ, x));
                         break;
-                    case EnumGraph.My:
-                        boundaryDiagram = new BoundaryDiagramService<ICircularPhaseResult, ICircularLoadSectionResult>(phaseResults, x => DataFormater.Formater(getTorsor.Invoke(x).MyPos, EnumDataFormat.KiloNewtonMeter).GetDouble(this._projectInfos.UnitSystem), x => DataFormater.Formater(getTorsor.Invoke(x).MyNeg, EnumDataFormat.KiloNewtonMeter).GetDouble(this._projectInfos.UnitSystem)).Calculate();
+                    case EnumGraph.BendingY:
+                        boundaryDiagram = new BoundaryDiagramService<ICircularPhaseResult, ICircularLoadSectionResult>(phaseResults, x => DataFormater.Formater(getTorsor.Invoke(x).MyPos, EnumDataFormat.KiloNewtonMeterTorque).GetDouble(this._projectInfos.UnitSystem), x => DataFormater.Formater(getTorsor.Invoke(x).MyNeg, EnumDataFormat.KiloNewtonMeterTorque).GetDouble(this._projectInfos.UnitSystem)).Calculate();
                         this.GenerateEnvelope(boundaryDiagram, envelopeGraphResult.BendingY, graph, "My", x => envelopeGraphResult.Bounds.MinMy = x, x => envelopeGraphResult.Bounds.MaxMy = x, x => envelopeGraphResult.Bounds.MinZ = Utils.NoNaNMin(envelopeGraphResult.Bounds.MinZ, x), x => envelopeGraphResult.Bounds.MaxZ = Utils.NoNaNMax(envelopeGraphResult.Bounds.MaxZ, x));
                         break;
-                    case EnumGraph.Vx:
+                    case EnumGraph.ShearX:
                         // The dedicated VxPos value is used when it is non-zero. Otherwise the
                         // positive part of Vx is used, or 0. The negative side works the same way
                         // with VxNeg. For example, with VxPos = VxNeg = 0 and Vx = -12 kN, the
                         // positive curve gets 0 and the negative curve gets -12.
                         boundaryDiagram = new BoundaryDiagramService<ICircularPhaseResult, ICircularLoadSectionResult>(
                                 phaseResults,
-                                x => !getTorsor.Invoke(x).VxPos.Equals(Force.Zero) ? DataFormater.Formater(getTorsor.Invoke(x).VxPos, EnumDataFormat.Kilonewton).GetDouble(this._projectInfos.UnitSystem) : (DataFormater.Formater(getTorsor.Invoke(x).Vx, EnumDataFormat.Kilonewton).GetDouble(this._projectInfos.UnitSystem) > 0 ? DataFormater.Formater(getTorsor.Invoke(x).Vx, EnumDataFormat.Kilonewton).GetDouble(this._projectInfos.UnitSystem) : 0),
-                                x => !getTorsor.Invoke(x).VxNeg.Equals(Force.Zero) ? DataFormater.Formater(getTorsor.Invoke(x).VxNeg, EnumDataFormat.Kilonewton).GetDouble(this._projectInfos.UnitSystem) : (DataFormater.Formater(getTorsor.Invoke(x).Vx, EnumDataFormat.Kilonewton).GetDouble(this._projectInfos.UnitSystem) < 0 ? DataFormater.Formater(getTorsor.Invoke(x).Vx, EnumDataFormat.Kilonewton).GetDouble(this._projectInfos.UnitSystem) : 0)
+                                x => !getTorsor.Invoke(x).VxPos.Equals(Force.Zero) ? DataFormater.Formater(getTorsor.Invoke(x).VxPos, EnumDataFormat.KiloNewtonForce).GetDouble(this._projectInfos.UnitSystem) : (DataFormater.Formater(getTorsor.Invoke(x).Vx, EnumDataFormat.KiloNewtonForce).GetDouble(this._projectInfos.UnitSystem) > 0 ? DataFormater.Formater(getTorsor.Invoke(x).Vx, EnumDataFormat.KiloNewtonForce).GetDouble(this._projectInfos.UnitSystem) : 0),
+                                x => !getTorsor.Invoke(x).VxNeg.Equals(Force.Zero) ? DataFormater.Formater(getTorsor.Invoke(x).VxNeg, EnumDataFormat.KiloNewtonForce).GetDouble(this._projectInfos.UnitSystem) : (DataFormater.Formater(getTorsor.Invoke(x).Vx, EnumDataFormat.KiloNewtonForce).GetDouble(this._projectInfos.UnitSystem) < 0 ? DataFormater.Formater(getTorsor.Invoke(x).Vx, EnumDataFormat.KiloNewtonForce).GetDouble(this._projectInfos.UnitSystem) : 0)
                         ).Calculate();
                         this.GenerateEnvelope(boundaryDiagram, envelopeGraphResult.ShearX, graph, "Vx", x => envelopeGraphResult.Bounds.MinVx = x, x => envelopeGraphResult.Bounds.MaxVx = x, x => envelopeGraphResult.Bounds.MinZ = Utils.NoNaNMin(envelopeGraphResult.Bounds.MinZ, x), x => envelopeGraphResult.Bounds.MaxZ = Utils.NoNaNMax(envelopeGraphResult.Bounds.MaxZ, x));
                         break;
-                    case EnumGraph.Vy:
+                    case EnumGraph.ShearY:
                         // Same rule as for Vx, using VyPos, VyNeg and Vy.
                         boundaryDiagram = new BoundaryDiagramService<ICircularPhaseResult, ICircularLoadSectionResult>(
                                 phaseResults,
-                                x => !getTorsor.Invoke(x).VyPos.Equals(Force.Zero) ? DataFormater.Formater(getTorsor.Invoke(x).VyPos, EnumDataFormat.Kilonewton).GetDouble(this._projectInfos.UnitSystem) : (DataFormater.Formater(getTorsor.Invoke(x).Vy, EnumDataFormat.Kilonewton).GetDouble(this._projectInfos.UnitSystem) > 0 ? DataFormater.Formater(getTorsor.Invoke(x).Vy, EnumDataFormat.Kilonewton).GetDouble(this._projectInfos.UnitSystem) : 0),
-                                x => !getTorsor.Invoke(x).VyNeg.Equals(Force.Zero) ? DataFormater.Formater(getTorsor.Invoke(x).VyNeg, EnumDataFormat.Kilonewton).GetDouble(this._projectInfos.UnitSystem) : (DataFormater.Formater(getTorsor.Invoke(x).Vy, EnumDataFormat.Kilonewton).GetDouble(this._projectInfos.UnitSystem) < 0 ? DataFormater.Formater(getTorsor.Invoke(x).Vy, EnumDataFormat.Kilonewton).GetDouble(this._projectInfos.UnitSystem) : 0)
+                                x => !getTorsor.Invoke(x).VyPos.Equals(Force.Zero) ? DataFormater.Formater(getTorsor.Invoke(x).VyPos, EnumDataFormat.KiloNewtonForce).GetDouble(this._projectInfos.UnitSystem) : (DataFormater.Formater(getTorsor.Invoke(x).Vy, EnumDataFormat.KiloNewtonForce).GetDouble(this._projectInfos.UnitSystem) > 0 ? DataFormater.Formater(getTorsor.Invoke(x).Vy, EnumDataFormat.KiloNewtonForce).GetDouble(this._projectInfos.UnitSystem) : 0),
+                                x => !getTorsor.Invoke(x).VyNeg.Equals(Force.Zero) ? DataFormater.Formater(getTorsor.Invoke(x).VyNeg, EnumDataFormat.KiloNewtonForce).GetDouble(this._projectInfos.UnitSystem) : (DataFormater.Formater(getTorsor.Invoke(x).Vy, EnumDataFormat.KiloNewtonForce).GetDouble(this._projectInfos.UnitSystem) < 0 ? DataFormater.Formater(getTorsor.Invoke(x).Vy, EnumDataFormat.KiloNewtonForce).GetDouble(this._projectInfos.UnitSystem) : 0)
                         ).Calculate();
 
                         this.GenerateEnvelope(boundaryDiagram, envelopeGraphResult.ShearY, graph, "Vy", x => envelopeGraphResult.Bounds.MinVy = x, x => envelopeGraphResult.Bounds.MaxVy = x, x => envelopeGraphResult.Bounds.MinZ = Utils.NoNaNMin(envelopeGraphResult.Bounds.MinZ, x), x => envelopeGraphResult.Bounds.MaxZ = Utils.NoNaNMax(envelopeGraphResult.Bounds.MaxZ, x));
                         break;
-                    case EnumGraph.N:
+                    case EnumGraph.Axial:
                         // Same rule as for Vx, using NPos, NNeg and N.
                         boundaryDiagram = new BoundaryDiagramService<ICircularPhaseResult, ICircularLoadSectionResult>(
                                 phaseResults,
-                                x => !getTorsor.Invoke(x).NPos.Equals(Force.Zero) ? DataFormater.Formater(getTorsor.Invoke(x).NPos, EnumDataFormat.Kilonewton).GetDouble(this._projectInfos.UnitSystem) : (DataFormater.Formater(getTorsor.Invoke(x).N, EnumDataFormat.Kilonewton).GetDouble(this._projectInfos.UnitSystem) > 0 ? DataFormater.Formater(getTorsor.Invoke(x).N, EnumDataFormat.Kilonewton).GetDouble(this._projectInfos.UnitSystem) : 0),
-                                x => !getTorsor.Invoke(x).NNeg.Equals(Force.Zero) ? DataFormater.Formater(getTorsor.Invoke(x).NNeg, EnumDataFormat.Kilonewton).GetDouble(this._projectInfos.UnitSystem) : (DataFormater.Formater(getTorsor.Invoke(x).N, EnumDataFormat.Kilonewton).GetDouble(this._projectInfos.UnitSystem) < 0 ? DataFormater.Formater(getTorsor.Invoke(x).N, EnumDataFormat.Kilonewton).GetDouble(this._projectInfos.UnitSystem) : 0)
+                                x => !getTorsor.Invoke(x).NPos.Equals(Force.Zero) ? DataFormater.Formater(getTorsor.Invoke(x).NPos, EnumDataFormat.KiloNewtonForce).GetDouble(this._projectInfos.UnitSystem) : (DataFormater.Formater(getTorsor.Invoke(x).N, EnumDataFormat.KiloNewtonForce).GetDouble(this._projectInfos.UnitSystem) > 0 ? DataFormater.Formater(getTorsor.Invoke(x).N, EnumDataFormat.KiloNewtonForce).GetDouble(this._projectInfos.UnitSystem) : 0),
+                                x => !getTorsor.Invoke(x).NNeg.Equals(Force.Zero) ? DataFormater.Formater(getTorsor.Invoke(x).NNeg, EnumDataFormat.KiloNewtonForce).GetDouble(this._projectInfos.UnitSystem) : (DataFormater.Formater(getTorsor.Invoke(x).N, EnumDataFormat.KiloNewtonForce).GetDouble(this._projectInfos.UnitSystem) < 0 ? DataFormater.Formater(getTorsor.Invoke(x).N, EnumDataFormat.KiloNewtonForce).GetDouble(this._projectInfos.UnitSystem) : 0)
                         ).Calculate();
                         this.GenerateEnvelope(boundaryDiagram, envelopeGraphResult.Axial, graph, "N", x => envelopeGraphResult.Bounds.MinN = x, x => envelopeGraphResult.Bounds.MaxN = x, x => envelopeGraphResult.Bounds.MinZ = Utils.NoNaNMin(envelopeGraphResult.Bounds.MinZ, x), x => envelopeGraphResult.Bounds.MaxZ = Utils.NoNaNMax(envelopeGraphResult.Bounds.MaxZ, x));
                         break;
@@ -675,8 +640,8 @@ namespace ViewModels.Shared
                     case EnumGraph.MCombined:
                         boundaryDiagram = new BoundaryDiagramService<ICircularPhaseResult, ICircularLoadSectionResult>(
                                 phaseResults,
-                                x => DataFormater.Formater(getResult.Invoke(x).EquivalentTorsor.Item2, EnumDataFormat.KiloNewtonMeter).GetDouble(this._projectInfos.UnitSystem) > 0 ? DataFormater.Formater(getResult.Invoke(x).EquivalentTorsor.Item2, EnumDataFormat.KiloNewtonMeter).GetDouble(this._projectInfos.UnitSystem) : 0,
-                                x => DataFormater.Formater(getResult.Invoke(x).EquivalentTorsor.Item2, EnumDataFormat.KiloNewtonMeter).GetDouble(this._projectInfos.UnitSystem) < 0 ? DataFormater.Formater(getResult.Invoke(x).EquivalentTorsor.Item2, EnumDataFormat.KiloNewtonMeter).GetDouble(this._projectInfos.UnitSystem) : 0
+                                x => DataFormater.Formater(getResult.Invoke(x).EquivalentTorsor.Item2, EnumDataFormat.KiloNewtonMeterTorque).GetDouble(this._projectInfos.UnitSystem) > 0 ? DataFormater.Formater(getResult.Invoke(x).EquivalentTorsor.Item2, EnumDataFormat.KiloNewtonMeterTorque).GetDouble(this._projectInfos.UnitSystem) : 0,
+                                x => DataFormater.Formater(getResult.Invoke(x).EquivalentTorsor.Item2, EnumDataFormat.KiloNewtonMeterTorque).GetDouble(this._projectInfos.UnitSystem) < 0 ? DataFormater.Formater(getResult.Invoke(x).EquivalentTorsor.Item2, EnumDataFormat.KiloNewtonMeterTorque).GetDouble(this._projectInfos.UnitSystem) : 0
                         ).Calculate();
                         this.GenerateEnvelope(boundaryDiagram, envelopeGraphResult.MCombined, graph, LocalizationProvider.Get("EnumGraph_MCombined"), x => envelopeGraphResult.Bounds.MinMCombined = x, x => envelopeGraphResult.Bounds.MaxMCombined = x, x => envelopeGraphResult.Bounds.MinZ = Utils.NoNaNMin(envelopeGraphResult.Bounds.MinZ, x), x => envelopeGraphResult.Bounds.MaxZ = Utils.NoNaNMax(envelopeGraphResult.Bounds.MaxZ, x));
                         break;
@@ -693,8 +658,8 @@ namespace ViewModels.Shared
                     case EnumGraph.VCombined:
                         boundaryDiagram = new BoundaryDiagramService<ICircularPhaseResult, ICircularLoadSectionResult>(
                                 phaseResults,
-                                x => DataFormater.Formater(x.UlsCircularResults.UlsShearResults.VEd, EnumDataFormat.Kilonewton).GetDouble(this._projectInfos.UnitSystem) > 0 ? DataFormater.Formater(x.UlsCircularResults.UlsShearResults.VEd, EnumDataFormat.Kilonewton).GetDouble(this._projectInfos.UnitSystem) : 0,
-                                x => DataFormater.Formater(x.UlsCircularResults.UlsShearResults.VEd, EnumDataFormat.Kilonewton).GetDouble(this._projectInfos.UnitSystem) < 0 ? DataFormater.Formater(x.UlsCircularResults.UlsShearResults.VEd, EnumDataFormat.Kilonewton).GetDouble(this._projectInfos.UnitSystem) : 0
+                                x => DataFormater.Formater(x.UlsCircularResults.UlsShearResults.VEd, EnumDataFormat.KiloNewtonForce).GetDouble(this._projectInfos.UnitSystem) > 0 ? DataFormater.Formater(x.UlsCircularResults.UlsShearResults.VEd, EnumDataFormat.KiloNewtonForce).GetDouble(this._projectInfos.UnitSystem) : 0,
+                                x => DataFormater.Formater(x.UlsCircularResults.UlsShearResults.VEd, EnumDataFormat.KiloNewtonForce).GetDouble(this._projectInfos.UnitSystem) < 0 ? DataFormater.Formater(x.UlsCircularResults.UlsShearResults.VEd, EnumDataFormat.KiloNewtonForce).GetDouble(this._projectInfos.UnitSystem) : 0
                         ).Calculate();
                         this.GenerateEnvelope(boundaryDiagram, envelopeGraphResult.VCombined, graph, LocalizationProvider.Get("EnumGraph_VCombined"), x => envelopeGraphResult.Bounds.MinVCombined = x, x => envelopeGraphResult.Bounds.MaxVCombined = x, x => envelopeGraphResult.Bounds.MinZ = Utils.NoNaNMin(envelopeGraphResult.Bounds.MinZ, x), x => envelopeGraphResult.Bounds.MaxZ = Utils.NoNaNMax(envelopeGraphResult.Bounds.MaxZ, x));
                         break;
@@ -702,24 +667,24 @@ namespace ViewModels.Shared
                         // Steel and concrete stresses are always taken from the SLS results.
                         boundaryDiagram = new BoundaryDiagramService<ICircularPhaseResult, ICircularLoadSectionResult>(
                                 phaseResults,
-                                x => DataFormater.Formater(x.SlsCircularResults.SteelStress, EnumDataFormat.Megapascal).GetDouble(this._projectInfos.UnitSystem) > 0 ? DataFormater.Formater(x.SlsCircularResults.SteelStress, EnumDataFormat.Megapascal).GetDouble(this._projectInfos.UnitSystem) : 0,
-                                x => DataFormater.Formater(x.SlsCircularResults.SteelStress, EnumDataFormat.Megapascal).GetDouble(this._projectInfos.UnitSystem) < 0 ? DataFormater.Formater(x.SlsCircularResults.SteelStress, EnumDataFormat.Megapascal).GetDouble(this._projectInfos.UnitSystem) : 0
+                                x => DataFormater.Formater(x.SlsCircularResults.SteelStress, EnumDataFormat.MegaPascalPressure).GetDouble(this._projectInfos.UnitSystem) > 0 ? DataFormater.Formater(x.SlsCircularResults.SteelStress, EnumDataFormat.MegaPascalPressure).GetDouble(this._projectInfos.UnitSystem) : 0,
+                                x => DataFormater.Formater(x.SlsCircularResults.SteelStress, EnumDataFormat.MegaPascalPressure).GetDouble(this._projectInfos.UnitSystem) < 0 ? DataFormater.Formater(x.SlsCircularResults.SteelStress, EnumDataFormat.MegaPascalPressure).GetDouble(this._projectInfos.UnitSystem) : 0
                         ).Calculate();
                         this.GenerateEnvelope(boundaryDiagram, envelopeGraphResult.TensileSteelStress, graph, LocalizationProvider.Get("EnumGraph_TensileSteelStress"), x => envelopeGraphResult.Bounds.MinTensileSteelStress = x, x => envelopeGraphResult.Bounds.MaxTensileSteelStress = x, x => envelopeGraphResult.Bounds.MinZ = Utils.NoNaNMin(envelopeGraphResult.Bounds.MinZ, x), x => envelopeGraphResult.Bounds.MaxZ = Utils.NoNaNMax(envelopeGraphResult.Bounds.MaxZ, x));
                         break;
                     case EnumGraph.ConcreteCompressiveStress:
                         boundaryDiagram = new BoundaryDiagramService<ICircularPhaseResult, ICircularLoadSectionResult>(
                                 phaseResults,
-                                x => DataFormater.Formater(x.SlsCircularResults.ConcreteStress, EnumDataFormat.Megapascal).GetDouble(this._projectInfos.UnitSystem) > 0 ? DataFormater.Formater(x.SlsCircularResults.ConcreteStress, EnumDataFormat.Megapascal).GetDouble(this._projectInfos.UnitSystem) : 0,
-                                x => DataFormater.Formater(x.SlsCircularResults.ConcreteStress, EnumDataFormat.Megapascal).GetDouble(this._projectInfos.UnitSystem) < 0 ? DataFormater.Formater(x.SlsCircularResults.ConcreteStress, EnumDataFormat.Megapascal).GetDouble(this._projectInfos.UnitSystem) : 0
+                                x => DataFormater.Formater(x.SlsCircularResults.ConcreteStress, EnumDataFormat.MegaPascalPressure).GetDouble(this._projectInfos.UnitSystem) > 0 ? DataFormater.Formater(x.SlsCircularResults.ConcreteStress, EnumDataFormat.MegaPascalPressure).GetDouble(this._projectInfos.UnitSystem) : 0,
+                                x => DataFormater.Formater(x.SlsCircularResults.ConcreteStress, EnumDataFormat.MegaPascalPressure).GetDouble(this._projectInfos.UnitSystem) < 0 ? DataFormater.Formater(x.SlsCircularResults.ConcreteStress, EnumDataFormat.MegaPascalPressure).GetDouble(this._projectInfos.UnitSystem) : 0
                         ).Calculate();
                         this.GenerateEnvelope(boundaryDiagram, envelopeGraphResult.ConcreteCompressiveStress, graph, LocalizationProvider.Get("EnumGraph_ConcreteCompressiveStress"), x => envelopeGraphResult.Bounds.MinConcreteCompressiveStress = x, x => envelopeGraphResult.Bounds.MaxConcreteCompressiveStress = x, x => envelopeGraphResult.Bounds.MinZ = Utils.NoNaNMin(envelopeGraphResult.Bounds.MinZ, x), x => envelopeGraphResult.Bounds.MaxZ = Utils.NoNaNMax(envelopeGraphResult.Bounds.MaxZ, x));
                         break;
                     case EnumGraph.CircularSlsCrack:
                         boundaryDiagram = new BoundaryDiagramService<ICircularPhaseResult, ICircularLoadSectionResult>(
                                 phaseResults,
-                                x => DataFormater.Formater(x.SlsCircularResults.SlsCrackSideResults.Wk, EnumDataFormat.Millimeter).GetDouble(this._projectInfos.UnitSystem) > 0 ? DataFormater.Formater(x.SlsCircularResults.SlsCrackSideResults.Wk, EnumDataFormat.Millimeter).GetDouble(this._projectInfos.UnitSystem) : 0,
-                                x => DataFormater.Formater(x.SlsCircularResults.SlsCrackSideResults.Wk, EnumDataFormat.Millimeter).GetDouble(this._projectInfos.UnitSystem) < 0 ? DataFormater.Formater(x.SlsCircularResults.SlsCrackSideResults.Wk, EnumDataFormat.Millimeter).GetDouble(this._projectInfos.UnitSystem) : 0
+                                x => DataFormater.Formater(x.SlsCircularResults.SlsCrackSideResults.Wk, EnumDataFormat.MilimeterLength).GetDouble(this._projectInfos.UnitSystem) > 0 ? DataFormater.Formater(x.SlsCircularResults.SlsCrackSideResults.Wk, EnumDataFormat.MilimeterLength).GetDouble(this._projectInfos.UnitSystem) : 0,
+                                x => DataFormater.Formater(x.SlsCircularResults.SlsCrackSideResults.Wk, EnumDataFormat.MilimeterLength).GetDouble(this._projectInfos.UnitSystem) < 0 ? DataFormater.Formater(x.SlsCircularResults.SlsCrackSideResults.Wk, EnumDataFormat.MilimeterLength).GetDouble(this._projectInfos.UnitSystem) : 0
                         ).Calculate();
                         this.GenerateEnvelope(boundaryDiagram, envelopeGraphResult.CircularSlsCrack, graph, LocalizationProvider.Get("EnumGraph_CircularSlsCrack"), x => envelopeGraphResult.Bounds.MinCircularSlsCrack = x, x => envelopeGraphResult.Bounds.MaxCircularSlsCrack = x, x => envelopeGraphResult.Bounds.MinZ = Utils.NoNaNMin(envelopeGraphResult.Bounds.MinZ, x), x => envelopeGraphResult.Bounds.MaxZ = Utils.NoNaNMax(envelopeGraphResult.Bounds.MaxZ, x));
                         break;
@@ -767,11 +732,11 @@ namespace ViewModels.Shared
 
             foreach (ICircularLoadsSection si in loads)
             {
-                double yValue = DataFormater.Formater(si.Level, EnumDataFormat.DefaultForUnit).GetDouble(this._projectInfos.UnitSystem);
-                double xValue = this._typeElsElu == EnumSlsUls.Uls ? DataFormater.Formater(si.UlsTorsor.MxPos, EnumDataFormat.KiloNewtonMeter).GetDouble(this._projectInfos.UnitSystem) : DataFormater.Formater(si.SlsTorsor.MxPos, EnumDataFormat.KiloNewtonMeter).GetDouble(this._projectInfos.UnitSystem);
-                double xValueM2Ulstr = this._typeElsElu == EnumSlsUls.Uls ? DataFormater.Formater(si.UlsTorsor.MxNeg, EnumDataFormat.KiloNewtonMeter).GetDouble(this._projectInfos.UnitSystem) : DataFormater.Formater(si.SlsTorsor.MxNeg, EnumDataFormat.KiloNewtonMeter).GetDouble(this._projectInfos.UnitSystem);
-                double yValueM1Ulstr = this._typeElsElu == EnumSlsUls.Uls ? DataFormater.Formater(si.UlsTorsor.MyPos, EnumDataFormat.KiloNewtonMeter).GetDouble(this._projectInfos.UnitSystem) : DataFormater.Formater(si.SlsTorsor.MyPos, EnumDataFormat.KiloNewtonMeter).GetDouble(this._projectInfos.UnitSystem);
-                double yValueM2Ulstr = this._typeElsElu == EnumSlsUls.Uls ? DataFormater.Formater(si.UlsTorsor.MyNeg, EnumDataFormat.KiloNewtonMeter).GetDouble(this._projectInfos.UnitSystem) : DataFormater.Formater(si.SlsTorsor.MyNeg, EnumDataFormat.KiloNewtonMeter).GetDouble(this._projectInfos.UnitSystem);
+                double yValue = DataFormater.Formater(si.Level, EnumDataFormat.MeterLength).GetDouble(this._projectInfos.UnitSystem);
+                double xValue = this._typeElsElu == EnumSlsUls.Uls ? DataFormater.Formater(si.UlsTorsor.MxPos, EnumDataFormat.KiloNewtonMeterTorque).GetDouble(this._projectInfos.UnitSystem) : DataFormater.Formater(si.SlsTorsor.MxPos, EnumDataFormat.KiloNewtonMeterTorque).GetDouble(this._projectInfos.UnitSystem);
+                double xValueM2Ulstr = this._typeElsElu == EnumSlsUls.Uls ? DataFormater.Formater(si.UlsTorsor.MxNeg, EnumDataFormat.KiloNewtonMeterTorque).GetDouble(this._projectInfos.UnitSystem) : DataFormater.Formater(si.SlsTorsor.MxNeg, EnumDataFormat.KiloNewtonMeterTorque).GetDouble(this._projectInfos.UnitSystem);
+                double yValueM1Ulstr = this._typeElsElu == EnumSlsUls.Uls ? DataFormater.Formater(si.UlsTorsor.MyPos, EnumDataFormat.KiloNewtonMeterTorque).GetDouble(this._projectInfos.UnitSystem) : DataFormater.Formater(si.SlsTorsor.MyPos, EnumDataFormat.KiloNewtonMeterTorque).GetDouble(this._projectInfos.UnitSystem);
+                double yValueM2Ulstr = this._typeElsElu == EnumSlsUls.Uls ? DataFormater.Formater(si.UlsTorsor.MyNeg, EnumDataFormat.KiloNewtonMeterTorque).GetDouble(this._projectInfos.UnitSystem) : DataFormater.Formater(si.SlsTorsor.MyNeg, EnumDataFormat.KiloNewtonMeterTorque).GetDouble(this._projectInfos.UnitSystem);
 
                 // With the reversed convention the four moments are negated, and the negated
                 // negative moment feeds the maximum bound, as in the phase series.
@@ -856,8 +821,8 @@ namespace ViewModels.Shared
             // are converted from metres to feet without applying levelConstraint.
             if (boundaryDiagram.Count > 0)
             {
-                topLevel = this._projectInfos.UnitSystem == EnumUnitSystem.MetricSystem ? boundaryDiagram[0].Z - levelConstraint : Length.FromMeters(boundaryDiagram[0].Z).Feet;
-                bottomLevel = this._projectInfos.UnitSystem == EnumUnitSystem.MetricSystem ? boundaryDiagram[boundaryDiagram.Count - 1].Z + levelConstraint : Length.FromMeters(boundaryDiagram[boundaryDiagram.Count - 1].Z).Feet;
+                topLevel = this._projectInfos.UnitSystem == EnumUnitSystem.Metric ? boundaryDiagram[0].Z - levelConstraint : Length.FromMeters(boundaryDiagram[0].Z).Feet;
+                bottomLevel = this._projectInfos.UnitSystem == EnumUnitSystem.Metric ? boundaryDiagram[boundaryDiagram.Count - 1].Z + levelConstraint : Length.FromMeters(boundaryDiagram[boundaryDiagram.Count - 1].Z).Feet;
             }
             double prevLevel = double.NaN, prevX = double.NaN;
             for (int i = 0; i < boundaryDiagram.Count; i++)
@@ -865,7 +830,7 @@ namespace ViewModels.Shared
                 IBoundaryDiagramResult pointValue = boundaryDiagram[i];
                 // Levels in the diagram are in metres. They are shown in feet when the project
                 // does not use the metric system.
-                double yValue = this._projectInfos.UnitSystem == EnumUnitSystem.MetricSystem ? pointValue.Z : Length.FromMeters(pointValue.Z).Feet;
+                double yValue = this._projectInfos.UnitSystem == EnumUnitSystem.Metric ? pointValue.Z : Length.FromMeters(pointValue.Z).Feet;
                 if (yValue < minLevel)
                 {
                     minLevel = yValue;
@@ -888,7 +853,7 @@ namespace ViewModels.Shared
                 // The sign convention applies only to the Mx and My graphs. After negation, the
                 // former negative value gives the maximum and the former positive value gives the
                 // minimum.
-                if (globalOptions.ChangeBendingMomentSignConvention && (graphType == EnumGraph.Mx || graphType == EnumGraph.My))
+                if (globalOptions.ChangeBendingMomentSignConvention && (graphType == EnumGraph.BendingX || graphType == EnumGraph.BendingY))
                 {
                     xPos = -xPos;
                     xNeg = -xNeg;

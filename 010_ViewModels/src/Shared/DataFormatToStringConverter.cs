@@ -15,11 +15,11 @@ namespace ViewModels.Shared
             var unitLabel = string.Empty;
             switch (dataFormat)
             {
-                case EnumDataFormat.Pressure:
+                case EnumDataFormat.MegaPascalPressure:
                     unitLabel = PressureDataFormater.GetUnit(unitSystem);
                     break;
 
-                case EnumDataFormat.Length:
+                case EnumDataFormat.MeterLength:
                     unitLabel = MeterLengthDataFormater.GetUnit(unitSystem);
                     break;
 
@@ -47,7 +47,7 @@ namespace ViewModels.Shared
                     unitLabel = SquareCentimeterAreaDataFormater.GetUnit(unitSystem);
                     break;
 
-                case EnumDataFormat.SquareCentimeterAreaPerMeterLength:
+                case EnumDataFormat.SquareCentimeterAreaPerMeter:
                     // Composite label built from the area and length units, for example "cm²" and
                     // "m" give "cm²/m" if those are the labels returned.
                     unitLabel = SquareCentimeterAreaDataFormater.GetUnit(unitSystem) + "/" + MeterLengthDataFormater.GetUnit(unitSystem);
@@ -57,7 +57,7 @@ namespace ViewModels.Shared
                     unitLabel = MegaNewtonTorqueDataFormater.GetUnit(unitSystem);
                     break;
 
-                case EnumDataFormat.KiloNewtonTorque:
+                case EnumDataFormat.KiloNewtonMeterTorque:
                     unitLabel = KiloNewtonTorqueDataFormater.GetUnit(unitSystem);
                     break;
 
@@ -71,7 +71,7 @@ namespace ViewModels.Shared
                     unitLabel = "";
                     break;
 
-                case EnumDataFormat.Angular:
+                case EnumDataFormat.DegreeAngle:
                     unitLabel = "°";
                     break;
 

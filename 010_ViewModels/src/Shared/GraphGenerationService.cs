@@ -47,7 +47,7 @@ namespace ViewModels.Shared
             var invertSign = invert ? -1 : 1;
             foreach (LoadsSections loadsSection in diagram) 
             {
-                double y = DataFormater.Formater(loadsSection.Item1, EnumDataFormat.Length).GetDouble(projectInfos.UnitSystem);
+                double y = DataFormater.Formater(loadsSection.Item1, EnumDataFormat.MeterLength).GetDouble(projectInfos.UnitSystem);
                 zMin=Common.Utils.NoNaNMin(zMin,y);
                 zMax=Common.Utils.NoNaNMax(zMax,y);
                 s.DataPointValues.Add(new DataPoint(invertSign * DataFormater.Formater(loadsSection.Item2, EnumDataFormat.SquareCentimeterArea).GetDouble(projectInfos.UnitSystem), y));

@@ -46,9 +46,9 @@ namespace ViewModels.Shared
             try
             {
                 IRectangularSectionGeometry rectangularSection;
-                // With any work width other than LinearMeter, a 1 m wide section of the project
-                // thickness is used. With LinearMeter the project geometry is used as it is.
-                if (_project.WorkWidth != EnumWorkWidth.LinearMeter)
+                // With any work width other than UnitLength, a 1 m wide section of the project
+                // thickness is used. With UnitLength the project geometry is used as it is.
+                if (_project.WorkWidth != EnumWorkWidth.UnitLength)
                 {
                     rectangularSection = new RectangularSectionGeometry
                     {
@@ -179,7 +179,7 @@ namespace ViewModels.Shared
             var maxZ = double.MinValue;
 
             IRectangularSectionGeometry rectangularSection;
-            if (_project.WorkWidth != EnumWorkWidth.LinearMeter)
+            if (_project.WorkWidth != EnumWorkWidth.UnitLength)
             {
                 rectangularSection = new RectangularSectionGeometry
                 {
@@ -199,14 +199,14 @@ namespace ViewModels.Shared
 
             foreach (var x in phase.PhaseResult.LoadResults)
             {
-                var section = _typeElsElu == EnumSlsUls.SLS ? x.Loads.Sls : x.Loads.Uls;
+                var section = _typeElsElu == EnumSlsUls.Sls ? x.Loads.Sls : x.Loads.Uls;
 
-                var level = DataFormater.DataFormater.Formater(x.Loads.Level, EnumDataFormat.Medium).GetDouble(_projectInfos.UnitSystem);
-                var mpos = DataFormater.DataFormater.Formater(section.MPos, EnumDataFormat.MediumMoment).GetDouble(_projectInfos.UnitSystem);
-                var mneg = DataFormater.DataFormater.Formater(section.MNeg, EnumDataFormat.MediumMoment).GetDouble(_projectInfos.UnitSystem);
+                var level = DataFormater.DataFormater.Formater(x.Loads.Level, EnumDataFormat.MeterLength).GetDouble(_projectInfos.UnitSystem);
+                var mpos = DataFormater.DataFormater.Formater(section.MPos, EnumDataFormat.KiloNewtonMeterTorque).GetDouble(_projectInfos.UnitSystem);
+                var mneg = DataFormater.DataFormater.Formater(section.MNeg, EnumDataFormat.KiloNewtonMeterTorque).GetDouble(_projectInfos.UnitSystem);
 
-                var v = DataFormater.DataFormater.Formater(section.V, EnumDataFormat.Normal).GetDouble(_projectInfos.UnitSystem);
-                var n = DataFormater.DataFormater.Formater(section.N, EnumDataFormat.Normal).GetDouble(_projectInfos.UnitSystem);
+                var v = DataFormater.DataFormater.Formater(section.V, EnumDataFormat.KiloNewtonForce).GetDouble(_projectInfos.UnitSystem);
+                var n = DataFormater.DataFormater.Formater(section.N, EnumDataFormat.KiloNewtonForce).GetDouble(_projectInfos.UnitSystem);
 
                 // After negation, mneg carries the larger values and mpos the smaller ones, so the
                 // roles swap when the bounds are updated.
@@ -229,11 +229,10 @@ namespace ViewModels.Shared
                 envelopeGraphResult.Bounds.MinV = Math.Min(envelopeGraphResult.Bounds.MinV, v);
                 envelopeGraphResult.Bounds.MinN = Math.Min(envelopeGraphResult.Bounds.MinN, n);
 
-                // The callback lets a value edited in the chart table be written back as
-                // kilonewtons and announced through the messenger. The shear, axial and moment
-                // series are given one.
-                diagramShear.DataPointValues.Add(new OxyPlot.DataPoint(v, level, value => { section.V = Force.FromKilonewtons(value); CommonServiceLocator.ServiceLocator.Current.GetInstance<GalaSoft.MvvmLight.Messaging.IMessenger>().Send(new DataChangedMessage(DataChangedType.Module1)); }));
-                diagramForce.DataPointValues.Add(new OxyPlot.DataPoint(n, level, value => { section.N = Force.FromKilonewtons(value); CommonServiceLocator.ServiceLocator.Current.GetInstance<GalaSoft.MvvmLight.Messaging.IMessenger>().Send(new DataChangedMessage(DataChangedType.Module1)); }));
+                // OxyPlot's DataPoint holds only X and Y and the chart table is read-only, so the
+                // points are shown, not edited back into the section.
+                diagramShear.DataPointValues.Add(new OxyPlot.DataPoint(v, level));
+                diagramForce.DataPointValues.Add(new OxyPlot.DataPoint(n, level));
 
                 if (level < minZ)
                 {
@@ -245,17 +244,15 @@ namespace ViewModels.Shared
                     maxZ = level;
                 }
 
-                // The edited value is negated again so that the stored moment keeps the model's
-                // own sign convention when the display convention is flipped.
-                diagramMoment.DataPointValues.Add(new OxyPlot.DataPoint(mpos, level, value => { section.MPos = Torque.FromKilonewtonMeters(options.ChangeBendingMomentSignConvention ? -value : value); CommonServiceLocator.ServiceLocator.Current.GetInstance<GalaSoft.MvvmLight.Messaging.IMessenger>().Send(new DataChangedMessage(DataChangedType.Module1)); }));
-                diagramMomentNeg.DataPointValues.Add(new OxyPlot.DataPoint(mneg, level, value => { section.MNeg = Torque.FromKilonewtonMeters(options.ChangeBendingMomentSignConvention ? -value : value); CommonServiceLocator.ServiceLocator.Current.GetInstance<GalaSoft.MvvmLight.Messaging.IMessenger>().Send(new DataChangedMessage(DataChangedType.Module1)); }));
+                diagramMoment.DataPointValues.Add(new OxyPlot.DataPoint(mpos, level));
+                diagramMomentNeg.DataPointValues.Add(new OxyPlot.DataPoint(mneg, level));
 
                 if (modelValid)
                 {
                     if (x?.Results != null)
                     {
                         ISteelSectionsSet designSteel = null;
-                        if (_typeElsElu == EnumSlsUls.ULS)
+                        if (_typeElsElu == EnumSlsUls.Uls)
                         {
                             designSteel = x.RequiredSteelSectionsUls;
                         }
@@ -266,11 +263,11 @@ namespace ViewModels.Shared
 
                         // The left steel is plotted as a negative value so that left and right
                         // steel sit on opposite sides of the axis.
-                        var asMaxTmp = -DataFormater.DataFormater.Formater(designSteel.AsLeft.Section, EnumDataFormat.SectionSimple).GetDouble(_projectInfos.UnitSystem);
-                        var asMinTmp = DataFormater.DataFormater.Formater(designSteel.AsRight.Section, EnumDataFormat.SectionSimple).GetDouble(_projectInfos.UnitSystem);
+                        var asMaxTmp = -DataFormater.DataFormater.Formater(designSteel.AsLeft.Section, EnumDataFormat.SquareCentimeterArea).GetDouble(_projectInfos.UnitSystem);
+                        var asMinTmp = DataFormater.DataFormater.Formater(designSteel.AsRight.Section, EnumDataFormat.SquareCentimeterArea).GetDouble(_projectInfos.UnitSystem);
                         // The transverse steel always comes from the ULS design, whatever the
                         // SLS/ULS choice.
-                        var asTransTmp = DataFormater.DataFormater.Formater(x.RequiredSteelSectionsUls.AsTrans.Section, EnumDataFormat.SectionSimple).GetDouble(_projectInfos.UnitSystem);
+                        var asTransTmp = DataFormater.DataFormater.Formater(x.RequiredSteelSectionsUls.AsTrans.Section, EnumDataFormat.SquareCentimeterArea).GetDouble(_projectInfos.UnitSystem);
 
                         asMaxTmp = LoadsResultsServiceHelpers.SecuriseInfinity(asMaxTmp);
                         asMinTmp = LoadsResultsServiceHelpers.SecuriseInfinity(asMinTmp);
@@ -279,7 +276,7 @@ namespace ViewModels.Shared
                         if (!double.IsNaN(asMaxTmp))
                         {
                             var asMax = false;
-                            if (_typeElsElu == EnumSlsUls.ULS)
+                            if (_typeElsElu == EnumSlsUls.Uls)
                             {
                                 asMax = x.Results.Design.Uls.NegativeFlexural.As2Needed;
                             }
@@ -302,7 +299,7 @@ namespace ViewModels.Shared
                         if (!double.IsNaN(asMinTmp))
                         {
                             var asMin = false;
-                            if (_typeElsElu == EnumSlsUls.ULS)
+                            if (_typeElsElu == EnumSlsUls.Uls)
                             {
                                 asMin = x.Results.Design.Uls.PositiveFlexural.As2Needed;
                             }
@@ -357,7 +354,7 @@ namespace ViewModels.Shared
             }
 
             Func<ILoadsSectionResults, ITorsor> getTorsor = null; 
-            if(_typeElsElu == EnumSlsUls.SLS)
+            if(_typeElsElu == EnumSlsUls.Sls)
             {
                 getTorsor = x => x.Loads.Sls;
             }
@@ -367,7 +364,7 @@ namespace ViewModels.Shared
             }
 
             Func<ILoadsSectionResults, ISteelSectionsSet> getDesign = null; 
-            if (_typeElsElu == EnumSlsUls.SLS)
+            if (_typeElsElu == EnumSlsUls.Sls)
             {
                 getDesign = x => x.RequiredSteelSectionsSls;
             }
@@ -390,8 +387,8 @@ namespace ViewModels.Shared
             {
                 switch (graph)
                 {
-                    case EnumGraph.Moment:
-                        diagram = new BoundaryDiagramService<IPhaseResult, ILoadsSectionResults>(phaseResults, x => DataFormater.DataFormater.Formater(getTorsor(x).MPos, EnumDataFormat.MediumMoment).GetDouble(_projectInfos.UnitSystem), x => DataFormater.DataFormater.Formater(getTorsor(x).MNeg, EnumDataFormat.MediumMoment).GetDouble(_projectInfos.UnitSystem)).Calculate();
+                    case EnumGraph.Bending:
+                        diagram = new BoundaryDiagramService<IPhaseResult, ILoadsSectionResults>(phaseResults, x => DataFormater.DataFormater.Formater(getTorsor(x).MPos, EnumDataFormat.KiloNewtonMeterTorque).GetDouble(_projectInfos.UnitSystem), x => DataFormater.DataFormater.Formater(getTorsor(x).MNeg, EnumDataFormat.KiloNewtonMeterTorque).GetDouble(_projectInfos.UnitSystem)).Calculate();
                         GenerateEnvelope(diagram, phaseResults, envelopeGraphResult.Bending, _typeElsElu, graph, "M", x => envelopeGraphResult.Bounds.MinM = x, x => envelopeGraphResult.Bounds.MaxM = x, x => envelopeGraphResult.Bounds.MinZ = Math.Min(envelopeGraphResult.Bounds.MinZ, x), x => envelopeGraphResult.Bounds.MaxZ = Math.Max(envelopeGraphResult.Bounds.MaxZ, x));
                         break;
                     case EnumGraph.Shear:
@@ -399,14 +396,14 @@ namespace ViewModels.Shared
                         // signed V feeds only the side that matches its sign, and the other side
                         // gets 0. For example, V = −12 gives 0 for the positive side and −12 for
                         // the negative side.
-                        diagram = new BoundaryDiagramService<IPhaseResult, ILoadsSectionResults>(phaseResults, x => { if (!getTorsor(x).VPos.Equals(Force.Zero)) return DataFormater.DataFormater.Formater(getTorsor(x).VPos, EnumDataFormat.Normal).GetDouble(_projectInfos.UnitSystem); var res = DataFormater.DataFormater.Formater(getTorsor(x).V, EnumDataFormat.Normal).GetDouble(_projectInfos.UnitSystem); if (res > 0) return res; return 0; }, x => { if(!getTorsor(x).VNeg.Equals(Force.Zero)) return DataFormater.DataFormater.Formater(getTorsor(x).VNeg, EnumDataFormat.Normal).GetDouble(_projectInfos.UnitSystem); var res = DataFormater.DataFormater.Formater(getTorsor(x).V, EnumDataFormat.Normal).GetDouble(_projectInfos.UnitSystem); if (res < 0) return res; return 0; }).Calculate();
+                        diagram = new BoundaryDiagramService<IPhaseResult, ILoadsSectionResults>(phaseResults, x => { if (!getTorsor(x).VPos.Equals(Force.Zero)) return DataFormater.DataFormater.Formater(getTorsor(x).VPos, EnumDataFormat.KiloNewtonForce).GetDouble(_projectInfos.UnitSystem); var res = DataFormater.DataFormater.Formater(getTorsor(x).V, EnumDataFormat.KiloNewtonForce).GetDouble(_projectInfos.UnitSystem); if (res > 0) return res; return 0; }, x => { if(!getTorsor(x).VNeg.Equals(Force.Zero)) return DataFormater.DataFormater.Formater(getTorsor(x).VNeg, EnumDataFormat.KiloNewtonForce).GetDouble(_projectInfos.UnitSystem); var res = DataFormater.DataFormater.Formater(getTorsor(x).V, EnumDataFormat.KiloNewtonForce).GetDouble(_projectInfos.UnitSystem); if (res < 0) return res; return 0; }).Calculate();
                         GenerateEnvelope(diagram, phaseResults, envelopeGraphResult.Shear, _typeElsElu, graph, "V", x => envelopeGraphResult.Bounds.MinV = x, x => envelopeGraphResult.Bounds.MaxV = x, x => envelopeGraphResult.Bounds.MinZ = Math.Min(envelopeGraphResult.Bounds.MinZ, x), x => envelopeGraphResult.Bounds.MaxZ = Math.Max(envelopeGraphResult.Bounds.MaxZ, x));
                         break;
-                    case EnumGraph.Force:
-                        diagram = new BoundaryDiagramService<IPhaseResult, ILoadsSectionResults>(phaseResults, x => { if (!getTorsor(x).NPos.Equals(Force.Zero)) return DataFormater.DataFormater.Formater(getTorsor(x).NPos, EnumDataFormat.Normal).GetDouble(_projectInfos.UnitSystem); var res = DataFormater.DataFormater.Formater(getTorsor(x).N, EnumDataFormat.Normal).GetDouble(_projectInfos.UnitSystem); if (res > 0) return res; return 0; }, x => { if (!getTorsor(x).NNeg.Equals(Force.Zero)) return DataFormater.DataFormater.Formater(getTorsor(x).NNeg, EnumDataFormat.Normal).GetDouble(_projectInfos.UnitSystem); var res = DataFormater.DataFormater.Formater(getTorsor(x).N, EnumDataFormat.Normal).GetDouble(_projectInfos.UnitSystem); if (res < 0) return res; return 0; }).Calculate();
+                    case EnumGraph.Axial:
+                        diagram = new BoundaryDiagramService<IPhaseResult, ILoadsSectionResults>(phaseResults, x => { if (!getTorsor(x).NPos.Equals(Force.Zero)) return DataFormater.DataFormater.Formater(getTorsor(x).NPos, EnumDataFormat.KiloNewtonForce).GetDouble(_projectInfos.UnitSystem); var res = DataFormater.DataFormater.Formater(getTorsor(x).N, EnumDataFormat.KiloNewtonForce).GetDouble(_projectInfos.UnitSystem); if (res > 0) return res; return 0; }, x => { if (!getTorsor(x).NNeg.Equals(Force.Zero)) return DataFormater.DataFormater.Formater(getTorsor(x).NNeg, EnumDataFormat.KiloNewtonForce).GetDouble(_projectInfos.UnitSystem); var res = DataFormater.DataFormater.Formater(getTorsor(x).N, EnumDataFormat.KiloNewtonForce).GetDouble(_projectInfos.UnitSystem); if (res < 0) return res; return 0; }).Calculate();
                         GenerateEnvelope(diagram, phaseResults, envelopeGraphResult.Axial, _typeElsElu, graph, "N", x => envelopeGraphResult.Bounds.MinN = x, x => envelopeGraphResult.Bounds.MaxN = x, x => envelopeGraphResult.Bounds.MinZ = Math.Min(envelopeGraphResult.Bounds.MinZ, x), x => envelopeGraphResult.Bounds.MaxZ = Math.Max(envelopeGraphResult.Bounds.MaxZ, x));
                         break;
-                    case EnumGraph.AsLongTop:
+                    case EnumGraph.Longitudinal:
                         // When the model is invalid, the bounds are reset to 0 and no series is
                         // added.
                         if (!modelValid)
@@ -420,11 +417,11 @@ namespace ViewModels.Shared
                         {
                             // The right steel becomes XPos and the negated left steel becomes
                             // XNeg, the same layout as the per-phase AsLong plots.
-                            diagram = new BoundaryDiagramService<IPhaseResult, ILoadsSectionResults>(phaseResults, x => DataFormater.DataFormater.Formater(getDesign(x).AsRight.Section, EnumDataFormat.SectionSimple).GetDouble(_projectInfos.UnitSystem), x => - DataFormater.DataFormater.Formater(getDesign(x).AsLeft.Section, EnumDataFormat.SectionSimple).GetDouble(_projectInfos.UnitSystem)).Calculate();
+                            diagram = new BoundaryDiagramService<IPhaseResult, ILoadsSectionResults>(phaseResults, x => DataFormater.DataFormater.Formater(getDesign(x).AsRight.Section, EnumDataFormat.SquareCentimeterArea).GetDouble(_projectInfos.UnitSystem), x => - DataFormater.DataFormater.Formater(getDesign(x).AsLeft.Section, EnumDataFormat.SquareCentimeterArea).GetDouble(_projectInfos.UnitSystem)).Calculate();
                             GenerateEnvelope(diagram, phaseResults, envelopeGraphResult.AsLong, _typeElsElu, graph, "AsLong", x => envelopeGraphResult.Bounds.MinAsLong = x,x => envelopeGraphResult.Bounds.MaxAsLong = x, x => envelopeGraphResult.Bounds.MinZ = Math.Min(envelopeGraphResult.Bounds.MinZ, x), x => envelopeGraphResult.Bounds.MaxZ = Math.Max(envelopeGraphResult.Bounds.MaxZ, x));
                         }
                         break;
-                    case EnumGraph.AsTransModule1:
+                    case EnumGraph.Transversal:
                         if (!modelValid)
                         {
                             envelopeGraphResult.Bounds.MinAsTrans = 0;
@@ -435,7 +432,7 @@ namespace ViewModels.Shared
                         {
                             // As in the per-phase plot, the transverse envelope uses ULS steel
                             // only.
-                            diagram = new BoundaryDiagramService<IPhaseResult, ILoadsSectionResults>(phaseResults, x => DataFormater.DataFormater.Formater(x.RequiredSteelSectionsUls.AsTrans.Section, EnumDataFormat.SectionSimple).GetDouble(_projectInfos.UnitSystem)).Calculate();
+                            diagram = new BoundaryDiagramService<IPhaseResult, ILoadsSectionResults>(phaseResults, x => DataFormater.DataFormater.Formater(x.RequiredSteelSectionsUls.AsTrans.Section, EnumDataFormat.SquareCentimeterArea).GetDouble(_projectInfos.UnitSystem)).Calculate();
                             GenerateEnvelope(diagram, phaseResults, envelopeGraphResult.AsTrans, _typeElsElu, graph, "AsTrans", x => envelopeGraphResult.Bounds.MinAsTrans = x, x => envelopeGraphResult.Bounds.MaxAsTrans = x, x => envelopeGraphResult.Bounds.MinZ = Math.Min(envelopeGraphResult.Bounds.MinZ, x), x => envelopeGraphResult.Bounds.MaxZ = Math.Max(envelopeGraphResult.Bounds.MaxZ, x));
                         }
                         break;
@@ -479,7 +476,7 @@ namespace ViewModels.Shared
 
             // Marker series exist only for reinforcement graphs. For every other graph type they
             // stay null, and the code below adds to them only under the same condition.
-            if (graphType == EnumGraph.AsLongTop || graphType == EnumGraph.AsLongBottom || graphType == EnumGraph.AsTrans)
+            if (graphType == EnumGraph.Longitudinal || graphType == EnumGraph.CageLongitudinal || graphType == EnumGraph.CageTransversal)
             {
                 inErrorDiagramMax = new LineSeries(ChartHelper.FormatNumber, ChartHelper.FormatNumber)
                 {
@@ -513,15 +510,15 @@ namespace ViewModels.Shared
                 // In metric units, top and bottom are pulled inward by levelConstraint, which
                 // defaults to 0. In imperial units the constraint is ignored and the raw end
                 // levels are converted to feet.
-                top = _projectInfos.UnitSystem == EnumUnitSystem.Metrics ? boundaryDiagram[0].Z - levelConstraint : Length.FromMeters(boundaryDiagram[0].Z).Feet;
-                bottom = _projectInfos.UnitSystem == EnumUnitSystem.Metrics ? boundaryDiagram[boundaryDiagram.Count - 1].Z + levelConstraint : Length.FromMeters(boundaryDiagram[boundaryDiagram.Count - 1].Z).Feet;
+                top = _projectInfos.UnitSystem == EnumUnitSystem.Metric ? boundaryDiagram[0].Z - levelConstraint : Length.FromMeters(boundaryDiagram[0].Z).Feet;
+                bottom = _projectInfos.UnitSystem == EnumUnitSystem.Metric ? boundaryDiagram[boundaryDiagram.Count - 1].Z + levelConstraint : Length.FromMeters(boundaryDiagram[boundaryDiagram.Count - 1].Z).Feet;
             }
 
             int i = 0;
             for(int indx = 0; indx < boundaryDiagram.Count; indx++)
             {
                 var item = boundaryDiagram[indx];
-                var level = _projectInfos.UnitSystem == EnumUnitSystem.Metrics ? item.Z : Length.FromMeters(item.Z).Feet;
+                var level = _projectInfos.UnitSystem == EnumUnitSystem.Metric ? item.Z : Length.FromMeters(item.Z).Feet;
 
                 if (level < min)
                 {
@@ -550,7 +547,7 @@ namespace ViewModels.Shared
                     // graphs keep XPos as the upper curve.
                     if(options.ChangeBendingMomentSignConvention)
                     {
-                        if(graphType == EnumGraph.Moment || graphType == EnumGraph.MomentUls || graphType == EnumGraph.MomentSls || graphType == EnumGraph.MomentTop || graphType == EnumGraph.MomentBottom)
+                        if(graphType == EnumGraph.Bending || graphType == EnumGraph.Bending || graphType == EnumGraph.Bending || graphType == EnumGraph.Bending || graphType == EnumGraph.Bending)
                         {
                             valMin = -valMin;
                             valMax = -valMax;
@@ -578,7 +575,7 @@ namespace ViewModels.Shared
                     diagramMax.DataPointValues.Add(new OxyPlot.DataPoint(valMin, level));
                     diagramMin.DataPointValues.Add(new OxyPlot.DataPoint(valMax, level));
 
-                    if(graphType == EnumGraph.AsLongTop)
+                    if(graphType == EnumGraph.Longitudinal)
                     {
                         // i is not reset between iterations. It only moves forward, so
                         // boundaryDiagram and the load results of phase 0 must both be ordered by
@@ -601,7 +598,7 @@ namespace ViewModels.Shared
                                 // level is marked if any phase needs As2 there.
                                 if (!double.IsNaN(valMax))
                                 {
-                                    if (typeElsElu == EnumSlsUls.ULS)
+                                    if (typeElsElu == EnumSlsUls.Uls)
                                     {
                                         inError |= phaseResult.LoadResults[i].Results.Design.Uls.NegativeFlexural.As2Needed;
                                     }
@@ -613,7 +610,7 @@ namespace ViewModels.Shared
 
                                 if (!double.IsNaN(valMin))
                                 {
-                                    if (typeElsElu == EnumSlsUls.ULS)
+                                    if (typeElsElu == EnumSlsUls.Uls)
                                     {
                                         inError2 |= phaseResult.LoadResults[i].Results.Design.Uls.PositiveFlexural.As2Needed;
                                     }
@@ -627,7 +624,7 @@ namespace ViewModels.Shared
                             inErrorDiagramMin.DataPointValues.Add(new OxyPlot.DataPoint(inError2 ? valMin : double.NaN, level));
                         }
                     }
-                    else if (graphType == EnumGraph.AsLongBottom || graphType == EnumGraph.AsTrans)
+                    else if (graphType == EnumGraph.CageLongitudinal || graphType == EnumGraph.CageTransversal)
                     {
                         if (diagramLeft != null)
                         {
@@ -679,7 +676,7 @@ namespace ViewModels.Shared
             seriesCollection.Add(diagramMin);
             seriesCollection.Add(diagramMax);
 
-            if (graphType == EnumGraph.AsLongTop || graphType == EnumGraph.AsLongBottom || graphType == EnumGraph.AsTrans)
+            if (graphType == EnumGraph.Longitudinal || graphType == EnumGraph.CageLongitudinal || graphType == EnumGraph.CageTransversal)
             {
                 seriesCollection.Add(inErrorDiagramMin);
                 seriesCollection.Add(inErrorDiagramMax);
@@ -710,9 +707,9 @@ namespace ViewModels.Shared
 
             foreach (var loadSection in loads)
             {
-                var level = DataFormater.DataFormater.Formater(loadSection.Level, EnumDataFormat.Medium).GetDouble(_projectInfos.UnitSystem);
-                var mpos = _typeElsElu == EnumSlsUls.ULS ? DataFormater.DataFormater.Formater(loadSection.Uls.MPos, EnumDataFormat.MediumMoment).GetDouble(_projectInfos.UnitSystem) : DataFormater.DataFormater.Formater(loadSection.Sls.MPos, EnumDataFormat.MediumMoment).GetDouble(_projectInfos.UnitSystem);
-                var mneg = _typeElsElu == EnumSlsUls.ULS ? DataFormater.DataFormater.Formater(loadSection.Uls.MNeg, EnumDataFormat.MediumMoment).GetDouble(_projectInfos.UnitSystem) : DataFormater.DataFormater.Formater(loadSection.Sls.MNeg, EnumDataFormat.MediumMoment).GetDouble(_projectInfos.UnitSystem);
+                var level = DataFormater.DataFormater.Formater(loadSection.Level, EnumDataFormat.MeterLength).GetDouble(_projectInfos.UnitSystem);
+                var mpos = _typeElsElu == EnumSlsUls.Uls ? DataFormater.DataFormater.Formater(loadSection.Uls.MPos, EnumDataFormat.KiloNewtonMeterTorque).GetDouble(_projectInfos.UnitSystem) : DataFormater.DataFormater.Formater(loadSection.Sls.MPos, EnumDataFormat.KiloNewtonMeterTorque).GetDouble(_projectInfos.UnitSystem);
+                var mneg = _typeElsElu == EnumSlsUls.Uls ? DataFormater.DataFormater.Formater(loadSection.Uls.MNeg, EnumDataFormat.KiloNewtonMeterTorque).GetDouble(_projectInfos.UnitSystem) : DataFormater.DataFormater.Formater(loadSection.Sls.MNeg, EnumDataFormat.KiloNewtonMeterTorque).GetDouble(_projectInfos.UnitSystem);
 
                 if (options.ChangeBendingMomentSignConvention)
                 {
@@ -792,8 +789,8 @@ namespace ViewModels.Shared
             var minZTmp = minZ;
             var maxZTmp = maxZ;
 
-            var transDiagram = new BoundaryDiagramService<IPhaseResult, ILoadsSectionResults>(phaseResults, x => DataFormater.DataFormater.Formater(x.RequiredSteelSectionsUls.AsTrans.Section, EnumDataFormat.SectionSimple).GetDouble(_projectInfos.UnitSystem)).Calculate();
-            GenerateEnvelope(transDiagram, phaseResults, transGraph, EnumSlsUls.ULS, EnumGraph.AsTrans, LocalizationProvider.Get("AsTrans"), x => minTransTmp = Math.Min(minTransTmp, x), x => maxTransTmp = Math.Max(maxTransTmp, x), x => minZTmp = Math.Min(minZTmp, x), x => maxZTmp = Math.Max(maxZTmp, x), diagramRight: diagramRight);
+            var transDiagram = new BoundaryDiagramService<IPhaseResult, ILoadsSectionResults>(phaseResults, x => DataFormater.DataFormater.Formater(x.RequiredSteelSectionsUls.AsTrans.Section, EnumDataFormat.SquareCentimeterArea).GetDouble(_projectInfos.UnitSystem)).Calculate();
+            GenerateEnvelope(transDiagram, phaseResults, transGraph, EnumSlsUls.Uls, EnumGraph.CageTransversal, LocalizationProvider.Get("AsTrans"), x => minTransTmp = Math.Min(minTransTmp, x), x => maxTransTmp = Math.Max(maxTransTmp, x), x => minZTmp = Math.Min(minZTmp, x), x => maxZTmp = Math.Max(maxZTmp, x), diagramRight: diagramRight);
 
             minTrans = minTransTmp;
             maxTrans = maxTransTmp;
@@ -811,8 +808,8 @@ namespace ViewModels.Shared
             // At each level the envelope takes the larger of the ULS and SLS requirements on each
             // side. It is drawn as AsLongBottom, so the markers are checked against the provided
             // diagramLeft and diagramRight.
-            var longDiagram = new BoundaryDiagramService<IPhaseResult, ILoadsSectionResults>(phaseResults, x => Math.Max(DataFormater.DataFormater.Formater(x.RequiredSteelSectionsUls.AsRight.Section, EnumDataFormat.SectionSimple).GetDouble(_projectInfos.UnitSystem), DataFormater.DataFormater.Formater(x.RequiredSteelSectionsSls.AsRight.Section, EnumDataFormat.SectionSimple).GetDouble(_projectInfos.UnitSystem)), x => -Math.Max(DataFormater.DataFormater.Formater(x.RequiredSteelSectionsUls.AsLeft.Section, EnumDataFormat.SectionSimple).GetDouble(_projectInfos.UnitSystem), DataFormater.DataFormater.Formater(x.RequiredSteelSectionsSls.AsLeft.Section, EnumDataFormat.SectionSimple).GetDouble(_projectInfos.UnitSystem))).Calculate();
-            GenerateEnvelope(longDiagram, phaseResults, longGraph, EnumSlsUls.ULS, EnumGraph.AsLongBottom, LocalizationProvider.Get("AsLong"), x => minLongTmp = Math.Min(minLongTmp, x), x => maxLongTmp = Math.Max(maxLongTmp, x), x => minZTmp = Math.Min(minZTmp, x), x => maxZTmp = Math.Max(maxZTmp, x), diagramLeft: diagramLeft, diagramRight: diagramRight);
+            var longDiagram = new BoundaryDiagramService<IPhaseResult, ILoadsSectionResults>(phaseResults, x => Math.Max(DataFormater.DataFormater.Formater(x.RequiredSteelSectionsUls.AsRight.Section, EnumDataFormat.SquareCentimeterArea).GetDouble(_projectInfos.UnitSystem), DataFormater.DataFormater.Formater(x.RequiredSteelSectionsSls.AsRight.Section, EnumDataFormat.SquareCentimeterArea).GetDouble(_projectInfos.UnitSystem)), x => -Math.Max(DataFormater.DataFormater.Formater(x.RequiredSteelSectionsUls.AsLeft.Section, EnumDataFormat.SquareCentimeterArea).GetDouble(_projectInfos.UnitSystem), DataFormater.DataFormater.Formater(x.RequiredSteelSectionsSls.AsLeft.Section, EnumDataFormat.SquareCentimeterArea).GetDouble(_projectInfos.UnitSystem))).Calculate();
+            GenerateEnvelope(longDiagram, phaseResults, longGraph, EnumSlsUls.Uls, EnumGraph.CageLongitudinal, LocalizationProvider.Get("AsLong"), x => minLongTmp = Math.Min(minLongTmp, x), x => maxLongTmp = Math.Max(maxLongTmp, x), x => minZTmp = Math.Min(minZTmp, x), x => maxZTmp = Math.Max(maxZTmp, x), diagramLeft: diagramLeft, diagramRight: diagramRight);
 
             minLong = minLongTmp;
             maxLong = maxLongTmp;

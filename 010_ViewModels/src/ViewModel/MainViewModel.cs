@@ -101,7 +101,7 @@ namespace ViewModels.ViewModel
         /// <summary>
         /// The steel sections tab is shown for solid walls and for any verification project.
         /// </summary>
-        public bool ShowSteelSectionsTab => CurrentProject.CalculationParameters.SectionType == WallSectionType.Solid || CurrentProject.CalculationParameters.ProjectType == ProjectType.Verification;
+        public bool ShowSteelSectionsTab => CurrentProject.CalculationParameters.SectionType == WallSectionType.Rectangular || CurrentProject.CalculationParameters.ProjectType == ProjectType.DetailedDesign;
 
         /// <summary>
         /// Requires at least one envelope that has phases. After that, a solid wall of infinite
@@ -119,8 +119,8 @@ namespace ViewModels.ViewModel
                 var vrs = new ValidatableRectangularSectionGeometry(CurrentProject.CalculationParameters, CurrentProject.CalculationParameters.RectangularSectionGeometry, _context.ProjectInfos);
                 var vcs = new ValidatableCircularSectionGeometry(CurrentProject.CalculationParameters, CurrentProject.CalculationParameters.CircularSectionGeometry, _context.ProjectInfos);
                 var rectangleSectionValidation = vrs.Validate() && vcs.Validate();
-                if (_context.ProjectCaseManager.CurrentCase.ScageProject.CalculationParameters.SectionType == WallSectionType.Solid
-                    && _context.ProjectCaseManager.CurrentCase.ScageProject.WorkWidth == EnumWorkWidth.EnumWorkWidthInfinity
+                if (_context.ProjectCaseManager.CurrentCase.ScageProject.CalculationParameters.SectionType == WallSectionType.Rectangular
+                    && _context.ProjectCaseManager.CurrentCase.ScageProject.WorkWidth == EnumWorkWidth.Cage
                     && vrs.Thickness.IsValid)
                 {
                     return true;
@@ -131,15 +131,15 @@ namespace ViewModels.ViewModel
         }
 
 
-        public bool ShowPilePreliminaryDesignTab => CurrentProject.CalculationParameters.SectionType == WallSectionType.Piles && CurrentProject.CalculationParameters.ProjectType == ProjectType.PreliminaryDesign;
+        public bool ShowPilePreliminaryDesignTab => CurrentProject.CalculationParameters.SectionType == WallSectionType.Circular && CurrentProject.CalculationParameters.ProjectType == ProjectType.PreliminaryDesign;
 
         public bool EnablePilePreliminaryDesignTab => true;
 
-        public bool ShowInteractionDiagramGeneratorPreliminaryDesignTab => CurrentProject.CalculationParameters.SectionType == WallSectionType.Piles && CurrentProject.CalculationParameters.ProjectType == ProjectType.PreliminaryDesign;
+        public bool ShowInteractionDiagramGeneratorPreliminaryDesignTab => CurrentProject.CalculationParameters.SectionType == WallSectionType.Circular && CurrentProject.CalculationParameters.ProjectType == ProjectType.PreliminaryDesign;
 
         public bool EnableInteractionDiagramGeneratorPreliminaryDesignTab => true;
 
-        public bool ShowCalculationDetailsTab => CurrentProject.CalculationParameters.SectionType == WallSectionType.Solid;
+        public bool ShowCalculationDetailsTab => CurrentProject.CalculationParameters.SectionType == WallSectionType.Rectangular;
 
         /// <summary>
         /// Adds a valid phasage and a valid copy of every envelope to the steel-sections condition.
@@ -181,13 +181,13 @@ namespace ViewModels.ViewModel
         {
             get
             {
-                if (CurrentProject.CalculationParameters.SectionType == WallSectionType.Solid)
+                if (CurrentProject.CalculationParameters.SectionType == WallSectionType.Rectangular)
                 {
                     return ShowModule2;
                 }
                 else
                 {
-                    return CurrentProject.CalculationParameters.ProjectType == ProjectType.Verification;
+                    return CurrentProject.CalculationParameters.ProjectType == ProjectType.DetailedDesign;
                 }
             }
         }
@@ -200,7 +200,7 @@ namespace ViewModels.ViewModel
         {
             get
             {
-                if (CurrentProject.CalculationParameters.SectionType == WallSectionType.Solid)
+                if (CurrentProject.CalculationParameters.SectionType == WallSectionType.Rectangular)
                 {
                     return EnableCageTabs;
                 }
@@ -212,13 +212,13 @@ namespace ViewModels.ViewModel
         }
 
 
-        public bool ShowELSCheck => CurrentProject.CalculationParameters.SectionType == WallSectionType.Solid && ShowModule2;
+        public bool ShowELSCheck => CurrentProject.CalculationParameters.SectionType == WallSectionType.Rectangular && ShowModule2;
 
         public bool EnableELSCheck
         {
             get
             {
-                if (CurrentProject.CalculationParameters.SectionType == WallSectionType.Solid)
+                if (CurrentProject.CalculationParameters.SectionType == WallSectionType.Rectangular)
                 {
                     return EnableCageTabs;
                 }
@@ -243,7 +243,7 @@ namespace ViewModels.ViewModel
             }
         }
 
-        public bool ShowPhaseEnvelopeTab => CurrentProject.CalculationParameters.SectionType == WallSectionType.Solid || CurrentProject.CalculationParameters.ProjectType == ProjectType.Verification;
+        public bool ShowPhaseEnvelopeTab => CurrentProject.CalculationParameters.SectionType == WallSectionType.Rectangular || CurrentProject.CalculationParameters.ProjectType == ProjectType.DetailedDesign;
 
         /// <summary>
         /// Uses the same geometry rule as EnableSteelSectionsTab but does not require envelopes,
@@ -256,8 +256,8 @@ namespace ViewModels.ViewModel
                 var vrs = new ValidatableRectangularSectionGeometry(CurrentProject.CalculationParameters, CurrentProject.CalculationParameters.RectangularSectionGeometry, _context.ProjectInfos);
                 var vcs = new ValidatableCircularSectionGeometry(CurrentProject.CalculationParameters, CurrentProject.CalculationParameters.CircularSectionGeometry, _context.ProjectInfos);
                 var rectangleSectionValidation = vrs.Validate() && vcs.Validate();
-                if (_context.ProjectCaseManager.CurrentCase.ScageProject.CalculationParameters.SectionType == WallSectionType.Solid
-                    && _context.ProjectCaseManager.CurrentCase.ScageProject.WorkWidth == EnumWorkWidth.EnumWorkWidthInfinity
+                if (_context.ProjectCaseManager.CurrentCase.ScageProject.CalculationParameters.SectionType == WallSectionType.Rectangular
+                    && _context.ProjectCaseManager.CurrentCase.ScageProject.WorkWidth == EnumWorkWidth.Cage
                     && vrs.Thickness.IsValid)
                 {
                     return true;
@@ -267,7 +267,7 @@ namespace ViewModels.ViewModel
             }
         }
 
-        public bool ShowModule2 => CurrentProject.CalculationParameters.SectionType == WallSectionType.Solid;
+        public bool ShowModule2 => CurrentProject.CalculationParameters.SectionType == WallSectionType.Rectangular;
 
         public IUndoableDataVm<IScageFile> CurrentViewModel
         {
@@ -643,8 +643,8 @@ namespace ViewModels.ViewModel
 
                 var isValidPhasage = new ValidatablePhasage(CurrentProject.Phasage, CurrentProject.CalculationParameters, true).Validate();
 
-                // Solid walls skip the circular cage check.
-                var isValidSection = CurrentProject.CalculationParameters.SectionType == WallSectionType.Solid || new ValidatableCircularCage(CurrentProject.CircularCage, CurrentProject, _context.ProjectInfos).Validate();
+                // Rectangular sections skip the circular cage check.
+                var isValidSection = CurrentProject.CalculationParameters.SectionType == WallSectionType.Rectangular || new ValidatableCircularCage(CurrentProject.CircularCage, CurrentProject, _context.ProjectInfos).Validate();
 
                 return isValidPhasage && isValidSection
                     ? "pack://application:,,,/Resources;component/Images/MenuIcons/steel.png"
@@ -774,9 +774,9 @@ namespace ViewModels.ViewModel
         {
             ServiceLocator.Current.GetInstance<ILoggerService>().Info("MainViewModel ShowPhasesEnvelopsSteelDesign");
             CurrentSelectedPageIndex = 4;
-            // Solid walls open the rectangular steel page and every other section type opens the
+            // Rectangular sections open the rectangular steel page and every other section type opens the
             // circular one, both under index 4.
-            if (CurrentProject.CalculationParameters.SectionType == WallSectionType.Solid)
+            if (CurrentProject.CalculationParameters.SectionType == WallSectionType.Rectangular)
             {
                 CurrentViewModel = PhasesEnvelopesSteelDesignViewModel;
             }
@@ -828,9 +828,9 @@ namespace ViewModels.ViewModel
         {
             ServiceLocator.Current.GetInstance<ILoggerService>().Info("MainViewModel ShowModule2Listing");
             CurrentSelectedPageIndex = 9;
-            // Solid walls open the rectangular listing and other section types the circular one,
+            // Rectangular sections open the rectangular listing and other section types the circular one,
             // both under index 9.
-            if (CurrentProject.CalculationParameters.SectionType == WallSectionType.Solid)
+            if (CurrentProject.CalculationParameters.SectionType == WallSectionType.Rectangular)
             {
                 CurrentViewModel = Module2ListingViewModel;
             }
@@ -924,7 +924,7 @@ namespace ViewModels.ViewModel
 
             ServiceLocator.Current.GetInstance<ILoggerService>().Info("Save project " + _context.ProjectInfos.ProjectFilePath);
 
-            _context.GetSerializerProxy().Serialize(_context.ProjectInfos.ProjectFilePath);
+            _context.GetSerializerProxy().Serialize<ISerializerProxy<IScageFile>, IScageFile>(_context.ProjectInfos.ProjectFilePath);
 
             RecentFileListProvider.UpdateRencentFiles(_context.ProjectInfos.ProjectFilePath);
 
@@ -1097,7 +1097,7 @@ namespace ViewModels.ViewModel
             // held in the project file rather than being appended to them.
             _context.ProjectCaseManager.Cases.Clear();
 
-            _context.GetSerializerProxy().DeserializeFromFile(filePath);
+            _context.GetSerializerProxy().DeserializeFromFile<ISerializerProxy<IScageFile>, IScageFile>(filePath);
             _context.ProjectInfos.ProjectFilePath = filePath;
             // A file that holds no case gets one empty case, so CurrentCase and the index 0 below
             // always exist.

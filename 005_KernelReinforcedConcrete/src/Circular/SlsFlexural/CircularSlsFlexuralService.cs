@@ -151,7 +151,7 @@ namespace KernelReinforcedConcrete.Circular.SlsFlexural
 
                 // In the characteristic situation, points below nMin are dropped. Only the last
                 // one dropped is remembered, for interpolation.
-                if (slsSituation == EnumSlsSituation.CharacteristicSituation && currentResistantTorsor.N < nMin)
+                if (slsSituation == EnumSlsSituation.Frequent && currentResistantTorsor.N < nMin)
                 {
                     previousPoint = currentResistantTorsor;
                 }
@@ -160,7 +160,7 @@ namespace KernelReinforcedConcrete.Circular.SlsFlexural
                     // At the first kept point, the branch is closed at nMin. The code adds (nMin,
                     // 0), then the point interpolated at nMin. Nothing is added if no point was
                     // dropped, because previousPoint is still null.
-                    if (slsSituation == EnumSlsSituation.CharacteristicSituation && !resistantResultantTorsors.Any() && previousPoint != null)
+                    if (slsSituation == EnumSlsSituation.Frequent && !resistantResultantTorsors.Any() && previousPoint != null)
                     {
                         resistantResultantTorsors.Add(currentPoint);
                         var interpolatedResistantResultantTorsor = GetInterpolatedResistantResultantTorsor(nMin, previousPoint, currentResistantTorsor);
@@ -190,7 +190,7 @@ namespace KernelReinforcedConcrete.Circular.SlsFlexural
                 // In the permanent situation with the mean-stress check on, the branch is cut
                 // where N first passes nMax. The point interpolated at nMax is added, then (nMax,
                 // 0) closes the branch, and no further slopes are tried.
-                if (slsSituation == EnumSlsSituation.PermanentSituation && ensureMeanCompressionStressConcrete && nMax < currentResistantTorsor.N)
+                if (slsSituation == EnumSlsSituation.Permanent && ensureMeanCompressionStressConcrete && nMax < currentResistantTorsor.N)
                 {
                     previousPoint = resistantResultantTorsors[resistantResultantTorsors.Count - 1];
                     var interpolatedResistantResultantTorsor = GetInterpolatedResistantResultantTorsor(nMax, previousPoint, currentResistantTorsor);                 

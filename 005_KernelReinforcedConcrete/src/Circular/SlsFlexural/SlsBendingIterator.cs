@@ -143,7 +143,7 @@ namespace KernelReinforcedConcrete.Circular.SlsFlexural
         private IAppliedTorsor GetResultantTorsor(Force n, Torque currentM, IAppliedTorsor userResultantTorsor, bool isInversed)
         {
 
-            if (userResultantTorsor.FlexionMode == EnumFlexionMode.BendingX || userResultantTorsor.FlexionMode == EnumFlexionMode.BendingXWithCompression)
+            if (userResultantTorsor.FlexionMode == EnumFlexionMode.SimpleFlexionAboutY || userResultantTorsor.FlexionMode == EnumFlexionMode.CompoundFlexionAboutY)
             {
                 Torque mx = Torque.Zero;
                 // Only the magnitude of the trial moment is used. Its sign is taken from the

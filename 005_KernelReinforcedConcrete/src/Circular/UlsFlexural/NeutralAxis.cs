@@ -143,22 +143,20 @@ namespace KernelReinforcedConcrete.Circular.UlsFlexural
         {
             switch (flexionMode)
             {
-                case EnumFlexionMode.Inclined:
+                case EnumFlexionMode.CompoundBiaxialFlexion:
                     return EnumLineType.Inclined;
-                case EnumFlexionMode.Horizontal:
+                case EnumFlexionMode.CompoundFlexionAboutX:
                     return EnumLineType.Horizontal;
-                case EnumFlexionMode.Vertical:
+                case EnumFlexionMode.CompoundFlexionAboutY:
                     return EnumLineType.Vertical;
                 case EnumFlexionMode.None:
                     return EnumLineType.None;
-                case EnumFlexionMode.InclinedCentered:
+                case EnumFlexionMode.SimpleBiaxialFlexion:
                     return EnumLineType.InclinedCentered;
-                case EnumFlexionMode.HorizontalCentered:
+                case EnumFlexionMode.SimpleFlexionAboutX:
                     return EnumLineType.HorizontalCentered;
-                case EnumFlexionMode.VerticalCentered:
+                case EnumFlexionMode.SimpleFlexionAboutY:
                     return EnumLineType.VerticalCentered;
-                case EnumFlexionMode.NoneCentered:
-                    return EnumLineType.None;
                 default:
                     return EnumLineType.None;
             }

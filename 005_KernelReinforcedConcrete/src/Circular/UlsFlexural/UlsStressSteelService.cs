@@ -25,7 +25,7 @@ namespace KernelReinforcedConcrete.Circular.UlsFlexural
             SteelContributionResults steelContributionResults;
 
             // Any distribution other than Discret is handled as continuous reinforcement.
-            if (circularSteelReinforcementDescription.SteelReinforcementDistribution == EnumSteelReinforcementDistribution.Discret)
+            if (circularSteelReinforcementDescription.SteelReinforcementDistribution == EnumCircularSteelReinforcementDistribution.Discrete)
             {
                 steelContributionResults = GetDiscretSteelContribution(strainDiagram,
                     neutralAxis,
@@ -57,7 +57,7 @@ namespace KernelReinforcedConcrete.Circular.UlsFlexural
                 Length yBarItem = positionedBarItem.Y;
                 // With isPositiveAtRight false the distance sign follows the strain diagram's own
                 // level convention.
-                Length levelPositiveAtRightOfNeutralAxis = Length.FromMeters(neutralCamberLine.GetDistanceFromPoint(xBarItem.Meters, yBarItem.Meters, isPositiveAtRight: false));
+                Length levelPositiveAtRightOfNeutralAxis = Length.FromMeters(neutralCamberLine.GetDistanceFromPoint(xBarItem.Meters, yBarItem.Meters, absoluteValue: false));
 
                 //Invert neutral axis in order to calc the correct value of strain and change signals
                 if (strainDiagram.IsInversed) levelPositiveAtRightOfNeutralAxis *= -1;

@@ -227,8 +227,8 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural
             ISectionResults retVal = null;
             switch (bendingStatus)
             {
-                case EnumCompoundBendingStatus.PartiallyOnCompression:
-                case EnumCompoundBendingStatus.AllCrossSectionOnCompressionBottomSectionBiggest:
+                case EnumCompoundBendingStatus.PartiallyCompressedOnTop:
+                case EnumCompoundBendingStatus.PartiallyCompressedOnBottom:
 
                     var partiallyCompressedService = new RectangularCompoundBendingPartiallyCompressedService(_designParametersInitial, _designMaterials, _rectangularSection, _compoundBendingFlexuralStatus, _partialFactorsGetter, _muLuGraphicsRequested);
                     retVal = partiallyCompressedService.GetResults(bendingSign, combination);
@@ -240,8 +240,8 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural
                     retVal = onTensionService.GetResults(bendingSign, combination);
                     break;
 
-                case EnumCompoundBendingStatus.AllCrossSectionOnCompressionTopSectionBiggest:
-                case EnumCompoundBendingStatus.NeutralLineOutsideSlab:
+                case EnumCompoundBendingStatus.FullyCompressedOnTop:
+                case EnumCompoundBendingStatus.FullyCompressedOnBottom:
 
                     var fullyOnCompressionService = new RectangularCompoundBendingFullyCompressedService(_designParametersInitial, _designMaterials, _compoundBendingFlexuralStatus, _rectangularSection, _calculationSide, _partialFactorsGetter, _muLuGraphicsRequested);
                     retVal = fullyOnCompressionService.GetResults(bendingSign, combination);
@@ -253,7 +253,7 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural
                     retVal = simpleTensionDesign.GetResults(combination);
                     break;
 
-                case EnumCompoundBendingStatus.AllCrossSectionOnCompressionEqualSections:
+                case EnumCompoundBendingStatus.SimpleCompressed:
 
                     // Equal sections use the fully compressed service. The ULS status is then
                     // overwritten so the result reports the equal-sections case rather than the
@@ -268,20 +268,20 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural
                             if (combination == EnumSlsUls.Uls)
                             {
                                 retVal.Design.Uls.PositiveFlexural.CompoundBendingStatus =
-                                    EnumCompoundBendingStatus.AllCrossSectionOnCompressionEqualSections;
+                                    EnumCompoundBendingStatus.SimpleCompressed;
                             }
                             break;
                         case EnumBendingSign.Negative:
                             if (combination == EnumSlsUls.Uls)
                             {
                                 retVal.Design.Uls.NegativeFlexural.CompoundBendingStatus =
-                                    EnumCompoundBendingStatus.AllCrossSectionOnCompressionEqualSections;
+                                    EnumCompoundBendingStatus.SimpleCompressed;
                             }
                             break;
                     }
                     break; 
 
-                case EnumCompoundBendingStatus.NullDesign:
+                case EnumCompoundBendingStatus.ReinforcementNoNeeded:
 
                     var nullDesign = new RectangularNullDesign();
                     retVal = nullDesign.GetNullDesign(combination, _calculationSide);

@@ -181,7 +181,7 @@ namespace KernelReinforcedConcrete.Rectangular.SlsRectangularFlexural
             {
                 if (c.ConcreteBottomStress.Megapascals == 0)
                 {
-                    return EnumCompoundBendingStatus.UnknownBendingStatus;
+                    return EnumCompoundBendingStatus.None;
                 }
             }
             //1
@@ -224,7 +224,7 @@ namespace KernelReinforcedConcrete.Rectangular.SlsRectangularFlexural
             }
 
             // Equal nonzero steel stresses, or cases with zero steel stress, fall through to here.
-            return EnumCompoundBendingStatus.Undefined;
+            return EnumCompoundBendingStatus.None;
         }
 
         /// <summary>

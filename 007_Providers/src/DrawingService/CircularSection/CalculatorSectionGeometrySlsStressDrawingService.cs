@@ -2,7 +2,6 @@ using ScageBusinessLibrary;
 using ScageBusinessLibrary.Results.Circular;
 using ScageBusinessLibrary.Wall;
 using System.Collections.Generic;
-using SydeNo.ExceptionHandling;
 using SydeNo.InteractiveDrawing.Utils;
 using SydeNo.ModelUtils;
 

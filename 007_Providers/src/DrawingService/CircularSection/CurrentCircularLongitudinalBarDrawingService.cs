@@ -1,8 +1,6 @@
 using ScageBusinessLibrary.CircularCage;
 using System.Collections.Generic;
 using System.Windows.Media;
-using DalveNo.Windows.ViewModel;
-using SydeNo.ExceptionHandling;
 using SydeNo.InteractiveDrawing.Utils;
 using SydeNo.ModelUtils;
 using ScageBusinessLibrary;

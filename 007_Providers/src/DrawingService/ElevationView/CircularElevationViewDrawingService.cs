@@ -6,7 +6,6 @@ using ScageBusinessLibrary.Options;
 using ScageBusinessLibrary.SharedCage;
 using SydeNo.InteractiveDrawing.Utils;
 using SydeNo.Localisation;
-using SydeNo.LocalizedValues;
 using SydeNo.ModelUtils;
 using System.Windows.Media;
 using UnitsNet;
@@ -171,17 +170,17 @@ namespace Providers.DrawingService.ElevationView
             }
             // The separating space comes before the length and levels part of the tooltip.
             barDetailsTooltip+= " ";
-            if (_hasEnumSystem.UnitSystem == EnumUnitSystem.MKS)
+            if (_hasEnumSystem.UnitSystem == EnumUnitSystem.Metric)
                 barDetailsTooltip += $"L = {DataFormater.DataFormater.Formater(Item.GetHeight(), EnumDataFormat.MeterLength).Get(_hasEnumSystem.UnitSystem, "")} m, Z = {DataFormater.DataFormater.Formater(Item.Ztop, EnumDataFormat.MeterLength).Get(_hasEnumSystem.UnitSystem, "")} m / {DataFormater.DataFormater.Formater(Item.Zbottom, EnumDataFormat.MeterLength).Get(_hasEnumSystem.UnitSystem, "")} m";
             else
                 barDetailsTooltip += $"L = {DataFormater.DataFormater.Formater(Item.GetHeight(), EnumDataFormat.MeterLength).Get(_hasEnumSystem.UnitSystem, "")} ft, Z = {DataFormater.DataFormater.Formater(Item.Ztop, EnumDataFormat.MeterLength).Get(_hasEnumSystem.UnitSystem, "")} ft / {DataFormater.DataFormater.Formater(Item.Zbottom, EnumDataFormat.MeterLength).Get(_hasEnumSystem.UnitSystem, "")} ft";
 
             // A single element centers its label; otherwise the last element puts it at the bottom
             // and the first at the top.
-            var areVLinesFull = TextVerticalAlignment.Center;
+            var areVLinesFull = TextVerticalAlignment.Middle;
             if (_isFirst && _isLast)
             {
-                areVLinesFull = TextVerticalAlignment.Center;
+                areVLinesFull = TextVerticalAlignment.Middle;
             }
             else if (_isLast)
             {
@@ -268,7 +267,7 @@ namespace Providers.DrawingService.ElevationView
             if (transversalLevels.Count > 1)
             {
                 string distanceDescription;
-                if (_hasEnumSystem.UnitSystem == EnumUnitSystem.MKS)
+                if (_hasEnumSystem.UnitSystem == EnumUnitSystem.Metric)
                 {
                     distanceDescription = $"{transversalLevels.Count} x {Item.Spacing.Meters} m";
                 }
@@ -280,7 +279,7 @@ namespace Providers.DrawingService.ElevationView
 
                 DrawDistanceOnZ(_zTopCage - transversalLevels[0].Meters,
                     _zTopCage - transversalLevels[transversalLevels.Count - 1].Meters, minDisplayPosX,
-                    distanceDescription, false, 10, false, TextVerticalAlignment.Center);
+                    distanceDescription, false, 10, false, TextVerticalAlignment.Middle);
             }
         }
     }

@@ -22,7 +22,7 @@ namespace Providers.DrawingService.ElevationView
                 var element = _model.CageElementItems[i];
                 // Side1 and Side2 bars are indexed separately, so each side's position j and count
                 // start from zero for every element.
-                var longitudinalBarSide1 = element.GetLongitudinalBarItems().Where(x => x.Side == EnumSide.Side1).ToList();
+                var longitudinalBarSide1 = element.GetLongitudinalBarItems().Where(x => x.Side == EnumSide.Left).ToList();
                 for (int j = 0; j < longitudinalBarSide1.Count; j++)
                 {
                     var longitudinalBar = longitudinalBarSide1[j];
@@ -31,7 +31,7 @@ namespace Providers.DrawingService.ElevationView
                     objectsToDraw.Add(new RectangularLongitudinalBarElevationViewDrawer(longitudinalBar, element, _scale,
                         _hasEnumSystem, j, longitudinalBarSide1.Count, zTop, i % 2 == 0,i==0,i== _model.CageElementItems.Count-1));
                 }
-                var longitudinalBarSide2 = element.GetLongitudinalBarItems().Where(x => x.Side == EnumSide.Side2).ToList();
+                var longitudinalBarSide2 = element.GetLongitudinalBarItems().Where(x => x.Side == EnumSide.Right).ToList();
                 for (int j = 0; j < longitudinalBarSide2.Count; j++)
                 {
                     var longitudinalBar = longitudinalBarSide2[j];

@@ -76,19 +76,19 @@ namespace Providers.DrawingService.ElevationView
             // Side1 is mirrored around 2/8 (even element) or 5/8 (odd element), so it grows
             // leftwards. Side2 is shifted to 3/8 or 6/8 and grows rightwards, which makes the two
             // sides face each other.
-            if (Item.Side == EnumSide.Side1 && _isPair)
+            if (Item.Side == EnumSide.Left && _isPair)
             {
                 x = _scale.CanvasWidth / _scale.Scale / 8 * 2 - x;
             }
-            if (Item.Side == EnumSide.Side1 && !_isPair)
+            if (Item.Side == EnumSide.Left && !_isPair)
             {
                 x = _scale.CanvasWidth / _scale.Scale / 8 * 5 - x;
             }
-            else if (Item.Side == EnumSide.Side2 && _isPair)
+            else if (Item.Side == EnumSide.Right && _isPair)
             {
                 x += _scale.CanvasWidth / _scale.Scale / 8 * 3;
             }
-            else if (Item.Side == EnumSide.Side2 && !_isPair)
+            else if (Item.Side == EnumSide.Right && !_isPair)
             {
                 x += _scale.CanvasWidth / _scale.Scale / 8 * 6;
             }
@@ -96,7 +96,7 @@ namespace Providers.DrawingService.ElevationView
             double x2 = x;
             // The width extends away from the cage axis, so Side1 grows right from x and Side2
             // grows left from x.
-            if (Item.Side == EnumSide.Side1)
+            if (Item.Side == EnumSide.Left)
             {
                 x2 += diameter;
             }
@@ -121,7 +121,7 @@ namespace Providers.DrawingService.ElevationView
 
             // Both branches use the same length formatter and differ only in the unit suffix. The
             // formatter converts to the selected unit system.
-            if (_hasEnumSystem.UnitSystem == EnumUnitSystem.International)
+            if (_hasEnumSystem.UnitSystem == EnumUnitSystem.Metric)
             {
                 text += $"{DataFormater.DataFormater.Formater(Item.GetHeight(), EnumDataFormat.MeterLength).Get(_hasEnumSystem.UnitSystem, "")} m, Z = {DataFormater.DataFormater.Formater(Item.Ztop, EnumDataFormat.MeterLength).Get(_hasEnumSystem.UnitSystem, "")} m / {DataFormater.DataFormater.Formater(Item.Zbottom, EnumDataFormat.MeterLength).Get(_hasEnumSystem.UnitSystem, "")} m";
             }
@@ -150,7 +150,7 @@ namespace Providers.DrawingService.ElevationView
             // The dimension is placed on the bar edge nearest the canvas, so for Side2 it is
             // offset by the diameter.
             DrawDistanceOnZ(_zTopCage - Item.Ztop.Meters, _zTopCage - Item.Zbottom.Meters,
-                Item.Side == EnumSide.Side1 ? x : x - diameter, text, false, 10, false, textVerticalAlignment);
+                Item.Side == EnumSide.Left ? x : x - diameter, text, false, 10, false, textVerticalAlignment);
         }
     }
 }

@@ -80,7 +80,7 @@ namespace Providers.DrawingService.ElevationView
             if (transversalTransLevels.Count > 1)
             {
                 string text;
-                if (_hasEnumSystem.UnitSystem == EnumUnitSystem.International)
+                if (_hasEnumSystem.UnitSystem == EnumUnitSystem.Metric)
                 {
                     // Spacing is shown unformatted, unlike the bar labels.
                     text = $"{transversalTransLevels.Count} x {Item.Spacing.Meters} m";

@@ -17,9 +17,9 @@ namespace Providers.Validation.ModelValidation
             // never raises errors.
             RectangularSection = new ValidatableRectangularSectionGeometry(Model.CalculationParameters,
                 Model.CalculationParameters.RectangularSectionGeometry, infos,
-                () => Model.CalculationParameters.SectionType == ScageBusinessLibrary.CalcParameters.WallSectionType.rectangular);
+                () => Model.CalculationParameters.SectionType == ScageBusinessLibrary.CalcParameters.WallSectionType.Rectangular);
             CircularSection = new ValidatableCircularSectionGeometry(Model.CalculationParameters,
-                Model.CalculationParameters.CircularSectionGeometry, infos, () => Model.CalculationParameters.SectionType == ScageBusinessLibrary.CalcParameters.WallSectionType.circular);
+                Model.CalculationParameters.CircularSectionGeometry, infos, () => Model.CalculationParameters.SectionType == ScageBusinessLibrary.CalcParameters.WallSectionType.Circular);
         }
         public IValidatableWallMaterial WallMaterial { get; private set; }
 

@@ -26,7 +26,7 @@ namespace Providers.Validation.ModelValidation
             _calculationParameters = calculationParameters;
             // Diameter is checked only for a circular section in a wall project.
             Diameter = new ValidatableProperty<Length>(() => Model.Diameter,
-                () => _calculationParameters.SectionType == ScageBusinessLibrary.CalcParameters.WallSectionType.circular && calculationParameters.ProjectType == ScageBusinessLibrary.CalcParameters.ProjectType.wall);
+                () => _calculationParameters.SectionType == ScageBusinessLibrary.CalcParameters.WallSectionType.Circular && calculationParameters.ProjectType == ScageBusinessLibrary.CalcParameters.ProjectType.DetailedDesign);
             Diameter.Validations.Add(new LengthMandatoryRule(
                 () => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"),
                     LocalizationProvider.Get("Diameter")), () => true));

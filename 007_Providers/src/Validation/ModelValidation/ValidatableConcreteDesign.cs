@@ -59,7 +59,7 @@ public class ValidatableConcreteDesign : ValidatableModel<IConcreteDesignParamet
 
         // K1
         K1 = new ValidatableProperty<double>(() => Model.K1,
-            () => _wallMaterial.StandardAnnex is StandardAnnexEnum.RCC);
+            () => _wallMaterial.StandardAnnex is StandardAnnexEnum.French);
 
         K1.Validations.Add(new DoubleMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "k1"), () => true));
         // The true flag is passed to both bound rules, so k1 must stay within 1 to 2; only the
@@ -70,7 +70,7 @@ public class ValidatableConcreteDesign : ValidatableModel<IConcreteDesignParamet
 
         // K2
         K2 = new ValidatableProperty<double>(() => Model.K2,
-            () => _wallMaterial.StandardAnnex is StandardAnnexEnum.RCC);
+            () => _wallMaterial.StandardAnnex is StandardAnnexEnum.French);
 
         K2.Validations.Add(new DoubleMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "k2"), () => true));
         K2.Validations.Add(new DoubleIsAboveRule(() => 1, true, () => string.Format(LocalizationProvider.Get("ShouldBeGreaterThan"), "k2", "1")));
@@ -85,7 +85,7 @@ public class ValidatableConcreteDesign : ValidatableModel<IConcreteDesignParamet
 
         // Kf
         Kf = new ValidatableProperty<double>(() => Model.Kf,
-            () => _wallMaterial.StandardAnnex is StandardAnnexEnum.RCD);
+            () => _wallMaterial.StandardAnnex is StandardAnnexEnum.Belgian);
 
         Kf.Validations.Add(new DoubleMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "kf"), () => true));
         Kf.Validations.Add(new DoubleIsAboveRule(() => 1, true, () => string.Format(LocalizationProvider.Get("ShouldBeGreaterThan"), "kf", "1")));

@@ -19,17 +19,17 @@ namespace Providers.Validation.ModelValidation
         public ValidatablePartialFactorSet(IPartialFactorSet model) : base(model)
         {
             GammaS = new ValidatableProperty<double>(() => Model.GammaS);
-            GammaS.Validations.Add(new DoubleMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "γs")));
+            GammaS.Validations.Add(new DoubleMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "γs"), () => true));
             // Zero is rejected as well as negative values, since the calculation divides by these
             // factors.
             GammaS.Validations.Add(new DoubleGreaterThanZeroValidationRule());
 
             GammaC = new ValidatableProperty<double>(() => Model.GammaC);
-            GammaC.Validations.Add(new DoubleMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "γc")));
+            GammaC.Validations.Add(new DoubleMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "γc"), () => true));
             GammaC.Validations.Add(new DoubleGreaterThanZeroValidationRule());
 
             AlphaE = new ValidatableProperty<double>(() => Model.AlphaE);
-            AlphaE.Validations.Add(new DoubleMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "αe")));
+            AlphaE.Validations.Add(new DoubleMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "αe"), () => true));
             AlphaE.Validations.Add(new DoubleGreaterThanZeroValidationRule());
         }
     }

@@ -19,7 +19,7 @@ namespace Providers.Validation.ModelValidation
         {
             WkMaxCoefficient = new ValidatableProperty<double>(() => Model.WkMaxCoefficient);
 
-            WkMaxCoefficient.Validations.Add(new DoubleMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "WkMaxCoefficient")));
+            WkMaxCoefficient.Validations.Add(new DoubleMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "WkMaxCoefficient"), () => true));
             // Zero is accepted, unlike the partial factors, which must be strictly positive;
             // negative values are rejected.
             WkMaxCoefficient.Validations.Add(new DoubleGreaterOrEqualToZeroValidationRule());

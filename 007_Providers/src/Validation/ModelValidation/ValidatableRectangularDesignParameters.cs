@@ -61,62 +61,62 @@ namespace Providers.Validation.ModelValidation
             _geometry = geometry;
             Level = new ValidatableProperty<Length>(() => Model.LoadSection.Level);
             NUls = new ValidatableProperty<Force>(() => Model.LoadSection.Uls.N);
-            NUls.Validations.Add(new ForceMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "N " + LocalizationProvider.Get("Uls"))));
+            NUls.Validations.Add(new ForceMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "N " + LocalizationProvider.Get("Uls")), () => true));
             VUls = new ValidatableProperty<Force>(() => Model.LoadSection.Uls.V);
-            VUls.Validations.Add(new ForceMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "V " + LocalizationProvider.Get("Uls"))));
+            VUls.Validations.Add(new ForceMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "V " + LocalizationProvider.Get("Uls")), () => true));
             // Negative moment takes precedence: the positive moment is validated only when MNeg is
             // exactly zero, so a zero MNeg with a missing MPos reports M ULS as needed.
             MUls = new ValidatableProperty<Torque>(() => Model.LoadSection.Uls.MNeg.Value != 0 ? Model.LoadSection.Uls.MNeg : Model.LoadSection.Uls.MPos);
-            MUls.Validations.Add(new TorqueMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "M " + LocalizationProvider.Get("Uls"))));
+            MUls.Validations.Add(new TorqueMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "M " + LocalizationProvider.Get("Uls")), () => true));
 
             NSls = new ValidatableProperty<Force>(() => Model.LoadSection.Sls.N);
-            NSls.Validations.Add(new ForceMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "N " + LocalizationProvider.Get("Sls"))));
+            NSls.Validations.Add(new ForceMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "N " + LocalizationProvider.Get("Sls")), () => true));
             // Same precedence as the ULS moment: MNeg wins unless it is exactly zero.
             MSls = new ValidatableProperty<Torque>(() => Model.LoadSection.Sls.MNeg.Value != 0 ? Model.LoadSection.Sls.MNeg : Model.LoadSection.Sls.MPos);
-            MSls.Validations.Add(new TorqueMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "M " + LocalizationProvider.Get("Sls"))));
+            MSls.Validations.Add(new TorqueMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "M " + LocalizationProvider.Get("Sls")), () => true));
 
             // Dbottom is labelled Left and Dtop Right in messages; its upper limit is added
             // further down, after the SLS stress rules.
             Dbottom = new ValidatableProperty<Length>(() => Model.SteelPositionModule1.Dbottom);
-            Dbottom.Validations.Add(new LengthMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "d " + LocalizationProvider.Get("Left"))));
+            Dbottom.Validations.Add(new LengthMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "d " + LocalizationProvider.Get("Left")), () => true));
             Dbottom.Validations.Add(new LengthGreaterOrEqualToZeroValidationRule());
 
             Dtop = new ValidatableProperty<Length>(() => Model.SteelPositionModule1.Dtop);
-            Dtop.Validations.Add(new LengthMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "d " + LocalizationProvider.Get("Right"))));
+            Dtop.Validations.Add(new LengthMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "d " + LocalizationProvider.Get("Right")), () => true));
             Dtop.Validations.Add(new LengthGreaterOrEqualToZeroValidationRule());
             // The false argument is passed to the below-value rule as given; with a 0.40 m
             // thickness the limit is 0.20 m, so the steel stays within its half of the section.
             Dtop.Validations.Add(new LengthIsBelowValueRule(() => _geometry.Thickness / 2, false, () => string.Format(LocalizationProvider.Get("ShouldBeLesserErrorMessage"), "d " + LocalizationProvider.Get("Right"), LocalizationProvider.Get("Thickness") + " / 2")));
 
             SlsSigmaLeft = new ValidatableProperty<Pressure>(() => Model.SlsSigmaLeft);
-            SlsSigmaLeft.Validations.Add(new PressureMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "SlsSigmaLeft")));
+            SlsSigmaLeft.Validations.Add(new PressureMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "SlsSigmaLeft"), () => true));
             SlsSigmaLeft.Validations.Add(new PressureGreaterOrEqualToZeroValidationRule());
             // Same thickness / 2 limit as Dtop; it runs after Dbottom's mandatory and non-negative
             // rules, since rules run in the order they are added.
             Dbottom.Validations.Add(new LengthIsBelowValueRule(() => _geometry.Thickness / 2, false, () => string.Format(LocalizationProvider.Get("ShouldBeLesserErrorMessage"), "d " + LocalizationProvider.Get("Left"), LocalizationProvider.Get("Thickness") + " / 2")));
             SlsSigmaRight = new ValidatableProperty<Pressure>(() => Model.SlsSigmaRight);
-            SlsSigmaRight.Validations.Add(new PressureMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "SlsSigmaRight")));
+            SlsSigmaRight.Validations.Add(new PressureMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "SlsSigmaRight"), () => true));
             SlsSigmaRight.Validations.Add(new PressureGreaterOrEqualToZeroValidationRule());
 
             // PhiEqTop reads the Right diameter and PhiEqBottom the Left one, matching the
             // Dtop/Right and Dbottom/Left pairing.
             PhiEqTop = new ValidatableProperty<Length>(() => Model.CrackOpeningInputParameters.EquivalentDiametersSet.Right);
-            // Diameters are required and must be strictly positive only in the Cracking SLS
+            // Diameters are required and must be strictly positive only in the Permanent SLS
             // situation; otherwise both rules are skipped and any value passes.
-            PhiEqTop.Validations.Add(new LengthMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "Φ eq"), () => Model.SlsSituation == EnumSlsSituation.Cracking));
-            PhiEqTop.Validations.Add(new LengthGreaterThanZeroValidationRule(null, () => Model.SlsSituation == EnumSlsSituation.Cracking));
+            PhiEqTop.Validations.Add(new LengthMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "Φ eq"), () => Model.SlsSituation == EnumSlsSituation.Permanent));
+            PhiEqTop.Validations.Add(new LengthGreaterThanZeroValidationRule(null, () => Model.SlsSituation == EnumSlsSituation.Permanent));
 
             PhiEqBottom = new ValidatableProperty<Length>(() => Model.CrackOpeningInputParameters.EquivalentDiametersSet.Left);
-            PhiEqBottom.Validations.Add(new LengthMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "Φ eq"), () => Model.SlsSituation == EnumSlsSituation.Cracking));
-            PhiEqBottom.Validations.Add(new LengthGreaterThanZeroValidationRule(null, () => Model.SlsSituation == EnumSlsSituation.Cracking));
+            PhiEqBottom.Validations.Add(new LengthMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "Φ eq"), () => Model.SlsSituation == EnumSlsSituation.Permanent));
+            PhiEqBottom.Validations.Add(new LengthGreaterThanZeroValidationRule(null, () => Model.SlsSituation == EnumSlsSituation.Permanent));
 
             // Steel areas only have a mandatory rule; zero or negative areas are not rejected
             // here.
             AsLeft = new ValidatableProperty<Area>(() => Model.PracticalSteelSectionsSet.AsLeft.Section);
-            AsLeft.Validations.Add(new AreaMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "A s " + LocalizationProvider.Get("Bottom") + LocalizationProvider.Get("Needed"))));
+            AsLeft.Validations.Add(new AreaMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "A s " + LocalizationProvider.Get("Bottom") + LocalizationProvider.Get("Needed")), () => true));
 
             AsRight = new ValidatableProperty<Area>(() => Model.PracticalSteelSectionsSet.AsRight.Section);
-            AsRight.Validations.Add(new AreaMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "A s " + LocalizationProvider.Get("Top") + LocalizationProvider.Get("Needed"))));
+            AsRight.Validations.Add(new AreaMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "A s " + LocalizationProvider.Get("Top") + LocalizationProvider.Get("Needed")), () => true));
         }
     }
 }

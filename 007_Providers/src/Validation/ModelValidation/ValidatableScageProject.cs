@@ -1,10 +1,8 @@
-using Providers.Validation.ModelValidation.Axes;
 using Providers.Validation.ModelValidation.Cage;
 using ScageBusinessLibrary;
 using ScageBusinessLibrary.CalcParameters;
 using ScageBusinessLibrary.Module2;
 using ScageBusinessLibrary.Options;
-using ScageBusinessLibrary.Project;
 using ScageBusinessLibrary.SharedCage;
 using SydeNo.Localisation;
 using SydeNo.Validation;

@@ -27,9 +27,9 @@ namespace Providers.Validation.ModelValidation
                 Es = new ValidatableProperty<Pressure>(() => Model.Es);
                 Es.Validations.Add(new PressureMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "Es"), () => true));
                 Es.Validations.Add(new PressureGreaterOrEqualToZeroValidationRule());
-                // The displayed label depends on the annex: Standard6 uses "ε ud / ε uk", every
+                // The displayed label depends on the annex: French uses "ε ud / ε uk", every
                 // other annex "ε ud / A gt".
-                var EpsilonUdEpsilonUkName = standard == StandardAnnexEnum.Standard6 ? "ε ud / ε uk" : "ε ud / A gt";
+                var EpsilonUdEpsilonUkName = standard == StandardAnnexEnum.French ? "ε ud / ε uk" : "ε ud / A gt";
                 EpsilonUdEpsilonUk = new ValidatableProperty<double>(() => Model.EpsilonUdEpsilonUk);
                 EpsilonUdEpsilonUk.Validations.Add(new DoubleMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), EpsilonUdEpsilonUkName), () => true));
                 EpsilonUdEpsilonUk.Validations.Add(new DoubleGreaterOrEqualToZeroValidationRule());

@@ -1,4 +1,3 @@
-using Providers.Technical;
 using ScageBusinessLibrary.Shared;
 using ScageBusinessLibrary.Wall;
 using SydeNo.Validation;

@@ -1,8 +1,6 @@
-using ScageBusinessLibrary.Helper;
 using ScageBusinessLibrary.Results.Checks;
 using ScageBusinessLibrary.Results.Design;
 using ScageBusinessLibrary.Results.Design.Uls.Flexural.MuAnalysis;
-using ScageBusinessLibrary.Scage;
 using ScageBusinessLibrary.Results.Design.Sls.Flexural.Interfaces;
 
 namespace ScageBusinessLibrary.Results.Design

@@ -5,7 +5,7 @@ using SydeNo.ObservableObjects;
 
 namespace ViewModels.ObservableModels.Cage;
 
-public interface IObservableRectangularCage
+public interface IObservableRectangularCage : IObservableModel<IRectangularCage, IValidatableRectangularCage>
 {
 }
 

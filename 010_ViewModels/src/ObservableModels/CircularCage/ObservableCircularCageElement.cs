@@ -23,16 +23,16 @@ namespace ViewModels.ObservableModels.CircularCage
 
                 getter: () => Model.Ztop,
                 setter: (length) => Model.Ztop = length,
-                validation: () => Validate(true),
-                validationGetter: () => _validatableModel.Ztop
+                onChanged: () => Validate(true),
+                validation: () => _validatableModel.Ztop
                 );
 
             Zbottom = new ObservableProperty<Length>(
 
                 getter: () => Model.Zbottom,
                 setter: (length) => Model.Zbottom = length,
-                validation: () => Validate(true),
-                validationGetter: () => _validatableModel.Zbottom
+                onChanged: () => Validate(true),
+                validation: () => _validatableModel.Zbottom
                 );
         }
     }

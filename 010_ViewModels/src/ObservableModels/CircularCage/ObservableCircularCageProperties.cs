@@ -25,24 +25,24 @@ namespace ViewModels.ObservableModels.CircularCage
 
                 getter: () => Model.MaxLongitudinalBarLength,
                 setter: (length) => Model.MaxLongitudinalBarLength = length,
-                validation: () => Validate(true),
-                validationGetter: () => _validatableModel.MaxLongitudinalBarLength
+                onChanged: () => Validate(true),
+                validation: () => _validatableModel.MaxLongitudinalBarLength
                 );
 
             MinimalDistanceBetweenTransversalZoneLevels = new ObservableProperty<Length>(
 
                 getter: () => Model.MinimalDistanceBetweenTransversalZoneLevels,
                 setter: (length) => Model.MinimalDistanceBetweenTransversalZoneLevels = length,
-                validation: () => Validate(true),
-                validationGetter: () => _validatableModel.MinimalDistanceBetweenTransversalZoneLevels
+                onChanged: () => Validate(true),
+                validation: () => _validatableModel.MinimalDistanceBetweenTransversalZoneLevels
                 );
 
             MinimalDistanceWithWall = new ObservableProperty<Length>(
 
                 getter: () => Model.MinimalDistanceWithWall,
                 setter: (length) => Model.MinimalDistanceWithWall = length,
-                validation: () => Validate(true),
-                validationGetter: () => _validatableModel.MinimalDistanceWithWall
+                onChanged: () => Validate(true),
+                validation: () => _validatableModel.MinimalDistanceWithWall
                 );
         }
     }

@@ -26,8 +26,8 @@ namespace ViewModels.ObservableModels.CircularPreliminaryDesign
 
                 getter: () => Model.CircularTorsor.N,
                 setter: (val) => Model.CircularTorsor.N = val,
-                validation: () => Validate(true),
-                validationGetter: () => _validatableModel.N
+                onChanged: () => Validate(true),
+                validation: () => _validatableModel.N
                 ); ;
 
             // Reads the moment as a single signed value. A positive MxPos wins over MxNeg, so if
@@ -78,8 +78,8 @@ namespace ViewModels.ObservableModels.CircularPreliminaryDesign
                         Model.CircularTorsor.MxNeg = Torque.FromKilonewtonMeters(double.NaN);
                     }
                 },
-                validation: () => Validate(true),
-                validationGetter: () => _validatableModel.Mx
+                onChanged: () => Validate(true),
+                validation: () => _validatableModel.Mx
                 );
 
             // Same split as Mx: a positive MyPos hides MyNeg, both zero gives zero, and any other
@@ -123,24 +123,24 @@ namespace ViewModels.ObservableModels.CircularPreliminaryDesign
                         Model.CircularTorsor.MyNeg = Torque.FromKilonewtonMeters(double.NaN);
                     }
                 },
-                validation: () => Validate(true),
-                validationGetter: () => _validatableModel.My
+                onChanged: () => Validate(true),
+                validation: () => _validatableModel.My
                 );
 
             Vx = new ObservableProperty<Force>(
 
                 getter: () => Model.CircularTorsor.Vx,
                 setter: (val) => Model.CircularTorsor.Vx = val,
-                validation: () => Validate(true),
-                validationGetter: () => _validatableModel.Vx
+                onChanged: () => Validate(true),
+                validation: () => _validatableModel.Vx
                 ); ;
 
             Vy = new ObservableProperty<Force>(
 
                 getter: () => Model.CircularTorsor.Vy,
                 setter: (val) => Model.CircularTorsor.Vy = val,
-                validation: () => Validate(true),
-                validationGetter: () => _validatableModel.Vy
+                onChanged: () => Validate(true),
+                validation: () => _validatableModel.Vy
                 ); ;
         }
     }

@@ -22,8 +22,8 @@ namespace ViewModels.ObservableModels.CircularPreliminaryDesign
 
                 getter: () => Model.Value,
                 setter: (length) => Model.Value = length,
-                validation: () => Validate(true),
-                validationGetter: () => _validatableModel.Value
+                onChanged: () => Validate(true),
+                validation: () => _validatableModel.Value
                 );
         }
     }

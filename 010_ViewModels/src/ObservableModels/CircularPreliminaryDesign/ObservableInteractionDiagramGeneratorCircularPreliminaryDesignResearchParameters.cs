@@ -25,16 +25,16 @@ namespace ViewModels.ObservableModels.CircularPreliminaryDesign
 
                 getter: () => Model.SteelPositionFromEdge,
                 setter: (length) => Model.SteelPositionFromEdge = length,
-                validation: () => Validate(true),
-                validationGetter: () => _validatableModel.SteelPositionFromEdge
+                onChanged: () => Validate(true),
+                validation: () => _validatableModel.SteelPositionFromEdge
                 );
 
             SteelSlsAllowedStress = new ObservableProperty<Pressure>(
 
                 getter: () => Model.SteelSlsAllowedStress,
                 setter: (pressure) => Model.SteelSlsAllowedStress = pressure,
-                validation: () => Validate(true),
-                validationGetter: () => _validatableModel.SteelSlsAllowedStress
+                onChanged: () => Validate(true),
+                validation: () => _validatableModel.SteelSlsAllowedStress
                 );
 
             // MaxRatio and MinRatio are set on their own. Each edit revalidates the whole model,
@@ -43,16 +43,16 @@ namespace ViewModels.ObservableModels.CircularPreliminaryDesign
 
                 getter: () => Model.MaxRatio,
                 setter: (val) => Model.MaxRatio = val,
-                validation: () => Validate(true),
-                validationGetter: () => _validatableModel.MaxRatio
+                onChanged: () => Validate(true),
+                validation: () => _validatableModel.MaxRatio
                 );
 
             MinRatio = new ObservableProperty<double>(
 
                 getter: () => Model.MinRatio,
                 setter: (val) => Model.MinRatio = val,
-                validation: () => Validate(true),
-                validationGetter: () => _validatableModel.MinRatio
+                onChanged: () => Validate(true),
+                validation: () => _validatableModel.MinRatio
                 );
 
             // An integer count, so the validatable model decides which values are accepted.
@@ -60,8 +60,8 @@ namespace ViewModels.ObservableModels.CircularPreliminaryDesign
 
                 getter: () => Model.RatioSteelNumberOfValues,
                 setter: (val) => Model.RatioSteelNumberOfValues = val,
-                validation: () => Validate(true),
-                validationGetter: () => _validatableModel.RatioSteelNumberOfValues
+                onChanged: () => Validate(true),
+                validation: () => _validatableModel.RatioSteelNumberOfValues
                 );
         }
     }

@@ -27,16 +27,16 @@ namespace ViewModels.ObservableModels.CircularPreliminaryDesign
 
                 getter: () => Model.SteelPositionFromEdge,
                 setter: (length) => Model.SteelPositionFromEdge = length,
-                validation: () => Validate(true),
-                validationGetter: () => _validatableModel.SteelPositionFromEdge
+                onChanged: () => Validate(true),
+                validation: () => _validatableModel.SteelPositionFromEdge
                 );
 
             SteelSlsAllowedStress = new ObservableProperty<Pressure>(
 
                 getter: () => Model.SteelSlsAllowedStress,
                 setter: (pressure) => Model.SteelSlsAllowedStress = pressure,
-                validation: () => Validate(true),
-                validationGetter: () => _validatableModel.SteelSlsAllowedStress
+                onChanged: () => Validate(true),
+                validation: () => _validatableModel.SteelSlsAllowedStress
                 );
 
             // LongitudinalRatioSteelMax and LongitudinalRatioSteelMin are written separately.
@@ -46,16 +46,16 @@ namespace ViewModels.ObservableModels.CircularPreliminaryDesign
 
                 getter: () => Model.LongitudinalRatioSteelMax,
                 setter: (val) => Model.LongitudinalRatioSteelMax = val,
-                validation: () => Validate(true),
-                validationGetter: () => _validatableModel.LongitudinalRatioSteelMax
+                onChanged: () => Validate(true),
+                validation: () => _validatableModel.LongitudinalRatioSteelMax
                 );
 
             LongitudinalRatioSteelMin = new ObservableProperty<double>(
 
                 getter: () => Model.LongitudinalRatioSteelMin,
                 setter: (val) => Model.LongitudinalRatioSteelMin = val,
-                validation: () => Validate(true),
-                validationGetter: () => _validatableModel.LongitudinalRatioSteelMin
+                onChanged: () => Validate(true),
+                validation: () => _validatableModel.LongitudinalRatioSteelMin
                 );
 
             // Only a lower bound exists for the transversal ratio, with no matching maximum.
@@ -63,16 +63,16 @@ namespace ViewModels.ObservableModels.CircularPreliminaryDesign
 
                 getter: () => Model.TransversalRatioMin,
                 setter: (val) => Model.TransversalRatioMin = val,
-                validation: () => Validate(true),
-                validationGetter: () => _validatableModel.TransversalRatioMin
+                onChanged: () => Validate(true),
+                validation: () => _validatableModel.TransversalRatioMin
                 );
 
             RatioSteelNumberOfValues = new ObservableProperty<int>(
 
                 getter: () => Model.RatioSteelNumberOfValues,
                 setter: (val) => Model.RatioSteelNumberOfValues = val,
-                validation: () => Validate(true),
-                validationGetter: () => _validatableModel.RatioSteelNumberOfValues
+                onChanged: () => Validate(true),
+                validation: () => _validatableModel.RatioSteelNumberOfValues
                 );
         }
     }

@@ -63,7 +63,7 @@ namespace ViewModels.ViewModel.Cage
             var cageElement = ServiceLocator.Current.GetInstance<IRectangularCageElement>();
             cageElement.Ztop = Length.FromMeters(50);
             cageElement.Zbottom = Length.FromMeters(20);
-            cageElement.AddLongitudinalBar(new RectangularLongitudinalBar(cageElement, ServiceLocator.Current.GetInstance<IBarTypeProvider>().GetBarTypeByName("HA16")));
+            cageElement.AddLongitudinalBar(new RectangularLongitudinalBar(cageElement, ServiceLocator.Current.GetInstance<IBarTypeProvider>().GetBarTypeByName("HA16")), false);
             _cage.Model.AddCageElement(cageElement);
 
             RefreshElementLists(_cage.Model);
@@ -310,7 +310,7 @@ namespace ViewModels.ViewModel.Cage
         /// mass factor of one kilogram divided by the cube of the length factor of one metre. With
         /// metric units both factors are 1, so the ratio is 1 and the value shows unchanged.
         /// </summary>
-        private double _unitConversionRatio => DataFormater.Formater<Mass>(Mass.FromKilograms(1), EnumDataFormat.Mass).GetDouble(_projectInfos.UnitSystem) / Math.Pow(DataFormater.Formater<Length>(Length.FromMeters(1), EnumDataFormat.Length).GetDouble(_projectInfos.UnitSystem), 3);
+        private double _unitConversionRatio => DataFormater.Formater<Mass>(Mass.FromKilograms(1), EnumDataFormat.KilogramMass).GetDouble(_projectInfos.UnitSystem) / Math.Pow(DataFormater.Formater<Length>(Length.FromMeters(1), EnumDataFormat.MeterLength).GetDouble(_projectInfos.UnitSystem), 3);
         /// <summary>
         /// Rounded to one decimal for display. The model ratio may be NaN, and NaN stays NaN
         /// through the multiplication and rounding, which ShowSteelConcreteRatio relies on.

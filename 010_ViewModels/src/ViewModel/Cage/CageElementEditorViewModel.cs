@@ -35,7 +35,7 @@ namespace ViewModels.ViewModel.Cage
     {
         private readonly IObservableRectangularCageElement _cageElement;
         private int _selectedPersonnalizedLevelIndex;
-        public List<EnumSectionZone> SectionList { get; } = new List<EnumSectionZone> { EnumSectionZone.CAGE, EnumSectionZone.LONGITUDINAL_BAR_ZONE, EnumSectionZone.TRANSVERSAL_ZONE, EnumSectionZone.PERSONNALIZED_LEVEL };
+        public List<EnumSectionZone> SectionList { get; } = new List<EnumSectionZone> { EnumSectionZone.CurrentElement, EnumSectionZone.CurrentLongitudinalBar, EnumSectionZone.CurrentTransversalZone, EnumSectionZone.PersonnalizedLevel };
         private readonly Func<ICageElementEditorViewModel, bool> _isSelected;
 
         public List<string> PersonnalizedLevels { get; private set; } = new List<string>();
@@ -134,7 +134,7 @@ namespace ViewModels.ViewModel.Cage
                 // Choosing a zone also switches the drawn section, and the refresh message redraws
                 // it.
                 Element.CurrentTransversalZoneSelected = value?.TransversalZone;
-                Element.SelectedSectionZoneDisplayed = EnumSectionZone.TRANSVERSAL_ZONE;
+                Element.SelectedSectionZoneDisplayed = EnumSectionZone.CurrentTransversalZone;
                 CommonServiceLocator.ServiceLocator.Current.GetInstance<IMessenger>().Send(new RefreshMessage());
 
             }
@@ -146,7 +146,7 @@ namespace ViewModels.ViewModel.Cage
             {
                 // Choosing a bar also switches the drawn section to the bar zone.
                 Element.CurrentLongitudinalBarSelected = value?.LongitudinalBar;
-                Element.SelectedSectionZoneDisplayed = EnumSectionZone.LONGITUDINAL_BAR_ZONE;
+                Element.SelectedSectionZoneDisplayed = EnumSectionZone.CurrentLongitudinalBar;
                 CommonServiceLocator.ServiceLocator.Current.GetInstance<IMessenger>().Send(new RefreshMessage());
             }
         }
@@ -190,8 +190,8 @@ namespace ViewModels.ViewModel.Cage
             }
         }
 
-        public bool ShowPersonnalizedLevel { get => CurrentSection == EnumSectionZone.PERSONNALIZED_LEVEL && PersonnalizedLevels.Count > 0; }
-        public bool ShowEmptyPersonnalizedLevelMessage { get => CurrentSection == EnumSectionZone.PERSONNALIZED_LEVEL && PersonnalizedLevels.Count == 0; }
+        public bool ShowPersonnalizedLevel { get => CurrentSection == EnumSectionZone.PersonnalizedLevel && PersonnalizedLevels.Count > 0; }
+        public bool ShowEmptyPersonnalizedLevelMessage { get => CurrentSection == EnumSectionZone.PersonnalizedLevel && PersonnalizedLevels.Count == 0; }
 
         public void RefreshDrawing(IScalingParameters scale)
         {
@@ -201,12 +201,12 @@ namespace ViewModels.ViewModel.Cage
             // return.
             switch(CurrentSection)
             {
-                case EnumSectionZone.CAGE:
+                case EnumSectionZone.CurrentElement:
                     SetDrawingCurrentElement();
                     Element.CurrentLongitudinalBarSelected = null;
                     Element.CurrentTransversalZoneSelected = null;
                     break;
-                case EnumSectionZone.LONGITUDINAL_BAR_ZONE:
+                case EnumSectionZone.CurrentLongitudinalBar:
                     // With no bar selected, the whole element is drawn instead.
                     if(Element.CurrentLongitudinalBarSelected == null)
                     {
@@ -222,7 +222,7 @@ namespace ViewModels.ViewModel.Cage
                     }
                     Element.CurrentTransversalZoneSelected = null;
                     break;
-                case EnumSectionZone.TRANSVERSAL_ZONE:
+                case EnumSectionZone.CurrentTransversalZone:
                     if (Element.CurrentTransversalZoneSelected == null)
                     {
                         SetDrawingCurrentElement();
@@ -235,7 +235,7 @@ namespace ViewModels.ViewModel.Cage
                     }
                     Element.CurrentLongitudinalBarSelected = null;
                     break;
-                case EnumSectionZone.PERSONNALIZED_LEVEL:
+                case EnumSectionZone.PersonnalizedLevel:
                     // With no custom level selected, the whole element is drawn.
                     if (double.IsNaN(SelectedPersonnalizedLevelLength.Meters))
                     {
@@ -266,7 +266,7 @@ namespace ViewModels.ViewModel.Cage
 
         private void SetDrawingCurrentElement()
         {
-            var DrawingService = CommonServiceLocator.ServiceLocator.Current.GetInstance<IDrawingService<IRectangularCageElement, IScageProject>>(EnumSectionZone.CAGE.ToString());
+            var DrawingService = CommonServiceLocator.ServiceLocator.Current.GetInstance<IDrawingService<IRectangularCageElement, IScageProject>>(EnumSectionZone.CurrentElement.ToString());
             DrawingService.SetModel(Element, _project, _scale, _projectInfos);
             this.DrawingService = DrawingService;
         }
@@ -344,7 +344,7 @@ namespace ViewModels.ViewModel.Cage
         {
             // Two decimals plus the unit label; this text is also the key used by
             // SelectedPersonnalizedLevelLength.
-            return DataFormater.Formater(level, EnumDataFormat.F2).Get(_projectInfos.UnitSystem, "") + " " + LengthUnit;
+            return DataFormater.Formater(level, EnumDataFormat.MeterLength).Get(_projectInfos.UnitSystem, "") + " " + LengthUnit;
         }
 
         public string LengthUnit => MeterLengthDataFormater.GetUnit(_projectInfos.UnitSystem) ?? "";

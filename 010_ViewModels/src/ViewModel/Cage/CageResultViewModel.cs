@@ -108,7 +108,7 @@ namespace ViewModels.ViewModel.Cage
                 // otherwise), so it is turned back into a Length before being broadcast. For
                 // example, a click at Y = 10 sends 10 m in metric but about 3.05 m in imperial.
                 ServiceLocator.Current.GetInstance<IMessenger>().Send(new GraphicalClickMessage(
-                    _projectInfos.UnitSystem == EnumUnitSystem.EnumMetric
+                    _projectInfos.UnitSystem == EnumUnitSystem.Metric
                         ? Length.FromMeters(point.Y)
                         : Length.FromFeet(point.Y)));
             };
@@ -126,7 +126,7 @@ namespace ViewModels.ViewModel.Cage
                 // Only switching to Envelope triggers a recompute, and it is fire-and-forget on a
                 // worker thread, so Refresh below runs before the graphs are rebuilt. Switching
                 // back to SteelSection keeps whatever series were last computed.
-                if (_cageResultDisplayType == CageResultDisplayTypeEnum.Envelope)
+                if (_cageResultDisplayType == CageResultDisplayTypeEnum.ElevationView)
                     Task.Run(() => ReloadResults());
                 Refresh();
             }
@@ -260,15 +260,15 @@ namespace ViewModels.ViewModel.Cage
                         GraphGenerationService.GetSeriesFromList(_projectInfos, _asDiagramTrans, false, ref _globalZMin,
                             ref _globalZMax));
                 _asDiagramTrans.ForEach(n => _minTrans =
-                    Math.Min(_minTrans, n.Item2.Formater(EnumDataFormat.Area_Square_Centimeter)
+                    Math.Min(_minTrans, n.Item2.Formater(EnumDataFormat.SquareCentimeterArea)
                         .GetDouble(_projectInfos.UnitSystem)));
                 _asDiagramTrans.ForEach(n => _maxTrans =
-                    Math.Max(_maxTrans, n.Item2.Formater(EnumDataFormat.Area_Square_Centimeter)
+                    Math.Max(_maxTrans, n.Item2.Formater(EnumDataFormat.SquareCentimeterArea)
                         .GetDouble(_projectInfos.UnitSystem)));
             }
 
             var fsk = _project.WallMaterial.Steel.Fyk;
-            var gammaS = _project.WallMaterial.PartialFactors[EnumUlsSituation.Persistent].GammaS;
+            var gammaS = _project.WallMaterial.PartialFactors[EnumUlsSituation.Transient].GammaS;
 
 
             _asDiagramLeft = _project.Cage.CageResults.PracticalSteelSections.LongitudinalDiagramLeft;
@@ -278,7 +278,7 @@ namespace ViewModels.ViewModel.Cage
             if (_asDiagramRight.Count > 0)
             {
                 _asDiagramRight.ForEach(n => _maxLong =
-                    Math.Max(_maxLong, n.Item2.Formater(EnumDataFormat.Area_Square_Centimeter)
+                    Math.Max(_maxLong, n.Item2.Formater(EnumDataFormat.SquareCentimeterArea)
                         .GetDouble(_projectInfos.UnitSystem)));
                 if (isValidated)
                     LongitudinalGraph.SeriesCollection.Add(GraphGenerationService.GetSeriesFromList(_projectInfos,
@@ -291,7 +291,7 @@ namespace ViewModels.ViewModel.Cage
                 // sections are negated before taking the minimum. The right side stays positive
                 // and feeds _maxLong. For example, 12 cm² on the left becomes -12.
                 _asDiagramLeft.ForEach(n => _minLong = Math.Min(_minLong,
-                    -n.Item2.Formater(EnumDataFormat.Area_Square_Centimeter)
+                    -n.Item2.Formater(EnumDataFormat.SquareCentimeterArea)
                         .GetDouble(_projectInfos.UnitSystem)));
                 if (isValidated)
                     LongitudinalGraph.SeriesCollection.Add(GraphGenerationService.GetSeriesFromList(_projectInfos,
@@ -303,7 +303,7 @@ namespace ViewModels.ViewModel.Cage
                 var minZ = double.MaxValue;
                 var maxZ = double.MinValue;
                 var envelopeResult =
-                    new RectangularGraphGenerationService(_project, _projectInfos, e, EnumSlsUls.Ultimate)
+                    new RectangularGraphGenerationService(_project, _projectInfos, e, EnumSlsUls.Uls)
                         .GetGraphResults(
                             null, true, _project.Phasage.PhasageParameters.ShowPhasesGraph);
                 if (envelopeResult != null && e.Module2Results != null && e.Module2Results.Count != 0)
@@ -325,10 +325,10 @@ namespace ViewModels.ViewModel.Cage
                         // converted to feet outside metric, so minZ and maxZ match the plotted
                         // unit. They keep their MaxValue or MinValue sentinels when the first
                         // result has no loads.
-                        minZ = _projectInfos.UnitSystem != EnumUnitSystem.EnumMetric
+                        minZ = _projectInfos.UnitSystem != EnumUnitSystem.Metric
                             ? Length.FromMeters(e.Module2Results[0].LoadResults[e.Module2Results[0].LoadResults.Count - 1].GetZ()).Feet
                             : e.Module2Results[0].LoadResults[e.Module2Results[0].LoadResults.Count - 1].GetZ();
-                        maxZ = _projectInfos.UnitSystem != EnumUnitSystem.EnumMetric
+                        maxZ = _projectInfos.UnitSystem != EnumUnitSystem.Metric
                             ? Length.FromMeters(e.Module2Results[0].LoadResults[0].GetZ()).Feet 
                             : e.Module2Results[0].LoadResults[0].GetZ();
                     }
@@ -353,7 +353,7 @@ namespace ViewModels.ViewModel.Cage
             if (!_project.Phasage.PhasageParameters.ShowPhasesGraph)
             {
                 var graphGenerationService =
-                    new RectangularGraphGenerationService(_project, _projectInfos, null, EnumSlsUls.Ultimate);
+                    new RectangularGraphGenerationService(_project, _projectInfos, null, EnumSlsUls.Uls);
                 graphGenerationService.GenerateAsTransModule2(TransversalGraph.SeriesCollection,
                     allModule2PhaseResults, ref _minTrans, ref _maxTrans, ref _globalZMin, ref _globalZMax, isValidated,
                     _asDiagramTrans);
@@ -379,10 +379,10 @@ namespace ViewModels.ViewModel.Cage
                 // all curve values have been gathered. Running it earlier would draw a line
                 // shorter than the data range.
                 pl.DataPointValues.Add(new DataPoint(_minTrans,
-                    personalizedLevel.Formater(EnumDataFormat.Length_Meter)
+                    personalizedLevel.Formater(EnumDataFormat.MeterLength)
                         .GetDouble(_projectInfos.UnitSystem)));
                 pl.DataPointValues.Add(new DataPoint(_maxTrans,
-                    personalizedLevel.Formater(EnumDataFormat.Length_Meter)
+                    personalizedLevel.Formater(EnumDataFormat.MeterLength)
                         .GetDouble(_projectInfos.UnitSystem)));
                 TransversalGraph.SeriesCollection.Add(pl);
                 var plLong = new LineSeries(ChartHelper.FormatNumber, ChartHelper.FormatNumber)
@@ -396,10 +396,10 @@ namespace ViewModels.ViewModel.Cage
                     ShowInLegend = true
                 };
                 plLong.DataPointValues.Add(new DataPoint(_minLong,
-                    personalizedLevel.Formater(EnumDataFormat.Length_Meter)
+                    personalizedLevel.Formater(EnumDataFormat.MeterLength)
                         .GetDouble(_projectInfos.UnitSystem)));
                 plLong.DataPointValues.Add(new DataPoint(_maxLong,
-                    personalizedLevel.Formater(EnumDataFormat.Length_Meter)
+                    personalizedLevel.Formater(EnumDataFormat.MeterLength)
                         .GetDouble(_projectInfos.UnitSystem)));
                 LongitudinalGraph.SeriesCollection.Add(plLong);
             }
@@ -419,10 +419,10 @@ namespace ViewModels.ViewModel.Cage
                 // The element-level lines are added to the transversal chart but span the
                 // longitudinal X range (_minLong to _maxLong).
                 series.DataPointValues.Add(new DataPoint(_minLong,
-                    transversalMaximum.Formater(EnumDataFormat.Length_Meter)
+                    transversalMaximum.Formater(EnumDataFormat.MeterLength)
                         .GetDouble(_projectInfos.UnitSystem)));
                 series.DataPointValues.Add(new DataPoint(_maxLong,
-                    transversalMaximum.Formater(EnumDataFormat.Length_Meter)
+                    transversalMaximum.Formater(EnumDataFormat.MeterLength)
                         .GetDouble(_projectInfos.UnitSystem)));
                 TransversalGraph.SeriesCollection.Add(series);
             }
@@ -439,10 +439,10 @@ namespace ViewModels.ViewModel.Cage
                     ShowInLegend = true
                 };
                 series.DataPointValues.Add(new DataPoint(_minLong,
-                    transversalMinimum.Formater(EnumDataFormat.Length_Meter)
+                    transversalMinimum.Formater(EnumDataFormat.MeterLength)
                         .GetDouble(_projectInfos.UnitSystem)));
                 series.DataPointValues.Add(new DataPoint(_maxLong,
-                    transversalMinimum.Formater(EnumDataFormat.Length_Meter)
+                    transversalMinimum.Formater(EnumDataFormat.MeterLength)
                         .GetDouble(_projectInfos.UnitSystem)));
                 TransversalGraph.SeriesCollection.Add(series);
             }
@@ -590,7 +590,7 @@ namespace ViewModels.ViewModel.Cage
                     // SI. l1 is in the display unit and is used only for plotting and the Z range.
                     var l = levelResult.Loads.Level.Meters;
                     var l1 = levelResult.Loads.Level
-                        .Formater(EnumDataFormat.Length_Meter).GetDouble(_projectInfos.UnitSystem);
+                        .Formater(EnumDataFormat.MeterLength).GetDouble(_projectInfos.UnitSystem);
                     // A NaN level is skipped for the Z range. Its points are still added with a
                     // NaN Y value.
                     if (!double.IsNaN(l1))
@@ -602,82 +602,82 @@ namespace ViewModels.ViewModel.Cage
                     // NaN sections are kept out of the extremes, since Math.Max and Math.Min would
                     // return NaN and spoil the axis range. They are still plotted as NaN points.
                     if (!double.IsNaN(levelResult.RequiredSteelSectionsUls.AsRight.Section
-                            .Formater(EnumDataFormat.Area_Square_Centimeter)
+                            .Formater(EnumDataFormat.SquareCentimeterArea)
                             .GetDouble(_projectInfos.UnitSystem)))
                     {
                         _maxLong = Math.Max(_maxLong,
                             levelResult.RequiredSteelSectionsUls.AsRight.Section
-                                .Formater(EnumDataFormat.Area_Square_Centimeter)
+                                .Formater(EnumDataFormat.SquareCentimeterArea)
                                 .GetDouble(_projectInfos.UnitSystem));
                     }
 
                     if (!double.IsNaN(levelResult.RequiredSteelSectionsUls.AsLeft.Section
-                            .Formater(EnumDataFormat.Area_Square_Centimeter)
+                            .Formater(EnumDataFormat.SquareCentimeterArea)
                             .GetDouble(_projectInfos.UnitSystem)))
                     {
                         _minLong = Math.Min(_minLong,
                             -levelResult.RequiredSteelSectionsUls.AsLeft.Section
-                                .Formater(EnumDataFormat.Area_Square_Centimeter)
+                                .Formater(EnumDataFormat.SquareCentimeterArea)
                                 .GetDouble(_projectInfos.UnitSystem));
                     }
 
                     asLong.DataPointValues.Add(new DataPoint(
                         levelResult.RequiredSteelSectionsUls.AsRight.Section
-                            .Formater(EnumDataFormat.Area_Square_Centimeter)
+                            .Formater(EnumDataFormat.SquareCentimeterArea)
                             .GetDouble(_projectInfos.UnitSystem),
                         l1));
                     asUntestedLong.DataPointValues.Add(new DataPoint(
                         -(levelResult.RequiredSteelSectionsUls.AsLeft.Section
-                            .Formater(EnumDataFormat.Area_Square_Centimeter)
+                            .Formater(EnumDataFormat.SquareCentimeterArea)
                             .GetDouble(_projectInfos.UnitSystem)),
                         l1));
                     if (!double.IsNaN(levelResult.RequiredSteelSectionsSls.AsRight.Section
-                            .Formater(EnumDataFormat.Area_Square_Centimeter)
+                            .Formater(EnumDataFormat.SquareCentimeterArea)
                             .GetDouble(_projectInfos.UnitSystem)))
                     {
                         _maxLong = Math.Max(_maxLong,
                             levelResult.RequiredSteelSectionsSls.AsRight.Section
-                                .Formater(EnumDataFormat.Area_Square_Centimeter)
+                                .Formater(EnumDataFormat.SquareCentimeterArea)
                                 .GetDouble(_projectInfos.UnitSystem));
                     }
 
                     if (!double.IsNaN(levelResult.RequiredSteelSectionsSls.AsLeft.Section
-                            .Formater(EnumDataFormat.Area_Square_Centimeter)
+                            .Formater(EnumDataFormat.SquareCentimeterArea)
                             .GetDouble(_projectInfos.UnitSystem)))
                     {
                         _minLong = Math.Min(_minLong,
                             -levelResult.RequiredSteelSectionsSls.AsLeft.Section
-                                .Formater(EnumDataFormat.Area_Square_Centimeter)
+                                .Formater(EnumDataFormat.SquareCentimeterArea)
                                 .GetDouble(_projectInfos.UnitSystem));
                     }
 
                     asLongSls.DataPointValues.Add(new DataPoint(
                         levelResult.RequiredSteelSectionsSls.AsRight.Section
-                            .Formater(EnumDataFormat.Area_Square_Centimeter)
+                            .Formater(EnumDataFormat.SquareCentimeterArea)
                             .GetDouble(_projectInfos.UnitSystem),
                         l1));
                     asUntestedLongSls.DataPointValues.Add(new DataPoint(
                         -(levelResult.RequiredSteelSectionsSls.AsLeft.Section
-                            .Formater(EnumDataFormat.Area_Square_Centimeter)
+                            .Formater(EnumDataFormat.SquareCentimeterArea)
                             .GetDouble(_projectInfos.UnitSystem)),
                         l1));
                     if (!double.IsNaN(levelResult.RequiredSteelSectionsUls.AsTrans.Section
-                            .Formater(EnumDataFormat.Area_Square_Centimeter)
+                            .Formater(EnumDataFormat.SquareCentimeterArea)
                             .GetDouble(_projectInfos.UnitSystem)))
                     {
                         _maxTrans = Math.Max(_maxTrans,
                             levelResult.RequiredSteelSectionsUls.AsTrans.Section
-                                .Formater(EnumDataFormat.Area_Square_Centimeter)
+                                .Formater(EnumDataFormat.SquareCentimeterArea)
                                 .GetDouble(_projectInfos.UnitSystem));
                         _minTrans = Math.Min(_minTrans,
                             levelResult.RequiredSteelSectionsUls.AsTrans.Section
-                                .Formater(EnumDataFormat.Area_Square_Centimeter)
+                                .Formater(EnumDataFormat.SquareCentimeterArea)
                                 .GetDouble(_projectInfos.UnitSystem));
                     }
 
                     asTrans.DataPointValues.Add(new DataPoint(
                         levelResult.RequiredSteelSectionsUls.AsTrans.Section
-                            .Formater(EnumDataFormat.Area_Square_Centimeter)
+                            .Formater(EnumDataFormat.SquareCentimeterArea)
                             .GetDouble(_projectInfos.UnitSystem),
                         l1));
 
@@ -688,7 +688,7 @@ namespace ViewModels.ViewModel.Cage
                             levelResult.RequiredSteelSectionsUls.AsLeft.Section.SquareCentimeters, l))
                         asUntestedLongOver.DataPointValues.Add(new DataPoint(
                             -(levelResult.RequiredSteelSectionsUls.AsLeft.Section
-                                .Formater(EnumDataFormat.Area_Square_Centimeter)
+                                .Formater(EnumDataFormat.SquareCentimeterArea)
                                 .GetDouble(_projectInfos.UnitSystem)),
                             l1));
                     else
@@ -698,7 +698,7 @@ namespace ViewModels.ViewModel.Cage
                             levelResult.RequiredSteelSectionsUls.AsRight.Section.SquareCentimeters, l))
                         asLongOver.DataPointValues.Add(new DataPoint(
                             levelResult.RequiredSteelSectionsUls.AsRight.Section
-                                .Formater(EnumDataFormat.Area_Square_Centimeter)
+                                .Formater(EnumDataFormat.SquareCentimeterArea)
                                 .GetDouble(_projectInfos.UnitSystem),
                             l1));
                     else
@@ -708,7 +708,7 @@ namespace ViewModels.ViewModel.Cage
                             levelResult.RequiredSteelSectionsSls.AsLeft.Section.SquareCentimeters, l))
                         AsUntestedTransOver.DataPointValues.Add(new DataPoint(
                             -(levelResult.RequiredSteelSectionsSls.AsLeft.Section
-                                .Formater(EnumDataFormat.Area_Square_Centimeter)
+                                .Formater(EnumDataFormat.SquareCentimeterArea)
                                 .GetDouble(_projectInfos.UnitSystem)),
                             l1));
                     else
@@ -718,7 +718,7 @@ namespace ViewModels.ViewModel.Cage
                             levelResult.RequiredSteelSectionsSls.AsRight.Section.SquareCentimeters, l))
                         asTransOver.DataPointValues.Add(new DataPoint(
                             levelResult.RequiredSteelSectionsSls.AsRight.Section
-                                .Formater(EnumDataFormat.Area_Square_Centimeter)
+                                .Formater(EnumDataFormat.SquareCentimeterArea)
                                 .GetDouble(_projectInfos.UnitSystem),
                             l1));
                     else
@@ -728,7 +728,7 @@ namespace ViewModels.ViewModel.Cage
                             levelResult.RequiredSteelSectionsUls.AsTrans.Section.SquareCentimeters, l))
                         asTransOverLim.DataPointValues.Add(new DataPoint(
                             levelResult.RequiredSteelSectionsUls.AsTrans.Section
-                                .Formater(EnumDataFormat.Area_Square_Centimeter)
+                                .Formater(EnumDataFormat.SquareCentimeterArea)
                                 .GetDouble(_projectInfos.UnitSystem),
                             l1));
                     else
@@ -757,25 +757,25 @@ namespace ViewModels.ViewModel.Cage
         private void UpdateChartsTitle()
         {
             LongitudinalGraph.GraphXTitle = LocalizationProvider.Get("EnumGraph_Longitudinal") + " [" +
-                                            DataFormatToStringConverter.Convert(EnumDataFormat.Area_Square_Centimeter,
+                                            DataFormatToStringConverter.Convert(EnumDataFormat.SquareCentimeterArea,
                                                 _projectInfos.UnitSystem) + "/" +
                                             LocalizationProvider.Get("Cage_") +
                                             "]";
             LongitudinalGraph.XUnit =
-                DataFormatToStringConverter.Convert(EnumDataFormat.Area_Square_Centimeter,
+                DataFormatToStringConverter.Convert(EnumDataFormat.SquareCentimeterArea,
                     _projectInfos.UnitSystem) + "/" + LocalizationProvider.Get("Cage_");
             LongitudinalGraph.ComplementaryValueUnit = LongitudinalGraph.XUnit;
             LongitudinalGraph.LeftLegend = _project.Phasage.PhasageParameters.LeftLegendOfGraph;
             LongitudinalGraph.RightLegend = _project.Phasage.PhasageParameters.RightLegendOfGraph;
             TransversalGraph.GraphXTitle = LocalizationProvider.Get("EnumGraph_Transversal") + " [" +
-                                           DataFormatToStringConverter.Convert(EnumDataFormat.Area_Square_Centimeter,
+                                           DataFormatToStringConverter.Convert(EnumDataFormat.SquareCentimeterArea,
                                                _projectInfos.UnitSystem) + "/" +
-                                            DataFormatToStringConverter.Convert(EnumDataFormat.Length_Meter,
+                                            DataFormatToStringConverter.Convert(EnumDataFormat.MeterLength,
                                                _projectInfos.UnitSystem) + "/" +
                                            LocalizationProvider.Get("Cage_") +
                                            "]";
-            TransversalGraph.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.Area_Square_Centimeter,
-                _projectInfos.UnitSystem) + "/" + DataFormatToStringConverter.Convert(EnumDataFormat.Length_Meter,
+            TransversalGraph.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.SquareCentimeterArea,
+                _projectInfos.UnitSystem) + "/" + DataFormatToStringConverter.Convert(EnumDataFormat.MeterLength,
                 _projectInfos.UnitSystem) + "/" +
                                      LocalizationProvider.Get("Cage_");
             TransversalGraph.ComplementaryValueUnit = TransversalGraph.XUnit;

@@ -33,7 +33,7 @@ namespace ViewModels.ViewModel.Cage
         /// <summary>
         /// Falls back to SI when no project information is available.
         /// </summary>
-        public EnumUnitSystem UnitSystem => _projectInfos?.UnitSystem ?? EnumUnitSystem.SI;
+        public EnumUnitSystem UnitSystem => _projectInfos?.UnitSystem ?? EnumUnitSystem.Metric;
 
         public override void Refresh()
         {

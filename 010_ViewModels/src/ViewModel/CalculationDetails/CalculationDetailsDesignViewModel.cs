@@ -26,7 +26,7 @@ namespace ViewModels.ViewModel.CalculationDetails
             // reaches the other.
             var designParams = ServiceLocator.Current.GetInstance<IRectangularDesignParameters>();
             // Set before the lines are built, so both start in double symmetric bending.
-            designParams.BendingMode = EnumBendingMode.DoubleSymetric;
+            designParams.BendingMode = EnumBendingMode.Simple;
             // Line numbers come from the current count, so this line is 1 and the next is 2; the
             // empty callback means edits to these default lines send no refresh message.
             DesignLines.Add(new CalculationDetailsLineDesignViewModel(DesignLines.Count + 1, _context, _calculator.CalculationParameters.RectangularSectionGeometry, designParams, () => { }));

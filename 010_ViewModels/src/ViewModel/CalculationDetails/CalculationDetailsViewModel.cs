@@ -56,21 +56,21 @@ public class CalculationDetailsViewModel : PhasesEnvelopesBasedViewModel, ICalcu
         Design = new CalculationDetailsDesignViewModel(_context) { IsReadOnly = true };
         Design.DesignLines.Clear();
         GraphicalPickerViewModel = graphicalPicker;
-        GraphTypes = new ObservableCollection<IGraphVisibilityViewModel>() { new GraphVisibilityViewModel(scageFile, EnumGraph.Moment, true) };
+        GraphTypes = new ObservableCollection<IGraphVisibilityViewModel>() { new GraphVisibilityViewModel(scageFile, EnumGraph.Bending, true) };
 
         GraphicalPickerViewModel.SelectLevel = (point, p, numEnv) =>
         {
             try
             {
                 // Only picks on the moment chart create design lines. Other graphs are ignored.
-                if (GraphicalPickerViewModel.SelectedGraph != EnumGraph.Moment)
+                if (GraphicalPickerViewModel.SelectedGraph != EnumGraph.Bending)
                     return;
 
                 var optionFile = ServiceLocator.Current.GetInstance<IOptionFile>();
                 // The chart's Y axis is in metres for the International system and in feet
                 // otherwise. The picked Y is converted so it can be compared with the stored
                 // Length levels.
-                Length level = _projectInfos.UnitSystem == EnumUnitSystem.International ?
+                Length level = _projectInfos.UnitSystem == EnumUnitSystem.Metric ?
                             Length.FromMeters(p.Y) :
                             Length.FromFeet(p.Y);
 
@@ -78,7 +78,7 @@ public class CalculationDetailsViewModel : PhasesEnvelopesBasedViewModel, ICalcu
                 // The picked level must equal a stored load level exactly (zero absolute
                 // tolerance). The first load section at that level is taken from the phase at
                 // index numEnv of the selected envelope.
-                var pointModule1 = (ILoadsSectionResultsModule1)listPhaseResults[numEnv].LoadResults.FindFirst(x => ((ILoadsSectionResultsModule1)x).Loads.Level.Equals(level, 0, ComparisonType.Absolute));
+                var pointModule1 = (ILoadsSectionResults)listPhaseResults[numEnv].LoadResults.FindFirst(x => ((ILoadsSectionResultsModule1)x).Loads.Level.Equals(level, 0, ComparisonType.Absolute));
 
                 // The sign of the picked moment decides which side is kept. The opposite moment is
                 // set to zero for both SLS and ULS, so the design line carries only the picked
@@ -87,7 +87,7 @@ public class CalculationDetailsViewModel : PhasesEnvelopesBasedViewModel, ICalcu
                 {
                     // With the swapped sign convention the mapping is reversed: a negative X
                     // zeroes MNeg instead of MPos.
-                    if (GraphicalPickerViewModel.SelectedGraph == EnumGraph.Moment && optionFile.ChangeBendingMomentSignConvention)
+                    if (GraphicalPickerViewModel.SelectedGraph == EnumGraph.Bending && optionFile.ChangeBendingMomentSignConvention)
                     {
                         pointModule1.Loads.Sls.MNeg = Torque.Zero;
                         pointModule1.Loads.Uls.MNeg = Torque.Zero;
@@ -98,7 +98,7 @@ public class CalculationDetailsViewModel : PhasesEnvelopesBasedViewModel, ICalcu
                         pointModule1.Loads.Uls.MPos = Torque.Zero;
                     }
                 }
-                else if (GraphicalPickerViewModel.SelectedGraph == EnumGraph.Moment && optionFile.ChangeBendingMomentSignConvention)
+                else if (GraphicalPickerViewModel.SelectedGraph == EnumGraph.Bending && optionFile.ChangeBendingMomentSignConvention)
                 {
                     pointModule1.Loads.Sls.MPos = Torque.Zero;
                     pointModule1.Loads.Uls.MPos = Torque.Zero;

@@ -219,7 +219,7 @@ namespace ViewModels.ViewModel.Calculator
             if (results.Design.Uls.AsLeft.Value > 0 && _selectedGraph == EnumSlsUls.Uls ||
                 results.Design.Sls.AsLeft.Value > 0 && _selectedGraph == EnumSlsUls.Sls)
             {
-                var sls = _selectedGraph == EnumSlsUls.Sls? results.Design.Sls : results.Design.Uls;
+                IDesign sls = _selectedGraph == EnumSlsUls.Sls? results.Design.Sls : results.Design.Uls;
                 var asLeft = sls.AsLeft.Value;
                 var asRight = sls.AsRight.Value;
                 var factor = 1.0;
@@ -255,7 +255,7 @@ namespace ViewModels.ViewModel.Calculator
             if (results != null && results.Design.Uls.AsRight.Value > 0 && _selectedGraph == EnumSlsUls.Uls
                 || results != null && results.Design.Sls.AsRight.Value > 0 && _selectedGraph == EnumSlsUls.Sls)
             {
-                var sls = _selectedGraph == EnumSlsUls.Sls ? results.Design.Sls : results.Design.Uls;
+                IDesign sls = _selectedGraph == EnumSlsUls.Sls ? results.Design.Sls : results.Design.Uls;
                 var asLeft = sls.AsLeft.Value;
                 var asRight = sls.AsRight.Value;
                 var factor = 1.0;

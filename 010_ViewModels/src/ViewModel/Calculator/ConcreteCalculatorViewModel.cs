@@ -474,7 +474,7 @@ namespace ViewModels.ViewModel.Calculator
       // Stores the current card layout in the options and writes them to the options file at once,
       // so the layout restored by the constructors is the last one saved.
       Options.CalculatorLayout = GetLayout();
-      Options.GetSerializerProxy().Serialize(Options.DestPath);
+      Options.GetSerializerProxy().Serialize<ISerializerProxy<IOptionFile>, IOptionFile>(Options.DestPath);
     }
   }
 }

@@ -28,10 +28,10 @@ namespace ViewModels.ViewModel.Calculator
 
         protected override IWallMaterial _source => _context.ReinforcedConcreteCalculator.WallMaterial;
         /// <summary>
-        /// True only when the calculator material's annex equals StandardAnnexEnum.Euro; any other
+        /// True only when the calculator material's annex equals StandardAnnexEnum.French; any other
         /// annex gives false.
         /// </summary>
-        public override bool IsStandardAnnexFrench => _context.ReinforcedConcreteCalculator.WallMaterial.StandardAnnex == StandardAnnexEnum.Euro;
+        public override bool IsStandardAnnexFrench => _context.ReinforcedConcreteCalculator.WallMaterial.StandardAnnex == StandardAnnexEnum.French;
 
         /// <summary>
         /// Edits broadcast DataChangedCalculatorMessage, which keeps calculator listeners in step.

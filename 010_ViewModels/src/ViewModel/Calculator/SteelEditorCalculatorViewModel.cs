@@ -22,7 +22,7 @@ namespace ViewModels.ViewModel.Calculator
         }
 
         protected override ISteel _steel => _context.ReinforcedConcreteCalculator.WallMaterial.Steel;
-        public override bool IsStandardAnnexFrench => _context.ReinforcedConcreteCalculator.WallMaterial.StandardAnnex == StandardAnnexEnum.Euro;
+        public override bool IsStandardAnnexFrench => _context.ReinforcedConcreteCalculator.WallMaterial.StandardAnnex == StandardAnnexEnum.French;
 
         public override void Notify()
         {

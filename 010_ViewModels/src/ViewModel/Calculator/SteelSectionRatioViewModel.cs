@@ -132,7 +132,7 @@ namespace ViewModels.ViewModel.Calculator
             // The titles are set after Render, so they come into view through the Curves property
             // change raised below.
             Curves.GraphXTitle = LocalizationProvider.Get("SteelSectionRatio");
-            Curves.GraphYTitle = $"As1/bw/d ({DataFormatToStringConverter.Convert(EnumDataFormat.Surface, unitSystem)}/{DataFormatToStringConverter.Convert(EnumDataFormat.Length, unitSystem)}²)";
+            Curves.GraphYTitle = $"As1/bw/d ({DataFormatToStringConverter.Convert(EnumDataFormat.SquareCentimeterArea, unitSystem)}/{DataFormatToStringConverter.Convert(EnumDataFormat.MeterLength, unitSystem)}²)";
             Curves.GraphYTooltipDataLabel = "As1/bw/d:";
             RaisePropertyChanged("Curves");
         }

@@ -6,6 +6,7 @@ using Providers.Validation.ModelValidation;
 
 using ScageBusinessLibrary;
 using ScageBusinessLibrary.CalcParameters;
+using ScageBusinessLibrary.Wall;
 
 using SydeNo.Localisation;
 using SydeNo.ObservableObjects;

@@ -47,7 +47,7 @@ namespace ViewModels.ViewModel.Charts
         /// Any exception is logged and swallowed, so a failure can leave the chart half updated. It
         /// is not rethrown to the caller.
         /// </summary>
-        public async Task UpdateCharts(IGraphWithTableViewModel vm, ViewModels.ViewModel.Shared.PhaseEnvelope.EnvelopeGraphResult results, EnumGraph graph, bool isCircular, bool addPersonalizedLevels = false)
+        public async Task UpdateCharts(IGraphWithTableViewModel vm, ViewModels.ViewModel.Shared.PhaseEnvelope.EnvelopeGraphResult results, EnumGraph graph, bool isCircular = false, bool addPersonalizedLevels = false)
         {
 
             try
@@ -181,8 +181,8 @@ namespace ViewModels.ViewModel.Charts
             };
             // The y value is the level converted to the project's unit system, so the line matches
             // the depth axis. Both points share the same y, which keeps the line horizontal.
-            personnalizedSerie.DataPointValues.Add(new DataPoint(graph.GraphXMinValue, DataFormater.Formater(level, EnumDataFormat.Length).GetDouble(_infos.UnitSystem)));
-            personnalizedSerie.DataPointValues.Add(new DataPoint(graph.GraphXMaxValue, DataFormater.Formater(level, EnumDataFormat.Length).GetDouble(_infos.UnitSystem)));
+            personnalizedSerie.DataPointValues.Add(new DataPoint(graph.GraphXMinValue, DataFormater.Formater(level, EnumDataFormat.MeterLength).GetDouble(_infos.UnitSystem)));
+            personnalizedSerie.DataPointValues.Add(new DataPoint(graph.GraphXMaxValue, DataFormater.Formater(level, EnumDataFormat.MeterLength).GetDouble(_infos.UnitSystem)));
             graph.SeriesCollection.Add(personnalizedSerie);
         }
 
@@ -537,10 +537,10 @@ namespace ViewModels.ViewModel.Charts
             if (chartVm == null || infos == null)
                 return;
             var optionFile = ServiceLocator.Current.GetInstance<IOptionFile>();
-            chartVm.GraphYTitle = LocalizationProvider.Get("Levels") + " [" + DataFormatToStringConverter.Convert(EnumDataFormat.Length, infos.UnitSystem) + "]";
+            chartVm.GraphYTitle = LocalizationProvider.Get("Levels") + " [" + DataFormatToStringConverter.Convert(EnumDataFormat.MeterLength, infos.UnitSystem) + "]";
             // The table header puts the unit on its own line; the chart title puts it in brackets.
-            chartVm.TableYTitle = LocalizationProvider.Get("Levels") + "\n" + DataFormatToStringConverter.Convert(EnumDataFormat.Length, infos.UnitSystem);
-            chartVm.YUnit = DataFormatToStringConverter.Convert(EnumDataFormat.Length, infos.UnitSystem);
+            chartVm.TableYTitle = LocalizationProvider.Get("Levels") + "\n" + DataFormatToStringConverter.Convert(EnumDataFormat.MeterLength, infos.UnitSystem);
+            chartVm.YUnit = DataFormatToStringConverter.Convert(EnumDataFormat.MeterLength, infos.UnitSystem);
             chartVm.LeftLegend = scageProject.Phasage.PhasageParameters.LeftLegendOfGraph;
             chartVm.RightLegend = scageProject.Phasage.PhasageParameters.RightLegendOfGraph;
 
@@ -549,35 +549,35 @@ namespace ViewModels.ViewModel.Charts
                 case EnumGraph.Bending:
                     // Per-width results append the work width, for example a moment unit followed
                     // by "/" and the per-metre unit.
-                    chartVm.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.BendingMoment, infos.UnitSystem) + "/" + LocalizedWorkWidth(scageProject, infos);
+                    chartVm.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.KiloNewtonMeterTorque, infos.UnitSystem) + "/" + LocalizedWorkWidth(scageProject, infos);
                     chartVm.GraphXTitle = LocalizationProvider.Get("EnumGraph_Bending") + " [" + chartVm.XUnit + "]";
                     break;
                 case EnumGraph.BendingX:
-                    chartVm.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.BendingMoment, infos.UnitSystem) + "/" + LocalizedWorkWidth(scageProject, infos);
+                    chartVm.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.KiloNewtonMeterTorque, infos.UnitSystem) + "/" + LocalizedWorkWidth(scageProject, infos);
                     chartVm.GraphXTitle = LocalizationProvider.Get("EnumGraph_BendingX") + " [" + chartVm.XUnit + "]";
                     break;
                 case EnumGraph.BendingY:
-                    chartVm.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.BendingMoment, infos.UnitSystem) + "/" + LocalizedWorkWidth(scageProject, infos);
+                    chartVm.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.KiloNewtonMeterTorque, infos.UnitSystem) + "/" + LocalizedWorkWidth(scageProject, infos);
                     chartVm.GraphXTitle = LocalizationProvider.Get("EnumGraph_BendingY") + " [" + chartVm.XUnit + "]";
                     break;
                 case EnumGraph.Shear:
-                    chartVm.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.ShearForce, infos.UnitSystem) + "/" + LocalizedWorkWidth(scageProject, infos);
+                    chartVm.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.KiloNewtonForce, infos.UnitSystem) + "/" + LocalizedWorkWidth(scageProject, infos);
                     chartVm.GraphXTitle = LocalizationProvider.Get("EnumGraph_Shear") + " [" + chartVm.XUnit + "]";
                     break;
                 case EnumGraph.ShearX:
-                    chartVm.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.ShearForce, infos.UnitSystem) + "/" + LocalizedWorkWidth(scageProject, infos);
+                    chartVm.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.KiloNewtonForce, infos.UnitSystem) + "/" + LocalizedWorkWidth(scageProject, infos);
                     chartVm.GraphXTitle = LocalizationProvider.Get("EnumGraph_ShearX") + " [" + chartVm.XUnit + "]";
                     break;
                 case EnumGraph.ShearY:
-                    chartVm.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.ShearForce, infos.UnitSystem) + "/" + LocalizedWorkWidth(scageProject, infos);
+                    chartVm.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.KiloNewtonForce, infos.UnitSystem) + "/" + LocalizedWorkWidth(scageProject, infos);
                     chartVm.GraphXTitle = LocalizationProvider.Get("EnumGraph_ShearY") + " [" + chartVm.XUnit + "]";
                     break;
                 case EnumGraph.Axial:
-                    chartVm.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.ShearForce, infos.UnitSystem) + "/" + LocalizedWorkWidth(scageProject, infos);
+                    chartVm.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.KiloNewtonForce, infos.UnitSystem) + "/" + LocalizedWorkWidth(scageProject, infos);
                     chartVm.GraphXTitle = LocalizationProvider.Get("EnumGraph_Axial") + " [" + chartVm.XUnit + "]";
                     break;
                 case EnumGraph.Longitudinal:
-                    chartVm.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.Area, infos.UnitSystem) + "/" + LocalizedWorkWidth(scageProject, infos);
+                    chartVm.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.SquareCentimeterArea, infos.UnitSystem) + "/" + LocalizedWorkWidth(scageProject, infos);
                     chartVm.GraphXTitle = (isCircular ? LocalizationProvider.Get("RetainedLongitudinalSection") : LocalizationProvider.Get("EnumGraph_Longitudinal")) + " [" + chartVm.XUnit + "]";
                     // The complementary value shares the x unit so the minimum requirement reads
                     // in the same units as the curve.
@@ -586,7 +586,7 @@ namespace ViewModels.ViewModel.Charts
                 case EnumGraph.Transversal:
                     // The transversal section is per unit length as well as per work width, which
                     // is why the length unit appears in the middle of the unit string.
-                    chartVm.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.Area, infos.UnitSystem) + "/" + DataFormatToStringConverter.Convert(EnumDataFormat.Length, infos.UnitSystem) + "/" + LocalizedWorkWidth(scageProject, infos);
+                    chartVm.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.SquareCentimeterArea, infos.UnitSystem) + "/" + DataFormatToStringConverter.Convert(EnumDataFormat.MeterLength, infos.UnitSystem) + "/" + LocalizedWorkWidth(scageProject, infos);
                     chartVm.GraphXTitle = (isCircular ? LocalizationProvider.Get("RetainedTransversalSection") : LocalizationProvider.Get("EnumGraph_Transversal")) + " [" + chartVm.XUnit + "]";
                     chartVm.ComplementaryValueUnit = chartVm.XUnit;
                     break;
@@ -597,7 +597,7 @@ namespace ViewModels.ViewModel.Charts
                     chartVm.GraphXTitle = LocalizationProvider.Get("EnumGraph_TauFlexuralMobilised") + " [" + chartVm.XUnit + "]";
                     break;
                 case EnumGraph.MCombined:
-                    chartVm.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.BendingMoment, infos.UnitSystem) + "/" + LocalizedWorkWidth(scageProject, infos);
+                    chartVm.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.KiloNewtonMeterTorque, infos.UnitSystem) + "/" + LocalizedWorkWidth(scageProject, infos);
                     chartVm.GraphXTitle = LocalizationProvider.Get("EnumGraph_MCombined") + " [" + chartVm.XUnit + "]";
                     break;
                 case EnumGraph.TauShearMobilised:
@@ -605,23 +605,23 @@ namespace ViewModels.ViewModel.Charts
                     chartVm.GraphXTitle = LocalizationProvider.Get("EnumGraph_TauShearMobilised") + " [" + chartVm.XUnit + "]";
                     break;
                 case EnumGraph.VCombined:
-                    chartVm.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.ShearForce, infos.UnitSystem) + "/" + LocalizedWorkWidth(scageProject, infos);
+                    chartVm.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.KiloNewtonForce, infos.UnitSystem) + "/" + LocalizedWorkWidth(scageProject, infos);
                     chartVm.GraphXTitle = LocalizationProvider.Get("EnumGraph_VCombined") + " [" + chartVm.XUnit + "]";
                     break;
                 case EnumGraph.TensileSteelStress:
-                    chartVm.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.Stress, infos.UnitSystem) ?? "";
+                    chartVm.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.MegaPascalPressure, infos.UnitSystem) ?? "";
                     chartVm.GraphXTitle = LocalizationProvider.Get("EnumGraph_TensileSteelStress") + " [" + chartVm.XUnit + "]";
                     break;
                 case EnumGraph.ConcreteCompressiveStress:
-                    chartVm.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.Stress, infos.UnitSystem) ?? "";
+                    chartVm.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.MegaPascalPressure, infos.UnitSystem) ?? "";
                     chartVm.GraphXTitle = LocalizationProvider.Get("EnumGraph_ConcreteCompressiveStress") + " [" + chartVm.XUnit + "]";
                     break;
                 // These graphs keep the previous titles and units unchanged.
-                case EnumGraph.ConcreteTensileStress:
-                case EnumGraph.XsCrack:
+                case EnumGraph.SlsConcreteStress:
+                case EnumGraph.SlsCrack:
                     break;
                 case EnumGraph.CircularSlsCrack:
-                    chartVm.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.CrackOpening, infos.UnitSystem) ?? "";
+                    chartVm.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.MilimeterLength, infos.UnitSystem) ?? "";
                     chartVm.GraphXTitle = LocalizationProvider.Get("EnumGraph_CircularSlsCrack") + " [" + chartVm.XUnit + "]";
                     break;
                 default:
@@ -637,7 +637,7 @@ namespace ViewModels.ViewModel.Charts
         /// </summary>
         public string LocalizedWorkWidth(IScageProject project, IProjectInfos infos)
         {
-            return project == null || project.WorkWidth != EnumWorkWidth.OneMeter || project.CalculationParameters.SectionType != WallSectionType.Rectangular ? LocalizationProvider.Get("Cage_") : MeterLengthDataFormater.GetUnit(infos.UnitSystem) ?? "";
+            return project == null || project.WorkWidth != EnumWorkWidth.UnitLength || project.CalculationParameters.SectionType != WallSectionType.Rectangular ? LocalizationProvider.Get("Cage_") : MeterLengthDataFormater.GetUnit(infos.UnitSystem) ?? "";
         }
 
         /// <summary>

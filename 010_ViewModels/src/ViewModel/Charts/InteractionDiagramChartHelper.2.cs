@@ -60,8 +60,8 @@ namespace ViewModels.ViewModel.Charts
         /// </summary>
         public async Task UpdateInteractionDiagram(IGraphWithTableViewModel chartVm, ICircularLoadSectionResult loadSectionResult)
         {
-            var stringNextton = DataFormatToStringConverter.Convert(EnumDataFormat.EffortSection, _infos.UnitSystem);
-            var stringNmeter = DataFormatToStringConverter.Convert(EnumDataFormat.EffortMomentum, _infos.UnitSystem);
+            var stringNextton = DataFormatToStringConverter.Convert(EnumDataFormat.KiloNewtonForce, _infos.UnitSystem);
+            var stringNmeter = DataFormatToStringConverter.Convert(EnumDataFormat.KiloNewtonMeterTorque, _infos.UnitSystem);
 
             chartVm.GraphXTitle = $"N [{stringNextton}]";
             chartVm.GraphYTitle = $"M [{stringNmeter}]";
@@ -126,8 +126,8 @@ namespace ViewModels.ViewModel.Charts
                 var annotationsCollection = new AnnotationsCollection();
 
                 // The delegate is called once for N and again for M.
-                var maxN = DataFormater.Formater(GetEquivalentTorsor(loadSectionResult).Item1, EnumDataFormat.EffortSection).GetDouble(_infos.UnitSystem);
-                var maxM = DataFormater.Formater(GetEquivalentTorsor(loadSectionResult).Item2, EnumDataFormat.EffortMomentum).GetDouble(_infos.UnitSystem);
+                var maxN = DataFormater.Formater(GetEquivalentTorsor(loadSectionResult).Item1, EnumDataFormat.KiloNewtonForce).GetDouble(_infos.UnitSystem);
+                var maxM = DataFormater.Formater(GetEquivalentTorsor(loadSectionResult).Item2, EnumDataFormat.KiloNewtonMeterTorque).GetDouble(_infos.UnitSystem);
 
                 annotationsCollection.Add(new Annotation()
                 {
@@ -171,8 +171,8 @@ namespace ViewModels.ViewModel.Charts
                 {
                     // N and M are converted with the same formats as the axis titles so points and
                     // units agree.
-                    var xValue = DataFormater.Formater(pt.N, EnumDataFormat.EffortSection).GetDouble(_infos.UnitSystem);
-                    var yValue = DataFormater.Formater(getM(pt), EnumDataFormat.EffortMomentum).GetDouble(_infos.UnitSystem);
+                    var xValue = DataFormater.Formater(pt.N, EnumDataFormat.KiloNewtonForce).GetDouble(_infos.UnitSystem);
+                    var yValue = DataFormater.Formater(getM(pt), EnumDataFormat.KiloNewtonMeterTorque).GetDouble(_infos.UnitSystem);
 
                     lmechamatSerie.DataPointValues.Add(new DataPoint(xValue, yValue));
 

@@ -4,6 +4,8 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Media;
 using OxyPlot;
+using HorizontalAlignment = System.Windows.HorizontalAlignment;
+using VerticalAlignment = System.Windows.VerticalAlignment;
 using ScageBusinessLibrary.Options;
 using ScageBusinessLibrary.Results.Circular;
 
@@ -59,8 +61,8 @@ namespace ViewModels.ViewModel.Charts
         /// </summary>
         public async Task UpdateInteractionDiagram(IGraphWithTableViewModel chartVm, List<TInput> results)
         {
-            var xUnit = DataFormatToStringConverter.Convert(EnumDataFormat.Force, _infos.UnitSystem);
-            var yUnit = DataFormatToStringConverter.Convert(EnumDataFormat.Torque, _infos.UnitSystem);
+            var xUnit = DataFormatToStringConverter.Convert(EnumDataFormat.KiloNewtonForce, _infos.UnitSystem);
+            var yUnit = DataFormatToStringConverter.Convert(EnumDataFormat.KiloNewtonMeterTorque, _infos.UnitSystem);
             chartVm.GraphXTitle = "N [" + xUnit + "]";
             chartVm.GraphYTitle = "M [" + yUnit + "]";
             chartVm.ShowMinMaxOnGraph = false;
@@ -123,8 +125,8 @@ namespace ViewModels.ViewModel.Charts
                     var equivalentTorsors = GetEquivalentTorsor.Invoke(modelResult);
                     foreach (var eq in equivalentTorsors)
                     {
-                        var n = DataFormater.Formater(eq.Item1, EnumDataFormat.Force).GetDouble(_infos.UnitSystem);
-                        var m = DataFormater.Formater(eq.Item2, EnumDataFormat.Torque).GetDouble(_infos.UnitSystem);
+                        var n = DataFormater.Formater(eq.Item1, EnumDataFormat.KiloNewtonForce).GetDouble(_infos.UnitSystem);
+                        var m = DataFormater.Formater(eq.Item2, EnumDataFormat.KiloNewtonMeterTorque).GetDouble(_infos.UnitSystem);
                         minX = Math.Min(minX, n);
                         maxX = Math.Max(maxX, n);
 
@@ -176,8 +178,8 @@ namespace ViewModels.ViewModel.Charts
                 return null;
             }
             var point = diagram[0].Points[0];
-            var pointX = DataFormater.Formater(point.N, EnumDataFormat.Force).GetDouble(_infos.UnitSystem);
-            var pointY = DataFormater.Formater(getM(point), EnumDataFormat.Torque).GetDouble(_infos.UnitSystem);
+            var pointX = DataFormater.Formater(point.N, EnumDataFormat.KiloNewtonForce).GetDouble(_infos.UnitSystem);
+            var pointY = DataFormater.Formater(getM(point), EnumDataFormat.KiloNewtonMeterTorque).GetDouble(_infos.UnitSystem);
             return new Annotation()
             {
                 Color = Colors.Black,
@@ -215,8 +217,8 @@ namespace ViewModels.ViewModel.Charts
                 // A segment with null Points throws here; only GetRatioAnnotation checks for it.
                 foreach (var point in base8Point.Points)
                 {
-                    var pointX = DataFormater.Formater(point.N, EnumDataFormat.Force).GetDouble(_infos.UnitSystem);
-                    var pointY = DataFormater.Formater(getM(point), EnumDataFormat.Torque).GetDouble(_infos.UnitSystem);
+                    var pointX = DataFormater.Formater(point.N, EnumDataFormat.KiloNewtonForce).GetDouble(_infos.UnitSystem);
+                    var pointY = DataFormater.Formater(getM(point), EnumDataFormat.KiloNewtonMeterTorque).GetDouble(_infos.UnitSystem);
                     lineSeries.DataPointValues.Add(new DataPoint(pointX, pointY));
 
                     minX = Math.Min(minX, pointX);

@@ -3,6 +3,8 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Media;
 using OxyPlot;
+using HorizontalAlignment = System.Windows.HorizontalAlignment;
+using VerticalAlignment = System.Windows.VerticalAlignment;
 using ScageBusinessLibrary.Loads;
 using ScageBusinessLibrary.Options;
 using ScageBusinessLibrary.Results.Circular;
@@ -36,8 +38,8 @@ namespace ViewModels.ViewModel.Charts
         /// </summary>
         public async Task UpdateStressDiagram(IGraphWithTableViewModel chartVm, ICircularLoadSectionResult loadSectionResult, IWallMaterial wallMaterial)
         {
-            var xUnit = DataFormatToStringConverter.Convert(EnumDataFormat.Pressure, _infos.UnitSystem);
-            var yUnit = DataFormatToStringConverter.Convert(EnumDataFormat.Length, _infos.UnitSystem);
+            var xUnit = DataFormatToStringConverter.Convert(EnumDataFormat.MegaPascalPressure, _infos.UnitSystem);
+            var yUnit = DataFormatToStringConverter.Convert(EnumDataFormat.MeterLength, _infos.UnitSystem);
             chartVm.GraphXTitle = LocalizationProvider.Get("Stress") + " [" + xUnit + "]";
             chartVm.GraphYTitle = LocalizationProvider.Get("Level") + " [" + yUnit + "]";
             chartVm.ShowMinMaxOnGraph = false;
@@ -70,8 +72,8 @@ namespace ViewModels.ViewModel.Charts
             };
             // Every value goes through DataFormater into the project unit system, so the points,
             // the axis range and the annotation text all share the unit named in xUnit and yUnit.
-            var sigmaSPe= DataFormater.Formater<Pressure>(loadSectionResult.SlsCircularResults.SteelHomogenizedStress, EnumDataFormat.Pressure).GetDouble(_infos.UnitSystem);
-            var sigmaSPeZ = DataFormater.Formater<Length>(loadSectionResult.SlsCircularResults.SteelStressPosition, EnumDataFormat.Length).GetDouble(_infos.UnitSystem);
+            var sigmaSPe= DataFormater.Formater<Pressure>(loadSectionResult.SlsCircularResults.SteelHomogenizedStress, EnumDataFormat.MegaPascalPressure).GetDouble(_infos.UnitSystem);
+            var sigmaSPeZ = DataFormater.Formater<Length>(loadSectionResult.SlsCircularResults.SteelStressPosition, EnumDataFormat.MeterLength).GetDouble(_infos.UnitSystem);
             // Draws a horizontal segment from the homogenized steel stress back to the zero-stress
             // axis at the steel level.
             sPe.DataPointValues.Add(new DataPoint(sigmaSPe, sigmaSPeZ));
@@ -89,11 +91,11 @@ namespace ViewModels.ViewModel.Charts
                 ShowInLegend = true,
                 Graphlegend = LocalizationProvider.Get("Stress") ?? ""
             };
-            var sigmaCTot = DataFormater.Formater<Pressure>(loadSectionResult.SlsCircularResults.ConcreteStress, EnumDataFormat.Pressure).GetDouble(_infos.UnitSystem);
-            var sigmaCTotZ = DataFormater.Formater<Length>(loadSectionResult.SlsCircularResults.ConcreteStressPosition, EnumDataFormat.Length).GetDouble(_infos.UnitSystem);
+            var sigmaCTot = DataFormater.Formater<Pressure>(loadSectionResult.SlsCircularResults.ConcreteStress, EnumDataFormat.MegaPascalPressure).GetDouble(_infos.UnitSystem);
+            var sigmaCTotZ = DataFormater.Formater<Length>(loadSectionResult.SlsCircularResults.ConcreteStressPosition, EnumDataFormat.MeterLength).GetDouble(_infos.UnitSystem);
 
-            var sigmaSTot = DataFormater.Formater<Pressure>(loadSectionResult.SlsCircularResults.LowerStress, EnumDataFormat.Pressure).GetDouble(_infos.UnitSystem);
-            var sigmaSTotZ = DataFormater.Formater<Length>(loadSectionResult.SlsCircularResults.LowerStressLevel, EnumDataFormat.Length).GetDouble(_infos.UnitSystem);
+            var sigmaSTot = DataFormater.Formater<Pressure>(loadSectionResult.SlsCircularResults.LowerStress, EnumDataFormat.MegaPascalPressure).GetDouble(_infos.UnitSystem);
+            var sigmaSTotZ = DataFormater.Formater<Length>(loadSectionResult.SlsCircularResults.LowerStressLevel, EnumDataFormat.MeterLength).GetDouble(_infos.UnitSystem);
 
             // Draws a closed outline: concrete stress to the axis, then down to the lower steel
             // stress, then back to the first point to close the shape.
@@ -124,8 +126,8 @@ namespace ViewModels.ViewModel.Charts
             // The dashed line is placed at the homogenized allowable steel stress, while its label
             // prints the unhomogenized allowable value, so the number shown differs from the
             // line's X position.
-            var sigmaPresMin = DataFormater.Formater<Pressure>(loadSectionResult.SlsCircularResults.SteelHomogenizedAllowableStress, EnumDataFormat.Pressure).GetDouble(_infos.UnitSystem);
-            var sigmaPresMinAllowable = DataFormater.Formater<Pressure>(loadSectionResult.SlsCircularResults.SteelAllowableStress, EnumDataFormat.Pressure).GetDouble(_infos.UnitSystem);
+            var sigmaPresMin = DataFormater.Formater<Pressure>(loadSectionResult.SlsCircularResults.SteelHomogenizedAllowableStress, EnumDataFormat.MegaPascalPressure).GetDouble(_infos.UnitSystem);
+            var sigmaPresMinAllowable = DataFormater.Formater<Pressure>(loadSectionResult.SlsCircularResults.SteelAllowableStress, EnumDataFormat.MegaPascalPressure).GetDouble(_infos.UnitSystem);
             var sigmaPresMinPosition = miny;
             // The dashed limit line runs from the lowest stress level down to zero.
             var sigmaTextMin = 0;
@@ -148,7 +150,7 @@ namespace ViewModels.ViewModel.Charts
             };
             // The concrete limit comes from the wall material, not from the section result. Value
             // is read directly, so a missing SlsSigmaMaxAllowed fails here.
-            var sigmaPresMax = DataFormater.Formater<Pressure>(wallMaterial.ConcreteDesignParameters.SlsSigmaMaxAllowed.Value, EnumDataFormat.Pressure).GetDouble(_infos.UnitSystem);
+            var sigmaPresMax = DataFormater.Formater<Pressure>(wallMaterial.ConcreteDesignParameters.SlsSigmaMaxAllowed.Value, EnumDataFormat.MegaPascalPressure).GetDouble(_infos.UnitSystem);
             var sigmaPresMaxPosition = maxy;
             var sigmaTextMax = 0;
             sTotMax.DataPointValues.Add(new DataPoint(sigmaPresMax, sigmaPresMaxPosition));
@@ -188,7 +190,7 @@ namespace ViewModels.ViewModel.Charts
             var ac = new AnnotationsCollection();
             // The blue marker sits at the homogenized steel stress, but its text prints the plain
             // steel stress, so the label and the position can differ.
-            var sigmaSPeText = DataFormater.Formater<Pressure>(loadSectionResult.SlsCircularResults.SteelStress, EnumDataFormat.Pressure).GetDouble(_infos.UnitSystem);
+            var sigmaSPeText = DataFormater.Formater<Pressure>(loadSectionResult.SlsCircularResults.SteelStress, EnumDataFormat.MegaPascalPressure).GetDouble(_infos.UnitSystem);
             var annotSigmaSPe = new Annotation
             {
                 Color = Colors.Black,

@@ -1,4 +1,4 @@
-using ViewModels.Utils;
+using ViewModels.Shared;
 
 namespace ViewModels.ViewModel.CircularCage
 {

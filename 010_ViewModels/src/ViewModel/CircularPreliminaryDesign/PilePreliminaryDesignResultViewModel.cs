@@ -36,8 +36,8 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesign
 {
     public class PilePreliminaryDesignResultViewModel : UndoableDataVm<IScageFile>, IPilePreliminaryDesignResultViewModel
     {
-        public List<EnumSlsSituation> SlsSituationList { get; } = new List<EnumSlsSituation>() { EnumSlsSituation.Frequent, EnumSlsSituation.QuasiPermanent };
-        public List<EnumUlsSituation> UlsSituationList { get; } = new List<EnumUlsSituation>() { EnumUlsSituation.Persistent, EnumUlsSituation.Accidental };
+        public List<EnumSlsSituation> SlsSituationList { get; } = new List<EnumSlsSituation>() { EnumSlsSituation.Frequent, EnumSlsSituation.Permanent };
+        public List<EnumUlsSituation> UlsSituationList { get; } = new List<EnumUlsSituation>() { EnumUlsSituation.Transient, EnumUlsSituation.Accidental };
         public IExcelPreliminaryDesignSynthesisTableProvider _excelExportProvider;
 
         public PilePreliminaryDesignResultViewModel(IScageFile context, IExcelPreliminaryDesignSynthesisTableProvider excelExportProvider, IGraphWithTableViewModel ulsInteractionDiagram, IGraphWithTableViewModel slsInteractionDiagram)
@@ -61,7 +61,7 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesign
 
         public string AreaUnit => SquareCentimeterAreaDataFormater.GetUnit(_context.ProjectInfos.UnitSystem) ?? "";
 
-        public string AreaPerLengthUnit => DataFormatToStringConverter.Convert(EnumDataFormat.LongitudinalSteelRatio,
+        public string AreaPerLengthUnit => DataFormatToStringConverter.Convert(EnumDataFormat.RatioSafety,
             _context.ProjectInfos.UnitSystem);
 
         #endregion
@@ -176,7 +176,7 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesign
 
         /// <summary>
         /// True only when both SLS combination sets have items, which is when a choice between
-        /// Frequent and QuasiPermanent is meaningful.
+        /// Frequent and Permanent is meaningful.
         /// </summary>
         public bool SeveralSlsSituation =>
             _selectedResultLine?.Line != null && _selectedResultLine.Line.SlsFrequentResultantTorsorItems.Count > 0 && _selectedResultLine.Line.SlsQuasiPermanentResultantTorsorItems.Count > 0;
@@ -309,12 +309,12 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesign
             if (_selectedResultLine.Line.SlsQuasiPermanentResultantTorsorItems.Count == 0)
                 _selectedSlsSituation = EnumSlsSituation.Frequent;
             else if (_selectedResultLine.Line.SlsFrequentResultantTorsorItems.Count == 0)
-                _selectedSlsSituation = EnumSlsSituation.QuasiPermanent;
+                _selectedSlsSituation = EnumSlsSituation.Permanent;
 
             // Same rule for ULS: Persistent is forced when there are no accidental items,
             // Accidental when there are no persistent items, otherwise the current choice is kept.
             if (_selectedResultLine.Line.UlsAccidentalResultantTorsorItems.Count == 0)
-                _selectedUlsSituation = EnumUlsSituation.Persistent;
+                _selectedUlsSituation = EnumUlsSituation.Transient;
             else if (_selectedResultLine.Line.UlsPersistentResultantTorsorItems.Count == 0)
                 _selectedUlsSituation = EnumUlsSituation.Accidental;
         }
@@ -329,7 +329,7 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesign
             if (resDiagram == null) return;
             var helperUls =
                 new InteractionDiagramChartHelper<ICircularPreliminaryDesignPileAnalysisResults>(_context.ProjectInfos);
-            if (_selectedUlsSituation == EnumUlsSituation.Persistent)
+            if (_selectedUlsSituation == EnumUlsSituation.Transient)
             {
                 // The persistent ULS situation reads its envelope from the transient interaction
                 // diagram while its points come from the persistent resultant torsors.

@@ -29,7 +29,7 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesign
         /// <summary>
         /// List of regulatory scopes available.
         /// </summary>
-        public List<EnumSteelRatioType> RegulatoryScopeList { get; } = new List<EnumSteelRatioType>() { EnumSteelRatioType.EuroNormUserDefined, EnumSteelRatioType.UserDefined };
+        public List<EnumSteelRatioType> RegulatoryScopeList { get; } = new List<EnumSteelRatioType>() { EnumSteelRatioType.NFP94262, EnumSteelRatioType.Personalized };
 
         /// <summary>
         /// Building project's model.<br />
@@ -116,7 +116,7 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesign
         /// Defines wether the editable steel max section admissible ratio must be shown or not.<br />
         /// True if a user defined regulatory scope is used, false if a regulatory scope is used.
         /// </summary>
-        public bool ShowLongitudinalRatioSteelMax => _model.MaximumLongitudinalSteelRatioType == EnumSteelRatioType.UserDefined;
+        public bool ShowLongitudinalRatioSteelMax => _model.MaximumLongitudinalSteelRatioType == EnumSteelRatioType.Personalized;
 
         /// <summary>
         /// Name of the currently selected longitudinal steel minimum section.
@@ -146,7 +146,7 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesign
         /// Defines wether the editable steel min section admissible ratio must be shown or not.<br />
         /// True if a user defined regulatory scope is used, false if a regulatory scope is used.
         /// </summary>
-        public bool ShowLongitudinalRatioSteelMin => _model.MinimumLongitudinalSteelRatioType == EnumSteelRatioType.UserDefined;
+        public bool ShowLongitudinalRatioSteelMin => _model.MinimumLongitudinalSteelRatioType == EnumSteelRatioType.Personalized;
 
         /// <summary>
         /// Name of the currently selected transversal steel minimum section.
@@ -177,7 +177,7 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesign
         /// Defines wether the editable steel min section admissible ratio must be shown or not.<br />
         /// True if a user defined regulatory scope is used, false if a regulatory scope is used.
         /// </summary>
-        public bool ShowTransversalRatioSteelMin => _model.MinimumTransversalSteelRatioType == EnumSteelRatioType.UserDefined;
+        public bool ShowTransversalRatioSteelMin => _model.MinimumTransversalSteelRatioType == EnumSteelRatioType.Personalized;
 
         /// <summary>
         /// Steel bars distance from the free wall surface (cover).

@@ -26,17 +26,17 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesign
         /// <summary>
         /// Formatted minimum diameter of <see cref="Line"/>'s search result.
         /// </summary>
-        public string Diameter => IsThereASolution ? Line?.MinimumDiameter.Formater(Providers.DataFormater.EnumDataFormat.LengthCourt).Get(_context.ProjectInfos.UnitSystem, "") : "-";
+        public string Diameter => IsThereASolution ? Line?.MinimumDiameter.Formater(Providers.DataFormater.EnumDataFormat.CentimeterLength).Get(_context.ProjectInfos.UnitSystem, "") : "-";
 
         /// <summary>
         /// Concatenation of <see cref="Line"/>'s corresponding search results values.
         /// </summary>
-        public string LongitudinalSteelSectionText => IsThereASolution ? $"{Line?.LongitudinalMinimumSteelSection.Formater(Providers.DataFormater.EnumDataFormat.Section).Get(_context.ProjectInfos.UnitSystem, "{0:0.0}")} ({Getter(System.Math.Round(Line?.LongitudinalMinimumSteelRatio * 100 ?? double.NaN, 2))}%)" : "-";
+        public string LongitudinalSteelSectionText => IsThereASolution ? $"{Line?.LongitudinalMinimumSteelSection.Formater(Providers.DataFormater.EnumDataFormat.SquareCentimeterArea).Get(_context.ProjectInfos.UnitSystem, "{0:0.0}")} ({Getter(System.Math.Round(Line?.LongitudinalMinimumSteelRatio * 100 ?? double.NaN, 2))}%)" : "-";
 
         /// <summary>
         /// Formatted transversal steel section of <see cref="Line"/>'s search result.
         /// </summary>
-        public string TransversalSteelSection => IsThereASolution ? Line?.TransversalSteelSection.Formater(Providers.DataFormater.EnumDataFormat.Section).Get(_context.ProjectInfos.UnitSystem, "{0:0.0}") : "-";
+        public string TransversalSteelSection => IsThereASolution ? Line?.TransversalSteelSection.Formater(Providers.DataFormater.EnumDataFormat.SquareCentimeterArea).Get(_context.ProjectInfos.UnitSystem, "{0:0.0}") : "-";
 
         /// <summary>
         /// Defines wether <see cref="Line"/>'s corresponding search result is a valid solution or not.

@@ -40,14 +40,14 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesign
         private IExcelPreliminaryDesignTorsorProvider _excelTorsorProvider;
 
         public List<EnumSlsUls> CombinationList { get; } =
-            new List<EnumSlsUls>() { EnumSlsUls.ULS, EnumSlsUls.SLS };
+            new List<EnumSlsUls>() { EnumSlsUls.Uls, EnumSlsUls.Sls };
 
         public List<EnumSlsSituation> SlsSituationList { get; } =
-            new List<EnumSlsSituation>() { EnumSlsSituation.Crack, EnumSlsSituation.Decompressed };
+            new List<EnumSlsSituation>() { EnumSlsSituation.Permanent, EnumSlsSituation.Frequent };
 
         public List<EnumUlsSituation> UlsSituationList { get; } =
             new List<EnumUlsSituation>()
-                {EnumUlsSituation.FundamentalBAEL, EnumUlsSituation.AccidentalBAEL};
+                {EnumUlsSituation.Transient, EnumUlsSituation.Accidental};
 
         public ObservableCollection<IPilePreliminaryDesignTorsorViewModel> TorsorList { get; protected set; } = new ObservableCollection<IPilePreliminaryDesignTorsorViewModel>();
 
@@ -78,7 +78,7 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesign
         /// Shear columns are shown only when at least one load case is ULS. Refresh raises this
         /// flag again after the list changes.
         /// </summary>
-        public bool ShowVColumns => _model.CircularTorsorPreliminaryDesignItems.Any(x => x.Combination == EnumSlsUls.ULS);
+        public bool ShowVColumns => _model.CircularTorsorPreliminaryDesignItems.Any(x => x.Combination == EnumSlsUls.Uls);
 
         #region Commands
 

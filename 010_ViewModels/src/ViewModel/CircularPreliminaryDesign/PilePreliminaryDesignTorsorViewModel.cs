@@ -65,7 +65,7 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesign
         /// The SLS situation only applies to SLS combinations. The ULS situation is kept on the
         /// torsor whatever the combination is.
         /// </summary>
-        public bool ShowSlsSituation => Torsor.Combination == EnumSlsUls.SLS;
+        public bool ShowSlsSituation => Torsor.Combination == EnumSlsUls.Sls;
 
         public string SelectedSlsSituationName =>
             LocalizationProvider.Get($"EnumSlsSituation_{SelectedSlsSituation}");

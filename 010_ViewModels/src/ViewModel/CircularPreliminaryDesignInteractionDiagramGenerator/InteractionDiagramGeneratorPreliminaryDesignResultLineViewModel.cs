@@ -35,7 +35,7 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesignInteractionDiagramGenera
         /// Returns null when there is no line, and Diameter is formatted in the project's unit
         /// system.
         /// </summary>
-        public string Diameter => Line == null ? null : DataFormater.Formater(Line.Diameter, EnumDataFormat.Diameter).Get(_context.ProjectInfos.UnitSystem);
+        public string Diameter => Line == null ? null : DataFormater.Formater(Line.Diameter, EnumDataFormat.MilimeterLength).Get(_context.ProjectInfos.UnitSystem);
         /// <summary>
         /// Ratios are shown as percentages with two decimals, for example 0.01234 becomes 1.23. A
         /// null result becomes NaN rather than being dropped, so the positions stay aligned.

@@ -78,7 +78,7 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesignInteractionDiagramGenera
         public List<EnumSlsSituation> SlsSituationList { get; } = new List<EnumSlsSituation>()
         {
             EnumSlsSituation.Frequent,
-            EnumSlsSituation.QuasiPermanent,
+            EnumSlsSituation.Permanent,
         };
 
         public List<EnumUlsSituation> UlsSituationList { get; } = new List<EnumUlsSituation>()
@@ -367,7 +367,7 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesignInteractionDiagramGenera
         {
             get
             {
-                return DataFormatToStringConverter.Convert(EnumDataFormat.Force, _context.ProjectInfos.UnitSystem);
+                return DataFormatToStringConverter.Convert(EnumDataFormat.KiloNewtonForce, _context.ProjectInfos.UnitSystem);
 
             }
         }
@@ -376,7 +376,7 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesignInteractionDiagramGenera
         {
             get
             {
-                return DataFormatToStringConverter.Convert(EnumDataFormat.Torque, _context.ProjectInfos.UnitSystem);
+                return DataFormatToStringConverter.Convert(EnumDataFormat.KiloNewtonMeterTorque, _context.ProjectInfos.UnitSystem);
 
             }
         }

@@ -48,8 +48,8 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesignInteractionDiagramGenera
 
         public List<EnumSteelRatioType> RegulatoryScopeList { get; } = new List<EnumSteelRatioType>()
         {
-            EnumSteelRatioType.NoMaximumLimit,
-            EnumSteelRatioType.RegulatoryLimit
+            EnumSteelRatioType.Personalized,
+            EnumSteelRatioType.NFP94262
         };
         #endregion
 
@@ -131,7 +131,7 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesignInteractionDiagramGenera
         public IObservableProperty<double> MaxRatio => _observableModel.MaxRatio;
 
         /// <summary> Is the maximum ratio shown </summary>
-        public bool ShowMaxRatio => _model.MaximumLongitudinalSteelRatioType == EnumSteelRatioType.RegulatoryLimit;
+        public bool ShowMaxRatio => _model.MaximumLongitudinalSteelRatioType == EnumSteelRatioType.NFP94262;
 
         public string SelectedMinRatioRegulatoryScopeName => LocalizationProvider.Get(string.Format("EnumSteelRatioType_{0}", SelectedMinRatioRegulatoryScope));
         /// <inheritdoc cref= "IMomentCurve.MinimumLongitudinalSteelRatioType">
@@ -154,7 +154,7 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesignInteractionDiagramGenera
         public IObservableProperty<double> MinRatio => _observableModel.MinRatio;
 
         /// <summary> Is the minimum ratio shown </summary>
-        public bool ShowMinRatio => _model.MinimumLongitudinalSteelRatioType == EnumSteelRatioType.RegulatoryLimit;
+        public bool ShowMinRatio => _model.MinimumLongitudinalSteelRatioType == EnumSteelRatioType.NFP94262;
 
         /// <inheritdoc cref= "IInteractionDiagramGeneratorCircularPreliminaryDesignResearchParameters.SteelPositionFromEdge">
         public IObservableProperty<UnitsNet.Length> SteelPositionFromEdge => _observableModel.SteelPositionFromEdge;

@@ -139,7 +139,7 @@ namespace ViewModels.ViewModel.CircularSteelSections
             get
             {
                 return DataFormater.Formater(Mass.FromKilograms(1), EnumDataFormat.KilogramMass).GetDouble(_projectInfos.UnitSystem) /
-                    Math.Pow(DataFormater.Formater(Length.FromMeters(1), EnumDataFormat.Meter).GetDouble(_projectInfos.UnitSystem), 3);
+                    Math.Pow(DataFormater.Formater(Length.FromMeters(1), EnumDataFormat.MeterLength).GetDouble(_projectInfos.UnitSystem), 3);
             }
         }
 
@@ -304,7 +304,7 @@ namespace ViewModels.ViewModel.CircularSteelSections
                     {
                         // The clicked Y value is taken to be in meters in SI and in feet
                         // otherwise, matching the units the level axis is drawn in.
-                        var level = _projectInfos.UnitSystem == EnumUnitSystem.SI
+                        var level = _projectInfos.UnitSystem == EnumUnitSystem.Metric
                             ? UnitsNet.Length.FromMeters(p.Y)
                             : UnitsNet.Length.FromFeet(p.Y);
                         _project.CircularCage.AddPersonnalizedLevel(level);
@@ -335,7 +335,7 @@ namespace ViewModels.ViewModel.CircularSteelSections
             get
             {
                 if (SelectedGraphType == null) return false;
-                return _project.CalculationParameters.SectionType == WallSectionType.Circular && SelectedGraphType.GraphType == EnumGraph.N;
+                return _project.CalculationParameters.SectionType == WallSectionType.Circular && SelectedGraphType.GraphType == EnumGraph.Axial;
             }
         }
         public IGraphWithTableViewModel AxialForces { get; }
@@ -375,7 +375,7 @@ namespace ViewModels.ViewModel.CircularSteelSections
             get
             {
                 if (SelectedGraphType == null) return false;
-                return _project.CalculationParameters.SectionType == WallSectionType.Circular && SelectedGraphType.GraphType == EnumGraph.TensileStreelStress;
+                return _project.CalculationParameters.SectionType == WallSectionType.Circular && SelectedGraphType.GraphType == EnumGraph.TensileSteelStress;
             }
         }
         public IGraphWithTableViewModel TensileSteelStress { get; }
@@ -394,13 +394,13 @@ namespace ViewModels.ViewModel.CircularSteelSections
         /// This is false when there is no project or no selected envelope, so the crack graph stays
         /// hidden in both cases.
         /// </summary>
-        private bool _isEnvelopeQuasiPermanent => _project?.Phasage.SelectedEnvelope != null ? _project.Phasage.SelectedEnvelope.SlsSituation == EnumSlsSituation.QuasiPermanent : false;
+        private bool _isEnvelopeQuasiPermanent => _project?.Phasage.SelectedEnvelope != null ? _project.Phasage.SelectedEnvelope.SlsSituation == EnumSlsSituation.Permanent : false;
         public bool ShowCircularSlsCrack
         {
             get
             {
                 if (SelectedGraphType == null) return false;
-                return _project.CalculationParameters.SectionType == WallSectionType.Circular && _isEnvelopeQuasiPermanent && SelectedGraphType.GraphType == EnumGraph.VResultant;
+                return _project.CalculationParameters.SectionType == WallSectionType.Circular && _isEnvelopeQuasiPermanent && SelectedGraphType.GraphType == EnumGraph.CircularSlsCrack;
             }
         }
         public IGraphWithTableViewModel CircularSlsCrack { get; }
@@ -413,8 +413,8 @@ namespace ViewModels.ViewModel.CircularSteelSections
                 // The longitudinal steel chart goes with every bending or stress graph. The
                 // transversal chart below goes only with the two shear graphs.
                 return _project.CalculationParameters.SectionType == WallSectionType.Circular && (SelectedGraphType.GraphType == EnumGraph.TauFlexuralMobilised
-                        || SelectedGraphType.GraphType == EnumGraph.N || SelectedGraphType.GraphType == EnumGraph.MCombined 
-                        || SelectedGraphType.GraphType == EnumGraph.TensileStreelStress || SelectedGraphType.GraphType == EnumGraph.ConcreteCompressiveStress || SelectedGraphType.GraphType == EnumGraph.VResultant);
+                        || SelectedGraphType.GraphType == EnumGraph.Axial || SelectedGraphType.GraphType == EnumGraph.MCombined 
+                        || SelectedGraphType.GraphType == EnumGraph.TensileSteelStress || SelectedGraphType.GraphType == EnumGraph.ConcreteCompressiveStress || SelectedGraphType.GraphType == EnumGraph.CircularSlsCrack);
             }
         }
         public IGraphWithTableViewModel LongitudinalSteelSection { get; }
@@ -473,11 +473,11 @@ namespace ViewModels.ViewModel.CircularSteelSections
                 var res = "";
                 if (ShowElsElu == EnumSlsUls.Sls)
                 {
-                    res += DataFormater.Formater(_loadSectionResult.SlsCircularResults.EquivalentTorsor.Item2, EnumDataFormat.KiloNewtonTorque).Get(_projectInfos.UnitSystem, "");
+                    res += DataFormater.Formater(_loadSectionResult.SlsCircularResults.EquivalentTorsor.Item2, EnumDataFormat.KiloNewtonMeterTorque).Get(_projectInfos.UnitSystem, "");
                 }
                 else
                 {
-                    res += DataFormater.Formater(_loadSectionResult.UlsCircularResults.EquivalentTorsor.Item2, EnumDataFormat.KiloNewtonTorque).Get(_projectInfos.UnitSystem, "");
+                    res += DataFormater.Formater(_loadSectionResult.UlsCircularResults.EquivalentTorsor.Item2, EnumDataFormat.KiloNewtonMeterTorque).Get(_projectInfos.UnitSystem, "");
                 }
                 res += " " + KiloNewtonTorqueDataFormater.GetUnit(_projectInfos.UnitSystem) + "/" + LocalizationProvider.Get("Pile");
                 return res;
@@ -492,11 +492,11 @@ namespace ViewModels.ViewModel.CircularSteelSections
                 var res = "";
                 if (ShowElsElu == EnumSlsUls.Sls)
                 {
-                    res += DataFormater.Formater(_loadSectionResult.SlsCircularResults.AllowableBending, EnumDataFormat.KiloNewtonTorque).Get(_projectInfos.UnitSystem, "");
+                    res += DataFormater.Formater(_loadSectionResult.SlsCircularResults.AllowableBending, EnumDataFormat.KiloNewtonMeterTorque).Get(_projectInfos.UnitSystem, "");
                 }
                 else
                 {
-                    res += DataFormater.Formater(_loadSectionResult.UlsCircularResults.AllowableBending, EnumDataFormat.KiloNewtonTorque).Get(_projectInfos.UnitSystem, "");
+                    res += DataFormater.Formater(_loadSectionResult.UlsCircularResults.AllowableBending, EnumDataFormat.KiloNewtonMeterTorque).Get(_projectInfos.UnitSystem, "");
                 }
                 res += " " + KiloNewtonTorqueDataFormater.GetUnit(_projectInfos.UnitSystem) + "/" + LocalizationProvider.Get("Pile");
                 return res;
@@ -691,7 +691,7 @@ namespace ViewModels.ViewModel.CircularSteelSections
             PersonnalizedLevels = new List<string>();
             foreach (var level in _project.CircularCage.PersonnalizedLevels)
             {
-                var f = DataFormater.Formater(level, EnumDataFormat.Meter);
+                var f = DataFormater.Formater(level, EnumDataFormat.MeterLength);
                 // The display strings are in the same order as the project levels, so a combo box
                 // index maps directly to PersonnalizedLevels[index].
                 PersonnalizedLevels.Add(f.Get(_projectInfos.UnitSystem, "") + " " + MeterLengthDataFormater.GetUnit(_projectInfos.UnitSystem));
@@ -754,17 +754,17 @@ namespace ViewModels.ViewModel.CircularSteelSections
                 bool isReadOnly = !_project.Phasage.PhasageParameters.ShowPhasesGraph;
                 var helper = new ChartHelper(_project, _project.Phasage.SelectedEnvelope, _projectInfos);
                 await helper.UpdateCharts(TauFlexuralMobilised, results, EnumGraph.TauFlexuralMobilised, true, true);
-                await helper.UpdateCharts(AxialForces, results, EnumGraph.N, true, true);
+                await helper.UpdateCharts(AxialForces, results, EnumGraph.Axial, true, true);
                 await helper.UpdateCharts(MCombined, results, EnumGraph.MCombined, true, true);
                 await helper.UpdateCharts(TauShearMobilised, results, EnumGraph.TauShearMobilised, true, true);
                 await helper.UpdateCharts(VCombined, results, EnumGraph.VCombined, true, true);
-                await helper.UpdateCharts(TensileSteelStress, results, EnumGraph.TensileStreelStress, true, true);
+                await helper.UpdateCharts(TensileSteelStress, results, EnumGraph.TensileSteelStress, true, true);
                 await helper.UpdateCharts(ConcreteCompressiveStress, results, EnumGraph.ConcreteCompressiveStress, true, true);
                 // The crack chart is filled only for quasi-permanent envelopes, but its read-only
                 // flag below is still set on every call.
-                if (_isEnvelopeQuasiPermanent) await helper.UpdateCharts(CircularSlsCrack, results, EnumGraph.VResultant, true, true);
-                await helper.UpdateCharts(LongitudinalSteelSection, results, EnumGraph.LongitudinalSteelSection, true, false);
-                await helper.UpdateCharts(TransversalSteelSection, results, EnumGraph.TransversaleSteelSection, true, false);
+                if (_isEnvelopeQuasiPermanent) await helper.UpdateCharts(CircularSlsCrack, results, EnumGraph.CircularSlsCrack, true, true);
+                await helper.UpdateCharts(LongitudinalSteelSection, results, EnumGraph.Longitudinal, true, false);
+                await helper.UpdateCharts(TransversalSteelSection, results, EnumGraph.Transversal, true, false);
 
                 TauFlexuralMobilised.IsTableReadOnly = isReadOnly;
                 AxialForces.IsTableReadOnly = isReadOnly;
@@ -1010,7 +1010,7 @@ namespace ViewModels.ViewModel.CircularSteelSections
             {
                 Label = LocalizationProvider.Get("EnumGraph_TauFlexuralMobilised")
             };
-            var graph2 = new GraphVisibilityViewModel(_context, EnumGraph.N, true)
+            var graph2 = new GraphVisibilityViewModel(_context, EnumGraph.Axial, true)
             {
                 Label = "N"
             };
@@ -1026,7 +1026,7 @@ namespace ViewModels.ViewModel.CircularSteelSections
             {
                 Label = LocalizationProvider.Get("EnumGraph_VCombined")
             };
-            var graph6 = new GraphVisibilityViewModel(_context, EnumGraph.TensileStreelStress, true)
+            var graph6 = new GraphVisibilityViewModel(_context, EnumGraph.TensileSteelStress, true)
             {
                 Label = LocalizationProvider.Get("EnumGraph_TensileSteelStress")
             };
@@ -1034,7 +1034,7 @@ namespace ViewModels.ViewModel.CircularSteelSections
             {
                 Label = LocalizationProvider.Get("EnumGraph_ConcreteCompressiveStress")
             };
-            var graph8 = new GraphVisibilityViewModel(_context, EnumGraph.VResultant, true)
+            var graph8 = new GraphVisibilityViewModel(_context, EnumGraph.CircularSlsCrack, true)
             {
                 Label = LocalizationProvider.Get("EnumGraph_CircularSlsCrack")
             };

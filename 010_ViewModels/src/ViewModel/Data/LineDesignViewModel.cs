@@ -190,7 +190,7 @@ namespace ViewModels.ViewModel.Data
                 }
                 else
                 {
-                    return Results?.Design?.Uls?.Shear.Astrans.Formater(EnumDataFormat.SectionArea).Get(_projectInfos.UnitSystem);
+                    return Results?.Design?.Uls?.Shear.Astrans.Formater(EnumDataFormat.SquareCentimeterArea).Get(_projectInfos.UnitSystem);
                 }
             }
         }
@@ -212,13 +212,13 @@ namespace ViewModels.ViewModel.Data
                     if (!double.IsNaN(MUls.Value!.Value))
                     {
                         return MSls.Value!.KilonewtonMeters > 0
-                            ? Results.SlsCheck.CrackResults.Positive.Wk.Formater(EnumDataFormat.Length2).Get(_projectInfos.UnitSystem)
-                            : Results.SlsCheck.CrackResults.Negative.Wk.Formater(EnumDataFormat.Length2).Get(_projectInfos.UnitSystem);
+                            ? Results.SlsCheck.CrackResults.Positive.Wk.Formater(EnumDataFormat.MilimeterLength).Get(_projectInfos.UnitSystem)
+                            : Results.SlsCheck.CrackResults.Negative.Wk.Formater(EnumDataFormat.MilimeterLength).Get(_projectInfos.UnitSystem);
                     }
                     else
                     {
                         return Results.SlsCheck.CrackResults.Positive == null ? ""
-                            : Results.SlsCheck.CrackResults.Positive.Wk.Formater(EnumDataFormat.Length2).Get(_projectInfos.UnitSystem);
+                            : Results.SlsCheck.CrackResults.Positive.Wk.Formater(EnumDataFormat.MilimeterLength).Get(_projectInfos.UnitSystem);
                     }
                 }
             }

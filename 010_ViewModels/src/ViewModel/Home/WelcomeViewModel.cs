@@ -185,7 +185,7 @@ namespace ViewModels.ViewModel.Home
             {
                 SydeNo.Localisation.LocalizationProvider.ChangeLanguageTo(this.ProgramLanguageItems[value].Item1);
                 var option = ServiceLocator.Current.GetInstance<IOptionFile>();
-                option.GetSerializerProxy().Serialize(option.DestPath);
+                option.GetSerializerProxy().Serialize<ISerializerProxy<IOptionFile>, IOptionFile>(option.DestPath);
                 RaisePropertyChanged(nameof(ProgramLanguageIndex));
             }
         } 
@@ -292,7 +292,7 @@ namespace ViewModels.ViewModel.Home
             }
 
             ServiceLocator.Current.GetInstance<IMessenger>()
-                .Send(new OnOpenDialogMessage(this.KeysLicencesInformationWizardViewModel, window, true, modal: true));
+                .Send(new OnOpenDialogMessage(this.KeysLicencesInformationWizardViewModel, window, true, true));
         }
         #endregion
 

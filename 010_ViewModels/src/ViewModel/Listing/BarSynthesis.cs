@@ -24,19 +24,19 @@ namespace ViewModels.ViewModel.Listing
 
         public string LinearMassText
         {
-            get { return DataFormater.Formater(LinearMass, EnumDataFormat.LinearMass).Get(_unitSystem); }
+            get { return DataFormater.Formater(LinearMass, EnumDataFormat.KilogramMass).Get(_unitSystem); }
         }
 
         public string TotalLengthText
         {
-            get { return DataFormater.Formater(TotalLength, EnumDataFormat.Length).Get(_unitSystem); }
+            get { return DataFormater.Formater(TotalLength, EnumDataFormat.MeterLength).Get(_unitSystem); }
         }
 
         public string TotalMassText
         {
             // Mass is shown with at most one decimal, unlike length and linear mass which use the
             // default format.
-            get { return DataFormater.Formater(TotalMass, EnumDataFormat.Mass).Get(_unitSystem, "{0:0.#}"); }
+            get { return DataFormater.Formater(TotalMass, EnumDataFormat.KilogramMass).Get(_unitSystem, "{0:0.#}"); }
         }
 
         public Mass LinearMass { get; set; }

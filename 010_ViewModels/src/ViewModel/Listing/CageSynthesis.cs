@@ -26,7 +26,7 @@ namespace ViewModels.ViewModel.Listing
         {
             get
             {
-                return DataFormater.Formater(_cage.GetAverageDiameter(), EnumDataFormat.LengthSmall).Get(_infos.UnitSystem);
+                return DataFormater.Formater(_cage.GetAverageDiameter(), EnumDataFormat.CentimeterLength).Get(_infos.UnitSystem);
             }
         }
 
@@ -34,7 +34,7 @@ namespace ViewModels.ViewModel.Listing
         {
             get
             {
-                return DataFormater.Formater(_cage.GetMass(), EnumDataFormat.Mass).Get(_infos.UnitSystem);
+                return DataFormater.Formater(_cage.GetMass(), EnumDataFormat.KilogramMass).Get(_infos.UnitSystem);
             }
         }
 
@@ -89,7 +89,7 @@ namespace ViewModels.ViewModel.Listing
         {
             get
             {
-                return DataFormater.Formater(Mass.FromKilograms(1), EnumDataFormat.Mass).GetDouble(_infos.UnitSystem) / Math.Pow(DataFormater.Formater(Length.FromMeters(1), EnumDataFormat.Length).GetDouble(_infos.UnitSystem), 3);
+                return DataFormater.Formater(Mass.FromKilograms(1), EnumDataFormat.KilogramMass).GetDouble(_infos.UnitSystem) / Math.Pow(DataFormater.Formater(Length.FromMeters(1), EnumDataFormat.MeterLength).GetDouble(_infos.UnitSystem), 3);
             }
         }
 

@@ -28,7 +28,7 @@ namespace ViewModels.ViewModel.Materials
         /// Read live from the current case so switching the annex is reflected without rebuilding
         /// the card.
         /// </summary>
-        public override bool IsStandardAnnexFrench => _context.ProjectCaseManager.CurrentCase.ScageProject.WallMaterial.StandardAnnex == StandardAnnexEnum.FrenchNationalDocument;
+        public override bool IsStandardAnnexFrench => _context.ProjectCaseManager.CurrentCase.ScageProject.WallMaterial.StandardAnnex == StandardAnnexEnum.French;
 
         public override void Notify()
         {

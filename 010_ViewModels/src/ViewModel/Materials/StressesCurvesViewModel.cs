@@ -79,10 +79,10 @@ namespace ViewModels.ViewModel.Materials
             InitMaterialsProperties();
             ConcreteCurve.GraphXTooltipDataLabel = "ε:";
             ConcreteCurve.GraphYTooltipDataLabel = "σ:";
-            ConcreteCurve.GraphLegendPosition = OxyPlot.LegendPosition.BottomRight;
+            ConcreteCurve.GraphLegendPosition = OxyPlot.Legends.LegendPosition.BottomRight;
             SteelCurve.GraphXTooltipDataLabel = "ε:";
             SteelCurve.GraphYTooltipDataLabel = "σ:";
-            SteelCurve.GraphLegendPosition = OxyPlot.LegendPosition.BottomRight;
+            SteelCurve.GraphLegendPosition = OxyPlot.Legends.LegendPosition.BottomRight;
         }
 
         public void AddSteelAnnotation(bool showEspilonS2, double espilonS1, double espilonS2, EnumUlsSituation situation)
@@ -139,21 +139,21 @@ namespace ViewModels.ViewModel.Materials
         {
             // Fyd and Es are read in the same unit system, so their ratio is unit-free, and ×1000
             // gives the yield strain in ‰. For example, Fyd 434.78 and Es 200000 give 2.174‰.
-            var epsilonYk = DataFormater.Formater(_steelDesign.Fyd, EnumDataFormat.Usual).GetDouble(_projectInfos.UnitSystem) /
-                            DataFormater.Formater(_steelDesign.Es, EnumDataFormat.Usual).GetDouble(_projectInfos.UnitSystem) * 1000;
+            var epsilonYk = DataFormater.Formater(_steelDesign.Fyd, EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem) /
+                            DataFormater.Formater(_steelDesign.Es, EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem) * 1000;
             // Elastic branch: a straight line from the origin to the yield point.
             if (x < epsilonYk)
             {
                 var x1 = 0d;
                 var y1 = 0d;
                 var x2 = epsilonYk;
-                var y2 = DataFormater.Formater(_steelDesign.Fyd, EnumDataFormat.Usual).GetDouble(_projectInfos.UnitSystem);
+                var y2 = DataFormater.Formater(_steelDesign.Fyd, EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem);
                 return y1 + (x - x1) * (y2 - y1) / (x2 - x1);
             }
             // Horizontal top branch: the stress stays at Fyd whatever the strain past yield.
-            if (_steelDesign.Branch == EnumSteelBranch.EcrouissageLimite)
+            if (_steelDesign.Branch == EnumSteelBranch.Inclined)
             {
-                return DataFormater.Formater(_steelDesign.Fyd, EnumDataFormat.Usual)
+                return DataFormater.Formater(_steelDesign.Fyd, EnumDataFormat.MegaPascalPressure)
                     .GetDouble(_projectInfos.UnitSystem);
             }
             else
@@ -172,16 +172,16 @@ namespace ViewModels.ViewModel.Materials
                 // dictionary lookup throws.
                 var sigmaMax = epsArbitraire *
                                Math.Min(
-                                   DataFormater.Formater(SteelMax[steelClass], EnumDataFormat.Usual)
+                                   DataFormater.Formater(SteelMax[steelClass], EnumDataFormat.MegaPascalPressure)
                                        .GetDouble(_projectInfos.UnitSystem),
-                                   DataFormater.Formater(SteelCoef1[steelClass], EnumDataFormat.Usual)
+                                   DataFormater.Formater(SteelCoef1[steelClass], EnumDataFormat.MegaPascalPressure)
                                                    .GetDouble(_projectInfos.UnitSystem) +
-                                               DataFormater.Formater(SteelCoef2[steelClass], EnumDataFormat.Usual)
+                                               DataFormater.Formater(SteelCoef2[steelClass], EnumDataFormat.MegaPascalPressure)
                                                    .GetDouble(_projectInfos.UnitSystem) *
-                                               DataFormater.Formater(_steelDesign.Es, EnumDataFormat.Usual)
+                                               DataFormater.Formater(_steelDesign.Es, EnumDataFormat.MegaPascalPressure)
                                                    .GetDouble(_projectInfos.UnitSystem));
                 var x1 = epsilonYk;
-                var y1 = DataFormater.Formater(_steelDesign.Fyd, EnumDataFormat.Usual).GetDouble(_projectInfos.UnitSystem);
+                var y1 = DataFormater.Formater(_steelDesign.Fyd, EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem);
                 var x2 = epsilonMax;
                 var y2 = sigmaMax;
                 // Straight line from the yield point to (EpsilonUk‰, sigmaMax). Strains above
@@ -246,23 +246,23 @@ namespace ViewModels.ViewModel.Materials
             var localizer = ServiceLocator.Current.GetInstance<IOptionFile>();
             
             ConcreteCurve.GraphXTitle = LocalizationProvider.Get("ConcreteStress") +
-                                        " [" + DataFormatToStringConverter.Convert(EnumDataFormat.Usual,
+                                        " [" + DataFormatToStringConverter.Convert(EnumDataFormat.MegaPascalPressure,
                                             _projectInfos.UnitSystem) + "]";
-            ConcreteCurve.GraphYTitle = "σ [" + DataFormatToStringConverter.Convert(EnumDataFormat.Usual,
+            ConcreteCurve.GraphYTitle = "σ [" + DataFormatToStringConverter.Convert(EnumDataFormat.MegaPascalPressure,
                                             _projectInfos.UnitSystem) + "]";
             ConcreteCurve.ShowMinMaxOnGraph = false;
 
             SteelCurve.GraphXTitle = LocalizationProvider.Get("SteelStress") +
-                                        " [" + DataFormatToStringConverter.Convert(EnumDataFormat.Usual,
+                                        " [" + DataFormatToStringConverter.Convert(EnumDataFormat.MegaPascalPressure,
                                             _projectInfos.UnitSystem) + "]";
-            SteelCurve.GraphYTitle = "σ [" + DataFormatToStringConverter.Convert(EnumDataFormat.Usual,
+            SteelCurve.GraphYTitle = "σ [" + DataFormatToStringConverter.Convert(EnumDataFormat.MegaPascalPressure,
                                          _projectInfos.UnitSystem) + "]";
             SteelCurve.ShowMinMaxOnGraph = false;
 
             ConcreteCurve.XUnit = "‰";
-            ConcreteCurve.YUnit = DataFormatToStringConverter.Convert(EnumDataFormat.Usual, _projectInfos.UnitSystem);
+            ConcreteCurve.YUnit = DataFormatToStringConverter.Convert(EnumDataFormat.MegaPascalPressure, _projectInfos.UnitSystem);
             SteelCurve.XUnit = "‰";
-            SteelCurve.YUnit = DataFormatToStringConverter.Convert(EnumDataFormat.Usual, _projectInfos.UnitSystem);
+            SteelCurve.YUnit = DataFormatToStringConverter.Convert(EnumDataFormat.MegaPascalPressure, _projectInfos.UnitSystem);
 
             var cs1 = new SeriesCollection();
             cs1.Add(GetConcreteStrainDottedSeries());
@@ -270,7 +270,7 @@ namespace ViewModels.ViewModel.Materials
             cs1.Add(GetConcreteStrainSeries(EnumUlsSituation.Accidental));
             // An invisible series from (0,0) to (0,101) or (0,51) forces the stress axis up to
             // that value. The higher range is used when fck exceeds 50 in the usual unit.
-            if (DataFormater.Formater(_concreteDesign.Fck, EnumDataFormat.Usual).GetDouble(_projectInfos.UnitSystem) > 50.0)
+            if (DataFormater.Formater(_concreteDesign.Fck, EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem) > 50.0)
             {
                 cs1.Add(GetTransparentSeries(101.0));
             }
@@ -316,10 +316,10 @@ namespace ViewModels.ViewModel.Materials
                 Graphlegend = LocalizationProvider.Get("Transient"),
             };
             series.DataPointValues.Add(new OxyPlot.DataPoint(0.0, 0.0));
-            var fyd = DataFormater.Formater(_steelDesign.Fyd, EnumDataFormat.Usual).GetDouble(_projectInfos.UnitSystem);
-            var es = DataFormater.Formater(_steelDesign.Es, EnumDataFormat.Usual).GetDouble(_projectInfos.UnitSystem);
+            var fyd = DataFormater.Formater(_steelDesign.Fyd, EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem);
+            var es = DataFormater.Formater(_steelDesign.Es, EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem);
             // The flat branch has its stress held at Fyd from the yield strain to EpsilonUk.
-            if (_steelDesign.Branch == EnumSteelBranch.EcrouissageLimite)
+            if (_steelDesign.Branch == EnumSteelBranch.Inclined)
             {
                 series.DataPointValues.Add(new OxyPlot.DataPoint(fyd / es * 1000, fyd));
                 series.DataPointValues.Add(new OxyPlot.DataPoint(_steelDesign.EpsilonUk * 1000, fyd));
@@ -331,9 +331,9 @@ namespace ViewModels.ViewModel.Materials
                 var epsArbitraire = 1.0;
                 var sigmaMax = epsArbitraire *
                                Math.Min(
-                                   DataFormater.Formater(SteelMax[steelClass], EnumDataFormat.Usual).GetDouble(_projectInfos.UnitSystem),
-                                   DataFormater.Formater(SteelCoef1[steelClass], EnumDataFormat.Usual).GetDouble(_projectInfos.UnitSystem) +
-                                   DataFormater.Formater(SteelCoef2[steelClass], EnumDataFormat.Usual).GetDouble(_projectInfos.UnitSystem) * es);
+                                   DataFormater.Formater(SteelMax[steelClass], EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem),
+                                   DataFormater.Formater(SteelCoef1[steelClass], EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem) +
+                                   DataFormater.Formater(SteelCoef2[steelClass], EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem) * es);
 
                 series.DataPointValues.Add(new OxyPlot.DataPoint(fyd / es * 1000, fyd));
                 series.DataPointValues.Add(new OxyPlot.DataPoint(epsilonMax, sigmaMax));
@@ -359,9 +359,9 @@ namespace ViewModels.ViewModel.Materials
                 Graphlegend = LocalizationProvider.Get("CharacteristicDiagram"),
             };
             series.DataPointValues.Add(new OxyPlot.DataPoint(0.0, 0.0));
-            var fyk = DataFormater.Formater(_steelDesign.Fyk, EnumDataFormat.Usual).GetDouble(_projectInfos.UnitSystem);
-            var es = DataFormater.Formater(_steelDesign.Es, EnumDataFormat.Usual).GetDouble(_projectInfos.UnitSystem);
-            if (_steelDesign.Branch == EnumSteelBranch.EcrouissageLimite)
+            var fyk = DataFormater.Formater(_steelDesign.Fyk, EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem);
+            var es = DataFormater.Formater(_steelDesign.Es, EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem);
+            if (_steelDesign.Branch == EnumSteelBranch.Inclined)
             {
                 series.DataPointValues.Add(new OxyPlot.DataPoint(fyk / es * 1000, fyk));
                 series.DataPointValues.Add(new OxyPlot.DataPoint(_steelDesign.EpsilonUk * 1000, fyk));
@@ -373,9 +373,9 @@ namespace ViewModels.ViewModel.Materials
                 var epsArbitraire = _wallMaterial.PartialFactors[EnumUlsSituation.Transient].GammaS;
                 var sigmaMax = epsArbitraire *
                                Math.Min(
-                                   DataFormater.Formater(SteelMax[steelClass], EnumDataFormat.Usual).GetDouble(_projectInfos.UnitSystem),
-                                   DataFormater.Formater(SteelCoef1[steelClass], EnumDataFormat.Usual).GetDouble(_projectInfos.UnitSystem) +
-                                   DataFormater.Formater(SteelCoef2[steelClass], EnumDataFormat.Usual).GetDouble(_projectInfos.UnitSystem) * es);
+                                   DataFormater.Formater(SteelMax[steelClass], EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem),
+                                   DataFormater.Formater(SteelCoef1[steelClass], EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem) +
+                                   DataFormater.Formater(SteelCoef2[steelClass], EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem) * es);
                 series.DataPointValues.Add(new OxyPlot.DataPoint(fyk / es * 1000, fyk));
                 series.DataPointValues.Add(new OxyPlot.DataPoint(epsilonMax, sigmaMax));
             }
@@ -402,9 +402,9 @@ namespace ViewModels.ViewModel.Materials
             // The division is done on the quantity before unit formatting, so ykValue is
             // fyk/γs(accidental) in the project unit.
             var yk = _steelDesign.Fyk / _wallMaterial.PartialFactors[EnumUlsSituation.Accidental].GammaS;
-            var ykValue = DataFormater.Formater(yk, EnumDataFormat.Usual).GetDouble(_projectInfos.UnitSystem);
-            var es = DataFormater.Formater(_steelDesign.Es, EnumDataFormat.Usual).GetDouble(_projectInfos.UnitSystem);
-            if (_steelDesign.Branch == EnumSteelBranch.EcrouissageLimite)
+            var ykValue = DataFormater.Formater(yk, EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem);
+            var es = DataFormater.Formater(_steelDesign.Es, EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem);
+            if (_steelDesign.Branch == EnumSteelBranch.Inclined)
             {
                 series.DataPointValues.Add(new OxyPlot.DataPoint(ykValue / es * 1000, ykValue));
                 series.DataPointValues.Add(new OxyPlot.DataPoint(_steelDesign.EpsilonUk * 1000, ykValue));
@@ -419,9 +419,9 @@ namespace ViewModels.ViewModel.Materials
                 var epsArbitraire = _wallMaterial.PartialFactors[EnumUlsSituation.Transient].GammaS / _wallMaterial.PartialFactors[EnumUlsSituation.Accidental].GammaS;
                 var sigmaMax = epsArbitraire *
                                Math.Min(
-                                   DataFormater.Formater(SteelMax[steelClass], EnumDataFormat.Usual).GetDouble(_projectInfos.UnitSystem),
-                                   DataFormater.Formater(SteelCoef1[steelClass], EnumDataFormat.Usual).GetDouble(_projectInfos.UnitSystem) +
-                                   DataFormater.Formater(SteelCoef2[steelClass], EnumDataFormat.Usual).GetDouble(_projectInfos.UnitSystem) * es);
+                                   DataFormater.Formater(SteelMax[steelClass], EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem),
+                                   DataFormater.Formater(SteelCoef1[steelClass], EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem) +
+                                   DataFormater.Formater(SteelCoef2[steelClass], EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem) * es);
                 series.DataPointValues.Add(new OxyPlot.DataPoint(epsilonYk, ykValue));
                 series.DataPointValues.Add(new OxyPlot.DataPoint(epsilonMax, sigmaMax));
             }
@@ -435,14 +435,14 @@ namespace ViewModels.ViewModel.Materials
             if (espilon < _concreteDesign.EpsilonC2)
             {
                 var epsilonC2 = _concreteDesign.EpsilonC2 * 1000;
-                var fcd = DataFormater.Formater(_concreteDesign.GetFcd(situation), EnumDataFormat.Usual).GetDouble(_projectInfos.UnitSystem);
+                var fcd = DataFormater.Formater(_concreteDesign.GetFcd(situation), EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem);
                 var n = _concreteDesign.N;
                 // With n = 2, a strain of half EpsilonC2 gives fcd·(1−0.5²) = 0.75·fcd.
                 return fcd * (1 - Math.Pow(1 - ((espilon * 1000) / epsilonC2), n));
             }
             else
             {
-                return DataFormater.Formater(_concreteDesign.GetFcd(situation), EnumDataFormat.Usual).GetDouble(_projectInfos.UnitSystem);
+                return DataFormater.Formater(_concreteDesign.GetFcd(situation), EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem);
             }
         }
 
@@ -469,16 +469,16 @@ namespace ViewModels.ViewModel.Materials
             {
                 var x = i * _concreteDesign.EpsilonC2 * 1000 / 30;
                 var epsilonC2 = _concreteDesign.EpsilonC2 * 1000;
-                var fcd = DataFormater.Formater(_concreteDesign.GetFcd(situation), EnumDataFormat.Usual).GetDouble(_projectInfos.UnitSystem);
+                var fcd = DataFormater.Formater(_concreteDesign.GetFcd(situation), EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem);
                 var n = _concreteDesign.N;
                 var y = fcd * ( 1 - Math.Pow(1 - (x / epsilonC2), n));
                 series.DataPointValues.Add(new OxyPlot.DataPoint(x, y));
             }
             // The peak point closes the parabola, then a horizontal plateau at fcd runs to
             // EpsilonCu2.
-            series.DataPointValues.Add(new OxyPlot.DataPoint(_concreteDesign.EpsilonC2 * 1000, DataFormater.Formater(_concreteDesign.GetFcd(situation), EnumDataFormat.Usual).GetDouble(_projectInfos.UnitSystem)));
+            series.DataPointValues.Add(new OxyPlot.DataPoint(_concreteDesign.EpsilonC2 * 1000, DataFormater.Formater(_concreteDesign.GetFcd(situation), EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem)));
             series.DataPointValues.Add(
-                new OxyPlot.DataPoint(_concreteDesign.EpsilonCu2 * 1000, DataFormater.Formater(_concreteDesign.GetFcd(situation), EnumDataFormat.Usual).GetDouble(_projectInfos.UnitSystem)));
+                new OxyPlot.DataPoint(_concreteDesign.EpsilonCu2 * 1000, DataFormater.Formater(_concreteDesign.GetFcd(situation), EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem)));
 
             return series;
         }
@@ -520,13 +520,13 @@ namespace ViewModels.ViewModel.Materials
             {
                 var x = i * _concreteDesign.EpsilonC2 * 1000 / 30;
                 var epsilonC2 = _concreteDesign.EpsilonC2 * 1000;
-                var fcd = DataFormater.Formater(_concreteDesign.Fck, EnumDataFormat.Usual).GetDouble(_projectInfos.UnitSystem);
+                var fcd = DataFormater.Formater(_concreteDesign.Fck, EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem);
                 var n = _concreteDesign.N;
                 var y = fcd * (1 - Math.Pow(1 - (x / epsilonC2), n));
                 series.DataPointValues.Add(new OxyPlot.DataPoint(x, y));
             }
-            series.DataPointValues.Add(new OxyPlot.DataPoint(_concreteDesign.EpsilonC2 * 1000, DataFormater.Formater(_concreteDesign.Fck, EnumDataFormat.Usual).GetDouble(_projectInfos.UnitSystem)));
-            series.DataPointValues.Add(new OxyPlot.DataPoint(_concreteDesign.EpsilonCu2 * 1000, DataFormater.Formater(_concreteDesign.Fck, EnumDataFormat.Usual).GetDouble(_projectInfos.UnitSystem)));
+            series.DataPointValues.Add(new OxyPlot.DataPoint(_concreteDesign.EpsilonC2 * 1000, DataFormater.Formater(_concreteDesign.Fck, EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem)));
+            series.DataPointValues.Add(new OxyPlot.DataPoint(_concreteDesign.EpsilonCu2 * 1000, DataFormater.Formater(_concreteDesign.Fck, EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem)));
 
             return series;
         }

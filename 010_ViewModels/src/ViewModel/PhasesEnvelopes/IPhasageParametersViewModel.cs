@@ -1,4 +1,6 @@
+using ScageBusinessLibrary;
 using SydeNo.ObservableObjects;
+using SydeNo.ViewModels;
 using UnitsNet;
 
 namespace ViewModels.ViewModel.PhasesEnvelopes
@@ -6,7 +8,7 @@ namespace ViewModels.ViewModel.PhasesEnvelopes
     /// <summary>
     /// Options for the phase computation and the phase graph.
     /// </summary>
-    public interface IPhasageParametersViewModel : ViewModels.Shared.IDataViewModelBased
+    public interface IPhasageParametersViewModel : ViewModels.Shared.IDataViewModelBased, IUndoableDataVm<IScageFile>
     {
         string LengthUnit { get; }
         /// <summary>

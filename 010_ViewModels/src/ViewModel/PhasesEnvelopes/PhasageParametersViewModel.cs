@@ -43,7 +43,7 @@ namespace ViewModels.ViewModel.PhasesEnvelopes
         protected IProjectInfos _projectInfos => _context.ProjectInfos;
 
         public IObservableProperty<Length> MaxCalculationStep => ObservableScageCase.MaxCalculationStep;
-        public bool IsRectangular => _project.CalculationParameters.SectionType == WallSectionType.PileSecante;
+        public bool IsRectangular => _project.CalculationParameters.SectionType == WallSectionType.Rectangular;
 
         /// <summary>
         /// The initial moment option is offered only while the phases graph is shown. Changing

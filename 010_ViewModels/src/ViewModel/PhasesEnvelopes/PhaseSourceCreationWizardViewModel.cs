@@ -63,14 +63,14 @@ namespace ViewModels.ViewModel.PhasesEnvelopes
         /// a null list, gives false for Piecoef.
         /// </summary>
         public bool IsSlsGroupieOrMultipleLoadPiecoef => Model != null && (Model.FoxtaSlsConfig.FoxtaPhaseSourceModelType == EnumFoxtaPhaseSourceModelType.Groupie || SlsPiecoefLoadCases != null && SlsPiecoefLoadCases.Count > 1);
-        public bool IsSlsPiecoefTaspie => Model != null && (Model.FoxtaSlsConfig.FoxtaPhaseSourceModelType == EnumFoxtaPhaseSourceModelType.Piecoef);
+        public bool IsSlsPiecoefTaspie => Model != null && (Model.FoxtaSlsConfig.FoxtaPhaseSourceModelType == EnumFoxtaPhaseSourceModelType.Piecoef_Taspie);
         public bool CanChangePhaseSourceModelTypeUls => Model.FoxtaUlsConfig.CanChangePhaseSourceModelType;
         public bool IsUlsGroupie => Model != null && (Model.FoxtaUlsConfig.FoxtaPhaseSourceModelType == EnumFoxtaPhaseSourceModelType.Groupie);
         /// <summary>
         /// Same rule as the SLS flag, but applied to the ULS config and its load-case list.
         /// </summary>
         public bool IsUlsGroupieOrMultipleLoadPiecoef => Model != null && (Model.FoxtaUlsConfig.FoxtaPhaseSourceModelType == EnumFoxtaPhaseSourceModelType.Groupie || UlsPiecoefLoadCases != null && UlsPiecoefLoadCases.Count > 1);
-        public bool IsUlsPiecoefTaspie => Model != null && (Model.FoxtaUlsConfig.FoxtaPhaseSourceModelType == EnumFoxtaPhaseSourceModelType.Piecoef);
+        public bool IsUlsPiecoefTaspie => Model != null && (Model.FoxtaUlsConfig.FoxtaPhaseSourceModelType == EnumFoxtaPhaseSourceModelType.Piecoef_Taspie);
         public ObservableProperty<double> PartialFactor { get; set; }
 
         /// <summary>
@@ -107,7 +107,7 @@ namespace ViewModels.ViewModel.PhasesEnvelopes
 
         public ICommand ChangeSlsCalculationModelToTPiecoefTaspieCommand => _changeSlsCalculationModelToTPiecoefTaspieCommand ?? (_changeSlsCalculationModelToTPiecoefTaspieCommand = new RelayCommand(() =>
         {
-            Model.FoxtaSlsConfig.FoxtaPhaseSourceModelType = EnumFoxtaPhaseSourceModelType.Piecoef;
+            Model.FoxtaSlsConfig.FoxtaPhaseSourceModelType = EnumFoxtaPhaseSourceModelType.Piecoef_Taspie;
             Refresh();
         }));
 
@@ -249,7 +249,7 @@ namespace ViewModels.ViewModel.PhasesEnvelopes
 
         public ICommand ChangeUlsCalculationModelToTPiecoefTaspieCommand => _changeUlsCalculationModelToTPiecoefTaspieCommand ?? (_changeUlsCalculationModelToTPiecoefTaspieCommand = new RelayCommand(() =>
         {
-            Model.FoxtaUlsConfig.FoxtaPhaseSourceModelType = EnumFoxtaPhaseSourceModelType.Piecoef;
+            Model.FoxtaUlsConfig.FoxtaPhaseSourceModelType = EnumFoxtaPhaseSourceModelType.Piecoef_Taspie;
             Refresh();
         }));
 
@@ -363,7 +363,7 @@ namespace ViewModels.ViewModel.PhasesEnvelopes
 
         private void SelectFileSls()
         {
-            var filter = ScageBusinessLibrary.Phasage.PhaseSource.GetFilter(EnumPhaseSourceType.Results);
+            var filter = ScageBusinessLibrary.Phasage.PhaseSource.GetFilter(EnumPhaseSourceType.Foxta);
             var openFileDialog = new OpenFileDialog
             {
                 Filter = Resources.Strings.InternalEffortFile + @" " + filter
@@ -395,7 +395,7 @@ namespace ViewModels.ViewModel.PhasesEnvelopes
 
         private void SelectFileUls()
         {
-            var filter = ScageBusinessLibrary.Phasage.PhaseSource.GetFilter(EnumPhaseSourceType.Results);
+            var filter = ScageBusinessLibrary.Phasage.PhaseSource.GetFilter(EnumPhaseSourceType.Foxta);
             var openFileDialog = new OpenFileDialog
             {
                 Filter = Resources.Strings.InternalEffortFile + @" " + filter

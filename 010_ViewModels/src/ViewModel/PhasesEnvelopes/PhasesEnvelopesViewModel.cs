@@ -57,24 +57,23 @@ public sealed class PhasesEnvelopesViewModel : PhasesEnvelopesBasedViewModel,
         IGraphWithTableViewModel shearForcesX,
         IGraphWithTableViewModel shearForcesY, IGraphWithTableViewModel axialForces) : base(scageFile)
     {
-        // Circular sections plot both directions: MShifted and VShifted are shown as the X
-        // components, while MzShifted and VzShifted are the Y components.
+        // Circular sections plot both directions: BendingX and ShearX are shown as the X
+        // components, while BendingY and ShearY are the Y components.
         CircularGraphTypes = new ObservableCollection<IGraphVisibilityViewModel>
         {
-            new GraphVisibilityViewModel(scageFile, EnumGraph.MShifted, false) {Label = "Mx"},
-            new GraphVisibilityViewModel(scageFile, EnumGraph.MzShifted, false) {Label = "My"},
-            new GraphVisibilityViewModel(scageFile, EnumGraph.NShifted, false) {Label = "N"},
-            new GraphVisibilityViewModel(scageFile, EnumGraph.VShifted, false) {Label = "Vx"},
-            new GraphVisibilityViewModel(scageFile, EnumGraph.VzShifted, false) {Label = "Vy"}
+            new GraphVisibilityViewModel(scageFile, EnumGraph.BendingX, false) {Label = "Mx"},
+            new GraphVisibilityViewModel(scageFile, EnumGraph.BendingY, false) {Label = "My"},
+            new GraphVisibilityViewModel(scageFile, EnumGraph.Axial, false) {Label = "N"},
+            new GraphVisibilityViewModel(scageFile, EnumGraph.ShearX, false) {Label = "Vx"},
+            new GraphVisibilityViewModel(scageFile, EnumGraph.ShearY, false) {Label = "Vy"}
         };
 
-        // Rectangular sections reuse MShifted and VShifted as single-direction curves, so one
-        // EnumGraph value has different labels depending on the section type.
+        // Rectangular sections use Bending and Shear as single-direction curves.
         RectangularGraphTypes = new ObservableCollection<IGraphVisibilityViewModel>
         {
-            new GraphVisibilityViewModel(scageFile, EnumGraph.MShifted, false) {Label = "M"},
-            new GraphVisibilityViewModel(scageFile, EnumGraph.NShifted, false) {Label = "N"},
-            new GraphVisibilityViewModel(scageFile, EnumGraph.VShifted, false) {Label = "V"}
+            new GraphVisibilityViewModel(scageFile, EnumGraph.Bending, false) {Label = "M"},
+            new GraphVisibilityViewModel(scageFile, EnumGraph.Axial, false) {Label = "N"},
+            new GraphVisibilityViewModel(scageFile, EnumGraph.Shear, false) {Label = "V"}
         };
         Parameters = parameters;
         PhasesViewModel = phasesViewModel;
@@ -121,17 +120,17 @@ public sealed class PhasesEnvelopesViewModel : PhasesEnvelopesBasedViewModel,
             var helper = new ChartHelper(_project, _project.Phasage.SelectedEnvelope, _projectInfos);
 
             // Axial forces are drawn for both section types; the flag marks circular sections.
-            await helper.UpdateCharts(AxialForces, results, EnumGraph.NShifted,
+            await helper.UpdateCharts(AxialForces, results, EnumGraph.Axial,
                 _project.CalculationParameters.SectionType == WallSectionType.Circular);
 
             AxialForces.IsTableReadOnly = isReadOnly;
             RaisePropertyChanged(nameof(AxialForces));
             // Only the curve set of the current section type is recomputed, so the other set keeps
             // whatever data it last held.
-            if (_project.CalculationParameters.SectionType == WallSectionType.Retangular)
+            if (_project.CalculationParameters.SectionType == WallSectionType.Rectangular)
             {
-                await helper.UpdateCharts(BendingMoments, results, EnumGraph.MShifted);
-                await helper.UpdateCharts(ShearForces, results, EnumGraph.VShifted);
+                await helper.UpdateCharts(BendingMoments, results, EnumGraph.Bending);
+                await helper.UpdateCharts(ShearForces, results, EnumGraph.Shear);
 
                 BendingMoments.IsTableReadOnly = isReadOnly;
                 ShearForces.IsTableReadOnly = isReadOnly;
@@ -143,12 +142,12 @@ public sealed class PhasesEnvelopesViewModel : PhasesEnvelopesBasedViewModel,
             }
             else
             {
-                // MShifted and VShifted feed the X-direction charts here; the Y-direction charts
-                // use the Mz and Vz curves.
-                await helper.UpdateCharts(BendingMomentsX, results, EnumGraph.MShifted,true);
-                await helper.UpdateCharts(BendingMomentsY, results, EnumGraph.MzShifted,true);
-                await helper.UpdateCharts(ShearForcesX, results, EnumGraph.VShifted,true);
-                await helper.UpdateCharts(ShearForcesY, results, EnumGraph.VzShifted,true);
+                // BendingX and ShearX feed the X-direction charts here; the Y-direction charts
+                // use the BendingY and ShearY curves.
+                await helper.UpdateCharts(BendingMomentsX, results, EnumGraph.BendingX,true);
+                await helper.UpdateCharts(BendingMomentsY, results, EnumGraph.BendingY,true);
+                await helper.UpdateCharts(ShearForcesX, results, EnumGraph.ShearX,true);
+                await helper.UpdateCharts(ShearForcesY, results, EnumGraph.ShearY,true);
 
                 BendingMomentsX.IsTableReadOnly = isReadOnly;
                 BendingMomentsY.IsTableReadOnly = isReadOnly;
@@ -195,7 +194,7 @@ public sealed class PhasesEnvelopesViewModel : PhasesEnvelopesBasedViewModel,
             // X/Y moment charts exist only for circular sections.
             if (_project.CalculationParameters.SectionType == WallSectionType.Circular)
             {
-                return _project.Phasage.DisplayedGraphs.Exists(x => x == EnumGraph.MShifted);
+                return _project.Phasage.DisplayedGraphs.Exists(x => x == EnumGraph.BendingX);
             }
 
             return false;
@@ -210,7 +209,7 @@ public sealed class PhasesEnvelopesViewModel : PhasesEnvelopesBasedViewModel,
         {
             if (_project.CalculationParameters.SectionType == WallSectionType.Circular)
             {
-                return _project.Phasage.DisplayedGraphs.Exists(x => x == EnumGraph.MzShifted);
+                return _project.Phasage.DisplayedGraphs.Exists(x => x == EnumGraph.BendingY);
             }
 
             return false;
@@ -224,9 +223,9 @@ public sealed class PhasesEnvelopesViewModel : PhasesEnvelopesBasedViewModel,
         get
         {
             // The single-direction moment chart is only for rectangular sections.
-            if (_project.CalculationParameters.SectionType == WallSectionType.Retangular)
+            if (_project.CalculationParameters.SectionType == WallSectionType.Rectangular)
             {
-                return _project.Phasage.DisplayedGraphs.Exists(x => x == EnumGraph.MShifted);
+                return _project.Phasage.DisplayedGraphs.Exists(x => x == EnumGraph.Bending);
             }
 
             return false;
@@ -240,9 +239,9 @@ public sealed class PhasesEnvelopesViewModel : PhasesEnvelopesBasedViewModel,
         get
         {
             // Shear charts appear only when IsUls holds, whatever is selected in DisplayedGraphs.
-            if (IsUls && _project.CalculationParameters.SectionType == WallSectionType.Retangular)
+            if (IsUls && _project.CalculationParameters.SectionType == WallSectionType.Rectangular)
             {
-                return _project.Phasage.DisplayedGraphs.Exists(x => x == EnumGraph.VShifted);
+                return _project.Phasage.DisplayedGraphs.Exists(x => x == EnumGraph.Shear);
             }
 
             return false;
@@ -257,7 +256,7 @@ public sealed class PhasesEnvelopesViewModel : PhasesEnvelopesBasedViewModel,
         {
             if (IsUls && _project.CalculationParameters.SectionType == WallSectionType.Circular)
             {
-                return _project.Phasage.DisplayedGraphs.Exists(x => x == EnumGraph.VShifted);
+                return _project.Phasage.DisplayedGraphs.Exists(x => x == EnumGraph.ShearX);
             }
 
             return false;
@@ -272,7 +271,7 @@ public sealed class PhasesEnvelopesViewModel : PhasesEnvelopesBasedViewModel,
         {
             if (IsUls && _project.CalculationParameters.SectionType == WallSectionType.Circular)
             {
-                return _project.Phasage.DisplayedGraphs.Exists(x => x == EnumGraph.VzShifted);
+                return _project.Phasage.DisplayedGraphs.Exists(x => x == EnumGraph.ShearY);
             }
 
             return false;
@@ -284,7 +283,7 @@ public sealed class PhasesEnvelopesViewModel : PhasesEnvelopesBasedViewModel,
     /// <summary>
     /// Axial force does not depend on the section type or on IsUls.
     /// </summary>
-    public bool ShowAxialForces => _project.Phasage.DisplayedGraphs.Exists(x => x == EnumGraph.NShifted);
+    public bool ShowAxialForces => _project.Phasage.DisplayedGraphs.Exists(x => x == EnumGraph.Axial);
 
     public IGraphWithTableViewModel AxialForces { get; }
 
@@ -294,7 +293,7 @@ public sealed class PhasesEnvelopesViewModel : PhasesEnvelopesBasedViewModel,
     /// </summary>
     protected override void ChangeTableVisibility()
     {
-        if (ShowGraphTable == EnumTableVisibility.Graph)
+        if (ShowGraphTable == EnumGraphTable.Graph)
         {
             BendingMoments?.ShowGraphCommand?.Execute(null);
             BendingMomentsX?.ShowGraphCommand?.Execute(null);
@@ -403,7 +402,7 @@ public sealed class PhasesEnvelopesViewModel : PhasesEnvelopesBasedViewModel,
     {
         get
         {
-            if (_project.CalculationParameters.SectionType != WallSectionType.Retangular)
+            if (_project.CalculationParameters.SectionType != WallSectionType.Rectangular)
             {
                 return CircularGraphTypes;
             }
@@ -428,7 +427,7 @@ public sealed class PhasesEnvelopesViewModel : PhasesEnvelopesBasedViewModel,
                 return true;
             }
 
-            if (_project.CalculationParameters.SectionType == WallSectionType.Retangular)
+            if (_project.CalculationParameters.SectionType == WallSectionType.Rectangular)
             {
                 var results = _project.Phasage.GetPhasesForEnvelope(_project.Phasage.SelectedEnvelope)
                     .Select(x => x.PhaseResult).ToList();

@@ -118,7 +118,7 @@ namespace ViewModels.ViewModel.PhasesEnvelopes
         /// Only covings sections fed from Excel or time series sources show pile spacing; an empty
         /// source list hides it.
         /// </summary>
-        public bool ShowPileSpacing => _project.CalculationParameters.SectionType == WallSectionType.Covings && _project.Phasage.PhaseSources.Any(x => x.PhaseSourceType == EnumPhaseSourceType.Excel || x.PhaseSourceType == EnumPhaseSourceType.TimeSeries);
+        public bool ShowPileSpacing => _project.CalculationParameters.SectionType == WallSectionType.Circular && _project.Phasage.PhaseSources.Any(x => x.PhaseSourceType == EnumPhaseSourceType.Excel || x.PhaseSourceType == EnumPhaseSourceType.Krea);
 
         public bool ShowAdditionnalColumn
         {

@@ -52,20 +52,20 @@ namespace ViewModels.ViewModel.Print
         /// This is computed from the project's section type on every read. A section type change
         /// shows up only when Refresh raises the visibility properties again.
         /// </summary>
-        public bool IsRectangular => Case.ScageProject.CalculationParameters.SectionType == WallSectionType.PileSecante;
+        public bool IsRectangular => Case.ScageProject.CalculationParameters.SectionType == WallSectionType.Rectangular;
 
         /// <summary>
-        /// Only the MurCirculaire plus Detailed combination counts here. A circular wall with
+        /// Only the Circular plus DetailedDesign combination counts here. A circular wall with
         /// another project type falls to IsCircularPrelim or to neither.
         /// </summary>
-        public bool IsCircularDetailed => Case.ScageProject.CalculationParameters.SectionType == WallSectionType.MurCirculaire &&
-                                          Case.ScageProject.CalculationParameters.ProjectType == ProjectType.Detailed;
+        public bool IsCircularDetailed => Case.ScageProject.CalculationParameters.SectionType == WallSectionType.Circular &&
+                                          Case.ScageProject.CalculationParameters.ProjectType == ProjectType.DetailedDesign;
 
-        public bool IsCircularPrelim => Case.ScageProject.CalculationParameters.SectionType == WallSectionType.MurCirculaire &&
-                                        Case.ScageProject.CalculationParameters.ProjectType == ProjectType.Preliminary;
+        public bool IsCircularPrelim => Case.ScageProject.CalculationParameters.SectionType == WallSectionType.Circular &&
+                                        Case.ScageProject.CalculationParameters.ProjectType == ProjectType.PreliminaryDesign;
 
         /// <summary>
-        /// This is true for the rectangular (PileSecante) and circular detailed layouts and false
+        /// This is true for the rectangular (Rectangular) and circular detailed layouts and false
         /// for circular preliminary.
         /// </summary>
         public bool HasEnvelope => (IsRectangular || IsCircularDetailed);

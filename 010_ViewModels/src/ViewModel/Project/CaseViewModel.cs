@@ -134,7 +134,7 @@ namespace ViewModels.ViewModel.Project
     /// Gets the project type list.
     /// </summary>
     /// <value>The project type list.</value>
-    public List<ProjectType> ProjectTypeList { get; set; } = new List<ProjectType> { ProjectType.PreliminaryDesign, ProjectType.Verification };
+    public List<ProjectType> ProjectTypeList { get; set; } = new List<ProjectType> { ProjectType.PreliminaryDesign, ProjectType.DetailedDesign };
 
     /// <inheritdoc />
     public bool IsFavorite
@@ -175,7 +175,7 @@ namespace ViewModels.ViewModel.Project
     public IScageCase Case { get; }
 
     /// <inheritdoc />
-    public string LengthUnit => DataFormatToStringConverter.Convert(EnumDataFormat.ZeroDecimal, _projectInfos.UnitSystem);
+    public string LengthUnit => DataFormatToStringConverter.Convert(EnumDataFormat.MeterLength, _projectInfos.UnitSystem);
 
     /// <inheritdoc />
     public IObservableRectangularSectionGeometry RectangularGeometry { get; }
@@ -203,7 +203,7 @@ namespace ViewModels.ViewModel.Project
     /// Only these two work widths are offered; WorkWidths returns a new collection built from this
     /// list on every read.
     /// </summary>
-    private static readonly List<EnumWorkWidth> ScageWorkWidths = new List<EnumWorkWidth> { EnumWorkWidth.One, EnumWorkWidth.Two };
+    private static readonly List<EnumWorkWidth> ScageWorkWidths = new List<EnumWorkWidth> { EnumWorkWidth.Cage, EnumWorkWidth.UnitLength };
 
     /// <summary>
     /// Gets or sets the work width.

@@ -41,17 +41,17 @@ public class PropertiesEditorViewModel : UndoableDataVm<IScageFile>, IProperties
     ];
     private static readonly List<EnumLandmark> ScageLandmarks =
     [
-        EnumLandmark.HorizontalHeights,
-        EnumLandmark.ArmierPanneWhite,
-        EnumLandmark.EssaiPanneWhite,
-        EnumLandmark.MondialSoil,
-        EnumLandmark.MondialPile,
-        EnumLandmark.Customized
+        EnumLandmark.Ngf,
+        EnumLandmark.Nvp,
+        EnumLandmark.Ngm,
+        EnumLandmark.Cmg,
+        EnumLandmark.Ref,
+        EnumLandmark.Personnalized
     ];
     private static readonly List<ProgramSource> ScageProgramSources =
     [
-        ProgramSource.Client,
-        ProgramSource.Solnerex
+        ProgramSource.Rido,
+        ProgramSource.KRea
     ];
 
     private ObservableProjectInfos _obsProjectInfos;
@@ -79,8 +79,8 @@ public class PropertiesEditorViewModel : UndoableDataVm<IScageFile>, IProperties
     public List<EnumDiameterSteelBarRepresentation> DiameterUsedForSteelBarRepresentationItems { get; } =
         new()
         {
-            EnumDiameterSteelBarRepresentation.BarDiameter,
-            EnumDiameterSteelBarRepresentation.SurfaceCorrespondingDiameter
+            EnumDiameterSteelBarRepresentation.OverallDiameter,
+            EnumDiameterSteelBarRepresentation.NominalDiameter
         };
 
 
@@ -95,13 +95,13 @@ public class PropertiesEditorViewModel : UndoableDataVm<IScageFile>, IProperties
         if (IsInDesignMode)
         {
             _projectInfos.Name = "Demo name";
-            _projectInfos.LandMark = EnumLandmark.Customized;
+            _projectInfos.LandMark = EnumLandmark.Personnalized;
             ((IHasEnumSystem)_projectInfos).UnitSystem = EnumUnitSystem.Metric;
             _projectInfos.PersonnalizedLandmark = "Demo";
             _projectInfos.SourceFilesPath.Add("c:\\file1.kpj");
             _projectInfos.SourceFilesPath.Add("c:\\file2.kpj");
             _projectInfos.SourceFilesPath.Add("c:\\file3.kpj");
-            _projectInfos.ProgramSource = ProgramSource.Client;
+            _projectInfos.ProgramSource = ProgramSource.Rido;
             _projectInfos.CalculationSection = "Design Section";
         }
     }
@@ -339,8 +339,8 @@ public class PropertiesEditorViewModel : UndoableDataVm<IScageFile>, IProperties
         }
     }
 
-    public Visibility PersonnalizedLandmarkVisibility => _projectInfos.LandMark == EnumLandmark.Customized ? Visibility.Visible : Visibility.Hidden;
-    public bool IsPersonnalizedLandMarkVisible => _projectInfos.LandMark == EnumLandmark.Customized;
+    public Visibility PersonnalizedLandmarkVisibility => _projectInfos.LandMark == EnumLandmark.Personnalized ? Visibility.Visible : Visibility.Hidden;
+    public bool IsPersonnalizedLandMarkVisible => _projectInfos.LandMark == EnumLandmark.Personnalized;
 
     /// <summary>
     /// Falls back to an empty string when no unit is known for the system.

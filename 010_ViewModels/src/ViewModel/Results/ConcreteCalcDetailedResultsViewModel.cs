@@ -645,12 +645,12 @@ namespace ViewModels.ViewModel.Results
                 {
                     var negative = _results?.Design?.Uls?.NegativeFlexural;
                     if (negative is null) return null;
-                    return Providers.DataFormater.DataFormater.Formater(negative.Zc, EnumDataFormat.Length).Get(_infos.UnitSystem);
+                    return Providers.DataFormater.DataFormater.Formater(negative.Zc, EnumDataFormat.MeterLength).Get(_infos.UnitSystem);
                 }
 
                 var positive = _results?.Design?.Uls?.PositiveFlexural;
                 if (positive is null) return null;
-                return Providers.DataFormater.DataFormater.Formater(positive.Zc, EnumDataFormat.Length).Get(_infos.UnitSystem);
+                return Providers.DataFormater.DataFormater.Formater(positive.Zc, EnumDataFormat.MeterLength).Get(_infos.UnitSystem);
             }
         }
 
@@ -766,12 +766,12 @@ namespace ViewModels.ViewModel.Results
                 {
                     var negative = _results?.Design?.Uls?.NegativeFlexural;
                     if (negative is null) return null;
-                    return Providers.DataFormater.DataFormater.Formater(negative.SigmaAs1, EnumDataFormat.Pressure).Get(_infos.UnitSystem);
+                    return Providers.DataFormater.DataFormater.Formater(negative.SigmaAs1, EnumDataFormat.MegaPascalPressure).Get(_infos.UnitSystem);
                 }
 
                 var positive = _results?.Design?.Uls?.PositiveFlexural;
                 if (positive is null) return null;
-                return Providers.DataFormater.DataFormater.Formater(positive.SigmaAs1, EnumDataFormat.Pressure).Get(_infos.UnitSystem);
+                return Providers.DataFormater.DataFormater.Formater(positive.SigmaAs1, EnumDataFormat.MegaPascalPressure).Get(_infos.UnitSystem);
             }
         }
 
@@ -794,12 +794,12 @@ namespace ViewModels.ViewModel.Results
                 {
                     var negative = _results?.Design?.Uls?.NegativeFlexural;
                     if (negative is null) return null;
-                    return Providers.DataFormater.DataFormater.Formater(negative.SigmaAs2, EnumDataFormat.Pressure).Get(_infos.UnitSystem);
+                    return Providers.DataFormater.DataFormater.Formater(negative.SigmaAs2, EnumDataFormat.MegaPascalPressure).Get(_infos.UnitSystem);
                 }
 
                 var positive = _results?.Design?.Uls?.PositiveFlexural;
                 if (positive is null) return null;
-                return Providers.DataFormater.DataFormater.Formater(positive.SigmaAs2, EnumDataFormat.Pressure).Get(_infos.UnitSystem);
+                return Providers.DataFormater.DataFormater.Formater(positive.SigmaAs2, EnumDataFormat.MegaPascalPressure).Get(_infos.UnitSystem);
             }
         }
 
@@ -824,12 +824,12 @@ namespace ViewModels.ViewModel.Results
                 {
                     var negative = _results?.Design?.Uls?.NegativeFlexural;
                     if (negative is null) return null;
-                    return Providers.DataFormater.DataFormater.Formater(negative.MR, EnumDataFormat.Torque).Get(_infos.UnitSystem);
+                    return Providers.DataFormater.DataFormater.Formater(negative.MR, EnumDataFormat.KiloNewtonMeterTorque).Get(_infos.UnitSystem);
                 }
 
                 var positive = _results?.Design?.Uls?.PositiveFlexural;
                 if (positive is null) return null;
-                return Providers.DataFormater.DataFormater.Formater(positive.MR, EnumDataFormat.Torque).Get(_infos.UnitSystem);
+                return Providers.DataFormater.DataFormater.Formater(positive.MR, EnumDataFormat.KiloNewtonMeterTorque).Get(_infos.UnitSystem);
             }
         }
 
@@ -843,7 +843,7 @@ namespace ViewModels.ViewModel.Results
             get
             {
                 if (_results is null || _parameters?.LoadSection.Uls is null) return string.Empty;
-                return Providers.DataFormater.DataFormater.Formater(_results.Design.Uls.AsLeft, EnumDataFormat.Area).Get(_infos.UnitSystem);
+                return Providers.DataFormater.DataFormater.Formater(_results.Design.Uls.AsLeft, EnumDataFormat.SquareCentimeterArea).Get(_infos.UnitSystem);
             }
         }
 
@@ -852,7 +852,7 @@ namespace ViewModels.ViewModel.Results
             get
             {
                 if (_results is null || _parameters?.LoadSection.Uls is null) return string.Empty;
-                return Providers.DataFormater.DataFormater.Formater(_results.Design.Uls.AsRight, EnumDataFormat.Area).Get(_infos.UnitSystem);
+                return Providers.DataFormater.DataFormater.Formater(_results.Design.Uls.AsRight, EnumDataFormat.SquareCentimeterArea).Get(_infos.UnitSystem);
             }
         }
 
@@ -878,12 +878,12 @@ namespace ViewModels.ViewModel.Results
                 {
                     var negative = _results?.Design?.Sls?.NegativeFlexural;
                     if (negative is null) return null;
-                    return Providers.DataFormater.DataFormater.Formater(negative.X, EnumDataFormat.Length).Get(_infos.UnitSystem);
+                    return Providers.DataFormater.DataFormater.Formater(negative.X, EnumDataFormat.MeterLength).Get(_infos.UnitSystem);
                 }
 
                 var positive = _results?.Design?.Sls?.PositiveFlexural;
                 if (positive is null) return null;
-                return Providers.DataFormater.DataFormater.Formater(positive.X, EnumDataFormat.Length).Get(_infos.UnitSystem);
+                return Providers.DataFormater.DataFormater.Formater(positive.X, EnumDataFormat.MeterLength).Get(_infos.UnitSystem);
             }
         }
 
@@ -895,12 +895,12 @@ namespace ViewModels.ViewModel.Results
                 {
                     var negative = _results?.Design?.Sls?.NegativeFlexural;
                     if (negative is null) return null;
-                    return Providers.DataFormater.DataFormater.Formater(negative.Mrc, EnumDataFormat.Torque).Get(_infos.UnitSystem);
+                    return Providers.DataFormater.DataFormater.Formater(negative.Mrc, EnumDataFormat.KiloNewtonMeterTorque).Get(_infos.UnitSystem);
                 }
 
                 var positive = _results?.Design?.Sls?.PositiveFlexural;
                 if (positive is null) return null;
-                return Providers.DataFormater.DataFormater.Formater(positive.Mrc, EnumDataFormat.Torque).Get(_infos.UnitSystem);
+                return Providers.DataFormater.DataFormater.Formater(positive.Mrc, EnumDataFormat.KiloNewtonMeterTorque).Get(_infos.UnitSystem);
             }
         }
 
@@ -912,12 +912,12 @@ namespace ViewModels.ViewModel.Results
                 {
                     var negative = _results?.Design?.Sls?.NegativeFlexural;
                     if (negative is null) return null;
-                    return Providers.DataFormater.DataFormater.Formater(negative.Zc, EnumDataFormat.Length).Get(_infos.UnitSystem);
+                    return Providers.DataFormater.DataFormater.Formater(negative.Zc, EnumDataFormat.MeterLength).Get(_infos.UnitSystem);
                 }
 
                 var positive = _results?.Design?.Sls?.PositiveFlexural;
                 if (positive is null) return null;
-                return Providers.DataFormater.DataFormater.Formater(positive.Zc, EnumDataFormat.Length).Get(_infos.UnitSystem);
+                return Providers.DataFormater.DataFormater.Formater(positive.Zc, EnumDataFormat.MeterLength).Get(_infos.UnitSystem);
             }
         }
 
@@ -929,12 +929,12 @@ namespace ViewModels.ViewModel.Results
                 {
                     var negative = _results?.Design?.Sls?.NegativeFlexural;
                     if (negative is null) return null;
-                    return Providers.DataFormater.DataFormater.Formater(negative.SigmaS1, EnumDataFormat.Pressure).Get(_infos.UnitSystem);
+                    return Providers.DataFormater.DataFormater.Formater(negative.SigmaS1, EnumDataFormat.MegaPascalPressure).Get(_infos.UnitSystem);
                 }
 
                 var positive = _results?.Design?.Sls?.PositiveFlexural;
                 if (positive is null) return null;
-                return Providers.DataFormater.DataFormater.Formater(positive.SigmaS1, EnumDataFormat.Pressure).Get(_infos.UnitSystem);
+                return Providers.DataFormater.DataFormater.Formater(positive.SigmaS1, EnumDataFormat.MegaPascalPressure).Get(_infos.UnitSystem);
             }
         }
 
@@ -946,12 +946,12 @@ namespace ViewModels.ViewModel.Results
                 {
                     var negative = _results?.Design?.Sls?.NegativeFlexural;
                     if (negative is null) return null;
-                    return Providers.DataFormater.DataFormater.Formater(negative.SigmaS2, EnumDataFormat.Pressure).Get(_infos.UnitSystem);
+                    return Providers.DataFormater.DataFormater.Formater(negative.SigmaS2, EnumDataFormat.MegaPascalPressure).Get(_infos.UnitSystem);
                 }
 
                 var positive = _results?.Design?.Sls?.PositiveFlexural;
                 if (positive is null) return null;
-                return Providers.DataFormater.DataFormater.Formater(positive.SigmaS2, EnumDataFormat.Pressure).Get(_infos.UnitSystem);
+                return Providers.DataFormater.DataFormater.Formater(positive.SigmaS2, EnumDataFormat.MegaPascalPressure).Get(_infos.UnitSystem);
             }
         }
 
@@ -963,12 +963,12 @@ namespace ViewModels.ViewModel.Results
                 {
                     var negative = _results?.Design?.Sls?.NegativeFlexural;
                     if (negative is null) return null;
-                    return Providers.DataFormater.DataFormater.Formater(negative.SigmaConcreteMax, EnumDataFormat.Pressure).Get(_infos.UnitSystem);
+                    return Providers.DataFormater.DataFormater.Formater(negative.SigmaConcreteMax, EnumDataFormat.MegaPascalPressure).Get(_infos.UnitSystem);
                 }
 
                 var positive = _results?.Design?.Sls?.PositiveFlexural;
                 if (positive is null) return null;
-                return Providers.DataFormater.DataFormater.Formater(positive.SigmaConcreteMax, EnumDataFormat.Pressure).Get(_infos.UnitSystem);
+                return Providers.DataFormater.DataFormater.Formater(positive.SigmaConcreteMax, EnumDataFormat.MegaPascalPressure).Get(_infos.UnitSystem);
             }
         }
 
@@ -982,7 +982,7 @@ namespace ViewModels.ViewModel.Results
             get
             {
                 if (_results is null || _parameters?.LoadSection.Sls is null) return string.Empty;
-                return Providers.DataFormater.DataFormater.Formater(_results.Design.Sls.AsLeft, EnumDataFormat.Area).Get(_infos.UnitSystem);
+                return Providers.DataFormater.DataFormater.Formater(_results.Design.Sls.AsLeft, EnumDataFormat.SquareCentimeterArea).Get(_infos.UnitSystem);
             }
         }
 
@@ -991,7 +991,7 @@ namespace ViewModels.ViewModel.Results
             get
             {
                 if (_results is null || _parameters?.LoadSection.Sls is null) return string.Empty;
-                return Providers.DataFormater.DataFormater.Formater(_results.Design.Sls.AsRight, EnumDataFormat.Area).Get(_infos.UnitSystem);
+                return Providers.DataFormater.DataFormater.Formater(_results.Design.Sls.AsRight, EnumDataFormat.SquareCentimeterArea).Get(_infos.UnitSystem);
             }
         }
 
@@ -1003,12 +1003,12 @@ namespace ViewModels.ViewModel.Results
                 {
                     var negative = _results?.Design?.Sls?.NegativeFlexural;
                     if (negative is null) return null;
-                    return Providers.DataFormater.DataFormater.Formater(negative.MR, EnumDataFormat.Torque).Get(_infos.UnitSystem);
+                    return Providers.DataFormater.DataFormater.Formater(negative.MR, EnumDataFormat.KiloNewtonMeterTorque).Get(_infos.UnitSystem);
                 }
 
                 var positive = _results?.Design?.Sls?.PositiveFlexural;
                 if (positive is null) return null;
-                return Providers.DataFormater.DataFormater.Formater(positive.MR, EnumDataFormat.Torque).Get(_infos.UnitSystem);
+                return Providers.DataFormater.DataFormater.Formater(positive.MR, EnumDataFormat.KiloNewtonMeterTorque).Get(_infos.UnitSystem);
             }
         }
 
@@ -1028,7 +1028,7 @@ namespace ViewModels.ViewModel.Results
             {
                 var shear = _results?.Design?.Uls?.Shear;
                 if (shear is null) return null;
-                return Providers.DataFormater.DataFormater.Formater(shear.VRdc, EnumDataFormat.Force).Get(_infos.UnitSystem);
+                return Providers.DataFormater.DataFormater.Formater(shear.VRdc, EnumDataFormat.KiloNewtonForce).Get(_infos.UnitSystem);
             }
         }
         public string CRdc
@@ -1045,7 +1045,7 @@ namespace ViewModels.ViewModel.Results
             {
                 var shear = _results?.Design?.Uls?.Shear;
                 if (shear is null) return null;
-                return Providers.DataFormater.DataFormater.Formater(shear.SigmaCp, EnumDataFormat.Pressure).Get(_infos.UnitSystem);
+                return Providers.DataFormater.DataFormater.Formater(shear.SigmaCp, EnumDataFormat.MegaPascalPressure).Get(_infos.UnitSystem);
             }
         }
         public string Vmin
@@ -1058,7 +1058,7 @@ namespace ViewModels.ViewModel.Results
             {
                 var shear = _results?.Design?.Uls?.Shear;
                 if (shear is null) return null;
-                return Providers.DataFormater.DataFormater.Formater(shear.VRdMax, EnumDataFormat.Force).Get(_infos.UnitSystem);
+                return Providers.DataFormater.DataFormater.Formater(shear.VRdMax, EnumDataFormat.KiloNewtonForce).Get(_infos.UnitSystem);
             }
         }
         public string AsTransPerMeter
@@ -1067,7 +1067,7 @@ namespace ViewModels.ViewModel.Results
             {
                 var shear = _results?.Design?.Uls?.Shear;
                 if (shear is null) return null;
-                return Providers.DataFormater.DataFormater.Formater(shear.AsTransPerMeter, EnumDataFormat.AreaPerLength).Get(_infos.UnitSystem);
+                return Providers.DataFormater.DataFormater.Formater(shear.AsTransPerMeter, EnumDataFormat.SquareCentimeterAreaPerMeter).Get(_infos.UnitSystem);
             }
         }
         public string AstransMin
@@ -1076,7 +1076,7 @@ namespace ViewModels.ViewModel.Results
             {
                 var shear = _results?.Design?.Uls?.Shear;
                 if (shear is null) return null;
-                return Providers.DataFormater.DataFormater.Formater(shear.AstransMin, EnumDataFormat.AreaPerLength).Get(_infos.UnitSystem);
+                return Providers.DataFormater.DataFormater.Formater(shear.AstransMin, EnumDataFormat.SquareCentimeterAreaPerMeter).Get(_infos.UnitSystem);
             }
         }
         public string Astrans
@@ -1085,7 +1085,7 @@ namespace ViewModels.ViewModel.Results
             {
                 var shear = _results?.Design?.Uls?.Shear;
                 if (shear is null) return null;
-                return Providers.DataFormater.DataFormater.Formater(shear.Astrans, EnumDataFormat.AreaPerLength).Get(_infos.UnitSystem);
+                return Providers.DataFormater.DataFormater.Formater(shear.Astrans, EnumDataFormat.SquareCentimeterAreaPerMeter).Get(_infos.UnitSystem);
             }
         }
         #endregion
@@ -1095,7 +1095,7 @@ namespace ViewModels.ViewModel.Results
         /// Crack details apply only when crack opening is requested and the SLS situation is the
         /// quasi-permanent combination.
         /// </summary>
-        public bool ShowCrackOpeningDetails => _parameters?.CrackOpeningInputParameters is not null && _parameters.CrackOpeningInputParameters.CrackOpeningRequested && _parameters.SlsSituation == ScageBusinessLibrary.Wall.EnumSlsSituation.Quasi_PermanentCombination;
+        public bool ShowCrackOpeningDetails => _parameters?.CrackOpeningInputParameters is not null && _parameters.CrackOpeningInputParameters.CrackOpeningRequested && _parameters.SlsSituation == ScageBusinessLibrary.Wall.EnumSlsSituation.Permanent;
 
         /// <summary>
         /// Crack values come from the SLS check, not from the design result, and still use the SLS
@@ -1109,12 +1109,12 @@ namespace ViewModels.ViewModel.Results
                 {
                     var negativeCrack = _results?.SlsCheck?.CrackResults;
                     if (negativeCrack is null) return null;
-                    return Providers.DataFormater.DataFormater.Formater(negativeCrack.Negative.SigmaS, EnumDataFormat.Pressure).Get(_infos.UnitSystem, "{0:0.0}");
+                    return Providers.DataFormater.DataFormater.Formater(negativeCrack.Negative.SigmaS, EnumDataFormat.MegaPascalPressure).Get(_infos.UnitSystem, "{0:0.0}");
                 }
 
                 var positiveCrack = _results?.SlsCheck?.CrackResults;
                 if (positiveCrack is null) return null;
-                return Providers.DataFormater.DataFormater.Formater(positiveCrack.Positive.SigmaS, EnumDataFormat.Pressure).Get(_infos.UnitSystem, "{0:0.0}");
+                return Providers.DataFormater.DataFormater.Formater(positiveCrack.Positive.SigmaS, EnumDataFormat.MegaPascalPressure).Get(_infos.UnitSystem, "{0:0.0}");
             }
         }
 
@@ -1136,12 +1136,12 @@ namespace ViewModels.ViewModel.Results
                 {
                     var negativeCrack = _results?.SlsCheck?.CrackResults;
                     if (negativeCrack is null) return null;
-                    return Providers.DataFormater.DataFormater.Formater(negativeCrack.Negative.Fcteff, EnumDataFormat.Pressure).Get(_infos.UnitSystem, "{0:0.00}");
+                    return Providers.DataFormater.DataFormater.Formater(negativeCrack.Negative.Fcteff, EnumDataFormat.MegaPascalPressure).Get(_infos.UnitSystem, "{0:0.00}");
                 }
 
                 var positiveCrack = _results?.SlsCheck?.CrackResults;
                 if (positiveCrack is null) return null;
-                return Providers.DataFormater.DataFormater.Formater(positiveCrack.Positive.Fcteff, EnumDataFormat.Pressure).Get(_infos.UnitSystem, "{0:0.00}");
+                return Providers.DataFormater.DataFormater.Formater(positiveCrack.Positive.Fcteff, EnumDataFormat.MegaPascalPressure).Get(_infos.UnitSystem, "{0:0.00}");
             }
         }
 
@@ -1153,12 +1153,12 @@ namespace ViewModels.ViewModel.Results
                 {
                     var negativeCrack = _results?.SlsCheck?.CrackResults;
                     if (negativeCrack is null) return null;
-                    return Providers.DataFormater.DataFormater.Formater(negativeCrack.Negative.Hceff, EnumDataFormat.Length).Get(_infos.UnitSystem, "{0:0.000}");
+                    return Providers.DataFormater.DataFormater.Formater(negativeCrack.Negative.Hceff, EnumDataFormat.MeterLength).Get(_infos.UnitSystem, "{0:0.000}");
                 }
 
                 var positiveCrack = _results?.SlsCheck?.CrackResults;
                 if (positiveCrack is null) return null;
-                return Providers.DataFormater.DataFormater.Formater(positiveCrack.Positive.Hceff, EnumDataFormat.Length).Get(_infos.UnitSystem, "{0:0.000}");
+                return Providers.DataFormater.DataFormater.Formater(positiveCrack.Positive.Hceff, EnumDataFormat.MeterLength).Get(_infos.UnitSystem, "{0:0.000}");
             }
         }
 
@@ -1190,12 +1190,12 @@ namespace ViewModels.ViewModel.Results
                 {
                     var negativeCrack = _results?.SlsCheck?.CrackResults;
                     if (negativeCrack is null) return null;
-                    return Providers.DataFormater.DataFormater.Formater(negativeCrack.Negative.C, EnumDataFormat.Length).Get(_infos.UnitSystem, "{0:0.000}");
+                    return Providers.DataFormater.DataFormater.Formater(negativeCrack.Negative.C, EnumDataFormat.MeterLength).Get(_infos.UnitSystem, "{0:0.000}");
                 }
 
                 var positiveCrack = _results?.SlsCheck?.CrackResults;
                 if (positiveCrack is null) return null;
-                return Providers.DataFormater.DataFormater.Formater(positiveCrack.Positive.C, EnumDataFormat.Length).Get(_infos.UnitSystem, "{0:0.000}");
+                return Providers.DataFormater.DataFormater.Formater(positiveCrack.Positive.C, EnumDataFormat.MeterLength).Get(_infos.UnitSystem, "{0:0.000}");
             }
         }
 
@@ -1260,12 +1260,12 @@ namespace ViewModels.ViewModel.Results
                 {
                     var negativeCrack = _results?.SlsCheck?.CrackResults;
                     if (negativeCrack is null) return null;
-                    return Providers.DataFormater.DataFormater.Formater(negativeCrack.Negative.SrMax, EnumDataFormat.Length).Get(_infos.UnitSystem, "{0:0.000}");
+                    return Providers.DataFormater.DataFormater.Formater(negativeCrack.Negative.SrMax, EnumDataFormat.MeterLength).Get(_infos.UnitSystem, "{0:0.000}");
                 }
 
                 var positiveCrack = _results?.SlsCheck?.CrackResults;
                 if (positiveCrack is null) return null;
-                return Providers.DataFormater.DataFormater.Formater(positiveCrack.Positive.SrMax, EnumDataFormat.Length).Get(_infos.UnitSystem, "{0:0.000}");
+                return Providers.DataFormater.DataFormater.Formater(positiveCrack.Positive.SrMax, EnumDataFormat.MeterLength).Get(_infos.UnitSystem, "{0:0.000}");
             }
         }
 
@@ -1277,12 +1277,12 @@ namespace ViewModels.ViewModel.Results
                 {
                     var negativeCrack = _results?.SlsCheck?.CrackResults;
                     if (negativeCrack is null) return null;
-                    return Providers.DataFormater.DataFormater.Formater(negativeCrack.Negative.Wk, EnumDataFormat.CrackWidth).Get(_infos.UnitSystem, "{0:0.00}");
+                    return Providers.DataFormater.DataFormater.Formater(negativeCrack.Negative.Wk, EnumDataFormat.MilimeterLength).Get(_infos.UnitSystem, "{0:0.00}");
                 }
 
                 var positiveCrack = _results?.SlsCheck?.CrackResults;
                 if (positiveCrack is null) return null;
-                return Providers.DataFormater.DataFormater.Formater(positiveCrack.Positive.Wk, EnumDataFormat.CrackWidth).Get(_infos.UnitSystem, "{0:0.00}");
+                return Providers.DataFormater.DataFormater.Formater(positiveCrack.Positive.Wk, EnumDataFormat.MilimeterLength).Get(_infos.UnitSystem, "{0:0.00}");
             }
         }
         #endregion

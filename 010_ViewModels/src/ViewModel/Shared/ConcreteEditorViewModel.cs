@@ -268,7 +268,7 @@ namespace ViewModels.ViewModel.Shared
         /// <summary>
         /// Unité de la pression
         /// </summary>
-        public string PressureUnit { get { return DataFormatToStringConverter.Convert(EnumDataFormat.Pressure, UnitSystem); } }
+        public string PressureUnit { get { return DataFormatToStringConverter.Convert(EnumDataFormat.MegaPascalPressure, UnitSystem); } }
 
         /// <summary>
         /// Accès au système d'unité de calcul

@@ -1,6 +1,7 @@
 using CommonServiceLocator;
 using GalaSoft.MvvmLight.Ioc;
 using OxyPlot;
+using VerticalAlignment = System.Windows.VerticalAlignment;
 using Providers.DataFormater;
 using ScageBusinessLibrary;
 using ScageBusinessLibrary.Options;
@@ -123,7 +124,7 @@ namespace ViewModels.ViewModel.Shared
             get
             {
                 // Any value other than ULS selects the SLS chart, so SLS is the default.
-                return SelectedGraph != EnumSlsUls.ULS ? AsideDrawSls : AsideDrawUls;
+                return SelectedGraph != EnumSlsUls.Uls ? AsideDrawSls : AsideDrawUls;
             }
         }
 
@@ -132,7 +133,7 @@ namespace ViewModels.ViewModel.Shared
             get
             {
                 // Same rule as AsideDraw: only ULS picks the ULS chart.
-                return SelectedGraph != EnumSlsUls.ULS ? StrainChartSls : StrainChartUls;
+                return SelectedGraph != EnumSlsUls.Uls ? StrainChartSls : StrainChartUls;
             }
         }
 
@@ -162,10 +163,10 @@ namespace ViewModels.ViewModel.Shared
             var _optionFile = ServiceLocator.Current.GetInstance<IOptionFile>();
             AsideDrawSls.GraphXTitle = LocalizationProvider.Get("SlsSteelSections") ?? "";
             AsideDrawUls.GraphXTitle = LocalizationProvider.Get("UlsSteelSections") ?? "";
-            StrainChartSls.GraphXTitle = LocalizationProvider.Get("Stress") + " [" + DataFormatToStringConverter.Convert(EnumDataFormat.SquareMeterAreaDataFormater, _infos.UnitSystem) + "]";
-            StrainChartSls.GraphYTitle = LocalizationProvider.Get("Levels") + " [" + DataFormatToStringConverter.Convert(EnumDataFormat.MeterLengthDataFormater, _infos.UnitSystem) + "]";
+            StrainChartSls.GraphXTitle = LocalizationProvider.Get("Stress") + " [" + DataFormatToStringConverter.Convert(EnumDataFormat.SquareMeterArea, _infos.UnitSystem) + "]";
+            StrainChartSls.GraphYTitle = LocalizationProvider.Get("Levels") + " [" + DataFormatToStringConverter.Convert(EnumDataFormat.MeterLength, _infos.UnitSystem) + "]";
             StrainChartUls.GraphXTitle = LocalizationProvider.Get("Strains") + " [‰]";
-            StrainChartUls.GraphYTitle = LocalizationProvider.Get("Levels") + " [" + DataFormatToStringConverter.Convert(EnumDataFormat.MeterLengthDataFormater, _infos.UnitSystem) + "]";
+            StrainChartUls.GraphYTitle = LocalizationProvider.Get("Levels") + " [" + DataFormatToStringConverter.Convert(EnumDataFormat.MeterLength, _infos.UnitSystem) + "]";
 
             // The horizontal axis is symmetric around the section centre. It spans the half-width
             // plus 20%: a width of 1.0 m gives a range from -0.6 to 0.6.
@@ -176,13 +177,13 @@ namespace ViewModels.ViewModel.Shared
 
             // Both limit states are built on every refresh whatever SelectedGraph is, so switching
             // tabs only swaps which chart is exposed and needs no recalculation.
-            AsideDrawSls.SeriesCollection = _asideDrawRendererSls.GetAsideDrawSeries(results, calcParameters, designParameters, EnumSlsUls.SLS);
-            AsideDrawSls.AnnotationsCollection = GetAsideDrawAnnotations(results, calcParameters, designParameters, EnumSlsUls.SLS);
-            AsideDrawUls.SeriesCollection = _asideDrawRendererUls.GetAsideDrawSeries(results, calcParameters, designParameters, EnumSlsUls.ULS);
-            AsideDrawUls.AnnotationsCollection = GetAsideDrawAnnotations(results, calcParameters, designParameters, EnumSlsUls.ULS);
+            AsideDrawSls.SeriesCollection = _asideDrawRendererSls.GetAsideDrawSeries(results, calcParameters, designParameters, EnumSlsUls.Sls);
+            AsideDrawSls.AnnotationsCollection = GetAsideDrawAnnotations(results, calcParameters, designParameters, EnumSlsUls.Sls);
+            AsideDrawUls.SeriesCollection = _asideDrawRendererUls.GetAsideDrawSeries(results, calcParameters, designParameters, EnumSlsUls.Uls);
+            AsideDrawUls.AnnotationsCollection = GetAsideDrawAnnotations(results, calcParameters, designParameters, EnumSlsUls.Uls);
 
-            StrainChartUls.SeriesCollection = GetStrainsChartSeries(results, calcParameters, designParameters, StrainChartUls, EnumSlsUls.ULS);
-            StrainChartSls.SeriesCollection = GetStrainsChartSeries(results, calcParameters, designParameters, StrainChartSls, EnumSlsUls.SLS);
+            StrainChartUls.SeriesCollection = GetStrainsChartSeries(results, calcParameters, designParameters, StrainChartUls, EnumSlsUls.Uls);
+            StrainChartSls.SeriesCollection = GetStrainsChartSeries(results, calcParameters, designParameters, StrainChartSls, EnumSlsUls.Sls);
 
             // Render runs after the series, annotations and axis bounds are assigned, because the
             // strain series builders set the axis bounds themselves.
@@ -207,7 +208,7 @@ namespace ViewModels.ViewModel.Shared
                 ISectionDesignResultsSls resultsSls = results.Design.Sls;
                 double textTop;
                 double textBot;
-                if (slsUls == EnumSlsUls.SLS)
+                if (slsUls == EnumSlsUls.Sls)
                 {
                     textTop = Math.Round(resultsSls.AsLeft.SquareCentimeters, 2);
                 }
@@ -216,7 +217,7 @@ namespace ViewModels.ViewModel.Shared
                     textTop = Math.Round(resultsUls.AsLeft.SquareCentimeters, 2);
                 }
 
-                if (slsUls == EnumSlsUls.SLS)
+                if (slsUls == EnumSlsUls.Sls)
                 {
                     textBot = Math.Round(resultsSls.AsRight.SquareCentimeters, 2);
                 }
@@ -239,7 +240,7 @@ namespace ViewModels.ViewModel.Shared
                 // negative moment for the shown limit state measures from the bottom face to the
                 // top steel. Otherwise it measures from the top face to the bottom steel. The
                 // label gives thickness minus cover, rounded to 2 decimals.
-                if ((designParameters.LoadSection.Uls.MNeg.KilonewtonMeters != 0 && slsUls == EnumSlsUls.ULS) || (designParameters.LoadSection.Sls.MNeg.KilonewtonMeters != 0 && slsUls == EnumSlsUls.SLS))
+                if ((designParameters.LoadSection.Uls.MNeg.KilonewtonMeters != 0 && slsUls == EnumSlsUls.Uls) || (designParameters.LoadSection.Sls.MNeg.KilonewtonMeters != 0 && slsUls == EnumSlsUls.Sls))
                 {
                     arrow = new ArrowAnnotation
                     {
@@ -324,7 +325,7 @@ namespace ViewModels.ViewModel.Shared
         private ISeriesCollection GetStrainsChartSeries(ISectionResults results, ICalculationParameters calcParameters, IRectangularDesignParameters designParameters, IGraphWithTableViewModel chartModel, EnumSlsUls selectedGraph)
         {
             SeriesCollection lstSeries = new SeriesCollection();
-            if (selectedGraph == EnumSlsUls.SLS)
+            if (selectedGraph == EnumSlsUls.Sls)
             {
                 lstSeries.Add(_asideDrawRendererSls.TransparentOthonormalizedYSeries(true, calcParameters));
             }
@@ -342,8 +343,8 @@ namespace ViewModels.ViewModel.Shared
             // This overwrites the X title set in Refresh for the same chart. The SLS text here
             // uses round brackets where Refresh used square brackets, so this later text is the
             // one that shows.
-            chartModel.GraphXTitle = selectedGraph == EnumSlsUls.ULS ? LocalizationProvider.Get("Strains") + " [‰]"
-                : LocalizationProvider.Get("Stress") + " (" + DataFormatToStringConverter.Convert(EnumDataFormat.SquareMeterAreaDataFormater, _infos.UnitSystem) + ")";
+            chartModel.GraphXTitle = selectedGraph == EnumSlsUls.Uls ? LocalizationProvider.Get("Strains") + " [‰]"
+                : LocalizationProvider.Get("Stress") + " (" + DataFormatToStringConverter.Convert(EnumDataFormat.SquareMeterArea, _infos.UnitSystem) + ")";
             var retour = new LineSeries(ChartHelper.FormatNumber, ChartHelper.FormatNumber)
             {
                 DataPointValues = new List<DataPoint>(),
@@ -363,7 +364,7 @@ namespace ViewModels.ViewModel.Shared
             var epsilonSBot = -geometry.Thickness.Meters / 2 + designParameters.SteelPositionModule1.Dbottom.Meters;
             double epsilonBot, epsilonTop, epsilonCTop, epsilonCBot, epsilonCC, sigmaCBot;
 
-            if (selectedGraph == EnumSlsUls.ULS)
+            if (selectedGraph == EnumSlsUls.Uls)
             {
                 // The sign of the ULS positive moment picks the face. When it is positive, the
                 // compressed block is measured down from the top face at +thickness/2. Otherwise
@@ -372,8 +373,8 @@ namespace ViewModels.ViewModel.Shared
                 {
                     // Strains from the results are multiplied by 1000 to plot in per mille,
                     // matching the axis unit. The sign of the lower steel strain is flipped only
-                    // for the UnderReinforced_C status.
-                    epsilonBot = results.Design.Uls.PositiveFlexural.EpsilonS2u * 1000 * (results.Design.Uls.PositiveFlexural.CompoundBendingStatus == EnumCompoundBendingStatus.UnderReinforced_C ? -1 : 1);
+                    // for the FullyCompressedOnTop status.
+                    epsilonBot = results.Design.Uls.PositiveFlexural.EpsilonS2u * 1000 * (results.Design.Uls.PositiveFlexural.CompoundBendingStatus == EnumCompoundBendingStatus.FullyCompressedOnTop ? -1 : 1);
                     epsilonTop = -results.Design.Uls.PositiveFlexural.EpsilonS1 * 1000;
                     epsilonCTop = geometry.Thickness.Meters / 2;
                     epsilonCBot = geometry.Thickness.Meters / 2 - results.Design.Uls.PositiveFlexural.CompressedConcreteHeightReal.Meters;
@@ -382,12 +383,12 @@ namespace ViewModels.ViewModel.Shared
                 }
                 else
                 {
-                    // For negative bending both steel strains are flipped for the OverReinforced_D
-                    // and UnderReinforced_C statuses.
-                    epsilonBot = results.Design.Uls.NegativeFlexural.EpsilonS2u * 1000 * (results.Design.Uls.NegativeFlexural.CompoundBendingStatus == EnumCompoundBendingStatus.OverReinforced_D
-                        || results.Design.Uls.NegativeFlexural.CompoundBendingStatus == EnumCompoundBendingStatus.UnderReinforced_C ? -1 : 1);
-                    epsilonTop = results.Design.Uls.NegativeFlexural.EpsilonS1 * 1000 * (results.Design.Uls.NegativeFlexural.CompoundBendingStatus == EnumCompoundBendingStatus.OverReinforced_D
-                        || results.Design.Uls.NegativeFlexural.CompoundBendingStatus == EnumCompoundBendingStatus.UnderReinforced_C ? -1 : 1);
+                    // For negative bending both steel strains are flipped for the FullyCompressedOnBottom
+                    // and FullyCompressedOnTop statuses.
+                    epsilonBot = results.Design.Uls.NegativeFlexural.EpsilonS2u * 1000 * (results.Design.Uls.NegativeFlexural.CompoundBendingStatus == EnumCompoundBendingStatus.FullyCompressedOnBottom
+                        || results.Design.Uls.NegativeFlexural.CompoundBendingStatus == EnumCompoundBendingStatus.FullyCompressedOnTop ? -1 : 1);
+                    epsilonTop = results.Design.Uls.NegativeFlexural.EpsilonS1 * 1000 * (results.Design.Uls.NegativeFlexural.CompoundBendingStatus == EnumCompoundBendingStatus.FullyCompressedOnBottom
+                        || results.Design.Uls.NegativeFlexural.CompoundBendingStatus == EnumCompoundBendingStatus.FullyCompressedOnTop ? -1 : 1);
                     epsilonCTop = -geometry.Thickness.Meters / 2;
                     epsilonCBot = -geometry.Thickness.Meters / 2 + results.Design.Uls.NegativeFlexural.CompressedConcreteHeightReal.Meters;
                     epsilonCC = results.Design.Uls.NegativeFlexural.EpsilonConcreteMax * 1000;
@@ -401,10 +402,10 @@ namespace ViewModels.ViewModel.Shared
                     // The SLS chart plots stress. Steel stress divided by AlphaE gives the same
                     // stress scale as the concrete. Each steel value has its own set of statuses
                     // that flip its sign.
-                    epsilonBot = results.Design.Sls.PositiveFlexural.SigmaS2.Megapascals / results.Design.Sls.PositiveFlexural.AlphaE * (results.Design.Sls.PositiveFlexural.FlexuralSectionStatus == EnumCompoundBendingStatus.SlsCriticalStress_C
-                        || results.Design.Sls.PositiveFlexural.FlexuralSectionStatus == EnumCompoundBendingStatus.OverReinforcedString_D ? -1 : 1);
-                    epsilonTop = results.Design.Sls.PositiveFlexural.SigmaS1.Megapascals / results.Design.Sls.PositiveFlexural.AlphaE * (results.Design.Sls.PositiveFlexural.FlexuralSectionStatus == EnumCompoundBendingStatus.OverReinforced_D
-                        || results.Design.Sls.PositiveFlexural.FlexuralSectionStatus == EnumCompoundBendingStatus.OverReinforcedString_D ? -1 : 1);
+                    epsilonBot = results.Design.Sls.PositiveFlexural.SigmaS2.Megapascals / results.Design.Sls.PositiveFlexural.AlphaE * (results.Design.Sls.PositiveFlexural.FlexuralSectionStatus == EnumCompoundBendingStatus.SimpleCompressed
+                        || results.Design.Sls.PositiveFlexural.FlexuralSectionStatus == EnumCompoundBendingStatus.FullyOnTension ? -1 : 1);
+                    epsilonTop = results.Design.Sls.PositiveFlexural.SigmaS1.Megapascals / results.Design.Sls.PositiveFlexural.AlphaE * (results.Design.Sls.PositiveFlexural.FlexuralSectionStatus == EnumCompoundBendingStatus.FullyCompressedOnBottom
+                        || results.Design.Sls.PositiveFlexural.FlexuralSectionStatus == EnumCompoundBendingStatus.FullyOnTension ? -1 : 1);
                     epsilonCTop = geometry.Thickness.Meters / 2;
                     epsilonCBot = geometry.Thickness.Meters / 2 - results.Design.Sls.PositiveFlexural.X.Meters;
                     epsilonCC = results.Design.Sls.PositiveFlexural.SigmaConcreteMax.Megapascals;
@@ -414,10 +415,10 @@ namespace ViewModels.ViewModel.Shared
                 {
                     // In the negative case SigmaS1 and SigmaS2 swap places compared with the
                     // positive case, so the same Y level keeps the same face.
-                    epsilonBot = results.Design.Sls.NegativeFlexural.SigmaS1.Megapascals / results.Design.Sls.NegativeFlexural.AlphaE * (results.Design.Sls.NegativeFlexural.FlexuralSectionStatus == EnumCompoundBendingStatus.SlsCriticalStress_C
-                        || results.Design.Sls.NegativeFlexural.FlexuralSectionStatus == EnumCompoundBendingStatus.OverReinforcedString_D ? -1 : 1);
-                    epsilonTop = results.Design.Sls.NegativeFlexural.SigmaS2.Megapascals / results.Design.Sls.NegativeFlexural.AlphaE * (results.Design.Sls.NegativeFlexural.FlexuralSectionStatus == EnumCompoundBendingStatus.OverReinforced_D
-                        || results.Design.Sls.NegativeFlexural.FlexuralSectionStatus == EnumCompoundBendingStatus.OverReinforcedString_D ? -1 : 1);
+                    epsilonBot = results.Design.Sls.NegativeFlexural.SigmaS1.Megapascals / results.Design.Sls.NegativeFlexural.AlphaE * (results.Design.Sls.NegativeFlexural.FlexuralSectionStatus == EnumCompoundBendingStatus.SimpleCompressed
+                        || results.Design.Sls.NegativeFlexural.FlexuralSectionStatus == EnumCompoundBendingStatus.FullyOnTension ? -1 : 1);
+                    epsilonTop = results.Design.Sls.NegativeFlexural.SigmaS2.Megapascals / results.Design.Sls.NegativeFlexural.AlphaE * (results.Design.Sls.NegativeFlexural.FlexuralSectionStatus == EnumCompoundBendingStatus.FullyCompressedOnBottom
+                        || results.Design.Sls.NegativeFlexural.FlexuralSectionStatus == EnumCompoundBendingStatus.FullyOnTension ? -1 : 1);
                     epsilonCTop = -geometry.Thickness.Meters / 2;
                     epsilonCBot = -geometry.Thickness.Meters / 2 + results.Design.Sls.NegativeFlexural.X.Meters;
                     epsilonCC = results.Design.Sls.NegativeFlexural.SigmaConcreteMax.Megapascals;

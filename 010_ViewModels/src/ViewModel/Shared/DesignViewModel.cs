@@ -107,14 +107,14 @@ namespace ViewModels.ViewModel.Shared
 
         private static readonly List<EnumUlsSituation> ScageUlsSituations = new List<EnumUlsSituation>
         {
-            EnumUlsSituation.TransitoryStrenghtLimit,
-            EnumUlsSituation.AccidentalStrenghtLimit,
+            EnumUlsSituation.Transient,
+            EnumUlsSituation.Accidental,
         };
 
         private static readonly List<EnumSlsSituation> ScageSlsSituations = new List<EnumSlsSituation>
         {
-            EnumSlsSituation.PermanentOrCharacteristic,
-            EnumSlsSituation.WithoutCoefficient,
+            EnumSlsSituation.Permanent,
+            EnumSlsSituation.Frequent,
         };
 
         private ICommand _removeLineCommand;

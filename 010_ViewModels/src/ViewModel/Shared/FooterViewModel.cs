@@ -91,7 +91,7 @@ namespace ViewModels.ViewModel.Shared
                 // The option is saved to disk only outside the designer; in the designer the
                 // change stays in memory.
                 if (!IsInDesignMode)
-                    opt.GetSerializerProxy().Serialize(opt.DestPath);
+                    opt.GetSerializerProxy().Serialize<ISerializerProxy<IOptionFile>, IOptionFile>(opt.DestPath);
 
                 RaisePropertyChanged(nameof(CustomerImageUrl));
             }

@@ -59,10 +59,10 @@ namespace ViewModels.ViewModel.Shared
     {
         private Visibility _graphReloadingVisibility = Visibility.Visible;
         private EnumSlsUls _showElsElu = EnumSlsUls.Uls;
-        private EnumGraph _selectedGraph = EnumGraph.ElevationidPhase01;
+        private EnumGraph _selectedGraph = EnumGraph.Bending;
         private IRectangularDesignViewModel _design;
 
-        public IReadOnlyList<EnumGraph> Graphs { get; } = new List<EnumGraph>{EnumGraph.ElevationidPhase01};
+        public IReadOnlyList<EnumGraph> Graphs { get; } = new List<EnumGraph>{EnumGraph.Bending};
         
         /// <summary>
         /// Design-time constructor: outside the designer the base receives null and collaborators
@@ -140,7 +140,7 @@ namespace ViewModels.ViewModel.Shared
                 var color= line == _design.SelectedLineDesignViewModel ? Colors.Red : Colors.Black;
                 // The level is formatted in the project's unit system and parsed back, so the
                 // marker lands on the same scale as the plotted curve.
-                annotationsCollection.Add(new Annotation(){Y=double.Parse(line.Level.Value.Formater().Get(_projectInfos.UnitSystem, "")),X=GetXValueForSelectedGraph(line), Color=color, Fill=color});
+                annotationsCollection.Add(new Annotation(){Y=double.Parse(line.Level.Value.Formater(EnumDataFormat.MeterLength).Get(_projectInfos.UnitSystem, "")),X=GetXValueForSelectedGraph(line), Color=color, Fill=color});
             }
 
             ChartViewModel.AnnotationsCollection = annotationsCollection;
@@ -156,36 +156,36 @@ namespace ViewModels.ViewModel.Shared
             var option = ServiceLocator.Current.GetInstance<IOptionFile>();
             switch (SelectedGraph)
             {
-                case EnumGraph.ShearLoad:
+                case EnumGraph.Shear:
                     // Shear has no SLS value here, so in SLS mode the marker's X is NaN.
                     return GetUlsOrSlsValue(
-                        double.Parse(line.VUls.Value.Formater().Get(_projectInfos.UnitSystem, "")),
+                        double.Parse(line.VUls.Value.Formater(EnumDataFormat.KiloNewtonForce).Get(_projectInfos.UnitSystem, "")),
                         double.NaN);
-                case EnumGraph.NormalLoad:
+                case EnumGraph.Axial:
                     return GetUlsOrSlsValue(
-                        double.Parse(line.NUls.Value.Formater().Get(_projectInfos.UnitSystem, "")),
-                        double.Parse(line.NSls.Value.Formater().Get(_projectInfos.UnitSystem, "")));
-                case EnumGraph.Armature:
+                        double.Parse(line.NUls.Value.Formater(EnumDataFormat.KiloNewtonForce).Get(_projectInfos.UnitSystem, "")),
+                        double.Parse(line.NSls.Value.Formater(EnumDataFormat.KiloNewtonForce).Get(_projectInfos.UnitSystem, "")));
+                case EnumGraph.Longitudinal:
                     // A negative moment in the active limit state selects the right reinforcement
                     // area; otherwise the left area is used, negated so it plots on the opposite
                     // side.
                     return line.MUls.Value.Value < 0 && ShowElsElu==EnumSlsUls.Uls || line.MSls.Value.Value<0 && ShowElsElu == EnumSlsUls.Sls?
                             GetUlsOrSlsValue(
-                                double.Parse(line.Results.Design.Uls.AsRight.Formater().Get(_projectInfos.UnitSystem, "")),
-                                double.Parse(line.Results.Design.Sls.AsRight.Formater().Get(_projectInfos.UnitSystem, ""))):
+                                double.Parse(line.Results.Design.Uls.AsRight.Formater(EnumDataFormat.SquareCentimeterArea).Get(_projectInfos.UnitSystem, "")),
+                                double.Parse(line.Results.Design.Sls.AsRight.Formater(EnumDataFormat.SquareCentimeterArea).Get(_projectInfos.UnitSystem, ""))):
                             GetUlsOrSlsValue(
-                                -double.Parse(line.Results.Design.Uls.AsLeft.Formater().Get(_projectInfos.UnitSystem, "")),
-                                -double.Parse(line.Results.Design.Sls.AsLeft.Formater().Get(_projectInfos.UnitSystem, "")));
-                case EnumGraph.ArmatureTransver:
+                                -double.Parse(line.Results.Design.Uls.AsLeft.Formater(EnumDataFormat.SquareCentimeterArea).Get(_projectInfos.UnitSystem, "")),
+                                -double.Parse(line.Results.Design.Sls.AsLeft.Formater(EnumDataFormat.SquareCentimeterArea).Get(_projectInfos.UnitSystem, "")));
+                case EnumGraph.Transversal:
                     // Both limit states use the ULS transverse reinforcement, so this marker does
                     // not move when the mode changes.
                     return GetUlsOrSlsValue(
-                        double.Parse(line.Results.Design.Uls.Shear.Astrans.Formater().Get(_projectInfos.UnitSystem, "")),
-                        double.Parse(line.Results.Design.Uls.Shear.Astrans.Formater().Get(_projectInfos.UnitSystem, "")));
+                        double.Parse(line.Results.Design.Uls.Shear.Astrans.Formater(EnumDataFormat.SquareCentimeterArea).Get(_projectInfos.UnitSystem, "")),
+                        double.Parse(line.Results.Design.Uls.Shear.Astrans.Formater(EnumDataFormat.SquareCentimeterArea).Get(_projectInfos.UnitSystem, "")));
                 default:
                     var val= GetUlsOrSlsValue(
-                        double.Parse(line.MUls.Value.Formater().Get(_projectInfos.UnitSystem, "")),
-                        double.Parse(line.MSls.Value.Formater().Get(_projectInfos.UnitSystem, "")));
+                        double.Parse(line.MUls.Value.Formater(EnumDataFormat.KiloNewtonMeterTorque).Get(_projectInfos.UnitSystem, "")),
+                        double.Parse(line.MSls.Value.Formater(EnumDataFormat.KiloNewtonMeterTorque).Get(_projectInfos.UnitSystem, "")));
                     // With the option set, the moment's sign is flipped to follow the alternate
                     // bending moment sign convention.
                     return !option.ChangeBendingMomentSignConvention ? val : -val;

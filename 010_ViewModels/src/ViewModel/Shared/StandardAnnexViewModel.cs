@@ -18,8 +18,8 @@ namespace ViewModels.ViewModel.Shared
     {
         public ObservableCollection<StandardAnnexEnum> StandardAnnexes { get; } = new ObservableCollection<StandardAnnexEnum>
         {
-            StandardAnnexEnum.Eurocode,
-            StandardAnnexEnum.MinimumGenericRule
+            StandardAnnexEnum.French,
+            StandardAnnexEnum.Belgian
         };
 
         protected abstract IWallMaterial _wallMaterial { get; }

@@ -69,7 +69,7 @@ namespace ViewModels.ViewModel.Shared
         /// copy.
         /// </summary>
         private static readonly List<EnumSteelClass> SteelClasses = new List<EnumSteelClass> { EnumSteelClass.A , EnumSteelClass.B, EnumSteelClass.C };
-        private static readonly List<EnumSteelBranch> SteelBranches = new List<EnumSteelBranch> { EnumSteelBranch.Ribbed, EnumSteelBranch.Smooth };
+        private static readonly List<EnumSteelBranch> SteelBranches = new List<EnumSteelBranch> { EnumSteelBranch.Inclined, EnumSteelBranch.Horizontal };
         #endregion
 
         #region ctor
@@ -101,7 +101,7 @@ namespace ViewModels.ViewModel.Shared
         /// <summary>
         /// Norme d'acier à sélectionner
         /// </summary>
-        private StandardAnnexEnum _standard { get { return IsStandardAnnexFrench ? StandardAnnexEnum.French : StandardAnnexEnum.Europe; } }
+        private StandardAnnexEnum _standard { get { return IsStandardAnnexFrench ? StandardAnnexEnum.French : StandardAnnexEnum.Belgian; } }
 
         /// <summary>
         /// Passage de la source

@@ -131,25 +131,25 @@ namespace ViewModels.ViewModel.SlsChecks
             // The vertical axis of every chart is the absolute level z, shown in the project's
             // level unit.
             AllowableMomentChart.GraphYTitle = "z [" +
-                                               DataFormatToStringConverter.Convert(EnumDataFormat.LevelAbsolute,
+                                               DataFormatToStringConverter.Convert(EnumDataFormat.MeterLength,
                                                    _projectInfos.UnitSystem) + "]";
             AllowableMomentChart.TableYTitle = "z"
                                                + "\n"
-                                               + DataFormatToStringConverter.Convert(EnumDataFormat.LevelAbsolute,
+                                               + DataFormatToStringConverter.Convert(EnumDataFormat.MeterLength,
                                                    _projectInfos.UnitSystem);
             // A null unit string is turned into "" so the chart never gets a null unit. Titles
             // built by concatenation already treat null as empty.
-            AllowableMomentChart.YUnit = DataFormatToStringConverter.Convert(EnumDataFormat.LevelAbsolute,
+            AllowableMomentChart.YUnit = DataFormatToStringConverter.Convert(EnumDataFormat.MeterLength,
                                              _projectInfos.UnitSystem) ?? "";
             // The moment axis unit is the torque-per-metre unit divided by the localized per-cage
             // label, for example "kN.m/m" + "/" + cage label.
             AllowableMomentChart.GraphXTitle = LocalizationProvider.Get("SlsAllowableBendingMoment") + " [" +
-                                               DataFormatToStringConverter.Convert(EnumDataFormat.TorquePerMeter,
+                                               DataFormatToStringConverter.Convert(EnumDataFormat.KiloNewtonMeterTorque,
                                                    _projectInfos.UnitSystem)
                                                + "/"
                                                + LocalizationProvider.Get("Cage_")
                                                + "]";
-            AllowableMomentChart.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.TorquePerMeter,
+            AllowableMomentChart.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.KiloNewtonMeterTorque,
                                              _projectInfos.UnitSystem)
                                          + "/"
                                          + LocalizationProvider.Get("Cage_");
@@ -157,52 +157,52 @@ namespace ViewModels.ViewModel.SlsChecks
             AllowableMomentChart.RightLegend = _project.Phasage.PhasageParameters.RightLegendOfGraph;
 
             SteelStressCheckChart.GraphYTitle = "z [" +
-                                                DataFormatToStringConverter.Convert(EnumDataFormat.LevelAbsolute,
+                                                DataFormatToStringConverter.Convert(EnumDataFormat.MeterLength,
                                                     _projectInfos.UnitSystem) + "]";
             SteelStressCheckChart.TableYTitle = "z"
                                                 + "\n"
-                                                + DataFormatToStringConverter.Convert(EnumDataFormat.LevelAbsolute,
+                                                + DataFormatToStringConverter.Convert(EnumDataFormat.MeterLength,
                                                     _projectInfos.UnitSystem);
-            SteelStressCheckChart.YUnit = DataFormatToStringConverter.Convert(EnumDataFormat.LevelAbsolute,
+            SteelStressCheckChart.YUnit = DataFormatToStringConverter.Convert(EnumDataFormat.MeterLength,
                                               _projectInfos.UnitSystem) ?? "";
             SteelStressCheckChart.GraphXTitle = LocalizationProvider.Get("SteelStressCheckChartTitle") + " [" +
-                                                DataFormatToStringConverter.Convert(EnumDataFormat.Pressure,
+                                                DataFormatToStringConverter.Convert(EnumDataFormat.MegaPascalPressure,
                                                     _projectInfos.UnitSystem) + "]";
-            SteelStressCheckChart.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.Pressure,
+            SteelStressCheckChart.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.MegaPascalPressure,
                                               _projectInfos.UnitSystem) ?? "";
             SteelStressCheckChart.LeftLegend = _project.Phasage.PhasageParameters.LeftLegendOfGraph;
             SteelStressCheckChart.RightLegend = _project.Phasage.PhasageParameters.RightLegendOfGraph;
 
             ConcreteStressCheckChart.GraphYTitle = "z [" +
-                                                   DataFormatToStringConverter.Convert(EnumDataFormat.LevelAbsolute,
+                                                   DataFormatToStringConverter.Convert(EnumDataFormat.MeterLength,
                                                        _projectInfos.UnitSystem) + "]";
             ConcreteStressCheckChart.TableYTitle = "z"
                                                    + "\n"
-                                                   + DataFormatToStringConverter.Convert(EnumDataFormat.LevelAbsolute,
+                                                   + DataFormatToStringConverter.Convert(EnumDataFormat.MeterLength,
                                                        _projectInfos.UnitSystem);
-            ConcreteStressCheckChart.YUnit = DataFormatToStringConverter.Convert(EnumDataFormat.LevelAbsolute,
+            ConcreteStressCheckChart.YUnit = DataFormatToStringConverter.Convert(EnumDataFormat.MeterLength,
                                                  _projectInfos.UnitSystem) ?? "";
             ConcreteStressCheckChart.GraphXTitle = LocalizationProvider.Get("ConcreteStressCheckChartTitle") + " [" +
-                                                   DataFormatToStringConverter.Convert(EnumDataFormat.Pressure,
+                                                   DataFormatToStringConverter.Convert(EnumDataFormat.MegaPascalPressure,
                                                        _projectInfos.UnitSystem) + "]";
-            ConcreteStressCheckChart.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.Pressure,
+            ConcreteStressCheckChart.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.MegaPascalPressure,
                                                  _projectInfos.UnitSystem) ?? "";
             ConcreteStressCheckChart.LeftLegend = _project.Phasage.PhasageParameters.LeftLegendOfGraph;
             ConcreteStressCheckChart.RightLegend = _project.Phasage.PhasageParameters.RightLegendOfGraph;
 
             CrackOpeningCheckChart.GraphYTitle = "z [" +
-                                                 DataFormatToStringConverter.Convert(EnumDataFormat.LevelAbsolute,
+                                                 DataFormatToStringConverter.Convert(EnumDataFormat.MeterLength,
                                                      _projectInfos.UnitSystem) + "]";
             CrackOpeningCheckChart.TableYTitle = "z"
                                                  + "\n"
-                                                 + DataFormatToStringConverter.Convert(EnumDataFormat.LevelAbsolute,
+                                                 + DataFormatToStringConverter.Convert(EnumDataFormat.MeterLength,
                                                      _projectInfos.UnitSystem);
-            CrackOpeningCheckChart.YUnit = DataFormatToStringConverter.Convert(EnumDataFormat.LevelAbsolute,
+            CrackOpeningCheckChart.YUnit = DataFormatToStringConverter.Convert(EnumDataFormat.MeterLength,
                                                _projectInfos.UnitSystem) ?? "";
             CrackOpeningCheckChart.GraphXTitle = LocalizationProvider.Get("CrackOpeningChartTitle") + " [" +
-                                                 DataFormatToStringConverter.Convert(EnumDataFormat.LengthWk,
+                                                 DataFormatToStringConverter.Convert(EnumDataFormat.MilimeterLength,
                                                      _projectInfos.UnitSystem) + "]";
-            CrackOpeningCheckChart.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.LengthWk,
+            CrackOpeningCheckChart.XUnit = DataFormatToStringConverter.Convert(EnumDataFormat.MilimeterLength,
                                                _projectInfos.UnitSystem) ?? "";
             CrackOpeningCheckChart.LeftLegend = _project.Phasage.PhasageParameters.LeftLegendOfGraph;
             CrackOpeningCheckChart.RightLegend = _project.Phasage.PhasageParameters.RightLegendOfGraph;
@@ -365,9 +365,9 @@ namespace ViewModels.ViewModel.SlsChecks
             // The concrete axis is seeded with ±SlsSigmaMaxAllowed, so the allowable-stress lines
             // stay in view even when every computed stress is well below them.
             _graphmaxConcrete = _project.WallMaterial.ConcreteDesignParameters.SlsSigmaMaxAllowed.Value
-                .Formater(EnumDataFormat.Pressure).GetDouble(_projectInfos.UnitSystem);
+                .Formater(EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem);
             _graphminConcrete = -_project.WallMaterial.ConcreteDesignParameters.SlsSigmaMaxAllowed.Value
-                .Formater(EnumDataFormat.Pressure).GetDouble(_projectInfos.UnitSystem);
+                .Formater(EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem);
             _maxCrack = double.MinValue;
             _minCrack = double.MaxValue;
             _yMin = double.PositiveInfinity;
@@ -389,16 +389,16 @@ namespace ViewModels.ViewModel.SlsChecks
             {
                 var graphAsked = new List<EnumGraph>
                 {
-                    EnumGraph.SteelSls_S2,
-                    EnumGraph.ConcreteSls_S_FlexSc,
-                    EnumGraph.ConcreteSls_S_SigmaC,
-                    EnumGraph.ConcreteSls_S_Sigma
+                    EnumGraph.SlsDeltaAllowableBending,
+                    EnumGraph.SlsAllowableBending,
+                    EnumGraph.SlsConcreteStress,
+                    EnumGraph.SlsSteelStress
                 };
                 // Crack opening is only computed for the permanent situation. This matches
                 // IsCrackOpeningVisible, which hides the chart in every other situation.
                 if (envelope.SlsSituation == EnumSlsSituation.Permanent)
                 {
-                    graphAsked.Add(EnumGraph.ConcreteSls_S_Wk);
+                    graphAsked.Add(EnumGraph.SlsCrack);
                 }
 
                 AddGraphEnvelope(envelope, graphAsked);
@@ -476,13 +476,13 @@ namespace ViewModels.ViewModel.SlsChecks
             {
                 switch (graphtype)
                 {
-                    case EnumGraph.ConcreteSls_S_FlexSc:
+                    case EnumGraph.SlsAllowableBending:
                         // The allowable moment chart is always drawn per phase. Passing true here
                         // adds only the moment curves and leaves the other three charts to the
                         // envelope cases.
                         GeneratePhaseGraphs(envelope.Module2Results, true);
                         break;
-                    case EnumGraph.ConcreteSls_S_Sigma:
+                    case EnumGraph.SlsSteelStress:
                         // The upper steel curve at each level is the larger of positive-flexure
                         // σS2 and negative-flexure σS1. The lower curve is the negated larger of
                         // positive σS1 and negative σS2. A level gets NaN unless both flexural
@@ -492,17 +492,17 @@ namespace ViewModels.ViewModel.SlsChecks
                                 x => x.Results.SlsCheck.PositiveFlexural != null
                                      && x.Results.SlsCheck.NegativeFlexural != null
                                     ? Math.Max(x.Results.SlsCheck.PositiveFlexural.SigmaS2
-                                        .Formater(EnumDataFormat.Pressure).GetDouble(_projectInfos.UnitSystem),
+                                        .Formater(EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem),
                                         x.Results.SlsCheck.NegativeFlexural.SigmaS1
-                                            .Formater(EnumDataFormat.Pressure).GetDouble(_projectInfos.UnitSystem)
+                                            .Formater(EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem)
                                     )
                                     : double.NaN,
                                 x => x.Results.SlsCheck.PositiveFlexural != null
                                      && x.Results.SlsCheck.NegativeFlexural != null
                                     ? -Math.Max(x.Results.SlsCheck.PositiveFlexural.SigmaS1
-                                        .Formater(EnumDataFormat.Pressure).GetDouble(_projectInfos.UnitSystem),
+                                        .Formater(EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem),
                                         x.Results.SlsCheck.NegativeFlexural.SigmaS2
-                                            .Formater(EnumDataFormat.Pressure).GetDouble(_projectInfos.UnitSystem)
+                                            .Formater(EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem)
                                     )
                                     : double.NaN)
                             .Calculate();
@@ -517,7 +517,7 @@ namespace ViewModels.ViewModel.SlsChecks
                             x => { _yMin = Math.Min(_yMin, x); },
                             x => { _yMax = Math.Max(_yMax, x); });
                         break;
-                    case EnumGraph.ConcreteSls_S_SigmaC:
+                    case EnumGraph.SlsConcreteStress:
                         // Concrete stress: positive flexure gives the right-hand curve, and
                         // negative flexure gives the negated left-hand curve. Either side is NaN
                         // where its flexural result is missing.
@@ -525,11 +525,11 @@ namespace ViewModels.ViewModel.SlsChecks
                                 envelope.Module2Results,
                                 x => x.Results.SlsCheck.PositiveFlexural != null
                                     ? x.Results.SlsCheck.PositiveFlexural.SigmaC
-                                        .Formater(EnumDataFormat.Pressure).GetDouble(_projectInfos.UnitSystem)
+                                        .Formater(EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem)
                                     : double.NaN,
                                 x => x.Results.SlsCheck.NegativeFlexural != null
                                     ? -x.Results.SlsCheck.NegativeFlexural.SigmaC
-                                        .Formater(EnumDataFormat.Pressure).GetDouble(_projectInfos.UnitSystem)
+                                        .Formater(EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem)
                                     : double.NaN)
                             .Calculate();
                         rectangularGraphGenerationService.GenerateEnvelope(diagram, envelope.Module2Results,
@@ -540,7 +540,7 @@ namespace ViewModels.ViewModel.SlsChecks
                             x => { _yMin = Math.Min(_yMin, x); },
                             x => { _yMax = Math.Max(_yMax, x); });
                         break;
-                    case EnumGraph.ConcreteSls_S_Wk:
+                    case EnumGraph.SlsCrack:
                         // The right-hand curve reads the Negative crack result and the left-hand
                         // curve the negated Positive one. Each side is NaN when the matching
                         // flexural result is missing.
@@ -548,11 +548,11 @@ namespace ViewModels.ViewModel.SlsChecks
                                 envelope.Module2Results,
                                 x => x.Results.SlsCheck.PositiveFlexural != null
                                     ? x.Results.SlsCheck.CrackResults.Negative.Wk
-                                        .Formater(EnumDataFormat.LengthWk).GetDouble(_projectInfos.UnitSystem)
+                                        .Formater(EnumDataFormat.MilimeterLength).GetDouble(_projectInfos.UnitSystem)
                                     : double.NaN,
                                 x => x.Results.SlsCheck.NegativeFlexural != null
                                     ? -x.Results.SlsCheck.CrackResults.Positive.Wk
-                                        .Formater(EnumDataFormat.LengthWk).GetDouble(_projectInfos.UnitSystem)
+                                        .Formater(EnumDataFormat.MilimeterLength).GetDouble(_projectInfos.UnitSystem)
                                     : double.NaN)
                             .Calculate();
                         rectangularGraphGenerationService.GenerateEnvelope(diagram, envelope.Module2Results,
@@ -606,7 +606,7 @@ namespace ViewModels.ViewModel.SlsChecks
             foreach (var sectionValidityDomain in _project.Cage.CageResults.EnvelopeResults.SectionValidityDomain)
             {
                 var levelForDisplay = Math.Round(
-                    sectionValidityDomain.Level.Formater(EnumDataFormat.LevelAbsolute)
+                    sectionValidityDomain.Level.Formater(EnumDataFormat.MeterLength)
                         .GetDouble(_projectInfos.UnitSystem), 2);
                 // Levels that meet this test are plotted at zero and take no part in the axis
                 // extremes.
@@ -625,9 +625,9 @@ namespace ViewModels.ViewModel.SlsChecks
                 // leave the extremes unchanged, and the point shows as a gap.
                 if (resistantBending != null)
                 {
-                    moment = Math.Round(resistantBending.Positive.Formater(EnumDataFormat.TorquePerMeter)
+                    moment = Math.Round(resistantBending.Positive.Formater(EnumDataFormat.KiloNewtonMeterTorque)
                         .GetDouble(_projectInfos.UnitSystem), 2);
-                    mommentNeg = Math.Round(resistantBending.Negative.Formater(EnumDataFormat.TorquePerMeter)
+                    mommentNeg = Math.Round(resistantBending.Negative.Formater(EnumDataFormat.KiloNewtonMeterTorque)
                         .GetDouble(_projectInfos.UnitSystem), 2);
                 }
 
@@ -750,7 +750,7 @@ namespace ViewModels.ViewModel.SlsChecks
                     var loadsRes = phaseRes.LoadResults[i];
                     var graphLevel =
                         Math.Round(
-                            loadsRes.Loads.Level.Formater(EnumDataFormat.LevelAbsolute).GetDouble(_projectInfos
+                            loadsRes.Loads.Level.Formater(EnumDataFormat.MeterLength).GetDouble(_projectInfos
                                 .UnitSystem),
                             2);
 
@@ -768,9 +768,9 @@ namespace ViewModels.ViewModel.SlsChecks
                         continue;
                     }
 
-                    var sMPos = loadsRes.Loads.Sls.MPos.Formater(EnumDataFormat.TorquePerMeter)
+                    var sMPos = loadsRes.Loads.Sls.MPos.Formater(EnumDataFormat.KiloNewtonMeterTorque)
                         .GetDouble(_projectInfos.UnitSystem);
-                    var sMNeg = loadsRes.Loads.Sls.MNeg.Formater(EnumDataFormat.TorquePerMeter)
+                    var sMNeg = loadsRes.Loads.Sls.MNeg.Formater(EnumDataFormat.KiloNewtonMeterTorque)
                         .GetDouble(_projectInfos.UnitSystem);
 
                     // The sign flip mirrors the resistant-moment handling above, so load moments
@@ -796,19 +796,19 @@ namespace ViewModels.ViewModel.SlsChecks
                     // flexure. Each is NaN when that flexural result is missing.
                     var cenA = loadsRes.Results.SlsCheck.PositiveFlexural != null
                         ? loadsRes.Results.SlsCheck.PositiveFlexural.SigmaS2
-                            .Formater(EnumDataFormat.Pressure).GetDouble(_projectInfos.UnitSystem)
+                            .Formater(EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem)
                         : double.NaN;
                     var cenB = loadsRes.Results.SlsCheck.PositiveFlexural != null
                         ? loadsRes.Results.SlsCheck.PositiveFlexural.SigmaS1
-                            .Formater(EnumDataFormat.Pressure).GetDouble(_projectInfos.UnitSystem)
+                            .Formater(EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem)
                         : double.NaN;
                     var cenC = loadsRes.Results.SlsCheck.NegativeFlexural != null
                         ? loadsRes.Results.SlsCheck.NegativeFlexural.SigmaS2
-                            .Formater(EnumDataFormat.Pressure).GetDouble(_projectInfos.UnitSystem)
+                            .Formater(EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem)
                         : double.NaN;
                     var cenD = loadsRes.Results.SlsCheck.NegativeFlexural != null
                         ? loadsRes.Results.SlsCheck.NegativeFlexural.SigmaS1
-                            .Formater(EnumDataFormat.Pressure).GetDouble(_projectInfos.UnitSystem)
+                            .Formater(EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem)
                         : double.NaN;
 
                     if (!double.IsNaN(cenA))
@@ -845,11 +845,11 @@ namespace ViewModels.ViewModel.SlsChecks
 
                     var cecmin = loadsRes.Results.SlsCheck.PositiveFlexural != null
                         ? loadsRes.Results.SlsCheck.PositiveFlexural.SigmaC
-                            .Formater(EnumDataFormat.Pressure).GetDouble(_projectInfos.UnitSystem)
+                            .Formater(EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem)
                         : double.NaN;
                     var cecmax = loadsRes.Results.SlsCheck.NegativeFlexural != null
                         ? loadsRes.Results.SlsCheck.NegativeFlexural.SigmaC
-                            .Formater(EnumDataFormat.Pressure).GetDouble(_projectInfos.UnitSystem)
+                            .Formater(EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem)
                         : double.NaN;
 
                     if (!double.IsNaN(cecmin))
@@ -870,11 +870,11 @@ namespace ViewModels.ViewModel.SlsChecks
                     // The right-hand crack curve reads the Negative result and the left-hand curve
                     // the negated Positive one. This is the same mapping as the envelope case.
                     var cap = loadsRes.Results.SlsCheck.CrackResults != null
-                        ? loadsRes.Results.SlsCheck.CrackResults.Negative.Wk.Formater(EnumDataFormat.LengthWk)
+                        ? loadsRes.Results.SlsCheck.CrackResults.Negative.Wk.Formater(EnumDataFormat.MilimeterLength)
                             .GetDouble(_projectInfos.UnitSystem)
                         : double.NaN;
                     var can = loadsRes.Results.SlsCheck.CrackResults != null
-                        ? -loadsRes.Results.SlsCheck.CrackResults.Positive.Wk.Formater(EnumDataFormat.LengthWk)
+                        ? -loadsRes.Results.SlsCheck.CrackResults.Positive.Wk.Formater(EnumDataFormat.MilimeterLength)
                             .GetDouble(_projectInfos.UnitSystem)
                         : double.NaN;
 
@@ -942,20 +942,20 @@ namespace ViewModels.ViewModel.SlsChecks
             var concreteStress = _project.WallMaterial.ConcreteDesignParameters.SlsSigmaMaxAllowed.Value;
 
             minimalSerie.DataPointValues.Add(new DataPoint(
-                concreteStress.Formater(EnumDataFormat.Pressure).GetDouble(_projectInfos.UnitSystem),
-                levelMin.Formater(EnumDataFormat.LevelAbsolute).GetDouble(_projectInfos.UnitSystem)));
+                concreteStress.Formater(EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem),
+                levelMin.Formater(EnumDataFormat.MeterLength).GetDouble(_projectInfos.UnitSystem)));
 
             minimalSerie.DataPointValues.Add(new DataPoint(
-                concreteStress.Formater(EnumDataFormat.Pressure).GetDouble(_projectInfos.UnitSystem),
-                levelMax.Formater(EnumDataFormat.LevelAbsolute).GetDouble(_projectInfos.UnitSystem)));
+                concreteStress.Formater(EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem),
+                levelMax.Formater(EnumDataFormat.MeterLength).GetDouble(_projectInfos.UnitSystem)));
 
             maximalSerie.DataPointValues.Add(new DataPoint(
-                -concreteStress.Formater(EnumDataFormat.Pressure).GetDouble(_projectInfos.UnitSystem),
-                levelMin.Formater(EnumDataFormat.LevelAbsolute).GetDouble(_projectInfos.UnitSystem)));
+                -concreteStress.Formater(EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem),
+                levelMin.Formater(EnumDataFormat.MeterLength).GetDouble(_projectInfos.UnitSystem)));
 
             maximalSerie.DataPointValues.Add(new DataPoint(
-                -concreteStress.Formater(EnumDataFormat.Pressure).GetDouble(_projectInfos.UnitSystem),
-                levelMax.Formater(EnumDataFormat.LevelAbsolute).GetDouble(_projectInfos.UnitSystem)));
+                -concreteStress.Formater(EnumDataFormat.MegaPascalPressure).GetDouble(_projectInfos.UnitSystem),
+                levelMax.Formater(EnumDataFormat.MeterLength).GetDouble(_projectInfos.UnitSystem)));
 
             ConcreteStressCheckChart.SeriesCollection.Add(minimalSerie);
             ConcreteStressCheckChart.SeriesCollection.Add(maximalSerie);
@@ -994,21 +994,21 @@ namespace ViewModels.ViewModel.SlsChecks
             if (envelope.SigmaSlsZones.Count > 0)
             {
                 maximalSerie.DataPointValues.Add(new DataPoint(
-                    -envelope.SigmaSlsZones[0].SigmaSlsLeft.Formater(EnumDataFormat.Pressure)
+                    -envelope.SigmaSlsZones[0].SigmaSlsLeft.Formater(EnumDataFormat.MegaPascalPressure)
                         .GetDouble(_projectInfos.UnitSystem),
-                    envelope.SigmaSlsZones[0].Level.Formater(EnumDataFormat.LevelAbsolute)
+                    envelope.SigmaSlsZones[0].Level.Formater(EnumDataFormat.MeterLength)
                         .GetDouble(_projectInfos.UnitSystem)));
 
                 minimalSerie.DataPointValues.Add(new DataPoint(
-                    envelope.SigmaSlsZones[0].SigmaSlsRight.Formater(EnumDataFormat.Pressure)
+                    envelope.SigmaSlsZones[0].SigmaSlsRight.Formater(EnumDataFormat.MegaPascalPressure)
                         .GetDouble(_projectInfos.UnitSystem),
-                    envelope.SigmaSlsZones[0].Level.Formater(EnumDataFormat.LevelAbsolute)
+                    envelope.SigmaSlsZones[0].Level.Formater(EnumDataFormat.MeterLength)
                         .GetDouble(_projectInfos.UnitSystem)));
                 maxSteel = Math.Max(maxSteel,
-                    envelope.SigmaSlsZones[0].SigmaSlsRight.Formater(EnumDataFormat.Pressure)
+                    envelope.SigmaSlsZones[0].SigmaSlsRight.Formater(EnumDataFormat.MegaPascalPressure)
                         .GetDouble(_projectInfos.UnitSystem));
                 minSteel = Math.Min(minSteel,
-                    -envelope.SigmaSlsZones[0].SigmaSlsLeft.Formater(EnumDataFormat.Pressure)
+                    -envelope.SigmaSlsZones[0].SigmaSlsLeft.Formater(EnumDataFormat.MegaPascalPressure)
                         .GetDouble(_projectInfos.UnitSystem));
                 // Each zone boundary gets two points at the same level: first the previous zone's
                 // value, then the new zone's value. This produces horizontal steps. Example: zones
@@ -1017,32 +1017,32 @@ namespace ViewModels.ViewModel.SlsChecks
                 for (var z = 1; z < envelope.SigmaSlsZones.Count; z++)
                 {
                     maximalSerie.DataPointValues.Add(new DataPoint(
-                        -envelope.SigmaSlsZones[z - 1].SigmaSlsLeft.Formater(EnumDataFormat.Pressure)
+                        -envelope.SigmaSlsZones[z - 1].SigmaSlsLeft.Formater(EnumDataFormat.MegaPascalPressure)
                             .GetDouble(_projectInfos.UnitSystem),
-                        envelope.SigmaSlsZones[z].Level.Formater(EnumDataFormat.LevelAbsolute)
+                        envelope.SigmaSlsZones[z].Level.Formater(EnumDataFormat.MeterLength)
                             .GetDouble(_projectInfos.UnitSystem)));
 
                     minimalSerie.DataPointValues.Add(new DataPoint(
-                        envelope.SigmaSlsZones[z - 1].SigmaSlsRight.Formater(EnumDataFormat.Pressure)
+                        envelope.SigmaSlsZones[z - 1].SigmaSlsRight.Formater(EnumDataFormat.MegaPascalPressure)
                             .GetDouble(_projectInfos.UnitSystem),
-                        envelope.SigmaSlsZones[z].Level.Formater(EnumDataFormat.LevelAbsolute)
+                        envelope.SigmaSlsZones[z].Level.Formater(EnumDataFormat.MeterLength)
                             .GetDouble(_projectInfos.UnitSystem)));
                     maximalSerie.DataPointValues.Add(new DataPoint(
-                        -envelope.SigmaSlsZones[z].SigmaSlsLeft.Formater(EnumDataFormat.Pressure)
+                        -envelope.SigmaSlsZones[z].SigmaSlsLeft.Formater(EnumDataFormat.MegaPascalPressure)
                             .GetDouble(_projectInfos.UnitSystem),
-                        envelope.SigmaSlsZones[z].Level.Formater(EnumDataFormat.LevelAbsolute)
+                        envelope.SigmaSlsZones[z].Level.Formater(EnumDataFormat.MeterLength)
                             .GetDouble(_projectInfos.UnitSystem)));
 
                     minimalSerie.DataPointValues.Add(new DataPoint(
-                        envelope.SigmaSlsZones[z].SigmaSlsRight.Formater(EnumDataFormat.Pressure)
+                        envelope.SigmaSlsZones[z].SigmaSlsRight.Formater(EnumDataFormat.MegaPascalPressure)
                             .GetDouble(_projectInfos.UnitSystem),
-                        envelope.SigmaSlsZones[z].Level.Formater(EnumDataFormat.LevelAbsolute)
+                        envelope.SigmaSlsZones[z].Level.Formater(EnumDataFormat.MeterLength)
                             .GetDouble(_projectInfos.UnitSystem)));
                     maxSteel = Math.Max(maxSteel,
-                        envelope.SigmaSlsZones[z].SigmaSlsRight.Formater(EnumDataFormat.Pressure)
+                        envelope.SigmaSlsZones[z].SigmaSlsRight.Formater(EnumDataFormat.MegaPascalPressure)
                             .GetDouble(_projectInfos.UnitSystem));
                     minSteel = Math.Min(minSteel,
-                        -envelope.SigmaSlsZones[z].SigmaSlsLeft.Formater(EnumDataFormat.Pressure)
+                        -envelope.SigmaSlsZones[z].SigmaSlsLeft.Formater(EnumDataFormat.MegaPascalPressure)
                             .GetDouble(_projectInfos.UnitSystem));
                 }
 
@@ -1052,15 +1052,15 @@ namespace ViewModels.ViewModel.SlsChecks
                 {
                     maximalSerie.DataPointValues.Add(new DataPoint(
                         -envelope.SigmaSlsZones[envelope.SigmaSlsZones.Count - 1].SigmaSlsLeft
-                            .Formater(EnumDataFormat.Pressure)
+                            .Formater(EnumDataFormat.MegaPascalPressure)
                             .GetDouble(_projectInfos.UnitSystem),
-                        levelMax.Formater(EnumDataFormat.LevelAbsolute).GetDouble(_projectInfos.UnitSystem)));
+                        levelMax.Formater(EnumDataFormat.MeterLength).GetDouble(_projectInfos.UnitSystem)));
 
                     minimalSerie.DataPointValues.Add(new DataPoint(
                         envelope.SigmaSlsZones[envelope.SigmaSlsZones.Count - 1].SigmaSlsRight
-                            .Formater(EnumDataFormat.Pressure)
+                            .Formater(EnumDataFormat.MegaPascalPressure)
                             .GetDouble(_projectInfos.UnitSystem),
-                        levelMax.Formater(EnumDataFormat.LevelAbsolute).GetDouble(_projectInfos.UnitSystem)));
+                        levelMax.Formater(EnumDataFormat.MeterLength).GetDouble(_projectInfos.UnitSystem)));
                 }
             }
 

@@ -49,8 +49,8 @@ public sealed class SteelSectionsTabViewModel : PhasesEnvelopesBasedViewModel, I
     {
         GraphTypes = new ObservableCollection<IGraphVisibilityViewModel>
         {
-            new GraphVisibilityViewModel(scageFile, EnumGraph.AsThe, false),
-            new GraphVisibilityViewModel(scageFile, EnumGraph.AsLong, false)
+            new GraphVisibilityViewModel(scageFile, EnumGraph.Transversal, false),
+            new GraphVisibilityViewModel(scageFile, EnumGraph.Longitudinal, false)
         };
 
         AsLong = asLong;
@@ -72,8 +72,8 @@ public sealed class SteelSectionsTabViewModel : PhasesEnvelopesBasedViewModel, I
 
             // The transverse chart is updated only after the longitudinal one finishes; the two
             // share the same results.
-            await helper.UpdateCharts(AsLong, results, EnumGraph.AsLong, false);
-            await helper.UpdateCharts(AsTrans, results, EnumGraph.AsThe, false);
+            await helper.UpdateCharts(AsLong, results, EnumGraph.Longitudinal, false);
+            await helper.UpdateCharts(AsTrans, results, EnumGraph.Transversal, false);
 
             RaisePropertyChanged(() => GraphVisibility);
             RaisePropertyChanged(() => AsLong);
@@ -101,7 +101,7 @@ public sealed class SteelSectionsTabViewModel : PhasesEnvelopesBasedViewModel, I
     protected override void ChangeTableVisibility()
     {
         // Only the graph-only mode hides the tables; any other mode shows both tables.
-        if (ShowGraphTable == EnumGraphOrTable.OnlyWithoutTable)
+        if (ShowGraphTable == EnumGraphTable.Graph)
         {
             AsLong?.ShowGraphCommand?.Execute(null);
             AsTrans?.ShowGraphCommand?.Execute(null);

@@ -17,6 +17,7 @@ using ScageBusinessLibrary.Phasage;
 using ScageBusinessLibrary.Results;
 using ScageBusinessLibrary.Wall;
 using SydeNo;
+using Utils = Common.Utils;
 using SydeNo.GraphWithTable.ViewModel;
 using SydeNo.Licence;
 using SydeNo.Localisation;
@@ -290,7 +291,7 @@ namespace ViewModels.ViewModel.UlsChecks
             {
                 // Levels are compared in UnitsNet lengths, but plotted in the project's unit
                 // system rounded to 2 decimals.
-                var z = Math.Round(DataFormater.Formater(section.Level, EnumDataFormat.Length).GetDouble(_projectInfos.UnitSystem), 2);
+                var z = Math.Round(DataFormater.Formater(section.Level, EnumDataFormat.MeterLength).GetDouble(_projectInfos.UnitSystem), 2);
                 if (section.Level > topLevelConsidered || section.Level < bottomLevelConsidered)
                 {
                     pos.DataPointValues.Add(new DataPoint(0.0, z));
@@ -303,7 +304,7 @@ namespace ViewModels.ViewModel.UlsChecks
                     // With no bending resistance, both moment points stay NaN. The NoNaN helpers
                     // are used for the axis limits so that such points are not taken as extremes.
                     var nI = section.Uls.ResistantBending;
-                    double v = Math.Round(DataFormater.Formater(section.Uls.ResistantShear, EnumDataFormat.Force).GetDouble(_projectInfos.UnitSystem), 2);
+                    double v = Math.Round(DataFormater.Formater(section.Uls.ResistantShear, EnumDataFormat.KiloNewtonForce).GetDouble(_projectInfos.UnitSystem), 2);
                     // Shear resistance is plotted as a symmetric band, +V and -V, at each level.
                     double vd = -v;
 
@@ -312,8 +313,8 @@ namespace ViewModels.ViewModel.UlsChecks
                     double negMinValue = double.NaN;
                     if (nI != null)
                     {
-                        posMaxValue = Math.Round(DataFormater.Formater(nI.Positive, EnumDataFormat.Torque).GetDouble(_projectInfos.UnitSystem), 2);
-                        negMinValue = Math.Round(DataFormater.Formater(nI.Negative, EnumDataFormat.Torque).GetDouble(_projectInfos.UnitSystem), 2);
+                        posMaxValue = Math.Round(DataFormater.Formater(nI.Positive, EnumDataFormat.KiloNewtonMeterTorque).GetDouble(_projectInfos.UnitSystem), 2);
+                        negMinValue = Math.Round(DataFormater.Formater(nI.Negative, EnumDataFormat.KiloNewtonMeterTorque).GetDouble(_projectInfos.UnitSystem), 2);
                     }
 
                     posVd.DataPointValues.Add(new DataPoint(v, z));
@@ -390,7 +391,7 @@ namespace ViewModels.ViewModel.UlsChecks
                 };
                 foreach (ILoadsSectionResults loadsSection in phaseResult.LoadResults)
                 {
-                    var sectionelevation = Math.Round(DataFormater.Formater(loadsSection.Loads.Level, EnumDataFormat.Length).GetDouble(_projectInfos.UnitSystem), 2);
+                    var sectionelevation = Math.Round(DataFormater.Formater(loadsSection.Loads.Level, EnumDataFormat.MeterLength).GetDouble(_projectInfos.UnitSystem), 2);
                     if (loadsSection.Loads.Level > topLevelConsidered || loadsSection.Loads.Level < bottomLevelConsidered)
                     {
                         serieV.DataPointValues.Add(new DataPoint(0.0, sectionelevation));
@@ -401,8 +402,8 @@ namespace ViewModels.ViewModel.UlsChecks
                     {
                         // Load values are not rounded, unlike the resistance values, and they are
                         // plotted in the same unit system.
-                        double maxm = DataFormater.Formater(loadsSection.Loads.Uls.MPos, EnumDataFormat.Torque).GetDouble(_projectInfos.UnitSystem);
-                        double minm = DataFormater.Formater(loadsSection.Loads.Uls.MNeg, EnumDataFormat.Torque).GetDouble(_projectInfos.UnitSystem);
+                        double maxm = DataFormater.Formater(loadsSection.Loads.Uls.MPos, EnumDataFormat.KiloNewtonMeterTorque).GetDouble(_projectInfos.UnitSystem);
+                        double minm = DataFormater.Formater(loadsSection.Loads.Uls.MNeg, EnumDataFormat.KiloNewtonMeterTorque).GetDouble(_projectInfos.UnitSystem);
 
                         // Same sign flip as for the resistance curves, so loads and resistances
                         // stay comparable on the same chart.
@@ -424,7 +425,7 @@ namespace ViewModels.ViewModel.UlsChecks
 
                         // Phase shear is a single signed curve, which can widen both the minimum
                         // and maximum of the shear axis.
-                        double v = DataFormater.Formater(loadsSection.Loads.Uls.V, EnumDataFormat.Force).GetDouble(_projectInfos.UnitSystem);
+                        double v = DataFormater.Formater(loadsSection.Loads.Uls.V, EnumDataFormat.KiloNewtonForce).GetDouble(_projectInfos.UnitSystem);
                         _maxAllowableShear = Utils.NoNaNMax(_maxAllowableShear, v);
                         _minAllowableShear = Utils.NoNaNMin(_minAllowableShear, v);
 
@@ -448,19 +449,19 @@ namespace ViewModels.ViewModel.UlsChecks
         private void UpdateChartsTitle()
         {
             ScageBusinessLibrary.Options.IOptionFile options = ServiceLocator.Current.GetInstance<ScageBusinessLibrary.Options.IOptionFile>();
-            AllowableBendingMomentChart.GraphYTitle = $"z [{DataFormatToStringConverter.Convert(EnumDataFormat.Length, _projectInfos.UnitSystem)}]";
-            AllowableBendingMomentChart.TableYTitle = $"z\n{DataFormatToStringConverter.Convert(EnumDataFormat.Length, _projectInfos.UnitSystem)}";
-            AllowableBendingMomentChart.YUnit = DataFormatToStringConverter.Convert(EnumDataFormat.Length, _projectInfos.UnitSystem) ?? "";
-            AllowableBendingMomentChart.GraphXTitle = $"{LocalizationProvider.Get("UlsAllowableBendingMoment")} [{DataFormatToStringConverter.Convert(EnumDataFormat.Torque, _projectInfos.UnitSystem)}/{LocalizationProvider.Get("Cage_")}]";
-            AllowableBendingMomentChart.XUnit = $"{DataFormatToStringConverter.Convert(EnumDataFormat.Torque, _projectInfos.UnitSystem)}/{LocalizationProvider.Get("Cage_")}";
+            AllowableBendingMomentChart.GraphYTitle = $"z [{DataFormatToStringConverter.Convert(EnumDataFormat.MeterLength, _projectInfos.UnitSystem)}]";
+            AllowableBendingMomentChart.TableYTitle = $"z\n{DataFormatToStringConverter.Convert(EnumDataFormat.MeterLength, _projectInfos.UnitSystem)}";
+            AllowableBendingMomentChart.YUnit = DataFormatToStringConverter.Convert(EnumDataFormat.MeterLength, _projectInfos.UnitSystem) ?? "";
+            AllowableBendingMomentChart.GraphXTitle = $"{LocalizationProvider.Get("UlsAllowableBendingMoment")} [{DataFormatToStringConverter.Convert(EnumDataFormat.KiloNewtonMeterTorque, _projectInfos.UnitSystem)}/{LocalizationProvider.Get("Cage_")}]";
+            AllowableBendingMomentChart.XUnit = $"{DataFormatToStringConverter.Convert(EnumDataFormat.KiloNewtonMeterTorque, _projectInfos.UnitSystem)}/{LocalizationProvider.Get("Cage_")}";
             AllowableBendingMomentChart.LeftLegend = _project.Phasage.PhasageParameters.LeftLegendOfGraph;
             AllowableBendingMomentChart.RightLegend = _project.Phasage.PhasageParameters.RightLegendOfGraph;
 
-            AllowableShearChart.GraphYTitle = $"z [{DataFormatToStringConverter.Convert(EnumDataFormat.Length, _projectInfos.UnitSystem)}]";
-            AllowableShearChart.TableYTitle = $"z\n{DataFormatToStringConverter.Convert(EnumDataFormat.Length, _projectInfos.UnitSystem)}";
-            AllowableShearChart.YUnit = DataFormatToStringConverter.Convert(EnumDataFormat.Length, _projectInfos.UnitSystem) ?? "";
-            AllowableShearChart.GraphXTitle = $"{LocalizationProvider.Get("UlsAllowableShear")} [{DataFormatToStringConverter.Convert(EnumDataFormat.Force, _projectInfos.UnitSystem)}/{LocalizationProvider.Get("Cage_")}]";
-            AllowableShearChart.XUnit = $"{DataFormatToStringConverter.Convert(EnumDataFormat.Force, _projectInfos.UnitSystem)}/{LocalizationProvider.Get("Cage_")}";
+            AllowableShearChart.GraphYTitle = $"z [{DataFormatToStringConverter.Convert(EnumDataFormat.MeterLength, _projectInfos.UnitSystem)}]";
+            AllowableShearChart.TableYTitle = $"z\n{DataFormatToStringConverter.Convert(EnumDataFormat.MeterLength, _projectInfos.UnitSystem)}";
+            AllowableShearChart.YUnit = DataFormatToStringConverter.Convert(EnumDataFormat.MeterLength, _projectInfos.UnitSystem) ?? "";
+            AllowableShearChart.GraphXTitle = $"{LocalizationProvider.Get("UlsAllowableShear")} [{DataFormatToStringConverter.Convert(EnumDataFormat.KiloNewtonForce, _projectInfos.UnitSystem)}/{LocalizationProvider.Get("Cage_")}]";
+            AllowableShearChart.XUnit = $"{DataFormatToStringConverter.Convert(EnumDataFormat.KiloNewtonForce, _projectInfos.UnitSystem)}/{LocalizationProvider.Get("Cage_")}";
             AllowableShearChart.ShowLeftAndRightLegend = false;
         }
 

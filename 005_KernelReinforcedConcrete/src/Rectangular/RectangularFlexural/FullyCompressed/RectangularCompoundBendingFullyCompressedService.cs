@@ -64,7 +64,7 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.FullyCompress
                     }
                     break;
                 case EnumSlsUls.Uls:
-                    var calculationSidesToBeCalculated = new RectangularFlexuralCalculationSidesToBeCalculated(positive: bendingSign == EnumBendingSign.Positive, negative: bendingSign == EnumBendingSign.Negative);
+                    var calculationSidesToBeCalculated = new RectangularFlexuralCalculationSidesToBeCalculated(positiveSideHasToBeCalculated: bendingSign == EnumBendingSign.Positive, negativeSideHasToBeCalculated: bendingSign == EnumBendingSign.Negative);
                     EnumCalculationSide bendingSignToCalculate = bendingSign == EnumBendingSign.Positive ? EnumCalculationSide.Positive : EnumCalculationSide.Negative;
 
                     // Order matters: M1 must exist before Xi and MuCu, and Fcu before Xi, since
@@ -119,7 +119,7 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.FullyCompress
         /// </summary>
         private EnumCompoundBendingStatus GetFlexuralStatus(EnumBendingSign bendingSign, EnumSlsUls combination, IRectangularCompoundBendingFlexuralStatus compoundBendingFlexuralStatus)
         {
-            EnumCompoundBendingStatus compoundBendingStatus = EnumCompoundBendingStatus.SimpleBendingTension;
+            EnumCompoundBendingStatus compoundBendingStatus = EnumCompoundBendingStatus.None;
             switch (bendingSign)
             {
                 case EnumBendingSign.Positive:

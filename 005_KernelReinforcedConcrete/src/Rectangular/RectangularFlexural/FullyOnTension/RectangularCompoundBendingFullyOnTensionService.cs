@@ -92,9 +92,9 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.FullyOnTensio
                 if (combination == EnumSlsUls.Uls)
                 {
                     sectionDesignResultsUls.LoadsSection = new LoadsSection(_designParametersInitial.LoadSection);
-                    sectionDesignResultsUls.CompoundBendingStatus = EnumCompoundBendingStatus.FullyOnTraction;
+                    sectionDesignResultsUls.CompoundBendingStatus = EnumCompoundBendingStatus.FullyOnTension;
 
-                    resultsUls.CompoundBendingStatus = EnumCompoundBendingStatus.FullyOnTraction;
+                    resultsUls.CompoundBendingStatus = EnumCompoundBendingStatus.FullyOnTension;
                     resultsUls.As1Uls = FullyOnTractionResults.As1;
                     resultsUls.AsBottom = FullyOnTractionResults.As1;
                     resultsUls.EpsilonS1 = FullyOnTractionResults.EpsilonS1;
@@ -108,10 +108,10 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.FullyOnTensio
                 {
                     //SLS
                     sectionDesignResultsSlsOpposite.LoadsSection = new LoadsSection(_designParametersInitial.LoadSection);
-                    sectionDesignResultsSlsOpposite.FlexuralSectionStatus = EnumCompoundBendingStatus.FullyOnTractionSls;
+                    sectionDesignResultsSlsOpposite.FlexuralSectionStatus = EnumCompoundBendingStatus.FullyOnTension;
 
                     // Sls
-                    sectionDesignResultsSls.FlexuralSectionStatus = EnumCompoundBendingStatus.FullyOnTractionSls;
+                    sectionDesignResultsSls.FlexuralSectionStatus = EnumCompoundBendingStatus.FullyOnTension;
                     sectionDesignResultsSls.AsTraction = FullyOnTractionResults.As1;
                     sectionDesignResultsSls.AsBottom = FullyOnTractionResults.As1;
                     sectionDesignResultsSls.SigmaS1 = FullyOnTractionResults.SigmaS1;

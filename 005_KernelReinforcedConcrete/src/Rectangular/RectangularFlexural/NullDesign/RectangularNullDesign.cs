@@ -30,7 +30,7 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.NullDesign
                 // Only the positive side gets an empty LoadsSection. The negative side keeps its
                 // default.
                 positiveUls.LoadsSection = new LoadsSection();
-                positiveUls.CompoundBendingStatus = EnumCompoundBendingStatus.NullDesign;
+                positiveUls.CompoundBendingStatus = EnumCompoundBendingStatus.ReinforcementNoNeeded;
                 positiveUls.As1Uls = UnitsNet.Area.Zero;
                 positiveUls.AsBottom = UnitsNet.Area.Zero;
                 positiveUls.SigmaAs1 = UnitsNet.Pressure.Zero;
@@ -38,7 +38,7 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.NullDesign
                 positiveUls.AsTop = UnitsNet.Area.Zero;
                 positiveUls.SigmaAs2 = UnitsNet.Pressure.Zero;
 
-                negativeUls.CompoundBendingStatus = EnumCompoundBendingStatus.NullDesign;
+                negativeUls.CompoundBendingStatus = EnumCompoundBendingStatus.ReinforcementNoNeeded;
                 negativeUls.As1Uls = UnitsNet.Area.Zero;
                 negativeUls.AsBottom = UnitsNet.Area.Zero;
                 negativeUls.SigmaAs1 = UnitsNet.Pressure.Zero;

@@ -110,7 +110,7 @@ public class RectangularCompoundBendingPartiallyCompressedService
         // Positive bending is stored on Side0 and negative bending on Side1. Readers of the
         // results rely on this pairing.
         EnumCalculationSide calculationSide =
-            bendingSign == EnumBendingSign.Positive ? EnumCalculationSide.Side0 : EnumCalculationSide.Side1;
+            bendingSign == EnumBendingSign.Positive ? EnumCalculationSide.Positive : EnumCalculationSide.Negative;
 
         var rectangularSectionBendingResults = new SectionResults();
 
@@ -202,8 +202,8 @@ public class RectangularCompoundBendingPartiallyCompressedService
                 // The SLS service gets Partially_Compressed for positive bending and
                 // Clear_Negative for negative bending.
                 var currentBendingSign = bendingSign == EnumBendingSign.Positive
-                    ? EnumCompoundBendingStatus.Partially_Compressed
-                    : EnumCompoundBendingStatus.Clear_Negative;
+                    ? EnumCompoundBendingStatus.PartiallyCompressedOnTop
+                    : EnumCompoundBendingStatus.PartiallyCompressedOnBottom;
 
                 var rectangularSlsDesignService = new RectangularSlsDesignService(DesignParameters,
                     _rectangularSection, _designMaterials.SteelDesignSls, bendingSign,
@@ -305,7 +305,7 @@ public class RectangularCompoundBendingPartiallyCompressedService
     {
         var ulsDesignResultsSide = new UlsDesignRectangularBendingResults();
         ulsDesignResultsSide.LoadsSection = new LoadsSection(DesignParameters.LoadSection);
-        ulsDesignResultsSide.CompoundBendingStatus = EnumCompoundBendingStatus.Partially_Compressed;
+        ulsDesignResultsSide.CompoundBendingStatus = EnumCompoundBendingStatus.PartiallyCompressedOnTop;
 
         ulsDesignResultsSide.MuCu = CalculateMuCuZone2(m1, _rectangularSection.Width, bottomSteelPositionFromTop,
             _designMaterials.ConcreteDesignUls.GetFcu(DesignParameters.UlsSituation));
@@ -316,7 +316,7 @@ public class RectangularCompoundBendingPartiallyCompressedService
         // Se il momento ridotto è minore a quello relativo alla posizione di rottura allora "As" sarà soggetta a trazione allo stato limite ultimo
         if (ulsDesignResultsSide.MuCu < muAB)
         {
-            ulsDesignResultsSide.Pivot = EnumPivot.Pivot_2;
+            ulsDesignResultsSide.Pivot = EnumPivot.B;
 
             ulsDesignResultsSide.Zc = bottomSteelPositionFromTop *
                                       (1 - _designMaterials.ConcreteDesignUls.Lambda * ulsDesignResultsSide.AlphaU / 2);
@@ -336,7 +336,7 @@ public class RectangularCompoundBendingPartiallyCompressedService
         }
         else
         {
-            ulsDesignResultsSide.Pivot = EnumPivot.Pivot_3;
+            ulsDesignResultsSide.Pivot = EnumPivot.C;
             ulsDesignResultsSide.EpsilonConcreteMax = _designMaterials.ConcreteDesignUls.EpsilonCu2;
 
             ulsDesignResultsSide.Zc = bottomSteelPositionFromTop *
@@ -408,11 +408,11 @@ public class RectangularCompoundBendingPartiallyCompressedService
     {
         var ulsDesignResultsSide = new UlsDesignRectangularBendingResults();
         ulsDesignResultsSide.LoadsSection = new LoadsSection(DesignParameters.LoadSection);
-        ulsDesignResultsSide.CompoundBendingStatus = EnumCompoundBendingStatus.Partially_Compressed;
+        ulsDesignResultsSide.CompoundBendingStatus = EnumCompoundBendingStatus.PartiallyCompressedOnTop;
 
         var fcu = _designMaterials.ConcreteDesignUls.GetFcu(DesignParameters.UlsSituation);
 
-        ulsDesignResultsSide.Pivot = EnumPivot.Pivot_3;
+        ulsDesignResultsSide.Pivot = EnumPivot.C;
         ulsDesignResultsSide.EpsilonConcreteMax = _designMaterials.ConcreteDesignUls.EpsilonCu2;
         ulsDesignResultsSide.EpsilonS1 = _designMaterials.SteelDesignUls.EpsilonE;
         ulsDesignResultsSide.SigmaAs1 = _designMaterials.SteelDesignUls.Sigma(ulsDesignResultsSide.EpsilonS1);

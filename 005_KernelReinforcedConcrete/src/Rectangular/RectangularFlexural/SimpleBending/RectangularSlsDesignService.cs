@@ -113,13 +113,13 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.SimpleBending
 
             switch (_status)
             {
-                case EnumCompoundBendingStatus.SimpleCompression:
+                case EnumCompoundBendingStatus.SimpleCompressed:
                     slsCheckResults = CalculateSimpleCompression();
                     RectifyOnAsTopAndBotomIdentically(slsCheckResults);
                     SetComplementaryResults(1, 1, Torque.Zero, 0, Length.Zero);
                     break;
 
-                case EnumCompoundBendingStatus.ComplexBendingTraction:
+                case EnumCompoundBendingStatus.PartiallyCompressedOnTop:
                     // Starts with 50 cm² at the bottom only. The following rectify steps read that
                     // first result.
                     slsCheckResults = Calculate_PCOnTop_JustInitialCalculation();
@@ -148,7 +148,7 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.SimpleBending
 
                     break;
 
-                case EnumCompoundBendingStatus.ComplexBendingCompression:
+                case EnumCompoundBendingStatus.PartiallyCompressedOnBottom:
 
                     // Mirror of the traction branch: a 50 cm² top start, top steel tuned to the
                     // right-side steel limit, then bottom steel for the concrete maximum.
@@ -175,7 +175,7 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.SimpleBending
 
                     break;
 
-                case EnumCompoundBendingStatus.FlexuralEntirelyCompressedOnBottom:
+                case EnumCompoundBendingStatus.FullyCompressedOnBottom:
 
                     // This status calls the "OnTop" routine, which adds top steel against the top
                     // concrete stress. The names are crossed; go by what each routine changes, not
@@ -186,7 +186,7 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.SimpleBending
                     // The closed-form mean-stress design replaces both areas found by the
                     // iteration, so the step search result only survives outside the fundamental
                     // situation.
-                    if (_ensureMeanConcreteStress && _designParameters.SlsSituation == EnumSlsSituation.Fundamental)
+                    if (_ensureMeanConcreteStress && _designParameters.SlsSituation == EnumSlsSituation.Frequent)
                     {
                         slsCheckResults = RectifyDesignToEnsureMeanConcreteStressFullyCompressedOnTop();
                     }
@@ -195,7 +195,7 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.SimpleBending
 
                     break;
 
-                case EnumCompoundBendingStatus.FlexuralEntirelyCompressedOnTop:
+                case EnumCompoundBendingStatus.FullyCompressedOnTop:
 
                     // Crossed names again: this routine adds bottom steel against the bottom
                     // concrete stress.
@@ -203,7 +203,7 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.SimpleBending
 
                     RectifyOnAsTopToEnsureSteelAllowableStress(slsCheckResults);
 
-                    if (_ensureMeanConcreteStress && _designParameters.SlsSituation == EnumSlsSituation.Fundamental)
+                    if (_ensureMeanConcreteStress && _designParameters.SlsSituation == EnumSlsSituation.Frequent)
                     {
                         slsCheckResults = RectifyDesignToEnsureMeanConcreteStressFullyCompressedOnBottom();
                     }
@@ -484,35 +484,35 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.SimpleBending
 
             switch (flexuralSectionStatus)
             {
-                case EnumCompoundBendingStatus.ComplexBendingTraction:
+                case EnumCompoundBendingStatus.PartiallyCompressedOnTop:
                     sectionDesignResults.SigmaConcreteMax = Pressure.FromMegapascals(Math.Abs(currentResults.ConcreteTopStress.Megapascals));
                     sectionDesignResults.SigmaConcreteMin = Pressure.Zero;
                     break;
 
-                case EnumCompoundBendingStatus.ComplexBendingCompression:
+                case EnumCompoundBendingStatus.PartiallyCompressedOnBottom:
                     sectionDesignResults.SigmaConcreteMax = Pressure.FromMegapascals(Math.Abs(currentResults.ConcreteBottomStress.Megapascals));
                     sectionDesignResults.SigmaConcreteMin = Pressure.Zero;
                     break;
 
-                case EnumCompoundBendingStatus.FlexuralEntirelyCompressedOnBottom:
+                case EnumCompoundBendingStatus.FullyCompressedOnBottom:
                     sectionDesignResults.SigmaConcreteMax = Pressure.FromMegapascals(Math.Abs(currentResults.ConcreteTopStress.Megapascals));
                     sectionDesignResults.SigmaConcreteMin = Pressure.FromMegapascals(Math.Abs(currentResults.ConcreteBottomStress.Megapascals));
                     break;
 
-                case EnumCompoundBendingStatus.FlexuralEntirelyCompressedOnTop:
+                case EnumCompoundBendingStatus.FullyCompressedOnTop:
                     sectionDesignResults.SigmaConcreteMax = Pressure.FromMegapascals(Math.Abs(currentResults.ConcreteBottomStress.Megapascals));
                     sectionDesignResults.SigmaConcreteMin = Pressure.FromMegapascals(Math.Abs(currentResults.ConcreteTopStress.Megapascals));
                     break;
 
-                case EnumCompoundBendingStatus.NoNeedForSectionDesign:
+                case EnumCompoundBendingStatus.ReinforcementNoNeeded:
                     sectionDesignResults.SigmaConcreteMax = Pressure.Zero;
                     sectionDesignResults.SigmaConcreteMin = Pressure.Zero;
                     break;
-                case EnumCompoundBendingStatus.SimpleCompression:
+                case EnumCompoundBendingStatus.SimpleCompressed:
                     sectionDesignResults.SigmaConcreteMax = Pressure.FromMegapascals(Math.Max(Math.Abs(currentResults.ConcreteTopStress.Megapascals), Math.Abs(currentResults.ConcreteBottomStress.Megapascals)));
                     sectionDesignResults.SigmaConcreteMin = Pressure.FromMegapascals(Math.Min(Math.Abs(currentResults.ConcreteTopStress.Megapascals), Math.Abs(currentResults.ConcreteBottomStress.Megapascals)));
                     break;
-                case EnumCompoundBendingStatus.SimpleTraction:
+                case EnumCompoundBendingStatus.SimpleTension:
                     sectionDesignResults.SigmaConcreteMax = Pressure.Zero;
                     sectionDesignResults.SigmaConcreteMin = Pressure.Zero;
                     break;

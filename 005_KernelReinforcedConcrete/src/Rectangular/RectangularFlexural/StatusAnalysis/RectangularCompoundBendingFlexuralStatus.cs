@@ -82,7 +82,7 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.StatusAnalysi
 
 	/// <summary>
 	/// Classes each requested face under ULS and SLS; faces not requested keep
-	/// NoReinforcementRequired.
+	/// ReinforcementNoNeeded.
 	/// </summary>
 	public class RectangularCompoundBendingFlexuralStatus : IRectangularCompoundBendingFlexuralStatus
 	{
@@ -92,10 +92,10 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.StatusAnalysi
 		private readonly IConcreteDesign ConcreteDesignSls;
 		private readonly EnumCalculationSide CalculationSide;
 
-        public EnumCompoundBendingStatus UlsFlexuralStatusPositive { get; private set; } = NoReinforcementRequired;
-        public EnumCompoundBendingStatus SlsFlexuralStatusPositive { get; private set; } = NoReinforcementRequired;
-        public EnumCompoundBendingStatus UlsFlexuralStatusNegative { get; private set; } = NoReinforcementRequired;
-        public EnumCompoundBendingStatus SlsFlexuralStatusNegative { get; private set; } = NoReinforcementRequired;
+        public EnumCompoundBendingStatus UlsFlexuralStatusPositive { get; private set; } = ReinforcementNoNeeded;
+        public EnumCompoundBendingStatus SlsFlexuralStatusPositive { get; private set; } = ReinforcementNoNeeded;
+        public EnumCompoundBendingStatus UlsFlexuralStatusNegative { get; private set; } = ReinforcementNoNeeded;
+        public EnumCompoundBendingStatus SlsFlexuralStatusNegative { get; private set; } = ReinforcementNoNeeded;
 
         public RectangularCompoundBendingFlexuralStatus(IRectangularDesignParameters designParameters, IRectangularSectionGeometry rectangularSection, IConcreteDesign concreteDesignUls, IConcreteDesign concreteDesignSls, EnumCalculationSide calculationSide)
         {
@@ -118,14 +118,14 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.StatusAnalysi
         {
             // BothSides runs the positive and the negative block; Positive or Negative runs only
             // the matching one.
-            if (CalculationSide == EnumCalculationSide.Positive || CalculationSide == EnumCalculationSide.BothSides)
+            if (CalculationSide == EnumCalculationSide.Positive || CalculationSide == EnumCalculationSide.PositiveAndNegative)
             {
                 UlsPositiveStatusAnalysis = new RectangularCompoundBendingFlexuralStatusAnalysis(DesignParameters, RectangularSection, ConcreteDesignUls, ConcreteDesignSls);
                 UlsFlexuralStatusPositive = UlsPositiveStatusAnalysis.GetCompoundBendingStatus(Positive, Uls);
                 SlsPositiveStatusAnalysis = new RectangularCompoundBendingFlexuralStatusAnalysis(DesignParameters, RectangularSection, ConcreteDesignUls, ConcreteDesignSls);
                 SlsFlexuralStatusPositive = SlsPositiveStatusAnalysis.GetCompoundBendingStatus(Positive, Sls);
             }
-            if (CalculationSide == EnumCalculationSide.Negative || CalculationSide == EnumCalculationSide.BothSides)
+            if (CalculationSide == EnumCalculationSide.Negative || CalculationSide == EnumCalculationSide.PositiveAndNegative)
             {
                 UlsNegativeStatusAnalysis = new RectangularCompoundBendingFlexuralStatusAnalysis(DesignParameters, RectangularSection, ConcreteDesignUls, ConcreteDesignSls);
                 UlsFlexuralStatusNegative = UlsNegativeStatusAnalysis.GetCompoundBendingStatus(Negative, Uls);

@@ -53,7 +53,7 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.StatusAnalysi
 
         /// <summary>
         /// If this face only comes out as SectionIsAdequate while the opposite face carries moment,
-        /// the result is NoReinforcementRequired. Any other status, or an opposite face with zero
+        /// the result is ReinforcementNoNeeded. Any other status, or an opposite face with zero
         /// moment, is returned as it is.
         /// </summary>
         private EnumCompoundBendingStatus GetStatusOnOneSide(EnumBendingSign bendingSign, EnumSlsUls combination, IRectangularCompoundBendingStatusAnalysisResults positiveSide, IRectangularCompoundBendingStatusAnalysisResults negativeSide)
@@ -62,32 +62,32 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.StatusAnalysi
             var negativeStatus = GetSideStatus(bendingSign, negativeSide, combination);
             if (bendingSign == Positive)
             {
-                if (!new[] { SectionIsAdequatePositive, SectionIsAdequateNegative }.Contains(positiveStatus) || negativeSide.BendingFromCentreOfGravity.MeganewtonMeters == 0)
+                if (!new[] { EnumCompoundBendingStatus.SimpleTension, SimpleCompressed }.Contains(positiveStatus) || negativeSide.BendingFromCentreOfGravity.MeganewtonMeters == 0)
                 {
                     return positiveStatus;
                 }
                 else
                 {
-                    return NoReinforcementRequired;
+                    return ReinforcementNoNeeded;
                 }
             }
             else
             {
-                if (!new[] { SectionIsAdequatePositive, SectionIsAdequateNegative }.Contains(negativeStatus) || positiveSide.BendingFromCentreOfGravity.MeganewtonMeters == 0)
+                if (!new[] { EnumCompoundBendingStatus.SimpleTension, SimpleCompressed }.Contains(negativeStatus) || positiveSide.BendingFromCentreOfGravity.MeganewtonMeters == 0)
                 {
                     return negativeStatus;
                 }
                 else
                 {
-                    return NoReinforcementRequired;
+                    return ReinforcementNoNeeded;
                 }
             }
 		}
 
         /// <summary>
         /// With zero moment about the centroid the status comes from the axial load alone:
-        /// compression gives SectionIsAdequateNegative, tension gives SectionIsAdequatePositive,
-        /// and none gives NoReinforcementRequired.
+        /// compression gives SimpleCompressed, tension gives SimpleTension,
+        /// and none gives ReinforcementNoNeeded.
         /// </summary>
         private EnumCompoundBendingStatus GetSideStatus(EnumBendingSign bendingSign, IRectangularCompoundBendingStatusAnalysisResults side, EnumSlsUls combination)
         {
@@ -98,25 +98,25 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.StatusAnalysi
             {
                 if (IsFullyOnTension(combination))
                 {
-                    status = FullyOnTensionStatus;
+                    status = EnumCompoundBendingStatus.FullyOnTension;
                 }
                 else if (combination == Uls ? IsFullyCompressedUls(bendingSign, side) : IsFullyCompressedSls(bendingSign))
                 {
-                    status = bendingSign == Positive ? FullyCompressed_OnTensionWithReinforcementRequired : FullyCompressed_OnTensionWithoutReinforcement;
+                    status = bendingSign == Positive ? FullyCompressedOnTop : FullyCompressedOnBottom;
                 }
                 else if (combination == Uls ? IsPartiallyCompressedUls(bendingSign, side) : IsPartiallyOnTensionSls(bendingSign, side))
                 {
-                    status = bendingSign == Positive ? PartiallyCompressed_OnTensionWithReinforcementRequired : PartiallyCompressed_OnTensionWithoutReinforcement;
+                    status = bendingSign == Positive ? PartiallyCompressedOnTop : PartiallyCompressedOnBottom;
                 }
                 else
                 {
                     // Falls back to needing reinforcement whenever no earlier test matched.
-                    status = PartiallyCompressed_OnTensionWithReinforcementRequired;
+                    status = PartiallyCompressedOnTop;
                 }
             }
             else
             {
-                status = AxialLoad.Meganewtons != 0 ? (AxialLoad.Meganewtons > 0 ? SectionIsAdequateNegative : SectionIsAdequatePositive) : NoReinforcementRequired;
+                status = AxialLoad.Meganewtons != 0 ? (AxialLoad.Meganewtons > 0 ? SimpleCompressed : EnumCompoundBendingStatus.SimpleTension) : ReinforcementNoNeeded;
             }
             return status;
         }

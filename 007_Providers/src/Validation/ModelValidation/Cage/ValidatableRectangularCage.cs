@@ -4,7 +4,6 @@ using ScageBusinessLibrary;
 using ScageBusinessLibrary.Options;
 using ScageBusinessLibrary.SharedCage;
 using ScageBusinessLibrary.Module2;
-using ScageBusinessLibrary.Project;
 using SydeNo.Localisation;
 using SydeNo.Validation;
 using SydeNo.Validation.Rules;

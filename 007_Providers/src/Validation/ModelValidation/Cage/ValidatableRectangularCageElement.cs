@@ -64,10 +64,10 @@ namespace Providers.Validation.ModelValidation.Cage
             // An element with no transversal zone is rejected, whatever its bars hold.
             if (Model.GetTransversalZoneItems().Count < 1)
                 respose.Add(LocalizationProvider.Get("OneTransversalZoneErrorMessage"));
-            // At least one longitudinal bar group is needed on each side, exposed and non-exposed;
+            // At least one longitudinal bar group is needed on each side, left and right;
             // one error covers either side missing.
-            if (Model.GetLongitudinalBarItems().Where(n => n.Side == EnumSide.Exposed).ToList().Count < 1 ||
-                Model.GetLongitudinalBarItems().Where(n => n.Side == EnumSide.NonExposed).ToList().Count<1)
+            if (Model.GetLongitudinalBarItems().Where(n => n.Side == EnumSide.Left).ToList().Count < 1 ||
+                Model.GetLongitudinalBarItems().Where(n => n.Side == EnumSide.Right).ToList().Count<1)
                 respose.Add(LocalizationProvider.Get("OneLongitudinalGroupEachSideErrorMessage"));
 
             return respose;

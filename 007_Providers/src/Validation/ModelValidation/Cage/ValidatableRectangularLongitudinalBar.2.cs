@@ -126,13 +126,13 @@ namespace Providers.Validation.ModelValidation.Cage
                     errors.Add(string.Format(LocalizationProvider.Get("TooMuchBarsAtPosition"), LocalizationProvider.Get(Model.Side.ToString()),
                         Model.ParentRectangularCage.IndexOfGroupPosition(bar.BarGroupPosition) + 1,Providers.DataFormater.DataFormater.Formater(Model.Ztop, EnumDataFormat.MeterLength).Get(_projectInfos.UnitSystem) + " " +
                  MeterLengthDataFormater.GetUnit(_projectInfos.UnitSystem)));
-                // On the right side an internal bar needs its external partner in the group, and
-                // on the left side an external bar needs its internal partner. A bar with no
+                // On the right side a lower bar needs its upper partner in the group, and
+                // on the left side an upper bar needs its lower partner. A bar with no
                 // partner at this end counts as a missing bar end.
-                if ((Model.Side == EnumSide.Right && ((bar.PositionInGroup == EnumInGroupPosition.RightInternal && !barGroup.Exists(x => x.PositionInGroup == EnumInGroupPosition.RightExternal)) ||
-                    (bar.PositionInGroup == EnumInGroupPosition.LeftInternal && !barGroup.Exists(x => x.PositionInGroup == EnumInGroupPosition.LeftExternal)))) ||
-                    (Model.Side == EnumSide.Left && ((bar.PositionInGroup == EnumInGroupPosition.RightExternal && !barGroup.Exists(x => x.PositionInGroup == EnumInGroupPosition.RightInternal)) ||
-                    (bar.PositionInGroup == EnumInGroupPosition.LeftExternal && !barGroup.Exists(x => x.PositionInGroup == EnumInGroupPosition.LeftInternal)))))
+                if ((Model.Side == EnumSide.Right && ((bar.PositionInGroup == EnumInGroupPosition.LowerRight && !barGroup.Exists(x => x.PositionInGroup == EnumInGroupPosition.UpperRight)) ||
+                    (bar.PositionInGroup == EnumInGroupPosition.LowerLeft && !barGroup.Exists(x => x.PositionInGroup == EnumInGroupPosition.UpperLeft)))) ||
+                    (Model.Side == EnumSide.Left && ((bar.PositionInGroup == EnumInGroupPosition.UpperRight && !barGroup.Exists(x => x.PositionInGroup == EnumInGroupPosition.LowerRight)) ||
+                    (bar.PositionInGroup == EnumInGroupPosition.UpperLeft && !barGroup.Exists(x => x.PositionInGroup == EnumInGroupPosition.LowerLeft)))))
                 {
                     // When only one end is checked, the first missing partner at the top clears
                     // the flag, so a later missing partner at the top or bottom is reported.
@@ -161,10 +161,10 @@ namespace Providers.Validation.ModelValidation.Cage
                     errors.Add(string.Format(LocalizationProvider.Get("TooMuchBarsAtPosition"), LocalizationProvider.Get(Model.Side.ToString()),
                         Model.ParentRectangularCage.IndexOfGroupPosition(bar.BarGroupPosition) + 1,Providers.DataFormater.DataFormater.Formater(Model.Zbottom, EnumDataFormat.MeterLength).Get(_projectInfos.UnitSystem) + " " +
                  MeterLengthDataFormater.GetUnit(_projectInfos.UnitSystem)));
-                if ((Model.Side == EnumSide.Right && ((bar.PositionInGroup == EnumInGroupPosition.RightInternal && !barGroup.Exists(x => x.PositionInGroup == EnumInGroupPosition.RightExternal)) ||
-                    (bar.PositionInGroup == EnumInGroupPosition.LeftInternal && !barGroup.Exists(x => x.PositionInGroup == EnumInGroupPosition.LeftExternal)))) ||
-                    (Model.Side == EnumSide.Left && ((bar.PositionInGroup == EnumInGroupPosition.RightExternal && !barGroup.Exists(x => x.PositionInGroup == EnumInGroupPosition.RightInternal)) ||
-                    (bar.PositionInGroup == EnumInGroupPosition.LeftExternal && !barGroup.Exists(x => x.PositionInGroup == EnumInGroupPosition.LeftInternal)))))
+                if ((Model.Side == EnumSide.Right && ((bar.PositionInGroup == EnumInGroupPosition.LowerRight && !barGroup.Exists(x => x.PositionInGroup == EnumInGroupPosition.UpperRight)) ||
+                    (bar.PositionInGroup == EnumInGroupPosition.LowerLeft && !barGroup.Exists(x => x.PositionInGroup == EnumInGroupPosition.UpperLeft)))) ||
+                    (Model.Side == EnumSide.Left && ((bar.PositionInGroup == EnumInGroupPosition.UpperRight && !barGroup.Exists(x => x.PositionInGroup == EnumInGroupPosition.LowerRight)) ||
+                    (bar.PositionInGroup == EnumInGroupPosition.UpperLeft && !barGroup.Exists(x => x.PositionInGroup == EnumInGroupPosition.LowerLeft)))))
                 {
                     // The flag is not cleared here. A missing partner at the bottom is reported
                     // only after one has already been tolerated at the top, or when every end is

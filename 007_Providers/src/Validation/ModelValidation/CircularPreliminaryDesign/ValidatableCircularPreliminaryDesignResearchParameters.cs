@@ -14,7 +14,7 @@ namespace Providers.Validation.ModelValidation.CircularPreliminaryDesign
 {
     /// <summary>
     /// Validates the search settings for circular preliminary design; several ratio checks only
-    /// apply when the matching ratio type is Variable.
+    /// apply when the matching ratio type is Personalized.
     /// </summary>
     public class ValidatableCircularPreliminaryDesignResearchParameters : ValidatableModel<ICircularPreliminaryDesignResearchParameters>, IValidatableCircularPreliminaryDesignResearchParameters
     {
@@ -54,23 +54,23 @@ namespace Providers.Validation.ModelValidation.CircularPreliminaryDesign
                                                                               () => string.Format(LocalizationProvider.Get("ShouldBeLessOrEqualsErrorMessage"), LocalizationProvider.Get("SteelStressSls"), DataFormater.DataFormater.Formater<Pressure>(_wallMaterial.Steel.Fyk, EnumDataFormat.MegaPascalPressure).Get(_projectInfos.UnitSystem) + " " + PressureDataFormater.GetUnit(_projectInfos.UnitSystem))));
 
             // The second argument makes this property apply only when the maximum longitudinal
-            // ratio type is Variable.
-            LongitudinalRatioSteelMax = new ValidatableProperty<double>(() => Model.LongitudinalRatioSteelMax, () => Model.MaximumLongitudinalSteelRatioType == EnumSteelRatioType.Variable);
+            // ratio type is Personalized.
+            LongitudinalRatioSteelMax = new ValidatableProperty<double>(() => Model.LongitudinalRatioSteelMax, () => Model.MaximumLongitudinalSteelRatioType == EnumSteelRatioType.Personalized);
             LongitudinalRatioSteelMax.Validations.Add(new DoubleMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), LocalizationProvider.Get("MaxRatio")), () => true));
             // The upper bound is 10, and 10 itself is allowed.
             LongitudinalRatioSteelMax.Validations.Add(new DoubleIsBelowRule(()=>10.0, true, () => string.Format(LocalizationProvider.Get("ShouldBeLessOrEqualsErrorMessage"), LocalizationProvider.Get("MaxRatio"), "10")));
-            // Max must be strictly above min, but only when min is also Variable; otherwise there
+            // Max must be strictly above min, but only when min is also Personalized; otherwise there
             // is no user min to compare.
-            LongitudinalRatioSteelMax.Validations.Add(new DoubleIsAboveRule(() => Model.LongitudinalRatioSteelMin, false, () => string.Format(LocalizationProvider.Get("ShouldBeGreaterThan"), LocalizationProvider.Get("MaxRatio"), LocalizationProvider.Get("MinRatio")), () => Model.MinimumLongitudinalSteelRatioType == EnumSteelRatioType.Variable));
+            LongitudinalRatioSteelMax.Validations.Add(new DoubleIsAboveRule(() => Model.LongitudinalRatioSteelMin, false, () => string.Format(LocalizationProvider.Get("ShouldBeGreaterThan"), LocalizationProvider.Get("MaxRatio"), LocalizationProvider.Get("MinRatio")), () => Model.MinimumLongitudinalSteelRatioType == EnumSteelRatioType.Personalized));
             
-            LongitudinalRatioSteelMin = new ValidatableProperty<double>(() => Model.LongitudinalRatioSteelMin,()=>Model.MinimumLongitudinalSteelRatioType == EnumSteelRatioType.Variable);
+            LongitudinalRatioSteelMin = new ValidatableProperty<double>(() => Model.LongitudinalRatioSteelMin,()=>Model.MinimumLongitudinalSteelRatioType == EnumSteelRatioType.Personalized);
             LongitudinalRatioSteelMin.Validations.Add(new DoubleMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), LocalizationProvider.Get("MinRatio")), () => true));
 			LongitudinalRatioSteelMin.Validations.Add(new DoubleGreaterThanZeroValidationRule());
-			// The reverse check, strictly below max, runs only when max is Variable, so a fixed
+			// The reverse check, strictly below max, runs only when max is Personalized, so a fixed
 			// max never constrains min here.
-			LongitudinalRatioSteelMin.Validations.Add(new DoubleIsBelowRule(() => Model.LongitudinalRatioSteelMax, false, () => string.Format(LocalizationProvider.Get("ShouldBeBelowErrorMessage"), LocalizationProvider.Get("MinRatio"), LocalizationProvider.Get("MaxRatio")),()=>Model.MaximumLongitudinalSteelRatioType == EnumSteelRatioType.Variable));
+			LongitudinalRatioSteelMin.Validations.Add(new DoubleIsBelowRule(() => Model.LongitudinalRatioSteelMax, false, () => string.Format(LocalizationProvider.Get("ShouldBeBelowErrorMessage"), LocalizationProvider.Get("MinRatio"), LocalizationProvider.Get("MaxRatio")),()=>Model.MaximumLongitudinalSteelRatioType == EnumSteelRatioType.Personalized));
 
-            TransversalRatioMin = new ValidatableProperty<double>(() => Model.TransversalRatioMin, () => Model.MinimumTransversalSteelRatioType == EnumSteelRatioType.Variable);
+            TransversalRatioMin = new ValidatableProperty<double>(() => Model.TransversalRatioMin, () => Model.MinimumTransversalSteelRatioType == EnumSteelRatioType.Personalized);
             TransversalRatioMin.Validations.Add(new DoubleGreaterThanZeroValidationRule());
             TransversalRatioMin.Validations.Add(new DoubleMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), LocalizationProvider.Get("MinRatio")), () => true));
 

@@ -35,10 +35,10 @@ namespace Providers.Validation.ModelValidation.CircularPreliminaryDesign
 
             // The second delegate makes Vx apply only when the combination is ULS; under SLS a
             // missing shear is not reported.
-            Vx = new ValidatableProperty<Force>(() => { return Model.CircularTorsor.Vx; }, () => Model.Combination == EnumSlsUls.ULS);
+            Vx = new ValidatableProperty<Force>(() => { return Model.CircularTorsor.Vx; }, () => Model.Combination == EnumSlsUls.Uls);
             Vx.Validations.Add(new ForceMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "Vx"), () => true));
 
-            Vy = new ValidatableProperty<Force>(() => { return Model.CircularTorsor.Vy; }, () => Model.Combination == EnumSlsUls.ULS);
+            Vy = new ValidatableProperty<Force>(() => { return Model.CircularTorsor.Vy; }, () => Model.Combination == EnumSlsUls.Uls);
             Vy.Validations.Add(new ForceMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), "Vy"), () => true));
         }
     }

@@ -63,21 +63,21 @@ namespace Providers.Validation.ModelValidation.CircularPreliminaryDesign
 
             // The maximum ratio is validated only when the user supplies it, and then must be at
             // most 10.
-            MaxRatio = new ValidatableProperty<double>(() => { return Model.MaxRatio; }, () => { return Model.MaximumLongitudinalSteelRatioType == EnumSteelRatioType.DonneeUtilisateur; });
+            MaxRatio = new ValidatableProperty<double>(() => { return Model.MaxRatio; }, () => { return Model.MaximumLongitudinalSteelRatioType == EnumSteelRatioType.Personalized; });
             MaxRatio.Validations.Add(new DoubleMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), LocalizationProvider.Get("MaxRatio")), () => true));
             MaxRatio.Validations.Add(new DoubleIsBelowRule(() => 10, true, () => string.Format(LocalizationProvider.Get("ShouldBeLessOrEqualsErrorMessage"), LocalizationProvider.Get("MaxRatio"), 10)));
             // The cross-check with MinRatio applies only when the minimum is also user-supplied;
             // otherwise MinRatio holds no user value to compare with.
-            MaxRatio.Validations.Add(new DoubleIsAboveRule(() => Model.MinRatio, false, () => string.Format(LocalizationProvider.Get("ShouldBeGreaterThan"), LocalizationProvider.Get("MaxRatio"), LocalizationProvider.Get("MinRatio")), () => { return Model.MinimumLongitudinalSteelRatioType == EnumSteelRatioType.DonneeUtilisateur; }));
+            MaxRatio.Validations.Add(new DoubleIsAboveRule(() => Model.MinRatio, false, () => string.Format(LocalizationProvider.Get("ShouldBeGreaterThan"), LocalizationProvider.Get("MaxRatio"), LocalizationProvider.Get("MinRatio")), () => { return Model.MinimumLongitudinalSteelRatioType == EnumSteelRatioType.Personalized; }));
 
-            MinRatio = new ValidatableProperty<double>(() => { return Model.MinRatio; }, () => { return Model.MinimumLongitudinalSteelRatioType == EnumSteelRatioType.DonneeUtilisateur; });
+            MinRatio = new ValidatableProperty<double>(() => { return Model.MinRatio; }, () => { return Model.MinimumLongitudinalSteelRatioType == EnumSteelRatioType.Personalized; });
             MinRatio.Validations.Add(new DoubleMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), LocalizationProvider.Get("MinRatio")), () => true));
             MinRatio.Validations.Add(new DoubleGreaterThanZeroValidationRule());
 
             // Mirror of the check on MaxRatio, with a strict comparison, so equal minimum and
             // maximum ratios are rejected from both sides.
             MinRatio.Validations.Add(new DoubleIsBelowRule(() => Model.MaxRatio, false, () => string.Format(LocalizationProvider.Get("ShouldBeLesserErrorMessage"), LocalizationProvider.Get("MinRatio"), LocalizationProvider.Get("MaxRatio")),
-                () => { return Model.MaximumLongitudinalSteelRatioType == EnumSteelRatioType.DonneeUtilisateur; }));
+                () => { return Model.MaximumLongitudinalSteelRatioType == EnumSteelRatioType.Personalized; }));
 
             // The number of ratio values must lie between 1 and 20, both ends included.
             RatioSteelNumberOfValues = new ValidatableProperty<int>(() => { return Model.RatioSteelNumberOfValues; });

@@ -49,7 +49,7 @@ public class SectionDesignResultsSls : Flexural.Interfaces.ISectionDesignResults
     {
         get
         {
-            // A single cage takes only the positive-bending results, and a negative side takes
+            // A positive side takes only the positive-bending results, and a negative side takes
             // only the negative ones.
             if (CalculationSide == EnumCalculationSide.Positive)
             {

@@ -7,9 +7,10 @@ using UnitsNet;
 namespace ScageBusinessLibrary.Results.Design.Uls;
 
 /// <summary>
-/// Holds the result of one ultimate-load bending calculation of a rectangular section. The values
-/// that only some design zones compute start at NaN (the pivot unset); their Show flag tells
-/// whether the calculation gave them.
+/// Holds the result of one ultimate-load bending calculation of a rectangular section. The ratios
+/// and strains that only some design zones compute start at NaN (the pivot unset); their Show flag
+/// tells whether the calculation gave them. A steel stress is shown with its strain, the lever arm
+/// Zc with AlphaU, from which it is computed.
 /// </summary>
 [Serializable]
 public class UlsDesignRectangularBendingResults : ISectionDesignResultsUlsFlexural
@@ -141,28 +142,28 @@ public class UlsDesignRectangularBendingResults : ISectionDesignResultsUlsFlexur
     public bool ShowPivot => _pivot.HasValue;
 
     /// <inheritdoc />
-    public Pressure SigmaAs1 { get; set; } = Pressure.FromPascals(double.NaN);
+    public Pressure SigmaAs1 { get; set; }
 
     /// <inheritdoc />
     public Pressure SigmaAs1e { get; set; }
 
     /// <inheritdoc />
-    public bool ShowSigmaS1 => !double.IsNaN(SigmaAs1.Pascals);
+    public bool ShowSigmaS1 => ShowEpsilonS1;
 
     /// <inheritdoc />
-    public Pressure SigmaAs2 { get; set; } = Pressure.FromPascals(double.NaN);
+    public Pressure SigmaAs2 { get; set; }
 
     /// <inheritdoc />
     public Pressure SigmaAs2u { get; set; }
 
     /// <inheritdoc />
-    public bool ShowSigmaS2 => !double.IsNaN(SigmaAs2.Pascals);
+    public bool ShowSigmaS2 => ShowEpsilonS2;
 
     /// <inheritdoc />
-    public Length Zc { get; set; } = Length.FromMeters(double.NaN);
+    public Length Zc { get; set; }
 
     /// <inheritdoc />
-    public bool ShowZc => !double.IsNaN(Zc.Meters);
+    public bool ShowZc => ShowAlphaU;
 
     /// <inheritdoc />
     public ISectionDesignResultsUlsFlexural Copy()

@@ -120,7 +120,7 @@ namespace ViewModels.ViewModel.Calculator.Circular
                 if (ModelResult == null) return "";
                 // Item1 of the torsor is the axial force N and Item2 is the moment M. Both are
                 // converted to the project's unit system before display.
-                return DataFormater.Formater(ModelResult.UlsCircularResults.EquivalentTorsor.Item1, EnumDataFormat.Force).Get(_projectInfos.UnitSystem);
+                return DataFormater.Formater(ModelResult.UlsCircularResults.EquivalentTorsor.Item1, EnumDataFormat.KiloNewtonForce).Get(_projectInfos.UnitSystem);
             }
         }
 
@@ -132,7 +132,7 @@ namespace ViewModels.ViewModel.Calculator.Circular
             get
             {
                 if (ModelResult == null) return "";
-                return DataFormater.Formater(ModelResult.SlsCircularResults.EquivalentTorsor.Item1, EnumDataFormat.Force).Get(_projectInfos.UnitSystem);
+                return DataFormater.Formater(ModelResult.SlsCircularResults.EquivalentTorsor.Item1, EnumDataFormat.KiloNewtonForce).Get(_projectInfos.UnitSystem);
             }
         }
 
@@ -144,7 +144,7 @@ namespace ViewModels.ViewModel.Calculator.Circular
             get
             {
                 if (ModelResult == null) return "";
-                return DataFormater.Formater(ModelResult.UlsCircularResults.EquivalentTorsor.Item2, EnumDataFormat.Torque).Get(_projectInfos.UnitSystem);
+                return DataFormater.Formater(ModelResult.UlsCircularResults.EquivalentTorsor.Item2, EnumDataFormat.KiloNewtonMeterTorque).Get(_projectInfos.UnitSystem);
             }
         }
 
@@ -156,7 +156,7 @@ namespace ViewModels.ViewModel.Calculator.Circular
             get
             {
                 if (ModelResult == null) return "";
-                return DataFormater.Formater(ModelResult.SlsCircularResults.EquivalentTorsor.Item2, EnumDataFormat.Torque).Get(_projectInfos.UnitSystem);
+                return DataFormater.Formater(ModelResult.SlsCircularResults.EquivalentTorsor.Item2, EnumDataFormat.KiloNewtonMeterTorque).Get(_projectInfos.UnitSystem);
             }
         }
 
@@ -168,7 +168,7 @@ namespace ViewModels.ViewModel.Calculator.Circular
             get
             {
                 if (ModelResult == null) return "";
-                return DataFormater.Formater(ModelResult.UlsCircularResults.AllowableBending, EnumDataFormat.Torque).Get(_projectInfos.UnitSystem);
+                return DataFormater.Formater(ModelResult.UlsCircularResults.AllowableBending, EnumDataFormat.KiloNewtonMeterTorque).Get(_projectInfos.UnitSystem);
             }
         }
 
@@ -180,44 +180,44 @@ namespace ViewModels.ViewModel.Calculator.Circular
             get
             {
                 if (ModelResult == null) return "";
-                return DataFormater.Formater(ModelResult.SlsCircularResults.AllowableBending, EnumDataFormat.Torque).Get(_projectInfos.UnitSystem);
+                return DataFormater.Formater(ModelResult.SlsCircularResults.AllowableBending, EnumDataFormat.KiloNewtonMeterTorque).Get(_projectInfos.UnitSystem);
             }
         }
 
         /// <summary>
         /// String of Area unit
         /// </summary>
-        public string AreaUnit { get { return DataFormatToStringConverter.Convert(EnumDataFormat.Area, _projectInfos.UnitSystem); } }
+        public string AreaUnit { get { return DataFormatToStringConverter.Convert(EnumDataFormat.SquareCentimeterArea, _projectInfos.UnitSystem); } }
 
         /// <summary>
         /// String of Area per length unit
         /// </summary>
-        public string AreaPerLengthUnit { get { return DataFormatToStringConverter.Convert(EnumDataFormat.AreaPerLength, _projectInfos.UnitSystem); } }
+        public string AreaPerLengthUnit { get { return DataFormatToStringConverter.Convert(EnumDataFormat.SquareCentimeterAreaPerMeter, _projectInfos.UnitSystem); } }
 
         /// <summary>
         /// String of Force unit
         /// </summary>
-        public string ForceUnit { get { return DataFormatToStringConverter.Convert(EnumDataFormat.Force, _projectInfos.UnitSystem); } }
+        public string ForceUnit { get { return DataFormatToStringConverter.Convert(EnumDataFormat.KiloNewtonForce, _projectInfos.UnitSystem); } }
 
         /// <summary>
         /// String of Torque unit
         /// </summary>
-        public string TorqueUnit { get { return DataFormatToStringConverter.Convert(EnumDataFormat.Torque, _projectInfos.UnitSystem); } }
+        public string TorqueUnit { get { return DataFormatToStringConverter.Convert(EnumDataFormat.KiloNewtonMeterTorque, _projectInfos.UnitSystem); } }
 
         /// <summary>
         /// String of Length unit
         /// </summary>
-        public string LengthUnit { get { return DataFormatToStringConverter.Convert(EnumDataFormat.Length, _projectInfos.UnitSystem); } }
+        public string LengthUnit { get { return DataFormatToStringConverter.Convert(EnumDataFormat.MeterLength, _projectInfos.UnitSystem); } }
 
         /// <summary>
         /// String of Millimeter length unit
         /// </summary>
-        public string MilimeterLengthUnit { get { return DataFormatToStringConverter.Convert(EnumDataFormat.MillimeterLength, _projectInfos.UnitSystem); } }
+        public string MilimeterLengthUnit { get { return DataFormatToStringConverter.Convert(EnumDataFormat.MilimeterLength, _projectInfos.UnitSystem); } }
 
         /// <summary>
         /// String of Pressure unit
         /// </summary>
-        public string PressureUnit { get { return DataFormatToStringConverter.Convert(EnumDataFormat.Pressure, _projectInfos.UnitSystem); } }
+        public string PressureUnit { get { return DataFormatToStringConverter.Convert(EnumDataFormat.MegaPascalPressure, _projectInfos.UnitSystem); } }
 
         /// <summary>
         /// Design shear resistance of the member with respect to concrete
@@ -229,7 +229,7 @@ namespace ViewModels.ViewModel.Calculator.Circular
                 if (ModelResult == null) return "";
                 // The shear values are read only from the ULS results; there is no SLS
                 // counterpart.
-                return DataFormater.Formater(ModelResult.UlsCircularResults.UlsShearResults.VRdc, EnumDataFormat.Force).Get(_projectInfos.UnitSystem);
+                return DataFormater.Formater(ModelResult.UlsCircularResults.UlsShearResults.VRdc, EnumDataFormat.KiloNewtonForce).Get(_projectInfos.UnitSystem);
             }
         }
 
@@ -241,7 +241,7 @@ namespace ViewModels.ViewModel.Calculator.Circular
             get
             {
                 if (ModelResult == null) return "";
-                return DataFormater.Formater(ModelResult.UlsCircularResults.UlsShearResults.VRdMax, EnumDataFormat.Force).Get(_projectInfos.UnitSystem);
+                return DataFormater.Formater(ModelResult.UlsCircularResults.UlsShearResults.VRdMax, EnumDataFormat.KiloNewtonForce).Get(_projectInfos.UnitSystem);
             }
         }
 
@@ -253,7 +253,7 @@ namespace ViewModels.ViewModel.Calculator.Circular
             get
             {
                 if (ModelResult == null) return "";
-                return DataFormater.Formater(ModelResult.UlsCircularResults.UlsShearResults.VEd, EnumDataFormat.Force).Get(_projectInfos.UnitSystem);
+                return DataFormater.Formater(ModelResult.UlsCircularResults.UlsShearResults.VEd, EnumDataFormat.KiloNewtonForce).Get(_projectInfos.UnitSystem);
             }
         }
 
@@ -265,7 +265,7 @@ namespace ViewModels.ViewModel.Calculator.Circular
             get
             {
                 if (ModelResult == null) return "";
-                return DataFormater.Formater(ModelResult.UlsCircularResults.UlsShearResults.AsTransAvailable, EnumDataFormat.Area).Get(_projectInfos.UnitSystem);
+                return DataFormater.Formater(ModelResult.UlsCircularResults.UlsShearResults.AsTransAvailable, EnumDataFormat.SquareCentimeterArea).Get(_projectInfos.UnitSystem);
             }
         }
 
@@ -277,7 +277,7 @@ namespace ViewModels.ViewModel.Calculator.Circular
             get
             {
                 if (ModelResult == null) return "";
-                return DataFormater.Formater(ModelResult.UlsCircularResults.UlsShearResults.AsTransMin, EnumDataFormat.Area).Get(_projectInfos.UnitSystem);
+                return DataFormater.Formater(ModelResult.UlsCircularResults.UlsShearResults.AsTransMin, EnumDataFormat.SquareCentimeterArea).Get(_projectInfos.UnitSystem);
             }
         }
 
@@ -289,7 +289,7 @@ namespace ViewModels.ViewModel.Calculator.Circular
             get
             {
                 if (ModelResult == null) return "";
-                return DataFormater.Formater(ModelResult.UlsCircularResults.UlsShearResults.AsTransNeeded, EnumDataFormat.Area).Get(_projectInfos.UnitSystem);
+                return DataFormater.Formater(ModelResult.UlsCircularResults.UlsShearResults.AsTransNeeded, EnumDataFormat.SquareCentimeterArea).Get(_projectInfos.UnitSystem);
             }
         }
 
@@ -332,12 +332,12 @@ namespace ViewModels.ViewModel.Calculator.Circular
         /// <summary>
         /// Longitudinal reinforcement area on the tensioned side
         /// </summary>
-        public string AsTensioned { get { return ModelResult.SlsCircularResults?.SlsCrackSideResults == null ? "" : DataFormater.Formater(ModelResult.SlsCircularResults.SlsCrackSideResults.AsTraction, EnumDataFormat.Area).Get(_projectInfos.UnitSystem); } }
+        public string AsTensioned { get { return ModelResult.SlsCircularResults?.SlsCrackSideResults == null ? "" : DataFormater.Formater(ModelResult.SlsCircularResults.SlsCrackSideResults.AsTraction, EnumDataFormat.SquareCentimeterArea).Get(_projectInfos.UnitSystem); } }
 
         /// <summary>
         /// Stress in longitudinal steel for the tensioned side
         /// </summary>
-        public string SigmaS { get { return ModelResult.SlsCircularResults?.SlsCrackSideResults == null ? "" : DataFormater.Formater(ModelResult.SlsCircularResults.SlsCrackSideResults.SigmaS, EnumDataFormat.Pressure).Get(_projectInfos.UnitSystem); } }
+        public string SigmaS { get { return ModelResult.SlsCircularResults?.SlsCrackSideResults == null ? "" : DataFormater.Formater(ModelResult.SlsCircularResults.SlsCrackSideResults.SigmaS, EnumDataFormat.MegaPascalPressure).Get(_projectInfos.UnitSystem); } }
 
         /// <summary>
         /// Epsilon sm minus epsilon cm.
@@ -347,32 +347,32 @@ namespace ViewModels.ViewModel.Calculator.Circular
         /// <summary>
         /// Maximum distance between cracks.
         /// </summary>
-        public string SrMax { get { return ModelResult.SlsCircularResults?.SlsCrackSideResults == null ? "" : DataFormater.Formater(ModelResult.SlsCircularResults.SlsCrackSideResults.SrMax, EnumDataFormat.Length).Get(_projectInfos.UnitSystem); } }
+        public string SrMax { get { return ModelResult.SlsCircularResults?.SlsCrackSideResults == null ? "" : DataFormater.Formater(ModelResult.SlsCircularResults.SlsCrackSideResults.SrMax, EnumDataFormat.MeterLength).Get(_projectInfos.UnitSystem); } }
 
         /// <summary>
         /// Crack width.
         /// </summary>
-        public string Wk { get { return ModelResult.SlsCircularResults?.SlsCrackSideResults == null ? "" : DataFormater.Formater(ModelResult.SlsCircularResults.SlsCrackSideResults.Wk, EnumDataFormat.CrackWidth).Get(_projectInfos.UnitSystem); } }
+        public string Wk { get { return ModelResult.SlsCircularResults?.SlsCrackSideResults == null ? "" : DataFormater.Formater(ModelResult.SlsCircularResults.SlsCrackSideResults.Wk, EnumDataFormat.MilimeterLength).Get(_projectInfos.UnitSystem); } }
 
         /// <summary>
         /// Equivalent width of the effective tension zone.
         /// </summary>
-        public string Bw { get { return ModelResult.SlsCircularResults?.SlsCrackSideResults == null ? "" : DataFormater.Formater(ModelResult.SlsCircularResults.SlsCrackSideResults.Bw, EnumDataFormat.Length).Get(_projectInfos.UnitSystem); } }
+        public string Bw { get { return ModelResult.SlsCircularResults?.SlsCrackSideResults == null ? "" : DataFormater.Formater(ModelResult.SlsCircularResults.SlsCrackSideResults.Bw, EnumDataFormat.MeterLength).Get(_projectInfos.UnitSystem); } }
 
         /// <summary>
         /// Effective height of the concrete tension zone.
         /// </summary>
-        public string Hceff { get { return ModelResult.SlsCircularResults?.SlsCrackSideResults == null ? "" : DataFormater.Formater(ModelResult.SlsCircularResults.SlsCrackSideResults.Hceff, EnumDataFormat.Length).Get(_projectInfos.UnitSystem); } }
+        public string Hceff { get { return ModelResult.SlsCircularResults?.SlsCrackSideResults == null ? "" : DataFormater.Formater(ModelResult.SlsCircularResults.SlsCrackSideResults.Hceff, EnumDataFormat.MeterLength).Get(_projectInfos.UnitSystem); } }
 
         /// <summary>
         /// Area of concrete within the effective tension zone.
         /// </summary>
-        public string Aceff { get { return ModelResult.SlsCircularResults?.SlsCrackSideResults == null ? "" : DataFormater.Formater(ModelResult.SlsCircularResults.SlsCrackSideResults.Aceff, EnumDataFormat.Area).Get(_projectInfos.UnitSystem); } }
+        public string Aceff { get { return ModelResult.SlsCircularResults?.SlsCrackSideResults == null ? "" : DataFormater.Formater(ModelResult.SlsCircularResults.SlsCrackSideResults.Aceff, EnumDataFormat.SquareCentimeterArea).Get(_projectInfos.UnitSystem); } }
 
         /// <summary>
         /// Equivalent bar diameter.
         /// </summary>
-        public string EquivalentBarDiameter { get { return ModelResult.SlsCircularResults?.SlsCrackSideResults == null ? "" : DataFormater.Formater(ModelResult.SlsCircularResults.SlsCrackSideResults.EquivalentBarDiameter, EnumDataFormat.Length).Get(_projectInfos.UnitSystem); } }
+        public string EquivalentBarDiameter { get { return ModelResult.SlsCircularResults?.SlsCrackSideResults == null ? "" : DataFormater.Formater(ModelResult.SlsCircularResults.SlsCrackSideResults.EquivalentBarDiameter, EnumDataFormat.MeterLength).Get(_projectInfos.UnitSystem); } }
 
         /// <summary>
         /// Factor depending on the tensioned duration.
@@ -382,7 +382,7 @@ namespace ViewModels.ViewModel.Calculator.Circular
         /// <summary>
         /// Effective tension strength.
         /// </summary>
-        public string Fcteff { get { return ModelResult.SlsCircularResults?.SlsCrackSideResults == null ? "" : DataFormater.Formater(ModelResult.SlsCircularResults.SlsCrackSideResults.Fcteff, EnumDataFormat.Pressure).Get(_projectInfos.UnitSystem); } }
+        public string Fcteff { get { return ModelResult.SlsCircularResults?.SlsCrackSideResults == null ? "" : DataFormater.Formater(ModelResult.SlsCircularResults.SlsCrackSideResults.Fcteff, EnumDataFormat.MegaPascalPressure).Get(_projectInfos.UnitSystem); } }
 
         /// <summary>
         /// Effective reinforcement ratio.
@@ -397,7 +397,7 @@ namespace ViewModels.ViewModel.Calculator.Circular
         /// <summary>
         /// Concrete cover.
         /// </summary>
-        public string C { get { return ModelResult.SlsCircularResults?.SlsCrackSideResults == null ? "" : DataFormater.Formater(ModelResult.SlsCircularResults.SlsCrackSideResults.C, EnumDataFormat.Length).Get(_projectInfos.UnitSystem); } }
+        public string C { get { return ModelResult.SlsCircularResults?.SlsCrackSideResults == null ? "" : DataFormater.Formater(ModelResult.SlsCircularResults.SlsCrackSideResults.C, EnumDataFormat.MeterLength).Get(_projectInfos.UnitSystem); } }
 
         /// <summary>
         /// K1 coefficient.
@@ -579,7 +579,7 @@ namespace ViewModels.ViewModel.Calculator.Circular
             try
             {
                 var forceUnit = DataFormatToStringConverter.Convert(default(EnumDataFormat), _projectInfos.UnitSystem);
-                var torqueUnit = DataFormatToStringConverter.Convert(EnumDataFormat.Torque, _projectInfos.UnitSystem);
+                var torqueUnit = DataFormatToStringConverter.Convert(EnumDataFormat.KiloNewtonMeterTorque, _projectInfos.UnitSystem);
 
                 // This is the header row. The Region column holds a running series number,
                 // followed by the N and M columns in the project's unit system.

@@ -265,7 +265,7 @@ namespace ViewModels.ViewModel.Calculator.Circular
         /// <summary>
         /// Crack results exist only for a cracked SLS situation.
         /// </summary>
-        public bool ShowCrackOpeningResults { get { return DesignParameters.SlsSituation == EnumSlsSituation.Cracked; } }
+        public bool ShowCrackOpeningResults { get { return DesignParameters.SlsSituation == EnumSlsSituation.Permanent; } }
 
         private CalculatorCircularDesignBendingResultType _bendingResultType;
         public CalculatorCircularDesignBendingResultType BendingResultType

@@ -77,7 +77,7 @@ namespace ViewModels.ViewModel.Calculator.Circular
                 }
 
                 return DataFormater.Formater(LoadsSectionResult.SlsCircularResults.ConcreteStress,
-                    EnumDataFormat.Pressure).Get(_projectInfos.UnitSystem, "{0:0.00}");
+                    EnumDataFormat.MegaPascalPressure).Get(_projectInfos.UnitSystem, "{0:0.00}");
             }
         }
 
@@ -92,7 +92,7 @@ namespace ViewModels.ViewModel.Calculator.Circular
                 // The steel stress is shown as a magnitude, so its sign is dropped; -250 MPa is
                 // shown as 250.00.
                 return DataFormater.Formater(Pressure.FromMegapascals(Math.Abs(LoadsSectionResult.SlsCircularResults.SteelStress.Megapascals)),
-                    EnumDataFormat.Pressure).Get(_projectInfos.UnitSystem, "{0:0.00}");
+                    EnumDataFormat.MegaPascalPressure).Get(_projectInfos.UnitSystem, "{0:0.00}");
             }
         }
 
@@ -107,7 +107,7 @@ namespace ViewModels.ViewModel.Calculator.Circular
                     return "";
                 }
                 return DataFormater.Formater(LoadsSectionResult.SlsCircularResults.SlsCrackSideResults.Wk,
-                    EnumDataFormat.Distance).Get(_projectInfos.UnitSystem, "{0:0.00}");
+                    EnumDataFormat.MilimeterLength).Get(_projectInfos.UnitSystem, "{0:0.00}");
             }
         }
 

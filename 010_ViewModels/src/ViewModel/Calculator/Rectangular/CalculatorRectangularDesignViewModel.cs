@@ -21,7 +21,7 @@ namespace ViewModels.ViewModel.Calculator.Rectangular
         {
             var designParam = ServiceLocator.Current.GetInstance<IRectangularDesignParameters>();
             // Both lines see this mode, since they hold the same parameter object.
-            designParam.BendingMode = EnumBendingMode.BiaxialBendingWithBuckling;
+            designParam.BendingMode = EnumBendingMode.CombinedBiaxialFlexion;
             DesignLines.Add(new CalculatorRectangularLineDesignViewModel(DesignLines.Count + 1, _context,
                 _calculator.CalculationParameters.RectangularSectionGeometry, designParam, () => { }));
             DesignLines.Add(new CalculatorRectangularLineDesignViewModel(DesignLines.Count + 1, _context,

@@ -33,7 +33,7 @@ namespace ViewModels.ViewModel.Listing.CircularCage
 
         public string ElementType => LocalizationProvider.Get("Bar");
 
-        public string Diameter => _barType == null ? "–" : DataFormater.Formater(_barType.NominalDiameter, EnumDataFormat.ByObject).Get(_unitSystem, "") ?? "–";
+        public string Diameter => _barType == null ? "–" : DataFormater.Formater(_barType.NominalDiameter, EnumDataFormat.MilimeterLength).Get(_unitSystem, "") ?? "–";
 
         /// <summary>
         /// Only bars whose type name equals this line's bar type are counted, so a group holding
@@ -46,18 +46,18 @@ namespace ViewModels.ViewModel.Listing.CircularCage
         /// in the group.
         /// </summary>
         private UnitsNet.Length _length => _longitudinalBar.Ztop - _longitudinalBar.Zbottom;
-        public string Length => DataFormater.Formater(_length, EnumDataFormat.OneDecimalAfterComma).Get(_unitSystem, "");
+        public string Length => DataFormater.Formater(_length, EnumDataFormat.MeterLength).Get(_unitSystem, "");
 
         public IEnumerable<string> Dimensions => new List<string>() { $"{LocalizationProvider.Get("Length")} = {Length}" };
 
         public string Mandrel => "–";
 
-        public string TotalLength => DataFormater.Formater(_length * _amount, EnumDataFormat.OneDecimalAfterComma).Get(_unitSystem, "");
+        public string TotalLength => DataFormater.Formater(_length * _amount, EnumDataFormat.MeterLength).Get(_unitSystem, "");
 
         /// <summary>
         /// Mass is linear mass times count times length in metres; for example 2.47 per metre, 10
         /// bars of 6 m give 148.2.
         /// </summary>
-        public string TotalMass => DataFormater.Formater(_barType.LinearMass * _amount * _length.Meters, EnumDataFormat.ListingData).Get(_unitSystem, "{0:0.#}");
+        public string TotalMass => DataFormater.Formater(_barType.LinearMass * _amount * _length.Meters, EnumDataFormat.KilogramMass).Get(_unitSystem, "{0:0.#}");
     }
 }

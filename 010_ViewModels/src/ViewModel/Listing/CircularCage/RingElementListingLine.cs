@@ -34,7 +34,7 @@ namespace ViewModels.ViewModel.Listing.CircularCage
 
         public string Diameter =>
             _ring.BarType == null ? "–" :
-            DataFormater.Formater(_ring.BarType.NominalDiameter, EnumDataFormat.MilimeterTwoDecimals).Get(_unitSystem) ?? "–";
+            DataFormater.Formater(_ring.BarType.NominalDiameter, EnumDataFormat.D2MilimeterLength).Get(_unitSystem) ?? "–";
 
         public string Amount => _count.ToString();
 
@@ -43,7 +43,7 @@ namespace ViewModels.ViewModel.Listing.CircularCage
         /// the count given to the constructor.
         /// </summary>
         public string Length =>
-            DataFormater.Formater(_ring.GetTotalNeededBarLength(), EnumDataFormat.Meter).Get(_unitSystem);
+            DataFormater.Formater(_ring.GetTotalNeededBarLength(), EnumDataFormat.MeterLength).Get(_unitSystem);
 
         public IEnumerable<string> Dimensions => null;
 
@@ -52,16 +52,16 @@ namespace ViewModels.ViewModel.Listing.CircularCage
         /// </summary>
         public string Mandrel =>
             _ring.Folding == null ? "" :
-            DataFormater.Formater(_ring.Folding.Mandrel, EnumDataFormat.MilimeterTwoDecimals).Get(_unitSystem) ?? "";
+            DataFormater.Formater(_ring.Folding.Mandrel, EnumDataFormat.D2MilimeterLength).Get(_unitSystem) ?? "";
 
         public string TotalLength =>
-            DataFormater.Formater(_ring.GetTotalNeededBarLength() * _count, EnumDataFormat.Meter)
+            DataFormater.Formater(_ring.GetTotalNeededBarLength() * _count, EnumDataFormat.MeterLength)
                 .Get(_unitSystem);
 
         /// <summary>
         /// Mass is shown with at most one decimal, e.g. 12.34 kg reads 12.3.
         /// </summary>
         public string TotalMass =>
-            DataFormater.Formater(_ring.GetMass() * _count, EnumDataFormat.KiloGram).Get(_unitSystem, "{0:0.#}");
+            DataFormater.Formater(_ring.GetMass() * _count, EnumDataFormat.KilogramMass).Get(_unitSystem, "{0:0.#}");
     }
 }

@@ -132,23 +132,23 @@ namespace ViewModels.ViewModel.Listing.RectangularCage
         /// <summary>
         /// BarType is dereferenced without a null check here, unlike Type and Name.
         /// </summary>
-        public string Diameter => DataFormater.Formater(_hoop.BarType.NominalDiameter, EnumDataFormat.ByObject).Get(_unitSystem, "") ?? "–";
+        public string Diameter => DataFormater.Formater(_hoop.BarType.NominalDiameter, EnumDataFormat.MilimeterLength).Get(_unitSystem, "") ?? "–";
 
         public string Amount => _count.ToString();
 
-        public string Length => DataFormater.Formater(_hoop.GetTotalNeededBarLength(), EnumDataFormat.OneDecimalAfterComma).Get(_unitSystem, "");
+        public string Length => DataFormater.Formater(_hoop.GetTotalNeededBarLength(), EnumDataFormat.MeterLength).Get(_unitSystem, "");
 
-        public IEnumerable<string> Dimensions => new List<string>() { $"{LocalizationProvider.Get("Width")} = {DataFormater.Formater(_hoop.GetAxialWidth(), EnumDataFormat.OneDecimalAfterComma).Get(_unitSystem, "")}", $"{LocalizationProvider.Get("Height")} = {DataFormater.Formater(_hoop.GetAxialHeight(), EnumDataFormat.OneDecimalAfterComma).Get(_unitSystem, "")}" };
+        public IEnumerable<string> Dimensions => new List<string>() { $"{LocalizationProvider.Get("Width")} = {DataFormater.Formater(_hoop.GetAxialWidth(), EnumDataFormat.MeterLength).Get(_unitSystem, "")}", $"{LocalizationProvider.Get("Height")} = {DataFormater.Formater(_hoop.GetAxialHeight(), EnumDataFormat.MeterLength).Get(_unitSystem, "")}" };
 
-        public string Mandrel => _hoop.Folding == null ? "" : DataFormater.Formater(_hoop.Folding.Mandrel, EnumDataFormat.ByObject).Get(_unitSystem, "") ?? "";
+        public string Mandrel => _hoop.Folding == null ? "" : DataFormater.Formater(_hoop.Folding.Mandrel, EnumDataFormat.MilimeterLength).Get(_unitSystem, "") ?? "";
 
         /// <summary>
         /// For example, a hoop needing 1.8 m of bar with a count of 20 gives a total length of 36
         /// m.
         /// </summary>
-        public string TotalLength => DataFormater.Formater(_hoop.GetTotalNeededBarLength() * _count, EnumDataFormat.OneDecimalAfterComma).Get(_unitSystem, "");
+        public string TotalLength => DataFormater.Formater(_hoop.GetTotalNeededBarLength() * _count, EnumDataFormat.MeterLength).Get(_unitSystem, "");
 
-        public string TotalMass => DataFormater.Formater(_hoop.GetMass() * _count, EnumDataFormat.ListingData).Get(_unitSystem, "{0:0.#}");
+        public string TotalMass => DataFormater.Formater(_hoop.GetMass() * _count, EnumDataFormat.KilogramMass).Get(_unitSystem, "{0:0.#}");
     }
 
     /// <summary>
@@ -176,18 +176,18 @@ namespace ViewModels.ViewModel.Listing.RectangularCage
 
         public string ElementType => LocalizationProvider.Get("Stirrup");
 
-        public string Diameter => DataFormater.Formater(_stirrup.BarType.NominalDiameter, EnumDataFormat.ByObject).Get(_unitSystem, "");
+        public string Diameter => DataFormater.Formater(_stirrup.BarType.NominalDiameter, EnumDataFormat.MilimeterLength).Get(_unitSystem, "");
 
         public string Amount => _count.ToString();
 
-        public string Length => DataFormater.Formater(_stirrup.GetTotalNeededBarLength(), EnumDataFormat.OneDecimalAfterComma).Get(_unitSystem, "");
+        public string Length => DataFormater.Formater(_stirrup.GetTotalNeededBarLength(), EnumDataFormat.MeterLength).Get(_unitSystem, "");
 
-        public IEnumerable<string> Dimensions => new List<string>() { $"{ LocalizationProvider.Get("Height")} = {DataFormater.Formater(_stirrup.GetAxialHeight(), EnumDataFormat.OneDecimalAfterComma).Get(_unitSystem, "")}" };
+        public IEnumerable<string> Dimensions => new List<string>() { $"{ LocalizationProvider.Get("Height")} = {DataFormater.Formater(_stirrup.GetAxialHeight(), EnumDataFormat.MeterLength).Get(_unitSystem, "")}" };
 
-        public string Mandrel => _stirrup.Folding == null ? "" : DataFormater.Formater(_stirrup.Folding.Mandrel, EnumDataFormat.ByObject).Get(_unitSystem, "") ?? "";
+        public string Mandrel => _stirrup.Folding == null ? "" : DataFormater.Formater(_stirrup.Folding.Mandrel, EnumDataFormat.MilimeterLength).Get(_unitSystem, "") ?? "";
 
-        public string TotalLength => DataFormater.Formater(_stirrup.GetTotalNeededBarLength() * _count, EnumDataFormat.OneDecimalAfterComma).Get(_unitSystem, "");
+        public string TotalLength => DataFormater.Formater(_stirrup.GetTotalNeededBarLength() * _count, EnumDataFormat.MeterLength).Get(_unitSystem, "");
 
-        public string TotalMass => DataFormater.Formater(_stirrup.GetMass() * _count, EnumDataFormat.ListingData).Get(_unitSystem, "{0:0.#}");
+        public string TotalMass => DataFormater.Formater(_stirrup.GetMass() * _count, EnumDataFormat.KilogramMass).Get(_unitSystem, "{0:0.#}");
     }
 }

@@ -28,7 +28,7 @@ namespace ViewModels.ViewModel.Listing.RectangularCage
         public string Type => _longitudinalBar.BarType?.Type ?? "–";
         public string Name => _longitudinalBar.BarType?.Name ?? "–";
         public string ElementType => LocalizationProvider.Get($"Bar");
-        public string Diameter => _longitudinalBar.BarType?.NominalDiameter.Formater(EnumDataFormat.Diameter).Get(_unitSystem) ?? "–";
+        public string Diameter => _longitudinalBar.BarType?.NominalDiameter.Formater(EnumDataFormat.MilimeterLength).Get(_unitSystem) ?? "–";
         /// <summary>
         /// Uses an ASCII hyphen as placeholder, while the other properties use an en dash.
         /// </summary>
@@ -37,14 +37,14 @@ namespace ViewModels.ViewModel.Listing.RectangularCage
         /// Bar length is the span between the bottom and top levels, e.g. Ztop 12 m and Zbottom 0.5
         /// m give 11.5 m.
         /// </summary>
-        public string Length => (_longitudinalBar.Ztop - _longitudinalBar.Zbottom).Formater(EnumDataFormat.Length).Get(_unitSystem);
+        public string Length => (_longitudinalBar.Ztop - _longitudinalBar.Zbottom).Formater(EnumDataFormat.MeterLength).Get(_unitSystem);
         public IEnumerable<string> Dimensions => new List<string> { $"{LocalizationProvider.Get("Length")} = {Length}" };
         /// <summary>
         /// Straight bars have no mandrel, so a dash is always shown.
         /// </summary>
         public string Mandrel => $"–";
-        public string TotalLength => _longitudinalBar.GetTotalNeededBarLength().Formater(EnumDataFormat.Length).Get(_unitSystem);
-        public string TotalMass => _longitudinalBar.GetMass().Formater(EnumDataFormat.Mass).Get(_unitSystem, "{0:0.#}");
+        public string TotalLength => _longitudinalBar.GetTotalNeededBarLength().Formater(EnumDataFormat.MeterLength).Get(_unitSystem);
+        public string TotalMass => _longitudinalBar.GetMass().Formater(EnumDataFormat.KilogramMass).Get(_unitSystem, "{0:0.#}");
     }
 
     /// <summary>
@@ -69,25 +69,25 @@ namespace ViewModels.ViewModel.Listing.RectangularCage
         public string Type => _crossTie.BarType?.Type ?? "–";
         public string Name => _crossTie.BarType?.Name ?? "–";
         public string ElementType => LocalizationProvider.Get("CrossTie");
-        public string Diameter => _crossTie.BarType?.NominalDiameter.Formater(EnumDataFormat.Diameter).Get(_unitSystem) ?? "–";
+        public string Diameter => _crossTie.BarType?.NominalDiameter.Formater(EnumDataFormat.MilimeterLength).Get(_unitSystem) ?? "–";
         public string Amount => _count.ToString();
         /// <summary>
         /// Length here is the needed bar length of one cross-tie, while Dimensions shows its axial
         /// height.
         /// </summary>
-        public string Length => _crossTie.GetTotalNeededBarLength().Formater(EnumDataFormat.Length).Get(_unitSystem);
-        public IEnumerable<string> Dimensions => new List<string> { $"{LocalizationProvider.Get("Height")} = {_crossTie.GetAxialHeight().Formater(EnumDataFormat.Length).Get(_unitSystem)}"
+        public string Length => _crossTie.GetTotalNeededBarLength().Formater(EnumDataFormat.MeterLength).Get(_unitSystem);
+        public IEnumerable<string> Dimensions => new List<string> { $"{LocalizationProvider.Get("Height")} = {_crossTie.GetAxialHeight().Formater(EnumDataFormat.MeterLength).Get(_unitSystem)}"
         };
         /// <summary>
         /// Empty, not a dash, when the cross-tie has no folding.
         /// </summary>
-        public string Mandrel => _crossTie.Folding?.Mandrel.Formater(EnumDataFormat.Diameter).Get(_unitSystem) ?? "";
-        public string TotalLength => (_crossTie.GetTotalNeededBarLength() * _count).Formater(EnumDataFormat.Length).Get(_unitSystem);
+        public string Mandrel => _crossTie.Folding?.Mandrel.Formater(EnumDataFormat.MilimeterLength).Get(_unitSystem) ?? "";
+        public string TotalLength => (_crossTie.GetTotalNeededBarLength() * _count).Formater(EnumDataFormat.MeterLength).Get(_unitSystem);
         /// <summary>
         /// Mass for all count cross-ties, e.g. 0.4 kg each times 25 gives 10 kg, shown with at most
         /// one decimal.
         /// </summary>
-        public string TotalMass => (_crossTie.GetMass() * _count).Formater(EnumDataFormat.Mass).Get(_unitSystem, "{0:0.#}");
+        public string TotalMass => (_crossTie.GetMass() * _count).Formater(EnumDataFormat.KilogramMass).Get(_unitSystem, "{0:0.#}");
 
     }
 }

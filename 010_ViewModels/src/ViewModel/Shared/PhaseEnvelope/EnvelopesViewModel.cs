@@ -49,8 +49,8 @@ namespace ViewModels.ViewModel.Shared.PhaseEnvelope
             {
                 return new ObservableCollection<EnumUlsSituation>
                 {
-                    EnumUlsSituation.OneSpan,
-                    EnumUlsSituation.TwoSpans
+                    EnumUlsSituation.Transient,
+                    EnumUlsSituation.Accidental
                 };
             }
         }
@@ -60,8 +60,8 @@ namespace ViewModels.ViewModel.Shared.PhaseEnvelope
             {
                 return new ObservableCollection<EnumSlsSituation>
                 {
-                    EnumSlsSituation.Loose,
-                    EnumSlsSituation.Restrained
+                    EnumSlsSituation.Frequent,
+                    EnumSlsSituation.Permanent
                 };
             }
         }
@@ -400,7 +400,7 @@ namespace ViewModels.ViewModel.Shared.PhaseEnvelope
         /// </summary>
         private void AlCalculation()
         {
-            if (_project.CalculationParameters.SectionType == WallSectionType.RectangularSection)
+            if (_project.CalculationParameters.SectionType == WallSectionType.Rectangular)
             {
                 if (ShowDesignData)
                 {

@@ -199,7 +199,7 @@ namespace ViewModels.ViewModel.Shared.PhaseEnvelope
             {
                 // Level comes from the first load section of the first phase that matches the wall
                 // section type; if that list is empty the level keeps its default.
-                if (_phasage.Phases[0].LoadsSection.Count > 0 && _project.CalculationParameters.SectionType == WallSectionType.Linear)
+                if (_phasage.Phases[0].LoadsSection.Count > 0 && _project.CalculationParameters.SectionType == WallSectionType.Rectangular)
                 {
                     line.Level = _phasage.Phases[0].LoadsSection[0].Level;
                 }

@@ -80,7 +80,7 @@ namespace ViewModels.ViewModel.Shared.PhaseEnvelope
         /// sections, and the literal "cage" otherwise, including when there is no project; a null
         /// unit becomes an empty string.
         /// </summary>
-        protected string LocalizedWorkWidth => _project?.WorkWidth == EnumWorkWidth.BetweenSections ? DataFormater.GetUnit(_projectInfos.UnitSystem) ?? "" : "cage";
+        protected string LocalizedWorkWidth => _project?.WorkWidth == EnumWorkWidth.UnitLength ? DataFormater.GetUnit(_projectInfos.UnitSystem) ?? "" : "cage";
 
         public override void SetDatas(IScageFile scageFile)
         {

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using SydeNo.Localisation;
 
-namespace ViewModels.Utils
+namespace ViewModels.Shared
 {
     /// <summary>
     /// Description of an enum value given as a localisation key: Description reads the text of the
