@@ -2,7 +2,7 @@ using System.Windows;
 using CommonServiceLocator;
 using GalaSoft.MvvmLight.Messaging;
 
-namespace Bootstrap
+namespace Desktop
 {
     /// <summary>
     /// The desktop program's start: fills the container, hooks the dialog messages and opens the main window on the
@@ -14,11 +14,11 @@ namespace Bootstrap
         {
             base.OnStartup(e);
 
-            Bootstrap.BootstrapInitialize(false);
+            Bootstrap.Bootstrap.BootstrapInitialize(false);
             DialogMessageHandlers.Register(ServiceLocator.Current.GetInstance<IMessenger>());
 
             // MainViewModel builds a new root view model on each read, so it is read once.
-            var mainWindow = new MainWindow { DataContext = Bootstrap.MainViewModel };
+            var mainWindow = new MainWindow { DataContext = Bootstrap.Bootstrap.MainViewModel };
             MainWindow = mainWindow;
             mainWindow.Show();
         }

@@ -18,6 +18,7 @@ using GalaSoft.MvvmLight.Messaging;
 using ViewModels.ViewModel;
 using ViewModels.ViewModel.About;
 using ViewModels.ViewModel.Calculator;
+using ViewModels.ViewModel.Cards;
 using ViewModels.ViewModel.Calculator.Circular;
 using ViewModels.ViewModel.Calculator.Rectangular;
 using ViewModels.ViewModel.CalculationDetails;
@@ -115,23 +116,23 @@ namespace Bootstrap
 
             // Drawing services are keyed by the string form of an EnumSectionZone value, so
             // callers must resolve them with that same string, such as
-            // HorizontalBarZone.ToString(). Renaming an enum member changes the key, and lookups
+            // CurrentElement.ToString(). Renaming an enum member changes the key, and lookups
             // that use the old name then fail.
             unityContainer.RegisterType<IDrawingService<IRectangularCageElement, IScageProject>,
-                                     CurrentElementScageDrawingService>(EnumSectionZone.HorizontalBarZone.ToString());
+                                     CurrentElementScageDrawingService>(EnumSectionZone.CurrentElement.ToString());
 
             unityContainer.RegisterType<IDrawingService<IRectangularTransversalZone, IScageProject>,
-                CurrentRectangularTransversalZoneScageDrawingService>(EnumSectionZone.TransversalZone.ToString());
+                CurrentRectangularTransversalZoneScageDrawingService>(EnumSectionZone.CurrentTransversalZone.ToString());
 
             unityContainer.RegisterType<IDrawingService<IRectangularLongitudinalBar, IScageProject>,
-                CurrentRectangularLongitudinalBarScageDrawingService>(EnumSectionZone.BarZone.ToString());
+                CurrentRectangularLongitudinalBarScageDrawingService>(EnumSectionZone.CurrentLongitudinalBar.ToString());
 
             // The element type pairs a rectangular cage with a Length, so this service is looked
             // up by a different generic interface than the plain IRectangularCage elevation
             // service below. Both can exist side by side even though they share a cage type.
             unityContainer.RegisterType<IDrawingService<Tuple<IRectangularCage, Length>, IScageProject>,
                                             PersonnalizedLevelScageDrawingService>(
-                                            EnumSectionZone.PersonalizedLevelZone.ToString());
+                                            EnumSectionZone.PersonnalizedLevel.ToString());
 
             // These registrations have no name, so they answer unnamed lookups for their generic
             // types. Named zone lookups go to the registrations above, which are separate

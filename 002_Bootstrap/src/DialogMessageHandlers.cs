@@ -6,7 +6,7 @@ using ViewModels.Messages;
 using ViewModels.Shared;
 using DialogResult = ViewModels.Shared.DialogResult;
 
-namespace Bootstrap
+namespace Desktop
 {
     /// <summary>
     /// The program's answers to the dialog messages the view models send: message boxes, file dialogs and the

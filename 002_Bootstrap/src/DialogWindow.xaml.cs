@@ -2,7 +2,7 @@ using System;
 using System.Windows;
 using ViewModels.Shared;
 
-namespace Bootstrap
+namespace Desktop
 {
     /// <summary>
     /// Window around a wizard view model (IHandleWindow): its text and size come from the view model, its page from

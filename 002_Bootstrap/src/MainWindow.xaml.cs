@@ -3,7 +3,7 @@ using System.Windows;
 using SydeNo.ViewModels;
 using ViewModels.ViewModel;
 
-namespace Bootstrap
+namespace Desktop
 {
     /// <summary>
     /// Main window: its DataContext is the root view model, whose menu commands, title, footer and current page it shows.

@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using ViewModels.ViewModel.CircularCage;
 
-namespace Bootstrap.Views
+namespace Desktop.Views
 {
     /// <summary>
     /// Views of the circular pages. The circular cage editor takes the element the user picks through its

@@ -5,7 +5,7 @@ using System.Windows.Data;
 using Providers.DataFormater;
 using SydeNo.ModelUtils;
 
-namespace Bootstrap.Views
+namespace Desktop.Views
 {
     /// <summary>
     /// Shows a quantity (the first binding) as text in the unit system of its page (the second binding), in the

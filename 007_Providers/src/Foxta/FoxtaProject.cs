@@ -56,9 +56,9 @@ namespace Providers.Foxta
                     variant.GroupiePiles = index.Select(n => n.Item1).Distinct().Select(n => (IFoxtaGroupiePile)new FoxtaGroupiePile
                     {
                         Name = n.ToString(),
-                        X = Length.FromMeters(double.NaN),
-                        Y = Length.FromMeters(double.NaN),
-                        Z = Length.FromMeters(double.NaN)
+                        X = Length.Zero,
+                        Y = Length.Zero,
+                        Z = Length.Zero
                     }).ToList();
                     variant.GroupieLoadCases = index.Select(n => n.Item2).Distinct().ToList();
                     variant.GroupiePile = variant.GroupiePiles.FirstOrDefault();

@@ -26,7 +26,7 @@ namespace ScageBusinessLibrary.CalcParameters
         /// NaN until set. Area, inertia and giration radius then also return NaN rather than
         /// throwing.
         /// </summary>
-        public Length Diameter { get; set; } = Length.FromMeters(double.NaN);
+        public Length Diameter { get; set; } = Length.FromMeters(0);
         #endregion
 
         public Area Area

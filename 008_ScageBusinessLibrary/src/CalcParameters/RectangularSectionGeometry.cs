@@ -27,8 +27,8 @@ namespace ScageBusinessLibrary.CalcParameters
         /// <summary>
         /// NaN marks a dimension that has not been set.
         /// </summary>
-        public Length Thickness { get; set; } = Length.FromMeters(double.NaN);
-        public Length Width { get; set; } = Length.FromMeters(double.NaN);
+        public Length Thickness { get; set; } = Length.FromMeters(0);
+        public Length Width { get; set; } = Length.FromMeters(0);
         #endregion
 
         public WallSectionType GetSectionType()

@@ -59,7 +59,7 @@ namespace ScageBusinessLibrary.CircularCage
             
         }
 
-        public Length SelectedPersonnalizedLevel { get; set; } = Length.FromMeters(double.NaN);
+        public Length SelectedPersonnalizedLevel { get; set; } = Length.FromMeters(0);
 
         /// <summary>
         /// The newly added level always becomes the selected one.

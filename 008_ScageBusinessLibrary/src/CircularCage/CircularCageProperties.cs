@@ -17,9 +17,9 @@ namespace ScageBusinessLibrary.CircularCage
         /// <summary>
         /// NaN marks a limit that has not been set. GetCopy carries it over unchanged.
         /// </summary>
-        public Length MaxLongitudinalBarLength { get; set; } = Length.FromMeters(double.NaN);
-        public Length MinimalDistanceBetweenTransversalZoneLevels { get; set; } = Length.FromMeters(double.NaN);
-        public Length MinimalDistanceWithWall { get; set; } = Length.FromMeters(double.NaN);
+        public Length MaxLongitudinalBarLength { get; set; } = Length.FromMeters(0);
+        public Length MinimalDistanceBetweenTransversalZoneLevels { get; set; } = Length.FromMeters(0);
+        public Length MinimalDistanceWithWall { get; set; } = Length.FromMeters(0);
         #endregion
 
         /// <summary>

@@ -27,8 +27,8 @@ public class PositionedBarType :
     /// <summary>
     /// NaN until set, and NaN flows into the radius, X and Y.
     /// </summary>
-    public UnitsNet.Length EdgeDistance { get; set; } = UnitsNet.Length.FromMeters(double.NaN);
-    public UnitsNet.Angle PolarAngle { get; set; } = UnitsNet.Angle.FromDegrees(double.NaN);
+    public UnitsNet.Length EdgeDistance { get; set; } = UnitsNet.Length.FromMeters(0);
+    public UnitsNet.Angle PolarAngle { get; set; } = UnitsNet.Angle.FromDegrees(0);
     public int Number { get; set; }
 
     public UnitsNet.Length RadialCoordinate

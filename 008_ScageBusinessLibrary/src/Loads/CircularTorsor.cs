@@ -163,7 +163,7 @@ namespace ScageBusinessLibrary.Loads
 
         public void Clear()
             {
-            FillWith( double.NaN );
+            FillWith( 0 );
             }
 
         /// <summary>

@@ -17,7 +17,7 @@ namespace ScageBusinessLibrary.Loads
         [InjectionConstructor]
         public LoadsSection( ITorsor uls , ITorsor sls )
             {
-            Level = Length.FromMeters( double.NaN );
+            Level = Length.FromMeters( 0 );
             Uls = uls;
             Sls = sls;
             }

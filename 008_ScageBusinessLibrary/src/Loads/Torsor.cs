@@ -46,7 +46,7 @@ namespace ScageBusinessLibrary.Loads
 
         public void Clear()
             {
-            FillWith( double.NaN );
+            FillWith( 0 );
             }
 
         /// <summary>

@@ -7,13 +7,13 @@ namespace ScageBusinessLibrary.Module2
         /// <summary>
         /// Dimensions start as NaN, so any result computed before they are set is also NaN.
         /// </summary>
-        public Length Width { get; set; } = Length.FromMeters(double.NaN);
+        public Length Width { get; set; } = Length.FromMeters(0);
 
-        public Length Thickness { get; set; } = Length.FromMeters(double.NaN);
+        public Length Thickness { get; set; } = Length.FromMeters(0);
         
-        public Length MaxElementLength { get; set; } = Length.FromMeters(double.NaN);
+        public Length MaxElementLength { get; set; } = Length.FromMeters(0);
 
-        public Length MaxLongitudinalBarLength { get; set; } = Length.FromMeters(double.NaN);
+        public Length MaxLongitudinalBarLength { get; set; } = Length.FromMeters(0);
 
         /// <summary>
         /// The default is 0.1 m.

@@ -75,9 +75,9 @@ public class
         return new ScageBusinessLibrary.Phasage.FoxtaGroupiePile()
         {
             Name = "",
-            X = UnitsNet.Length.FromMeters(double.NaN),
-            Y = UnitsNet.Length.FromMeters(double.NaN),
-            Z = UnitsNet.Length.FromMeters(double.NaN)
+            X = UnitsNet.Length.FromMeters(0),
+            Y = UnitsNet.Length.FromMeters(0),
+            Z = UnitsNet.Length.FromMeters(0)
         };
     }
 }

@@ -15,8 +15,8 @@ public class PhasageParameters : IPhasageParameters
         this.LeftLegendOfGraph = "A";
         this.RightLegendOfGraph = "B";
         this.MaxCalculationStep = Length.FromMeters(0.5);
-        this.Dbottom = Length.FromMeters(double.NaN);
-        this.Dtop = Length.FromMeters(double.NaN);
+        this.Dbottom = Length.FromMeters(0);
+        this.Dtop = Length.FromMeters(0);
         this.Offset = Length.FromMeters(0.0);
     }
 

@@ -20,7 +20,7 @@ namespace ScageBusinessLibrary.Phasage
         /// NaN marks an unset spacing; any arithmetic on it yields NaN rather than a misleading
         /// zero.
         /// </summary>
-        public Length PileSpacing { get; set; } = Length.FromMeters(double.NaN);
+        public Length PileSpacing { get; set; } = Length.FromMeters(0);
 
         public string ExcelUlsPhaseSourceFile { get; set; } = "";
 
@@ -29,7 +29,7 @@ namespace ScageBusinessLibrary.Phasage
         /// <summary>
         /// NaN marks an unset reference level until the user provides one.
         /// </summary>
-        public Length ExcelRefLevel { get; set; } = Length.FromMeters(double.NaN);
+        public Length ExcelRefLevel { get; set; } = Length.FromMeters(0);
 
         public IUlsFoxtaPhaseSourceConfig FoxtaUlsConfig { get; set; } = new UlsFoxtaPhaseSourceConfig();
         public ISlsFoxtaPhaseSourceConfig FoxtaSlsConfig { get; set; } = new SlsFoxtaPhaseSourceConfig();

@@ -13,11 +13,11 @@ namespace ScageBusinessLibrary.Phasage
         /// </summary>
         public SigmaSlsZone()
         {
-            Level = Length.FromMeters(double.NaN);
-            WkMaxLeft = Length.FromMeters(double.NaN);
-            WkMaxRight = Length.FromMeters(double.NaN);
-            SigmaSlsLeft = Pressure.FromMegapascals(double.NaN);
-            SigmaSlsRight = Pressure.FromMegapascals(double.NaN);
+            Level = Length.FromMeters(0);
+            WkMaxLeft = Length.FromMeters(0);
+            WkMaxRight = Length.FromMeters(0);
+            SigmaSlsLeft = Pressure.FromMegapascals(0);
+            SigmaSlsRight = Pressure.FromMegapascals(0);
         }
 
         public Length Level { get; set; }

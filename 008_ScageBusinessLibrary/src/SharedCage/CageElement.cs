@@ -34,12 +34,12 @@ namespace ScageBusinessLibrary.SharedCage
         /// <summary>
         /// Top Z level of the cage element
         /// </summary>
-        public Length Ztop { get; set; } = Length.FromMeters(double.NaN);
+        public Length Ztop { get; set; } = Length.FromMeters(0);
 
         /// <summary>
         /// Bottom level of the cage element
         /// </summary>
-        public Length Zbottom { get; set; } = Length.FromMeters(double.NaN);
+        public Length Zbottom { get; set; } = Length.FromMeters(0);
 
         #endregion
 

@@ -22,9 +22,9 @@ namespace ScageBusinessLibrary.SharedCage
         public ConcretingColumn(ICage parentCage)
         {
             _parentCage = parentCage;
-            this.XPosition = Length.FromMeters(Double.NaN);
-            this.YPosition = Length.FromMeters(Double.NaN);
-            this.Diameter = Length.FromMeters(Double.NaN);
+            this.XPosition = Length.FromMeters(0);
+            this.YPosition = Length.FromMeters(0);
+            this.Diameter = Length.FromMeters(0);
         }
 
         /// <summary>

@@ -16,12 +16,12 @@ namespace ScageBusinessLibrary.SharedCage
         /// <summary>
         /// Top Z level of the bar
         /// </summary>
-        public Length Ztop { get; set; } = Length.FromMeters(double.NaN);
+        public Length Ztop { get; set; } = Length.FromMeters(0);
 
         /// <summary>
         /// Bottom level of the bar
         /// </summary>
-        public Length Zbottom { get; set; } = Length.FromMeters(double.NaN);
+        public Length Zbottom { get; set; } = Length.FromMeters(0);
         #endregion
 
         public LongitudinalBar(ICageElement parentCageElement)

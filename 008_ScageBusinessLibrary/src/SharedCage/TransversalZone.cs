@@ -18,13 +18,13 @@ namespace ScageBusinessLibrary.SharedCage
         /// Top level included, caution ! :
         /// processes in building are unaware of this same rebar at this level
         /// </summary>
-        public Length Ztop { get; set; } = Length.FromMeters(double.NaN);
+        public Length Ztop { get; set; } = Length.FromMeters(0);
 
 
         /// <summary>
         /// Spacing between two transversal rebars
         /// </summary>
-        public Length Spacing { get; set; } = Length.FromMeters(double.NaN);
+        public Length Spacing { get; set; } = Length.FromMeters(0);
 
         [NonSerialized]
         private readonly ICageElement _parentCageElement;

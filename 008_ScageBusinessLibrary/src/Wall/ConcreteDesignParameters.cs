@@ -83,19 +83,19 @@ namespace ScageBusinessLibrary.Wall
             _wallMaterial = wallMaterial;
 
             // Default settings
-            SlsSigmaMaxAllowed = new LockableValue<Pressure>(() => Pressure.FromMegapascals(0.6 * Math.Min(K3 * FckStar.Value.Megapascals, Fck.Value.Megapascals)), Pressure.FromKilopascals(double.NaN));
-            SlsSigmaMeanAllowed = new LockableValue<Pressure>(() => Pressure.FromMegapascals(0.3 * K3 * FckStar.Value.Megapascals), Pressure.FromKilopascals(double.NaN));
+            SlsSigmaMaxAllowed = new LockableValue<Pressure>(() => Pressure.FromMegapascals(0.6 * Math.Min(K3 * FckStar.Value.Megapascals, Fck.Value.Megapascals)), Pressure.FromKilopascals(0));
+            SlsSigmaMeanAllowed = new LockableValue<Pressure>(() => Pressure.FromMegapascals(0.3 * K3 * FckStar.Value.Megapascals), Pressure.FromKilopascals(0));
             // Only the Transient and Accidental keys are read; a dictionary lacking either key
             // throws when the value is evaluated, not here.
-            UlsFcd = new LockableValue<Pressure>(() => CalculateEc2Fcd(AlphaCc, PartialFactors[EnumUlsSituation.Transient].GammaC), Pressure.FromKilopascals(double.NaN)); 
-            UlsFctd = new LockableValue<Pressure>(() => CalculateEc2Fctd(AlphaCt, PartialFactors[EnumUlsSituation.Transient].GammaC), Pressure.FromKilopascals(double.NaN));
-            UlsAccFcd = new LockableValue<Pressure>(() => CalculateEc2Fcd(1, PartialFactors[EnumUlsSituation.Accidental].GammaC), Pressure.FromKilopascals(double.NaN));
-            UlsAccFctd = new LockableValue<Pressure>(() => CalculateEc2Fctd(1, PartialFactors[EnumUlsSituation.Accidental].GammaC), Pressure.FromKilopascals(double.NaN));
-            Fck = new LockableValue<Pressure>(() => Concrete.Fck, Pressure.FromKilopascals(double.NaN));
+            UlsFcd = new LockableValue<Pressure>(() => CalculateEc2Fcd(AlphaCc, PartialFactors[EnumUlsSituation.Transient].GammaC), Pressure.FromKilopascals(0)); 
+            UlsFctd = new LockableValue<Pressure>(() => CalculateEc2Fctd(AlphaCt, PartialFactors[EnumUlsSituation.Transient].GammaC), Pressure.FromKilopascals(0));
+            UlsAccFcd = new LockableValue<Pressure>(() => CalculateEc2Fcd(1, PartialFactors[EnumUlsSituation.Accidental].GammaC), Pressure.FromKilopascals(0));
+            UlsAccFctd = new LockableValue<Pressure>(() => CalculateEc2Fctd(1, PartialFactors[EnumUlsSituation.Accidental].GammaC), Pressure.FromKilopascals(0));
+            Fck = new LockableValue<Pressure>(() => Concrete.Fck, Pressure.FromKilopascals(0));
             // Mean tensile strength as 0.3·fck^(2/3) in MPa; for fck = 30 MPa this gives about
             // 2.90 MPa, and Fctk005 is then about 2.03 MPa.
-            Fctm = new LockableValue<Pressure>(() => Pressure.FromMegapascals(0.3 * Math.Pow(Concrete.Fck.Megapascals, 2.0 / 3.0)), Pressure.FromKilopascals(double.NaN));
-            Fctk005 = new LockableValue<Pressure>(() => 0.7 * Fctm.Value, Pressure.FromKilopascals(double.NaN));
+            Fctm = new LockableValue<Pressure>(() => Pressure.FromMegapascals(0.3 * Math.Pow(Concrete.Fck.Megapascals, 2.0 / 3.0)), Pressure.FromKilopascals(0));
+            Fctk005 = new LockableValue<Pressure>(() => 0.7 * Fctm.Value, Pressure.FromKilopascals(0));
             // Under the Eurocode annex the divisor is K1·K2, otherwise Kf. With defaults and fck =
             // 40 MPa, the Eurocode annex gives min(40, 35)/1.3 ≈ 26.9 MPa. A divisor of zero gives
             // an infinite or NaN result, not an exception.
@@ -103,7 +103,7 @@ namespace ScageBusinessLibrary.Wall
             {
                 double factor = _wallMaterial.StandardAnnex == StandardAnnexEnum.French ? K1 * K2 : Kf;
                 return Pressure.FromMegapascals(Math.Min(Fck.Value.Megapascals, Cmax.Megapascals) / factor);
-            }, Pressure.FromKilopascals(double.NaN));
+            }, Pressure.FromKilopascals(0));
         }
 
 

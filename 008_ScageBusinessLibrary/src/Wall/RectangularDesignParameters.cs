@@ -88,12 +88,12 @@ namespace ScageBusinessLibrary.Wall
         /// <summary>
         /// The concrete maximum stress for SLS situation - left value
         /// </summary>
-        public Pressure SlsSigmaLeft { get; set; } = Pressure.FromMegapascals(double.NaN);
+        public Pressure SlsSigmaLeft { get; set; } = Pressure.FromMegapascals(0);
 
         /// <summary>
         /// The concrete maximum stress for SLS situation - right value
         /// </summary>
-        public Pressure SlsSigmaRight { get; set; } = Pressure.FromMegapascals(double.NaN);
+        public Pressure SlsSigmaRight { get; set; } = Pressure.FromMegapascals(0);
 
         /// <summary>
         /// The crack opening Inputs parameters
@@ -103,12 +103,12 @@ namespace ScageBusinessLibrary.Wall
         /// <summary>
         /// Maximum crack opening for the left part of the panel in size unknown situation
         /// </summary>
-        public Length WkMaxLeft { get; set; } = Length.FromMeters(double.NaN);
+        public Length WkMaxLeft { get; set; } = Length.FromMeters(0);
 
         /// <summary>
         /// Maximum crack opening for the right part of the panel in size unknown situation
         /// </summary>
-        public Length WkMaxRight { get; set; } = Length.FromMeters(double.NaN);
+        public Length WkMaxRight { get; set; } = Length.FromMeters(0);
 
         /// <summary>
         /// The practical symmetrical section that is currently adopted per meter

@@ -11,8 +11,8 @@ namespace ScageBusinessLibrary.Wall
     {
         public SteelPositions()
         {
-            Dbottom = Length.FromMeters(double.NaN);
-            Dtop = Length.FromMeters(double.NaN);
+            Dbottom = Length.FromMeters(0);
+            Dtop = Length.FromMeters(0);
         }
 
         public Length Dbottom { get; set; }

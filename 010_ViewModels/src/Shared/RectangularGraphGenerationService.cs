@@ -46,9 +46,9 @@ namespace ViewModels.Shared
             try
             {
                 IRectangularSectionGeometry rectangularSection;
-                // With any work width other than UnitLength, a 1 m wide section of the project
-                // thickness is used. With UnitLength the project geometry is used as it is.
-                if (_project.WorkWidth != EnumWorkWidth.UnitLength)
+                // With any work width other than Cage, a 1 m wide section of the project
+                // thickness is used. With Cage the project geometry is used as it is.
+                if (_project.WorkWidth != EnumWorkWidth.Cage)
                 {
                     rectangularSection = new RectangularSectionGeometry
                     {
@@ -179,7 +179,7 @@ namespace ViewModels.Shared
             var maxZ = double.MinValue;
 
             IRectangularSectionGeometry rectangularSection;
-            if (_project.WorkWidth != EnumWorkWidth.UnitLength)
+            if (_project.WorkWidth != EnumWorkWidth.Cage)
             {
                 rectangularSection = new RectangularSectionGeometry
                 {

@@ -120,7 +120,7 @@ namespace ViewModels.ViewModel
                 var vcs = new ValidatableCircularSectionGeometry(CurrentProject.CalculationParameters, CurrentProject.CalculationParameters.CircularSectionGeometry, _context.ProjectInfos);
                 var rectangleSectionValidation = vrs.Validate() && vcs.Validate();
                 if (_context.ProjectCaseManager.CurrentCase.ScageProject.CalculationParameters.SectionType == WallSectionType.Rectangular
-                    && _context.ProjectCaseManager.CurrentCase.ScageProject.WorkWidth == EnumWorkWidth.Cage
+                    && _context.ProjectCaseManager.CurrentCase.ScageProject.WorkWidth == EnumWorkWidth.UnitLength
                     && vrs.Thickness.IsValid)
                 {
                     return true;
@@ -257,7 +257,7 @@ namespace ViewModels.ViewModel
                 var vcs = new ValidatableCircularSectionGeometry(CurrentProject.CalculationParameters, CurrentProject.CalculationParameters.CircularSectionGeometry, _context.ProjectInfos);
                 var rectangleSectionValidation = vrs.Validate() && vcs.Validate();
                 if (_context.ProjectCaseManager.CurrentCase.ScageProject.CalculationParameters.SectionType == WallSectionType.Rectangular
-                    && _context.ProjectCaseManager.CurrentCase.ScageProject.WorkWidth == EnumWorkWidth.Cage
+                    && _context.ProjectCaseManager.CurrentCase.ScageProject.WorkWidth == EnumWorkWidth.UnitLength
                     && vrs.Thickness.IsValid)
                 {
                     return true;

@@ -106,10 +106,11 @@ namespace KernelReinforcedConcrete.Circular.SlsFlexural
         }
         private MaterialStressTopBottomSet GetSteelTopAndBottomStresses(Length circularSectionRadius, double alphaE, SlsStressDiagramLine diagramLine, ICircularSteelReinforcementDescription steelReinforcement)
         {
-            // The starting values are infinite so that the first bar always replaces them. With an
-            // empty bar list they stay infinite and are passed on as they are.
-            Length maxPosition = Length.FromMeters(double.NegativeInfinity);
-            Length minPosition = Length.FromMeters(double.PositiveInfinity);
+            // The starting values are the extreme lengths (a UnitsNet quantity holds no infinity) so
+            // that the first bar always replaces them. With an empty bar list they are passed on as
+            // they are.
+            Length maxPosition = Length.FromMeters(-double.MaxValue);
+            Length minPosition = Length.FromMeters(double.MaxValue);
             var steelReinforcementDistribution = steelReinforcement.SteelReinforcementDistribution;
             switch (steelReinforcementDistribution)
             {

@@ -75,7 +75,9 @@ namespace KernelReinforcedConcrete.Circular.SlsFlexural
             EnumTopBottom concreteCompressedSide = m >= 0 ? EnumTopBottom.Top : EnumTopBottom.Bottom;
             // Abscissa where the diagram crosses zero stress, measured from the tangent; the null
             // stress level is this value minus r, so it is relative to the centre.
-            Length initialXOriginFromCenter = Length.FromMeters(linearSlsStressDiagram.GetXFromY(0));
+            // A flat diagram never crosses zero: its infinite abscissa is held as the largest length
+            // (a UnitsNet quantity holds no infinity).
+            Length initialXOriginFromCenter = Length.FromMeters(Math.Clamp(linearSlsStressDiagram.GetXFromY(0), -double.MaxValue, double.MaxValue));
             Length nullStressLevel = initialXOriginFromCenter - r;
             Angle phiAtComputedNeutralAxis = Angle.Zero;
             Length compressedHeight = Length.Zero;

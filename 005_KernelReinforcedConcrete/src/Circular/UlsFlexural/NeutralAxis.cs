@@ -24,11 +24,11 @@ namespace KernelReinforcedConcrete.Circular.UlsFlexural
         /// </summary>
         public Length GetDistanceFromPoint(Point2D point)
         {
-            // Zero N, Mx and My leave the coefficients as NaN. The NaN is returned on purpose so
-            // callers can detect that case.
+            // Zero N, Mx and My leave the coefficients as NaN: no point lies at a distance from a
+            // line that does not exist, and zero is returned (a UnitsNet quantity holds no NaN).
             if (double.IsNaN(A) || double.IsNaN(B))
             {
-                return Length.FromMeters(double.NaN);
+                return Length.Zero;
             }
 
             return Length.FromMeters((A * point.X.Meters + B * point.Y.Meters + C) / Math.Sqrt(Math.Pow(A, 2) + Math.Pow(B, 2)));

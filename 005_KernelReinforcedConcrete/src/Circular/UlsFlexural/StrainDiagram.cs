@@ -56,11 +56,11 @@ namespace KernelReinforcedConcrete.Circular.UlsFlexural
         }
         public Length GetLevelOfStrain(double targetStrain)
         {
-            // Constant strain has no crossing level. PositiveInfinity is returned instead of
-            // dividing by zero.
+            // Constant strain has no crossing level. The largest length stands for an infinite one
+            // (a UnitsNet quantity holds no infinity) instead of dividing by zero.
             if (Slope == 0)
             {
-                return Length.FromMeters(double.PositiveInfinity);
+                return Length.FromMeters(double.MaxValue);
             }
 
             return Length.FromMeters((targetStrain - OrdinateAtOrigin) / Slope);

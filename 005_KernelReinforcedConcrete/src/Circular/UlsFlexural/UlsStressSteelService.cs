@@ -157,7 +157,7 @@ namespace KernelReinforcedConcrete.Circular.UlsFlexural
             // pushes the angle to 0 or pi.
             Length level = strainDiagram.GetLevelOfStrain(targetStrain);
 
-            if (double.IsInfinity(level.Meters))
+            if (level.Meters == double.MaxValue)
             {
                 // An infinite level comes from a uniform strain diagram; the side is chosen from
                 // the sign of the target strain and the ordinate at origin.
