@@ -51,7 +51,7 @@ namespace Providers.Files
             if (csObj == null)
                 return;
             Value.SectionType = csObj.EnumAttributeValue<WallSectionType>("SectionType", Value.SectionType);
-            // Unlike SectionType, a missing ProjectType falls back to EarthRetaining, not to the
+            // Unlike SectionType, a missing ProjectType falls back to DetailedDesign, not to the
             // current value.
             Value.ProjectType = csObj.EnumAttributeValue<ProjectType>("ProjectType", ProjectType.DetailedDesign);
 

@@ -60,8 +60,8 @@ namespace Providers.Files
                 Value.DisableModule2 = disableModule2;
             }
 
-            // When the element is missing, the parse receives "Nominal", so the setting resets to
-            // Nominal rather than keeping its current value.
+            // When the element is missing, the parse receives "NominalDiameter", so the setting resets to
+            // NominalDiameter rather than keeping its current value.
             if (Enum.TryParse(root.XPathSelectElement("DiameterUsedForSteelBarRepresentation")?.Value
                               ?? EnumDiameterSteelBarRepresentation.NominalDiameter.ToString(),
                     out EnumDiameterSteelBarRepresentation diameterUsedForSteelBarRepresentation))

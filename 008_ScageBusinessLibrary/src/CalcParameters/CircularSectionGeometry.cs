@@ -23,8 +23,7 @@ namespace ScageBusinessLibrary.CalcParameters
         #endregion
         #region Properties
         /// <summary>
-        /// NaN until set. Area, inertia and giration radius then also return NaN rather than
-        /// throwing.
+        /// Zero until set (UnitsNet refuses NaN).
         /// </summary>
         public Length Diameter { get; set; } = Length.FromMeters(0);
         #endregion

@@ -25,7 +25,7 @@ namespace ScageBusinessLibrary.CalcParameters
         #endregion
         #region Properties
         /// <summary>
-        /// NaN marks a dimension that has not been set.
+        /// Zero until set (UnitsNet refuses NaN).
         /// </summary>
         public Length Thickness { get; set; } = Length.FromMeters(0);
         public Length Width { get; set; } = Length.FromMeters(0);

@@ -15,7 +15,7 @@ namespace ScageBusinessLibrary.CircularCage
         #region Properties
 
         /// <summary>
-        /// NaN marks a limit that has not been set. GetCopy carries it over unchanged.
+        /// Zero until set (UnitsNet refuses NaN). GetCopy carries it over unchanged.
         /// </summary>
         public Length MaxLongitudinalBarLength { get; set; } = Length.FromMeters(0);
         public Length MinimalDistanceBetweenTransversalZoneLevels { get; set; } = Length.FromMeters(0);

@@ -25,7 +25,7 @@ public class PositionedBarType :
     }
 
     /// <summary>
-    /// NaN until set, and NaN flows into the radius, X and Y.
+    /// Zero until set (UnitsNet refuses NaN).
     /// </summary>
     public UnitsNet.Length EdgeDistance { get; set; } = UnitsNet.Length.FromMeters(0);
     public UnitsNet.Angle PolarAngle { get; set; } = UnitsNet.Angle.FromDegrees(0);

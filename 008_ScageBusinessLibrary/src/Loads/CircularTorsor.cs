@@ -8,7 +8,7 @@ namespace ScageBusinessLibrary.Loads
     public class CircularTorsor : ICircularTorsor
         {
         /// <summary>
-        /// New torsors are all NaN so IsEmpty is true until values are set.
+        /// New torsors are all zero (UnitsNet refuses NaN).
         /// </summary>
         public CircularTorsor() => Clear();
 
@@ -155,11 +155,11 @@ namespace ScageBusinessLibrary.Loads
         public Force VyNeg { get; set; }
 
         /// <summary>
-        /// Empty means every core value is NaN; the Pos/Neg bounds of N, Vx and Vy are not checked,
-        /// and one defined value is enough to make the torsor non-empty.
+        /// Empty means every core value is zero, as Clear leaves it (UnitsNet refuses NaN); the Pos/Neg
+        /// bounds of N, Vx and Vy are not checked, and one non-zero value makes the torsor non-empty.
         /// </summary>
-        public bool IsEmpty => double.IsNaN(N.Value) && double.IsNaN(Vx.Value) && double.IsNaN(Vy.Value) && double.IsNaN(MxPos.Value)
-                               && double.IsNaN(MxNeg.Value) && double.IsNaN(MyPos.Value) && double.IsNaN(MyNeg.Value);
+        public bool IsEmpty => N.Value == 0 && Vx.Value == 0 && Vy.Value == 0 && MxPos.Value == 0
+                               && MxNeg.Value == 0 && MyPos.Value == 0 && MyNeg.Value == 0;
 
         public void Clear()
             {

@@ -11,7 +11,7 @@ namespace ScageBusinessLibrary.Loads
     public class LoadsSection : ILoadsSection
         {
         /// <summary>
-        /// Container constructor: Level starts NaN until it is set; the torsors are the injected
+        /// Container constructor: Level starts at zero until it is set; the torsors are the injected
         /// instances, not copies.
         /// </summary>
         [InjectionConstructor]

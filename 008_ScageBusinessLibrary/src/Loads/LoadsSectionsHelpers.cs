@@ -148,8 +148,8 @@ namespace ScageBusinessLibrary.Loads
             if ( startPoint == endPoint )
                 return startValues.GetClone();
 
-            // The result starts all NaN; VPos, VNeg, NPos and NNeg are not interpolated and stay
-            // NaN.
+            // The result starts all zero; VPos, VNeg, NPos and NNeg are not interpolated and stay
+            // zero.
             var r = new Torsor();
 
             // p is not clamped, so a point outside the range is extrapolated.

@@ -9,7 +9,7 @@ namespace ScageBusinessLibrary.Loads
     public class Torsor : ITorsor
         {
         /// <summary>
-        /// Starts all NaN so IsEmpty is true.
+        /// Starts all zero (UnitsNet refuses NaN).
         /// </summary>
         public Torsor() => Clear();
 
@@ -41,8 +41,8 @@ namespace ScageBusinessLibrary.Loads
 
         public Force NNeg { get; set; }
 
-        /// <summary>Check if all numbers are NaN </summary>
-        public bool IsEmpty => double.IsNaN( N.Value ) && double.IsNaN( MPos.Value ) && double.IsNaN( MNeg.Value ) && double.IsNaN( V.Value );
+        /// <summary>Check if all numbers are zero, as Clear leaves them (UnitsNet refuses NaN) </summary>
+        public bool IsEmpty => N.Value == 0 && MPos.Value == 0 && MNeg.Value == 0 && V.Value == 0;
 
         public void Clear()
             {

@@ -5,7 +5,7 @@ namespace ScageBusinessLibrary.Module2
     public class CageProperties : ICageProperties
     {
         /// <summary>
-        /// Dimensions start as NaN, so any result computed before they are set is also NaN.
+        /// Dimensions start at zero until set (UnitsNet refuses NaN).
         /// </summary>
         public Length Width { get; set; } = Length.FromMeters(0);
 

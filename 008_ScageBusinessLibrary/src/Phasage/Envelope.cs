@@ -29,7 +29,7 @@ namespace ScageBusinessLibrary.Phasage
 
         /// <summary>
         /// Zones are sorted from the highest level down. A level above the top zone gives zero, and
-        /// with no zones the result is NaN. Otherwise the walk starts at the lowest zone and moves
+        /// so does an envelope with no zones (UnitsNet refuses NaN). Otherwise the walk starts at the lowest zone and moves
         /// up while the level is above that zone's level. Example: zones at 10, 5 and 0 m with a
         /// query at 3 m stop on the 5 m zone, so the zone whose level is the nearest one at or
         /// above the query applies.
@@ -38,7 +38,7 @@ namespace ScageBusinessLibrary.Phasage
         {
             if (!SigmaSlsZones.Any())
             {
-                return Pressure.FromMegapascals(double.NaN);
+                return Pressure.FromMegapascals(0);
             }
 
             List<ISigmaSlsZone> zones = SigmaSlsZones.OrderByDescending(n => n.Level).ToList();
@@ -62,7 +62,7 @@ namespace ScageBusinessLibrary.Phasage
         {
             if (!SigmaSlsZones.Any())
             {
-                return Length.FromMeters(double.NaN);
+                return Length.FromMeters(0);
             }
 
             List<ISigmaSlsZone> zones = SigmaSlsZones.OrderByDescending(n => n.Level).ToList();

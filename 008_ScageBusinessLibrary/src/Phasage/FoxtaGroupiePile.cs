@@ -9,8 +9,8 @@ public class
     public UnitsNet.Length Z { get; set; }
     
     /// <summary>
-    /// True only for the exact marker from GetDefaultVariant: an empty name and NaN X, Y and Z. NaN
-    /// is tested with IsNaN because NaN never equals itself.
+    /// True for the marker of GetDefaultVariant when it held NaN X, Y and Z; UnitsNet now refuses NaN, so
+    /// the marker holds zeros and only the variant's own IsDefaultVariant is used.
     /// </summary>
     public bool IsDefaultVariant()
     {

@@ -5,7 +5,7 @@ namespace ScageBusinessLibrary.Phasage;
 public class PhasageParameters : IPhasageParameters
 {
     /// <summary>
-    /// Dtop and Dbottom start as NaN, meaning not set; the calculation step is 0.5 m and the offset
+    /// Dtop and Dbottom start at zero, meaning not set (UnitsNet refuses NaN); the calculation step is 0.5 m and the offset
     /// zero.
     /// </summary>
     public PhasageParameters()

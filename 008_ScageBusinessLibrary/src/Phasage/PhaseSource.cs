@@ -17,8 +17,7 @@ namespace ScageBusinessLibrary.Phasage
         public Shared.EnumWallChoice KreaWallChoice { get; set; }
 
         /// <summary>
-        /// NaN marks an unset spacing; any arithmetic on it yields NaN rather than a misleading
-        /// zero.
+        /// Zero until set (UnitsNet refuses NaN).
         /// </summary>
         public Length PileSpacing { get; set; } = Length.FromMeters(0);
 
@@ -27,7 +26,7 @@ namespace ScageBusinessLibrary.Phasage
         public string ExcelSlsPhaseSourceFile { get; set; } = "";
 
         /// <summary>
-        /// NaN marks an unset reference level until the user provides one.
+        /// Zero until the user provides one (UnitsNet refuses NaN).
         /// </summary>
         public Length ExcelRefLevel { get; set; } = Length.FromMeters(0);
 

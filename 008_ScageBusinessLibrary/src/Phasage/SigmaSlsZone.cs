@@ -8,8 +8,7 @@ namespace ScageBusinessLibrary.Phasage
     public class SigmaSlsZone : ISigmaSlsZone
     {
         /// <summary>
-        /// Every value starts as NaN so that an unfilled zone shows up as NaN in the results
-        /// instead of a zero limit.
+        /// Every value starts at zero until filled (UnitsNet refuses NaN).
         /// </summary>
         public SigmaSlsZone()
         {

@@ -3,7 +3,7 @@ namespace ScageBusinessLibrary.PreliminaryDesign;
 public class Diameter : ScageBusinessLibrary.PreliminaryDesign.IDiameter
 {
     /// <summary>
-    /// NaN until set.
+    /// Zero until set (UnitsNet refuses NaN).
     /// </summary>
     public UnitsNet.Length Value { get; set; } = UnitsNet.Length.FromMeters(0);
 }

@@ -153,8 +153,8 @@ namespace ScageBusinessLibrary.SharedCage
         }
 
         /// <summary>
-        /// Elements with no transversal zone report NaN and are skipped, so the list can be shorter
-        /// than the element list or empty.
+        /// Elements with no transversal zone are skipped, so the list can be shorter than the element
+        /// list or empty.
         /// </summary>
         public List<Length> GetTransversalMaximums()
         {
@@ -168,7 +168,7 @@ namespace ScageBusinessLibrary.SharedCage
                 var localValue = _cageElementItems[i].GetTransversalMaximumLevel();
                 
                 // If the local value is valid, we add the value
-                if (!double.IsNaN(localValue.Meters))
+                if (_cageElementItems[i].GetTransversalZoneItemsNotOrdered().Count > 0)
                 {
                     transversalMaximums.Add(localValue);
                 }
@@ -194,7 +194,7 @@ namespace ScageBusinessLibrary.SharedCage
                 var localValue = _cageElementItems[i].GetTransversalMinimumLevel();
                 
                 // If the local value is valid, we add the value
-                if (!double.IsNaN(localValue.Meters))
+                if (_cageElementItems[i].GetTransversalZoneItemsNotOrdered().Count > 0)
                 {
                     transversalMinimums.Add(localValue);
                 }

@@ -220,14 +220,14 @@ namespace ScageBusinessLibrary.SharedCage
         }
 
         /// <summary>
-        /// NaN, rather than zero, marks "no zones" so the callers in Cage can filter it out.
+        /// Zero when there is no zone (UnitsNet refuses NaN); the callers in Cage skip such elements.
         /// </summary>
         public Length GetTransversalMaximumLevel()
         {
-            // If the transversal zone is empty, we return a NAN length
+            // If the transversal zone is empty, we return a zero length
             if (_transversalZoneItems == null || _transversalZoneItems.Count == 0)
             {
-                return Length.FromMeters(double.NaN);
+                return Length.FromMeters(0);
             }
             // We find the maximum level value
             return _transversalZoneItems.Max(x => x.Ztop);
@@ -235,10 +235,10 @@ namespace ScageBusinessLibrary.SharedCage
 
         public Length GetTransversalMinimumLevel()
         {
-            // If the transversal zone is empty, we return a NAN length
+            // If the transversal zone is empty, we return a zero length
             if (_transversalZoneItems == null || _transversalZoneItems.Count == 0)
             {
-                return Length.FromMeters(double.NaN);
+                return Length.FromMeters(0);
             }
             // We find the minimum level value
             return _transversalZoneItems.Min(x => x.GetLowerTransversalLevel());

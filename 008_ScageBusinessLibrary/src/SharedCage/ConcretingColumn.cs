@@ -17,7 +17,7 @@ namespace ScageBusinessLibrary.SharedCage
         private readonly ICage _parentCage;
 
         /// <summary>
-        /// Position and diameter start as NaN to mark them as not yet set.
+        /// Position and diameter start at zero until set (UnitsNet refuses NaN).
         /// </summary>
         public ConcretingColumn(ICage parentCage)
         {

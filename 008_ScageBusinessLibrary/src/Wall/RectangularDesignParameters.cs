@@ -51,7 +51,7 @@ namespace ScageBusinessLibrary.Wall
             SlsSigmaLeft = slsSigmaLeft;
             SlsSigmaRight = slsSigmaRight;
             CrackOpeningInputParameters = crackOpeningInputParameters;
-            // WkMaxLeft and WkMaxRight keep their NaN defaults in this constructor and in the copy
+            // WkMaxLeft and WkMaxRight keep their zero defaults in this constructor and in the copy
             // constructor.
             LoadSection = new LoadsSection();
             PracticalSteelSectionsSet = new SteelSectionsSet();

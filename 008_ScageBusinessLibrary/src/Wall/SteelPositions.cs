@@ -4,7 +4,7 @@ using System;
 namespace ScageBusinessLibrary.Wall
 {
     /// <summary>
-    /// Both depths start as NaN, so the absence of a value can be detected.
+    /// Both depths start at zero until set (UnitsNet refuses NaN).
     /// </summary>
     [Serializable]
     public class SteelPositions : ISteelPositions

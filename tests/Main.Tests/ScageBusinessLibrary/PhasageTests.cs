@@ -1,4 +1,5 @@
 using System.Linq;
+using ScageBusinessLibrary.Loads;
 using ScageBusinessLibrary.Phasage;
 using ScageBusinessLibrary.Shared;
 using UnitsNet;
@@ -32,6 +33,24 @@ namespace Main.Tests.ScageBusinessLibrary
             // Above the top zone nothing is allowed.
             Assert.Equal(0, envelope.GetSigmaSls(Length.FromMeters(12), EnumSide.Left).Megapascals);
             Assert.Equal(0, envelope.GetWkMax(Length.FromMeters(12), EnumSide.Left).Meters);
+        }
+
+        [Fact]
+        public void Load_levels_left_empty_in_a_phase_are_interpolated_between_the_defined_ones()
+        {
+            var phase = new Phase();
+            foreach (var level in new[] { 0.0, -1, -2, -4 })
+            {
+                phase.LoadsSection.Add(new LoadsSection { Level = Length.FromMeters(level) });
+            }
+            phase.LoadsSection[0].Uls.N = Force.FromKilonewtons(100);
+            phase.LoadsSection[3].Uls.N = Force.FromKilonewtons(300);
+            phase.LoadsSection[2].Sls.MPos = Torque.FromKilonewtonMeters(40);
+
+            LoadsSectionsHelpers.InterpolateEmptyTorsors(phase.GetValues());
+
+            Assert.Equal(new[] { 100.0, 150, 200, 300 }, phase.LoadsSection.Select(x => x.Uls.N.Kilonewtons).ToArray());
+            Assert.Equal(new[] { 0.0, 20, 40, 0 }, phase.LoadsSection.Select(x => x.Sls.MPos.KilonewtonMeters).ToArray());
         }
 
         [Fact]

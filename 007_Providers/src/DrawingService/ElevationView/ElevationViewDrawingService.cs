@@ -20,7 +20,7 @@ namespace Providers.DrawingService.ElevationView
             for (int i = 0; i < _model.CageElementItems.Count; i++)
             {
                 var element = _model.CageElementItems[i];
-                // Side1 and Side2 bars are indexed separately, so each side's position j and count
+                // Left and Right bars are indexed separately, so each side's position j and count
                 // start from zero for every element.
                 var longitudinalBarSide1 = element.GetLongitudinalBarItems().Where(x => x.Side == EnumSide.Left).ToList();
                 for (int j = 0; j < longitudinalBarSide1.Count; j++)

@@ -73,8 +73,8 @@ namespace Providers.DrawingService.ElevationView
             double x = _scale.CanvasWidth / _scale.Scale / 8 / _nbBarTotal * _position;
             x += 10 / _scale.Scale;
 
-            // Side1 is mirrored around 2/8 (even element) or 5/8 (odd element), so it grows
-            // leftwards. Side2 is shifted to 3/8 or 6/8 and grows rightwards, which makes the two
+            // Left is mirrored around 2/8 (even element) or 5/8 (odd element), so it grows
+            // leftwards. Right is shifted to 3/8 or 6/8 and grows rightwards, which makes the two
             // sides face each other.
             if (Item.Side == EnumSide.Left && _isPair)
             {
@@ -94,7 +94,7 @@ namespace Providers.DrawingService.ElevationView
             }
 
             double x2 = x;
-            // The width extends away from the cage axis, so Side1 grows right from x and Side2
+            // The width extends away from the cage axis, so Left grows right from x and Right
             // grows left from x.
             if (Item.Side == EnumSide.Left)
             {
@@ -147,7 +147,7 @@ namespace Providers.DrawingService.ElevationView
                 textVerticalAlignment = TextVerticalAlignment.Top;
             }
 
-            // The dimension is placed on the bar edge nearest the canvas, so for Side2 it is
+            // The dimension is placed on the bar edge nearest the canvas, so for Right it is
             // offset by the diameter.
             DrawDistanceOnZ(_zTopCage - Item.Ztop.Meters, _zTopCage - Item.Zbottom.Meters,
                 Item.Side == EnumSide.Left ? x : x - diameter, text, false, 10, false, textVerticalAlignment);

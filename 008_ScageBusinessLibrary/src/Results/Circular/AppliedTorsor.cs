@@ -9,14 +9,14 @@ namespace ScageBusinessLibrary.Results.Circular
     public class AppliedTorsor : IAppliedTorsor
         {
         /// <summary>
-        /// Parameterless instances start with NaN loads so an unset torsor is not read as a zero
-        /// load; Vx, Vy and FlexionMode keep their defaults.
+        /// Parameterless instances start with zero loads (UnitsNet refuses NaN); Vx, Vy and FlexionMode
+        /// keep their defaults.
         /// </summary>
         public AppliedTorsor()
             {
-            N = Force.FromKilonewtons( double.NaN );
-            Mx = Torque.FromKilonewtonMeters( double.NaN );
-            My = Torque.FromKilonewtonMeters( double.NaN );
+            N = Force.FromKilonewtons( 0 );
+            Mx = Torque.FromKilonewtonMeters( 0 );
+            My = Torque.FromKilonewtonMeters( 0 );
             }
 
         public AppliedTorsor( Force n , Torque mx , Torque my , Force vx , Force vy , EnumFlexionMode flexionMode , bool isInversed = false , bool isOpposite = false )

@@ -5,8 +5,8 @@ using UnitsNet;
 namespace ScageBusinessLibrary.Results.Circular;
 
 /// <summary>
-/// Base class for circular section results. The torsor position and the equivalent torsor start as
-/// NaN, so a value that was never computed can be told apart from zero.
+/// Base class for circular section results. The torsor position and the equivalent torsor start at
+/// zero (UnitsNet refuses NaN).
 /// </summary>
 public abstract class CircularResults : ICircularResults
 {
@@ -20,12 +20,12 @@ public abstract class CircularResults : ICircularResults
     /// <summary>
     /// <inheritdoc cref="ICircularResults.TorsorPosition"/>
     /// </summary>
-    public Tuple<Length, Length> TorsorPosition { get; set; } = new ( Length.FromMeters(double.NaN), Length.FromMeters(double.NaN));
+    public Tuple<Length, Length> TorsorPosition { get; set; } = new ( Length.FromMeters(0), Length.FromMeters(0));
 
     /// <summary>
     /// <inheritdoc cref="ICircularResults.EquivalentTorsor"/>
     /// </summary>
-    public Tuple<Force, Torque> EquivalentTorsor { get; set; } = new (Force.FromKilonewtons(double.NaN), Torque.FromKilonewtonMeters(double.NaN));
+    public Tuple<Force, Torque> EquivalentTorsor { get; set; } = new (Force.FromKilonewtons(0), Torque.FromKilonewtonMeters(0));
 
     /// <summary>
     /// <inheritdoc cref="ICircularResults.AllowableBending"/>

@@ -4,8 +4,7 @@ using DalveNo.DiagramManager;
 namespace ScageBusinessLibrary.Results.Circular;
 
 /// <summary>
-/// Holds the steel section at one level. Both values default to NaN, so an entry that was never set
-/// can be told apart from zero.
+/// Holds the steel section at one level. Both values default to zero (UnitsNet refuses NaN).
 /// </summary>
 public class CircularSteelSectionSet : ICircularSteelSectionSet, IDiagramEntry
 {
@@ -32,12 +31,12 @@ public class CircularSteelSectionSet : ICircularSteelSectionSet, IDiagramEntry
     /// <summary>
     /// <inheritdoc />
     /// </summary>
-    public Length Level { get; set; } = Length.FromMeters(double.NaN);
+    public Length Level { get; set; } = Length.FromMeters(0);
 
     /// <summary>
     /// <inheritdoc />
     /// </summary>
-    public Area Section { get; set; } = Area.FromSquareMeters(double.NaN);
+    public Area Section { get; set; } = Area.FromSquareMeters(0);
 
     #endregion
 }

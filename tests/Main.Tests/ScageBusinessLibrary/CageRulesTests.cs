@@ -1,0 +1,52 @@
+using System;
+using System.Linq;
+using ScageBusinessLibrary.CalcParameters;
+using ScageBusinessLibrary.Module2;
+using ScageBusinessLibrary.SharedCage;
+using UnitsNet;
+using Xunit;
+
+namespace Main.Tests.ScageBusinessLibrary
+{
+    /// <summary>
+    /// The geometrical exceptions a user lays on the regular grid of transversal bars of a cage zone.
+    /// </summary>
+    public class CageRulesTests
+    {
+        // One element from 10 m down to 9 m, one zone from its top every 0.25 m: 10, 9.75, 9.5, 9.25, 9.
+        private static RectangularTransversalZone Zone()
+        {
+            var cage = new RectangularCage(new RectangularSectionGeometry { Thickness = Length.FromMeters(0.6), Width = Length.FromMeters(2) });
+            var element = new RectangularCageElement(cage) { Ztop = Length.FromMeters(10), Zbottom = Length.FromMeters(9) };
+            cage.AddCageElement(element);
+            var zone = new RectangularTransversalZone(element) { Ztop = Length.FromMeters(10), Spacing = Length.FromMeters(0.25) };
+            element.AddTransversalZone(zone);
+            return zone;
+        }
+
+        private static double[] Levels(ITransversalZone zone) => zone.GetTransversalLevels().Select(x => Math.Round(x.Meters, 6)).ToArray();
+
+        [Fact]
+        public void Geometrical_exceptions_apply_good_geometry_and_refuse_the_rest()
+        {
+            var zone = Zone();
+            Assert.Equal(new[] { 10, 9.75, 9.5, 9.25, 9 }, Levels(zone));
+
+            // A bar may not move past its neighbour: the grid stays as it is.
+            zone.GeometricalExceptions.Add(new MoveItemGeomException { ItemIndex = 1, Offset = Length.FromMeters(0.3) });
+            zone.GeometricalExceptions.Add(new MoveItemGeomException { ItemIndex = 9, Offset = Length.FromMeters(-0.1) });
+            Assert.Equal(new[] { 10, 9.75, 9.5, 9.25, 9 }, Levels(zone));
+
+            // Within its neighbours it moves; an added bar takes its place in the order, once.
+            zone.GeometricalExceptions.Add(new MoveItemGeomException { ItemIndex = 1, Offset = Length.FromMeters(-0.1) });
+            zone.GeometricalExceptions.Add(new AddItemGeomException { Level = Length.FromMeters(9.6) });
+            zone.GeometricalExceptions.Add(new AddItemGeomException { Level = Length.FromMeters(9.25) });
+            zone.GeometricalExceptions.Add(new RemoveItemGeomException { ItemIndex = 0 });
+            Assert.Equal(new[] { 9.65, 9.6, 9.5, 9.25, 9 }, Levels(zone));
+
+            // Removing a bar that is not there is refused with an error.
+            zone.GeometricalExceptions.Add(new RemoveItemGeomException { ItemIndex = 5 });
+            Assert.Throws<ArgumentOutOfRangeException>(() => zone.GetTransversalLevels());
+        }
+    }
+}
