@@ -54,7 +54,7 @@ namespace ScageBusinessLibrary
         /// <summary>
         /// The width the loads of a source are multiplied by, the sources giving loads per metre:
         /// the pile spacing for a circular section, the section width when the work width is the
-        /// cage. A unit length, not used, otherwise. A width not entered gives NaN.
+        /// cage. A unit length, not used, otherwise. A width not entered gives zero.
         /// </summary>
         public Length GetMultiplicator(IPhaseSource phaseSource, out bool isMultiplicatorUsed)
         {

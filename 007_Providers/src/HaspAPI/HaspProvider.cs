@@ -150,10 +150,18 @@ namespace Providers.HaspAPI
 
                     foreach (XElement feature in product.Elements("feature"))
                     {
-                        licence.Features.Add(new Tuple<string, string>((string)feature.Attribute("name") ?? (string)feature.Attribute("id"), (string)feature.Attribute("license")));
-                        if ((string)feature.Attribute("license") == "trial")
+                        string licenceType = (string)feature.Attribute("license_type");
+                        licence.Features.Add(new Tuple<string, string>((string)feature.Attribute("name") ?? (string)feature.Attribute("id"), licenceType));
+
+                        // A trial ends total_time seconds after time_start (seconds since 1970-01-01).
+                        if (licenceType == "trial")
                         {
                             licence.LicenceType = LicenceTypeEnum.Trial;
+                            if (long.TryParse((string)feature.Attribute("time_start"), out long start) && long.TryParse((string)feature.Attribute("total_time"), out long total))
+                            {
+                                licence.ExpirationDate = new DateTime(1970, 1, 1).AddSeconds(start + total);
+                                licence.HasExpirationDate = true;
+                            }
                         }
                     }
                 }

@@ -167,7 +167,7 @@ namespace ScageBusinessLibrary.SharedCage
                 // We take the maximum local value
                 var localValue = _cageElementItems[i].GetTransversalMaximumLevel();
                 
-                // If the local value is valid, we add the value
+                // If the element has a transversal zone, we add the value
                 if (_cageElementItems[i].GetTransversalZoneItemsNotOrdered().Count > 0)
                 {
                     transversalMaximums.Add(localValue);
@@ -193,7 +193,7 @@ namespace ScageBusinessLibrary.SharedCage
                 // We take the minimum local value
                 var localValue = _cageElementItems[i].GetTransversalMinimumLevel();
                 
-                // If the local value is valid, we add the value
+                // If the element has a transversal zone, we add the value
                 if (_cageElementItems[i].GetTransversalZoneItemsNotOrdered().Count > 0)
                 {
                     transversalMinimums.Add(localValue);
