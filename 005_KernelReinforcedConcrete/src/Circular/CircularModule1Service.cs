@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using KernelReinforcedConcrete.Shared;
 using ScageBusinessLibrary.CircularCage;
 using ScageBusinessLibrary.KernelInputs;
 using ScageBusinessLibrary.Loads;
@@ -32,6 +33,16 @@ namespace KernelReinforcedConcrete.Circular
                     // Levels left without loads take the values interpolated between their
                     // neighbours.
                     LoadsSectionsHelpers.InterpolateEmptyTorsors(phase.CircularLoadsSection);
+                }
+                if (input.RecalculateShiftedDiagrams)
+                {
+                    // The shifted loads are the ones returned, and sent back when the diagrams are
+                    // not recalculated.
+                    ShiftedDiagramService.Shift(phase.CircularLoadsSection, x => x.Level, input.OffsetLength,
+                        (x => x.UlsTorsor.MxPos, (x, m) => x.UlsTorsor.MxPos = m, true), (x => x.UlsTorsor.MxNeg, (x, m) => x.UlsTorsor.MxNeg = m, false),
+                        (x => x.UlsTorsor.MyPos, (x, m) => x.UlsTorsor.MyPos = m, true), (x => x.UlsTorsor.MyNeg, (x, m) => x.UlsTorsor.MyNeg = m, false),
+                        (x => x.SlsTorsor.MxPos, (x, m) => x.SlsTorsor.MxPos = m, true), (x => x.SlsTorsor.MxNeg, (x, m) => x.SlsTorsor.MxNeg = m, false),
+                        (x => x.SlsTorsor.MyPos, (x, m) => x.SlsTorsor.MyPos = m, true), (x => x.SlsTorsor.MyNeg, (x, m) => x.SlsTorsor.MyNeg = m, false));
                 }
 
                 var phaseResult = new CircularPhaseResult() { BendingMode = phase.BendingMode };

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using KernelReinforcedConcrete.Shared;
 using ScageBusinessLibrary.KernelInputs;
 using ScageBusinessLibrary.Loads;
 using ScageBusinessLibrary.Phasage;
@@ -26,6 +27,14 @@ namespace KernelReinforcedConcrete.Rectangular
                     // Levels left without loads take the values interpolated between their
                     // neighbours.
                     LoadsSectionsHelpers.InterpolateEmptyTorsors(phase.LoadsSection);
+                }
+                if (input.RecalculateShiftedDiagrams)
+                {
+                    // The shifted loads are the ones returned, and sent back when the diagrams are
+                    // not recalculated.
+                    ShiftedDiagramService.Shift(phase.LoadsSection, x => x.Level, input.OffsetLength,
+                        (x => x.Uls.MPos, (x, m) => x.Uls.MPos = m, true), (x => x.Uls.MNeg, (x, m) => x.Uls.MNeg = m, false),
+                        (x => x.Sls.MPos, (x, m) => x.Sls.MPos = m, true), (x => x.Sls.MNeg, (x, m) => x.Sls.MNeg = m, false));
                 }
 
                 var phaseResult = new PhaseResult(phase);

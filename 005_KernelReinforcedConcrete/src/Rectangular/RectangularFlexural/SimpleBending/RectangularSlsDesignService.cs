@@ -186,7 +186,7 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.SimpleBending
                     // The closed-form mean-stress design replaces both areas found by the
                     // iteration, so the step search result only survives outside the fundamental
                     // situation.
-                    if (_ensureMeanConcreteStress && _designParameters.SlsSituation == EnumSlsSituation.Frequent)
+                    if (_ensureMeanConcreteStress && _designParameters.SlsSituation == EnumSlsSituation.Permanent)
                     {
                         slsCheckResults = RectifyDesignToEnsureMeanConcreteStressFullyCompressedOnTop();
                     }
@@ -203,7 +203,7 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.SimpleBending
 
                     RectifyOnAsTopToEnsureSteelAllowableStress(slsCheckResults);
 
-                    if (_ensureMeanConcreteStress && _designParameters.SlsSituation == EnumSlsSituation.Frequent)
+                    if (_ensureMeanConcreteStress && _designParameters.SlsSituation == EnumSlsSituation.Permanent)
                     {
                         slsCheckResults = RectifyDesignToEnsureMeanConcreteStressFullyCompressedOnBottom();
                     }
