@@ -35,6 +35,12 @@ namespace KernelReinforcedConcrete.Rectangular
                 barDesign.Calculate();
                 _barDesigns.Add(longitudinalBar, barDesign);
             }
+            if (_barDesigns.Count > 0)
+            {
+                // With bars in the cage, the offset follows from their lever arm, by the cage's rule.
+                input.Cage.CalculateOffsetLength(wallMaterial.ConcreteDesignParameters.CotgTheta, out var offset, out _, out _);
+                results.OffsetLength = offset;
+            }
 
             foreach (var phase in input.PhasesItems)
             {

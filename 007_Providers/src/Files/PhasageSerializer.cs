@@ -188,8 +188,8 @@ namespace Providers.Files
             var phasesKreaFilePath = xmlNode.StringAttributeValue("PhasesSourceFile", "");
             var ulsPhasesExcelFilePath = xmlNode.StringAttributeValue("UlsPhasesSourceFile", "");
             var kreaWallChoice = xmlNode.EnumAttributeValue("KReaWall", EnumWallChoice.Wall1);
-            // A missing RefLevel gives a NaN length rather than a default level.
-            var refLevel = UnitsNet.Length.FromMeters(xmlNode.DoubleAttributeValue("RefLevel", double.NaN));
+            // A missing RefLevel gives a zero level.
+            var refLevel = UnitsNet.Length.FromMeters(xmlNode.DoubleAttributeValue("RefLevel", 0));
             var phaseSourceType = xmlNode.EnumAttributeValue("ShowKreaExcel", EnumPhaseSourceType.Krea);
 
 

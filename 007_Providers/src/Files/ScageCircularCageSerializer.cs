@@ -76,7 +76,7 @@ public class ScageCircularCageSerializer : ISerializerProxy<ICircularCage>, Syst
         {
             foreach (var level in personnalizedLevels.Elements("PersonnalizedLevel"))
             {
-                this.Value.PersonnalizedLevels.Add(Length.FromMeters(level.DoubleAttributeValue("Level", double.NaN)));
+                this.Value.PersonnalizedLevels.Add(Length.FromMeters(level.DoubleAttributeValue("Level", 0)));
             }
         }
     }

@@ -68,9 +68,9 @@ namespace Providers.Files
                 return;
             }
 
-            // The annex attribute is read from fromItem, not from the WallMaterial element it was
-            // written on, and an unparsable or absent value keeps the current annex.
-            Value.StandardAnnex = fromItem.EnumAttributeValue("StandardAnnex", Value.StandardAnnex);
+            // The annex attribute sits on the WallMaterial element it was written on; an
+            // unparsable or absent value keeps the current annex.
+            Value.StandardAnnex = elt.EnumAttributeValue("StandardAnnex", Value.StandardAnnex);
             // The nested proxies receive the WallMaterial element and each locates its own child
             // element.
             Value.ConcreteDesignParameters.GetSerializerProxy().ContinueDeserialization(elt);

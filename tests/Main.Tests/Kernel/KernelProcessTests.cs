@@ -1,0 +1,396 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using ScageBusinessLibrary.CalcParameters;
+using ScageBusinessLibrary.CircularCage;
+using ScageBusinessLibrary.KernelExchange;
+using ScageBusinessLibrary.KernelInputs;
+using ScageBusinessLibrary.Loads;
+using ScageBusinessLibrary.Module2;
+using ScageBusinessLibrary.Phasage;
+using ScageBusinessLibrary.PreliminaryDesign;
+using ScageBusinessLibrary.Results;
+using ScageBusinessLibrary.Results.Circular;
+using ScageBusinessLibrary.Results.Design;
+using ScageBusinessLibrary.Serialization;
+using ScageBusinessLibrary.SharedCage;
+using ScageBusinessLibrary.Shared;
+using ScageBusinessLibrary.Wall;
+using UnitsNet;
+using Xunit;
+
+namespace Main.Tests.Kernel
+{
+    /// <summary>
+    /// Each of the seven calculations of the kernel process, asked through the kernel caller on its port.
+    /// </summary>
+    public class KernelProcessTests : IClassFixture<KernelProcessFixture>
+    {
+        private readonly KernelProcessFixture _kernel;
+
+        public KernelProcessTests(KernelProcessFixture kernel)
+        {
+            _kernel = kernel;
+        }
+
+        private static RectangularDesignParameters NewRectangularDesignParameters(double mUlsKilonewtonMeters)
+        {
+            var designParameters = new RectangularDesignParameters()
+            {
+                UlsSituation = EnumUlsSituation.Transient,
+                SlsSituation = EnumSlsSituation.Frequent,
+                SlsSigmaLeft = Pressure.FromMegapascals(400),
+                SlsSigmaRight = Pressure.FromMegapascals(400)
+            };
+            designParameters.SteelPositionModule1.Dbottom = Length.FromMeters(0.05);
+            designParameters.SteelPositionModule1.Dtop = Length.FromMeters(0.05);
+            designParameters.LoadSection.Uls = NewTorsor(mUlsKilonewtonMeters);
+            designParameters.LoadSection.Sls = NewTorsor(mUlsKilonewtonMeters / 1.35);
+            return designParameters;
+        }
+
+        private static ITorsor NewTorsor(double mPosKilonewtonMeters)
+        {
+            var torsor = new Torsor();
+            torsor.FillWith(0);
+            torsor.MPos = Torque.FromKilonewtonMeters(mPosKilonewtonMeters);
+            torsor.MNeg = Torque.FromKilonewtonMeters(-mPosKilonewtonMeters / 4);
+            torsor.V = Force.FromKilonewtons(100);
+            return torsor;
+        }
+
+        private DesignCalculationInput NewDesignCalculationInput(params double[] mUlsKilonewtonMeters)
+        {
+            return new DesignCalculationInput()
+            {
+                WallMaterial = KernelProcessFixture.NewWallMaterial(),
+                Geometry = new RectangularSectionGeometry() { Width = Length.FromMeters(1), Thickness = Length.FromMeters(0.5) },
+                DesignParameters = mUlsKilonewtonMeters.Select(x => (IRectangularDesignParameters)NewRectangularDesignParameters(x)).ToList()
+            };
+        }
+
+        private List<ISectionResults> RunDesignLines(DesignCalculationInput input)
+        {
+            return _kernel.Run(0, input, 2, (x, writer) => x.Serialize(writer), reader =>
+            {
+                var results = new List<ISectionResults>();
+                int count = reader.ReadInt32();
+                for (int i = 0; i < count; i++)
+                {
+                    results.Add(reader.DeSerializeDesignRectangularSectionResults());
+                }
+                return results;
+            });
+        }
+
+        [Fact]
+        public void Design_lines_give_a_bottom_steel_section_growing_with_the_moment()
+        {
+            var results = RunDesignLines(NewDesignCalculationInput(200, 400));
+
+            Assert.Equal(2, results.Count);
+            Assert.True(results[0].Design.Uls.AsLeft.SquareCentimeters > 5);
+            Assert.True(results[1].Design.Uls.AsLeft > results[0].Design.Uls.AsLeft);
+            Assert.True(results[1].Design.Sls.AsLeft > results[0].Design.Sls.AsLeft);
+            Assert.True(results[0].Design.Uls.Shear.VRdc.Kilonewtons > 0);
+        }
+
+        [Fact]
+        public void A_request_of_another_protocol_version_is_refused_with_status_minus_two()
+        {
+            // The kernel is started by a first calculation, as the program does.
+            Assert.NotNull(RunDesignLines(NewDesignCalculationInput(200)));
+
+            using var client = new TcpClient("127.0.0.1", _kernel.Ports[0]);
+            var stream = client.GetStream();
+            stream.Write(BitConverter.GetBytes(99));
+            var reader = new BinaryReader(stream);
+            Assert.Equal(2, reader.ReadInt32());
+            Assert.Equal(-2, reader.ReadInt32());
+        }
+
+        private static List<IPhase> NewRectangularPhases(params double[] mUlsKilonewtonMeters)
+        {
+            var envelope = new Envelope() { Number = 1 };
+            envelope.SigmaSlsZones.Add(new SigmaSlsZone()
+            {
+                Level = Length.FromMeters(10),
+                SigmaSlsLeft = Pressure.FromMegapascals(400),
+                SigmaSlsRight = Pressure.FromMegapascals(400),
+                WkMaxLeft = Length.FromMillimeters(0.3),
+                WkMaxRight = Length.FromMillimeters(0.3)
+            });
+            var phase = new Phase() { RefEnvelope = envelope, BendingMode = EnumBendingMode.Compound };
+            for (int i = 0; i < mUlsKilonewtonMeters.Length; i++)
+            {
+                var loads = new LoadsSection() { Level = Length.FromMeters(-i), Uls = NewTorsor(mUlsKilonewtonMeters[i]), Sls = NewTorsor(mUlsKilonewtonMeters[i] / 1.35) };
+                phase.LoadsSection.Add(loads);
+            }
+            return new List<IPhase>() { phase };
+        }
+
+        private static SteelPositions NewSteelPositions() => new SteelPositions() { Dbottom = Length.FromMeters(0.05), Dtop = Length.FromMeters(0.05) };
+
+        [Fact]
+        public void Rectangular_module_1_shifts_the_moments_and_gives_each_level_the_steel_its_moment_needs()
+        {
+            var phases = NewRectangularPhases(100, 300);
+            var input = new Module1RectangularInput()
+            {
+                RecalculateSteelSections = true,
+                RecalculateShiftedDiagrams = true,
+                UlsSituation = EnumUlsSituation.Transient,
+                SlsSituation = EnumSlsSituation.Frequent,
+                OffsetLength = Length.FromMeters(0.5),
+                MaxCalculationStep = Length.FromMeters(1),
+                WallMaterial = KernelProcessFixture.NewWallMaterial(),
+                RectangularSection = new RectangularSectionGeometry() { Width = Length.FromMeters(1), Thickness = Length.FromMeters(0.5) },
+                SteelPosition = NewSteelPositions(),
+                PhasesItems = phases,
+                SigmaSlsZones = phases[0].RefEnvelope.SigmaSlsZones.ToList()
+            };
+
+            var results = _kernel.Run(1, input, 2, (x, writer) => x.Serialize(writer), reader =>
+            {
+                var phaseResults = new List<IPhaseResult>();
+                int count = reader.ReadInt32();
+                for (int i = 0; i < count; i++)
+                {
+                    phaseResults.Add(reader.DeSerializePhaseResult());
+                }
+                return phaseResults;
+            });
+
+            var loadResults = Assert.Single(results).LoadResults;
+            Assert.Equal(2, loadResults.Count);
+            Assert.Equal(-1, loadResults[1].Loads.Level.Meters, 6);
+            // Shifted by 0.5 m, the moment at level 0 is the one found 0.5 m below: halfway from 100 to 300 kN·m.
+            Assert.Equal(200, loadResults[0].Loads.Uls.MPos.KilonewtonMeters, 6);
+            Assert.Equal(300, loadResults[1].Loads.Uls.MPos.KilonewtonMeters, 6);
+            Assert.True(loadResults[0].RequiredSteelSectionsUls.AsLeft.Section.SquareCentimeters > 0);
+            Assert.True(loadResults[1].RequiredSteelSectionsUls.AsLeft.Section > loadResults[0].RequiredSteelSectionsUls.AsLeft.Section);
+            Assert.True(loadResults[1].RequiredSteelSectionsSls.AsLeft.Section > loadResults[0].RequiredSteelSectionsSls.AsLeft.Section);
+        }
+
+        [Fact]
+        public void Rectangular_cage_results_check_each_level_against_the_cage()
+        {
+            var geometry = new RectangularSectionGeometry() { Width = Length.FromMeters(1), Thickness = Length.FromMeters(0.5) };
+            var phases = NewRectangularPhases(100, 300);
+            var input = new Module2RectangularInput()
+            {
+                OffsetLength = Length.FromMeters(0.2),
+                MaxCalculationStep = Length.FromMeters(1),
+                WallMaterial = KernelProcessFixture.NewWallMaterial(),
+                RectangularSection = geometry,
+                SteelPosition = NewSteelPositions(),
+                PhasesItems = phases,
+                Cage = new RectangularCage(geometry)
+            };
+            input.SigmaSlsZones.Add(Tuple.Create(1, EnumUlsSituation.Transient, EnumSlsSituation.Frequent, phases[0].RefEnvelope.SigmaSlsZones.ToList()));
+
+            var results = _kernel.Run(2, input, 2, (x, writer) => x.Serialize(writer), reader => reader.DeSerializeCageResult());
+
+            Assert.Equal(0.2, results.OffsetLength.Meters, 6);
+            var loadResults = Assert.Single(results.PhaseResults).LoadResults;
+            Assert.True(loadResults[1].RequiredSteelSectionsUls.AsLeft.Section > loadResults[0].RequiredSteelSectionsUls.AsLeft.Section);
+            Assert.Equal(2, results.EnvelopeResults.SectionValidityDomain.Count);
+            // A cage without bars resists the shear with its concrete only, and no bending.
+            var domain = results.EnvelopeResults.SectionValidityDomain[0];
+            Assert.True(domain.Uls.ResistantShear.Kilonewtons > 100);
+            Assert.Equal(0, domain.Uls.ResistantBending.Positive.KilonewtonMeters, 6);
+            Assert.Equal(400, domain.Sls.SteelAllowedStresses.Positive.Megapascals, 6);
+        }
+
+        private static BarType NewBarType(double diameterMillimeters)
+        {
+            var diameter = Length.FromMillimeters(diameterMillimeters);
+            return new BarType("HA" + diameterMillimeters, "HA", diameter, diameter * 1.15, diameter * 4,
+                Area.FromSquareMeters(Math.PI * Math.Pow(diameter.Meters, 2) / 4), Mass.FromKilograms(7850 * Math.PI * Math.Pow(diameter.Meters, 2) / 4));
+        }
+
+        /// <summary>
+        /// Twelve 20 mm bars 7 cm from the edge of a 1 m pile, from 0 down to -10 m, and 10 mm hoops every 20 cm.
+        /// </summary>
+        private static (ICircularLongitudinalBar, ICircularTransversalZone) NewCircularReinforcement(ICircularSectionGeometry geometry, ICircularCage cage, ICircularCageElement element)
+        {
+            var longitudinalBar = new CircularLongitudinalBar(element, null) { Ztop = Length.Zero, Zbottom = Length.FromMeters(-10) };
+            for (int i = 0; i < 12; i++)
+            {
+                longitudinalBar.BarItems.Add(new PositionedBarType(geometry, cage, longitudinalBar, NewBarType(20))
+                {
+                    EdgeDistance = Length.FromMeters(0.07),
+                    PolarAngle = Angle.FromDegrees(30 * i)
+                });
+            }
+            var transversalZone = new CircularTransversalZone(element, new Ring(cage, null, NewBarType(10)))
+            {
+                Ztop = Length.Zero,
+                Spacing = Length.FromMeters(0.2),
+                NumberOfBars = 1
+            };
+            return (longitudinalBar, transversalZone);
+        }
+
+        private static CircularLoadsSection NewCircularLoads(double level, double nMeganewtons, double mxMeganewtonMeters)
+        {
+            var loads = new CircularLoadsSection() { Level = Length.FromMeters(level) };
+            foreach (var torsor in new[] { loads.UlsTorsor, loads.SlsTorsor })
+            {
+                torsor.N = Force.FromMeganewtons(nMeganewtons);
+                torsor.Vx = Force.FromKilonewtons(100);
+                torsor.Vy = Force.Zero;
+                torsor.MxPos = Torque.FromMeganewtonMeters(mxMeganewtonMeters);
+                torsor.MxNeg = Torque.FromMeganewtonMeters(-mxMeganewtonMeters);
+                torsor.MyPos = Torque.Zero;
+                torsor.MyNeg = Torque.Zero;
+            }
+            loads.SlsTorsor.MxPos /= 1.35;
+            loads.SlsTorsor.MxNeg /= 1.35;
+            return loads;
+        }
+
+        [Fact]
+        public void Circular_design_lines_load_the_section_more_under_a_larger_moment()
+        {
+            var geometry = new CircularSectionGeometry() { Diameter = Length.FromMeters(1) };
+            var (longitudinalBar, transversalZone) = NewCircularReinforcement(geometry, null, null);
+            var designParameters = new CircularDesignParameters(null, null)
+            {
+                UlsSituation = EnumUlsSituation.Transient,
+                SlsSituation = EnumSlsSituation.Frequent,
+                SlsSigma = Pressure.FromMegapascals(400),
+                PhiEq = Length.FromMillimeters(20),
+                MinimalDistanceWithWall = Length.FromMeters(0.07),
+                LongitudinalBar = longitudinalBar,
+                TransversalZone = transversalZone
+            };
+            designParameters.Loads.Add(NewCircularLoads(0, 1, 0.3));
+            designParameters.Loads.Add(NewCircularLoads(-1, 1, 0.6));
+            var input = new CircularDesignCalculationInput() { WallMaterial = KernelProcessFixture.NewWallMaterial(), Geometry = geometry, CircularDesignParameter = designParameters };
+
+            var results = _kernel.Run(3, input, 1, (x, writer) => x.Serialize(writer), reader =>
+            {
+                var loadResults = new List<ICircularLoadSectionResult>();
+                int count = reader.ReadInt32();
+                for (int i = 0; i < count; i++)
+                {
+                    loadResults.Add(reader.DeSerializeCircularLoadSectionResults(true, true));
+                }
+                return loadResults;
+            });
+
+            Assert.Equal(2, results.Count);
+            Assert.True(results[0].UlsCircularResults.AllowableBending.MeganewtonMeters > 0.6);
+            Assert.True(results[1].UlsCircularResults.MobilizationRateOfBendingStrength > results[0].UlsCircularResults.MobilizationRateOfBendingStrength);
+            Assert.True(results[1].UlsCircularResults.IsValid);
+            Assert.NotEmpty(results[0].SlsCircularResults.SlsInteractionDiagram.SlsPositiveInteractionDiagram.Points);
+        }
+
+        [Fact]
+        public void Circular_module_1_checks_each_load_against_the_cage_at_its_level()
+        {
+            var geometry = new CircularSectionGeometry() { Diameter = Length.FromMeters(1) };
+            var cage = new CircularCage(geometry);
+            var element = new CircularCageElement(cage) { Ztop = Length.Zero, Zbottom = Length.FromMeters(-10) };
+            var (longitudinalBar, transversalZone) = NewCircularReinforcement(geometry, cage, element);
+            element.AddLongitudinalBar(longitudinalBar, false);
+            element.AddTransversalZone(transversalZone);
+            cage.AddCageElement(element);
+            var phase = new Phase() { BendingMode = EnumBendingMode.CombinedBiaxialFlexion };
+            phase.CircularLoadsSection.Add(NewCircularLoads(-4, 1, 0.3));
+            phase.CircularLoadsSection.Add(NewCircularLoads(-5, 1, 0.6));
+            var input = new Module1CircularInput()
+            {
+                UlsSituation = EnumUlsSituation.Transient,
+                SlsSituation = EnumSlsSituation.Frequent,
+                DoReinforcedConcreteCalculation = true,
+                OffsetLength = Length.Zero,
+                MaxCalculationStep = Length.FromMeters(1),
+                WallMaterial = KernelProcessFixture.NewWallMaterial(),
+                CircularSection = geometry,
+                PhasesItems = new List<IPhase>() { phase },
+                CircularCage = cage
+            };
+            input.SigmaSlsZones.Add(new SigmaSlsZone() { Level = Length.Zero, SigmaSlsLeft = Pressure.FromMegapascals(400), SigmaSlsRight = Pressure.FromMegapascals(400),
+                WkMaxLeft = Length.FromMillimeters(0.3), WkMaxRight = Length.FromMillimeters(0.3) });
+
+            var results = _kernel.Run(4, input, 1, (x, writer) => x.Serialize(writer), reader => reader.DeSerializeModule1CircularResults(true));
+
+            var loadResults = Assert.Single(results.CircularPhaseResults).LoadResults;
+            Assert.True(loadResults[1].UlsCircularResults.MobilizationRateOfBendingStrength > loadResults[0].UlsCircularResults.MobilizationRateOfBendingStrength);
+            // Twelve 20 mm bars: 37.7 cm² at each level of the cage; 25 cm² minimum for a 0.79 m² pile.
+            Assert.Equal(37.7, results.CircularCageResults.PracticalSteelSections.LongitudinalDiagram.Diagram[0].Section.SquareCentimeters, 1);
+            Assert.Equal(25, results.CircularCageResults.MinimalLongitudinalSteelSection.SquareCentimeters, 6);
+            Assert.Equal(2, results.CircularCageResults.EnvelopeResult.SectionValidityDomains.Count);
+        }
+
+        private static IInteractionDiagramGeneratorCircularPreliminaryDesignResearchParameters NewInteractionDiagramResearchParameters()
+        {
+            return new InteractionDiagramGeneratorCircularPreliminaryDesignResearchParameters()
+            {
+                // Ratios are given in percent.
+                MinRatio = 1,
+                MaxRatio = 2,
+                RatioSteelNumberOfValues = 2,
+                SteelPositionFromEdge = Length.FromMeters(0.07),
+                SteelSlsAllowedStress = Pressure.FromMegapascals(400),
+                DiameterItems = new List<IDiameter>() { new Diameter() { Value = Length.FromMeters(1) } }
+            };
+        }
+
+        [Fact]
+        public void Interaction_diagrams_reach_a_larger_moment_with_more_steel()
+        {
+            var input = new Module1CircularInteractionDiagramInput() { WallMaterial = KernelProcessFixture.NewWallMaterial(), ResearchParameters = NewInteractionDiagramResearchParameters() };
+
+            var results = _kernel.Run(6, input, 1, (x, writer) => x.Serialize(writer), reader => reader.DeserializeModule1CircularInteractionDiagramResults());
+
+            var ratios = Assert.Single(results.DiameterAnalysisResultItems).SteelRatioAnalysisResults;
+            Assert.Equal(new[] { 1.0, 2.0 }, ratios.Select(x => Math.Round(x.SteelRatio, 6)));
+            double MaxMoment(List<IInteractionDiagramSegment> diagram) => diagram.SelectMany(x => x.Points).Max(x => x.M.MeganewtonMeters);
+            Assert.True(MaxMoment(ratios[1].UlsTransientInteractionDiagram) > MaxMoment(ratios[0].UlsTransientInteractionDiagram));
+            Assert.True(MaxMoment(ratios[0].UlsAccidentalInteractionDiagram) > MaxMoment(ratios[0].UlsTransientInteractionDiagram));
+            Assert.True(MaxMoment(ratios[1].SlsFrequentInteractionDiagram) > 0);
+        }
+
+        [Fact]
+        public void Preliminary_design_finds_a_larger_pile_for_a_larger_moment()
+        {
+            var researchParameters = new CircularPreliminaryDesignResearchParameters()
+            {
+                LongitudinalRatioSteelMin = 1,
+                LongitudinalRatioSteelMax = 2,
+                TransversalRatioMin = 0.1,
+                RatioSteelNumberOfValues = 2,
+                SteelPositionFromEdge = Length.FromMeters(0.07),
+                SteelSlsAllowedStress = Pressure.FromMegapascals(400),
+                DiameterItems = new[] { 0.6, 0.8, 1.0, 1.2, 1.5 }.Select(x => (IDiameter)new Diameter() { Value = Length.FromMeters(x) }).ToList()
+            };
+            var input = new Module1CircularPreliminaryDesignInput() { WallMaterial = KernelProcessFixture.NewWallMaterial(), ResearchParameters = researchParameters };
+            foreach (var (pileName, moment) in new[] { ("P1", 0.3), ("P2", 2.0) })
+            {
+                var loads = NewCircularLoads(0, 1, moment);
+                input.CircularTorsorItems.Add(new CircularTorsorPreliminaryDesign()
+                {
+                    CircularTorsor = loads.UlsTorsor,
+                    Combination = EnumSlsUls.Uls,
+                    PileName = pileName,
+                    UlsSituation = EnumUlsSituation.Transient,
+                    SlsSituation = EnumSlsSituation.Frequent
+                });
+            }
+
+            var results = _kernel.Run(5, input, 1, (x, writer) => x.Serialize(writer), reader => reader.DeserializeModule1CircularPreliminaryDesignResults());
+
+            Assert.Equal(2, results.PileAnalysisResultItems.Count);
+            var (small, large) = (results.PileAnalysisResultItems[0], results.PileAnalysisResultItems[1]);
+            Assert.True(small.IsThereASolution && large.IsThereASolution);
+            Assert.True(large.MinimumDiameter > small.MinimumDiameter);
+            Assert.Equal(2, small.UlsPersistentResultantTorsorItems.Count);
+            Assert.NotEmpty(small.UlsTransientInteractionDiagram);
+        }
+    }
+}

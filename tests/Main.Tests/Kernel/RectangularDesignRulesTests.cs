@@ -1,0 +1,85 @@
+using KernelReinforcedConcrete.Rectangular;
+using ScageBusinessLibrary.CalcParameters;
+using ScageBusinessLibrary.KernelInputs;
+using ScageBusinessLibrary.Loads;
+using ScageBusinessLibrary.Results.Design;
+using ScageBusinessLibrary.Wall;
+using UnitsNet;
+using Xunit;
+
+namespace Main.Tests.Kernel
+{
+    /// <summary>
+    /// The branches of the rectangular design: the status of the section under its loads chooses the design.
+    /// 1 m wide, 0.5 m thick, steel 5 cm from each face, C30/37 and B500 steel.
+    /// </summary>
+    public class RectangularDesignRulesTests
+    {
+        private static ISectionResults Design(double nMeganewtons, double mPosKilonewtonMeters)
+        {
+            var wallMaterial = KernelProcessFixture.NewWallMaterial();
+            var designParameters = new RectangularDesignParameters()
+            {
+                UlsSituation = EnumUlsSituation.Transient,
+                SlsSituation = EnumSlsSituation.Frequent,
+                SlsSigmaLeft = Pressure.FromMegapascals(400),
+                SlsSigmaRight = Pressure.FromMegapascals(400)
+            };
+            designParameters.SteelPositionModule1.Dbottom = Length.FromMeters(0.05);
+            designParameters.SteelPositionModule1.Dtop = Length.FromMeters(0.05);
+            foreach (var torsor in new[] { designParameters.LoadSection.Uls, designParameters.LoadSection.Sls })
+            {
+                torsor.FillWith(0);
+                torsor.N = Force.FromMeganewtons(nMeganewtons);
+                torsor.MPos = Torque.FromKilonewtonMeters(mPosKilonewtonMeters);
+            }
+            var input = new DesignRectangularSectionInput()
+            {
+                PartialFactorsGetter = wallMaterial.PartialFactors,
+                RectangularSection = new RectangularSectionGeometry() { Width = Length.FromMeters(1), Thickness = Length.FromMeters(0.5) },
+                DesignMaterials = DesignMaterialsProvider.GetDesignMaterials(wallMaterial, EnumUlsSituation.Transient, EnumSlsSituation.Frequent),
+                DesignParameters = designParameters
+            };
+            return new RectangularDesignService().Calculate(input);
+        }
+
+        [Fact]
+        public void Bending_without_axial_load_is_partially_compressed_and_needs_bottom_steel_only()
+        {
+            var uls = Design(0, 300).Design.Uls.PositiveFlexural;
+
+            Assert.Equal(EnumCompoundBendingStatus.PartiallyCompressedOnTop, uls.CompoundBendingStatus);
+            Assert.True(uls.AsBottom.SquareCentimeters > 10 && uls.AsBottom.SquareCentimeters < 25);
+            Assert.Equal(0, uls.AsTop.SquareCentimeters, 6);
+        }
+
+        [Fact]
+        public void A_large_compression_with_a_small_moment_is_fully_compressed()
+        {
+            var uls = Design(12, 100).Design.Uls.PositiveFlexural;
+
+            Assert.Equal(EnumCompoundBendingStatus.FullyCompressed, uls.CompoundBendingStatus);
+        }
+
+        [Fact]
+        public void A_tension_without_moment_is_simple_tension_shared_by_both_faces()
+        {
+            var uls = Design(-1, 0).Design.Uls.PositiveFlexural;
+
+            Assert.Equal(EnumCompoundBendingStatus.SimpleTension, uls.CompoundBendingStatus);
+            // 1 MN over fyd = 500 / 1.15 MPa is 23.0 cm², half on each face.
+            Assert.Equal(11.5, uls.AsBottom.SquareCentimeters, 1);
+            Assert.Equal(uls.AsBottom, uls.AsTop);
+        }
+
+        [Fact]
+        public void A_section_without_loads_needs_no_reinforcement()
+        {
+            var uls = Design(0, 0).Design.Uls.PositiveFlexural;
+
+            Assert.Equal(EnumCompoundBendingStatus.ReinforcementNoNeeded, uls.CompoundBendingStatus);
+            Assert.Equal(0, uls.AsBottom.SquareCentimeters, 6);
+            Assert.Equal(0, uls.AsTop.SquareCentimeters, 6);
+        }
+    }
+}

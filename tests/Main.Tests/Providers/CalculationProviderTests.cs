@@ -1,0 +1,134 @@
+using System.IO;
+using System.Linq;
+using CommonServiceLocator;
+using NPOI.XSSF.UserModel;
+using Providers;
+using Providers.Calculation;
+using ScageBusinessLibrary;
+using ScageBusinessLibrary.CalcParameters;
+using ScageBusinessLibrary.KernelExchange;
+using ScageBusinessLibrary.Loads;
+using ScageBusinessLibrary.Phasage;
+using ScageBusinessLibrary.Results;
+using ScageBusinessLibrary.Wall;
+using UnitsNet;
+using Xunit;
+
+namespace Main.Tests.Providers
+{
+    /// <summary>
+    /// The calculation provider Bootstrap registers, calling the kernel process (KernelScage) on its ports of 127.0.0.1.
+    /// </summary>
+    [Collection("Providers")]
+    public class CalculationProviderTests
+    {
+        private static IRectangularDesignParameters NewDesignLine(double mUlsKilonewtonMeters)
+        {
+            var line = ServiceLocator.Current.GetInstance<IRectangularDesignParameters>();
+            line.UlsSituation = EnumUlsSituation.Transient;
+            line.SlsSituation = EnumSlsSituation.Frequent;
+            line.SteelPositionModule1.Dbottom = Length.FromMeters(0.05);
+            line.SteelPositionModule1.Dtop = Length.FromMeters(0.05);
+            line.LoadSection.Level = Length.FromMeters(-2);
+            line.LoadSection.Uls = new Torsor { MPos = Torque.FromKilonewtonMeters(mUlsKilonewtonMeters), MNeg = Torque.Zero, N = Force.Zero, V = Force.FromKilonewtons(100) };
+            line.LoadSection.Sls = new Torsor { MPos = Torque.FromKilonewtonMeters(mUlsKilonewtonMeters / 1.35), MNeg = Torque.Zero, N = Force.Zero, V = Force.FromKilonewtons(74) };
+            return line;
+        }
+
+        [Fact]
+        public void Design_lines_are_computed_by_the_kernel_with_the_envelope_sls_limits()
+        {
+            var envelope = ServiceLocator.Current.GetInstance<IEnvelope>();
+            var zone = ServiceLocator.Current.GetInstance<ISigmaSlsZone>();
+            zone.Level = Length.FromMeters(10);
+            zone.SigmaSlsLeft = Pressure.FromMegapascals(400);
+            zone.SigmaSlsRight = Pressure.FromMegapascals(400);
+            zone.WkMaxLeft = Length.FromMillimeters(0.3);
+            zone.WkMaxRight = Length.FromMillimeters(0.3);
+            envelope.SigmaSlsZones.Add(zone);
+            var material = ServiceLocator.Current.GetInstance<IWallMaterial>();
+            material.Concrete.ConcreteName = "C30/37";
+            var input = new DesignCalculationInput
+            {
+                WallMaterial = material,
+                Envelope = envelope,
+                Geometry = new RectangularSectionGeometry { Width = Length.FromMeters(1), Thickness = Length.FromMeters(0.5) },
+                DesignParameters = new[] { NewDesignLine(200), NewDesignLine(400) }.ToList()
+            };
+
+            var results = ServiceLocator.Current.GetInstance<IScageCalculationProvider>().CalculateDesignLines(input);
+
+            Assert.Equal(400, input.DesignParameters[0].SlsSigmaLeft.Megapascals, 6);
+            Assert.Equal(2, results.Count);
+            Assert.True(results[0].Design.Uls.AsLeft.SquareCentimeters > 5);
+            Assert.True(results[1].Design.Uls.AsLeft > results[0].Design.Uls.AsLeft);
+            Assert.True(results[1].Design.Sls.AsLeft > results[0].Design.Sls.AsLeft);
+        }
+
+        [Fact]
+        public void Calculate_reloads_the_phase_loads_from_their_source_and_computes_the_selected_envelope()
+        {
+            // A one-sheet Excel source (level, moment, shear per metre), used for both states.
+            var path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xlsx");
+            var workbook = new XSSFWorkbook();
+            var sheet = workbook.CreateSheet("Excavation");
+            sheet.CreateRow(0).CreateCell(0).SetCellValue("Level");
+            sheet.CreateRow(1).CreateCell(0).SetCellValue("m");
+            for (int i = 0; i < 4; i++)
+            {
+                var row = sheet.CreateRow(i + 2);
+                row.CreateCell(0).SetCellValue(-2.0 * i);
+                row.CreateCell(2).SetCellValue(50 + 100 * i);
+                row.CreateCell(3).SetCellValue(40);
+            }
+            using (var stream = File.Create(path))
+                workbook.Write(stream);
+            try
+            {
+                var file = ServiceLocator.Current.GetInstance<IScageFile>();
+                var project = file.ProjectCaseManager.CurrentCase.ScageProject;
+                project.CalculationParameters.SectionType = WallSectionType.Rectangular;
+                project.CalculationParameters.RectangularSectionGeometry.Thickness = Length.FromMeters(0.6);
+                project.CalculationParameters.RectangularSectionGeometry.Width = Length.FromMeters(1);
+                project.WallMaterial.Concrete.ConcreteName = "C30/37";
+                project.Phasage.PhasageParameters.Dtop = Length.FromCentimeters(6);
+                project.Phasage.PhasageParameters.Dbottom = Length.FromCentimeters(6);
+                project.Phasage.PhasageParameters.MaxCalculationStep = Length.FromMeters(1);
+
+                var source = ServiceLocator.Current.GetInstance<IPhaseSource>();
+                source.Number = 1;
+                source.PhaseSourceType = EnumPhaseSourceType.Excel;
+                source.ExcelSlsPhaseSourceFile = path;
+                source.ExcelUlsPhaseSourceFile = path;
+                project.Phasage.AddPhaseSource(source);
+                var envelope = ServiceLocator.Current.GetInstance<IEnvelope>();
+                envelope.Number = 1;
+                var zone = ServiceLocator.Current.GetInstance<ISigmaSlsZone>();
+                zone.Level = Length.FromMeters(10);
+                zone.SigmaSlsLeft = Pressure.FromMegapascals(400);
+                zone.SigmaSlsRight = Pressure.FromMegapascals(400);
+                envelope.SigmaSlsZones.Add(zone);
+                project.Phasage.AddEnvelope(envelope);
+                var phase = PhasageInfosProvider.GetProvider(source).ExtractPhases(out _).Single();
+                phase.RefEnvelope = envelope;
+                project.Phasage.AddPhase(phase);
+                project.Phasage.SelectedEnvelope = envelope;
+
+                ServiceLocator.Current.GetInstance<IScageCalculationProvider>().Calculate(true, file).Wait();
+
+                Assert.Equal(4, phase.LoadsSection.Count);
+                Assert.False(envelope.HasChanged);
+                var results = phase.PhaseResult.LoadResults.Cast<ILoadsSectionResultsModule1>().ToList();
+                Assert.True(results.Count >= 4);
+                var top = results.First(r => r.Loads.Level.Meters == 0);
+                var bottom = results.First(r => r.Loads.Level.Meters == -6);
+                Assert.True(top.RequiredSteelSectionsUls.AsLeft.Section.SquareCentimeters > 0);
+                Assert.True(bottom.RequiredSteelSectionsUls.AsLeft.Section > top.RequiredSteelSectionsUls.AsLeft.Section);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+    }
+}
