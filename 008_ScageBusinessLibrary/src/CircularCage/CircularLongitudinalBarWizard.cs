@@ -1,8 +1,8 @@
 namespace ScageBusinessLibrary.CircularCage;
 
 /// <summary>
-/// Input settings for generating a ring of longitudinal bars. Position and AlphaZero start as NaN
-/// meaning not yet set, and N starts at int.MaxValue.
+/// Input settings for generating a ring of longitudinal bars. Position and AlphaZero start at zero
+/// (not yet set), and N starts at int.MaxValue.
 /// </summary>
 public class CircularLongitudinalBarWizard : ICircularLongitudinalBarWizard
 {
@@ -16,8 +16,8 @@ public class CircularLongitudinalBarWizard : ICircularLongitudinalBarWizard
 
     public ScageBusinessLibrary.SharedCage.IBarType BarType { get; set; }
 
-    public UnitsNet.Length Position { get; set; } = new(double.NaN, UnitsNet.Units.LengthUnit.Meter);
-    public UnitsNet.Angle AlphaZero { get; set; } = new(double.NaN, UnitsNet.Units.AngleUnit.Degree);
+    public UnitsNet.Length Position { get; set; } = new(0, UnitsNet.Units.LengthUnit.Meter);
+    public UnitsNet.Angle AlphaZero { get; set; } = new(0, UnitsNet.Units.AngleUnit.Degree);
 
     public ScageBusinessLibrary.CircularCage.ICircularLongitudinalBarWizard GetCopy()
     {

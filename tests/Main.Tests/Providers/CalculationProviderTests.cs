@@ -8,6 +8,8 @@ using ScageBusinessLibrary;
 using ScageBusinessLibrary.CalcParameters;
 using ScageBusinessLibrary.KernelExchange;
 using ScageBusinessLibrary.Loads;
+using ScageBusinessLibrary.Module2;
+using ScageBusinessLibrary.Shared;
 using ScageBusinessLibrary.Phasage;
 using ScageBusinessLibrary.Results;
 using ScageBusinessLibrary.Wall;
@@ -65,11 +67,12 @@ namespace Main.Tests.Providers
             Assert.True(results[1].Design.Sls.AsLeft > results[0].Design.Sls.AsLeft);
         }
 
-        [Fact]
-        public void Calculate_reloads_the_phase_loads_from_their_source_and_computes_the_selected_envelope()
+        /// <summary>
+        /// A rectangular project whose one phase comes from a one-sheet Excel source (level, moment, shear per metre, used
+        /// for both states) and belongs to the selected envelope, with a cage of one element as the user builds it.
+        /// </summary>
+        private static (IScageFile File, IPhase Phase, IEnvelope Envelope) NewProject(string excelPath)
         {
-            // A one-sheet Excel source (level, moment, shear per metre), used for both states.
-            var path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xlsx");
             var workbook = new XSSFWorkbook();
             var sheet = workbook.CreateSheet("Excavation");
             sheet.CreateRow(0).CreateCell(0).SetCellValue("Level");
@@ -81,38 +84,64 @@ namespace Main.Tests.Providers
                 row.CreateCell(2).SetCellValue(50 + 100 * i);
                 row.CreateCell(3).SetCellValue(40);
             }
-            using (var stream = File.Create(path))
+            using (var stream = File.Create(excelPath))
                 workbook.Write(stream);
+
+            var file = ServiceLocator.Current.GetInstance<IScageFile>();
+            var project = file.ProjectCaseManager.CurrentCase.ScageProject;
+            project.CalculationParameters.SectionType = WallSectionType.Rectangular;
+            project.CalculationParameters.RectangularSectionGeometry.Thickness = Length.FromMeters(0.6);
+            project.CalculationParameters.RectangularSectionGeometry.Width = Length.FromMeters(1);
+            project.WallMaterial.Concrete.ConcreteName = "C30/37";
+            project.Phasage.PhasageParameters.Dtop = Length.FromCentimeters(6);
+            project.Phasage.PhasageParameters.Dbottom = Length.FromCentimeters(6);
+            project.Phasage.PhasageParameters.MaxCalculationStep = Length.FromMeters(1);
+
+            var source = ServiceLocator.Current.GetInstance<IPhaseSource>();
+            source.Number = 1;
+            source.PhaseSourceType = EnumPhaseSourceType.Excel;
+            source.ExcelSlsPhaseSourceFile = excelPath;
+            source.ExcelUlsPhaseSourceFile = excelPath;
+            project.Phasage.AddPhaseSource(source);
+            var envelope = ServiceLocator.Current.GetInstance<IEnvelope>();
+            envelope.Number = 1;
+            var zone = ServiceLocator.Current.GetInstance<ISigmaSlsZone>();
+            zone.Level = Length.FromMeters(10);
+            zone.SigmaSlsLeft = Pressure.FromMegapascals(400);
+            zone.SigmaSlsRight = Pressure.FromMegapascals(400);
+            envelope.SigmaSlsZones.Add(zone);
+            project.Phasage.AddEnvelope(envelope);
+            var phase = PhasageInfosProvider.GetProvider(source).ExtractPhases(out _).Single();
+            phase.RefEnvelope = envelope;
+            project.Phasage.AddPhase(phase);
+            project.Phasage.SelectedEnvelope = envelope;
+
+            var cage = project.Cage;
+            cage.CageProperties.Thickness = Length.FromMeters(0.5);
+            cage.CageProperties.Width = Length.FromMeters(0.9);
+            cage.CageProperties.MaxElementLength = Length.FromMeters(12);
+            cage.CageProperties.MaxLongitudinalBarLength = Length.FromMeters(12);
+            cage.SetBarItemsCount(2, () => new BarGroupPosition(cage));
+            var element = new RectangularCageElement(cage) { Ztop = Length.Zero, Zbottom = Length.FromMeters(-6) };
+            cage.AddCageElement(element);
+            element.AddTransversalZone(new RectangularTransversalZone(element) { Ztop = Length.Zero, Spacing = Length.FromMeters(0.2) });
+            foreach (var code in new[] { "L1-2A", "R1-2A" })
+            {
+                var bar = new RectangularLongitudinalBar(element, ServiceLocator.Current.GetInstance<IBarTypeProvider>().GetBarTypeByName("HA25"))
+                    { Ztop = Length.Zero, Zbottom = Length.FromMeters(-6) };
+                element.AddLongitudinalBar(bar, false);
+                bar.PositionCode = code;
+            }
+            return (file, phase, envelope);
+        }
+
+        [Fact]
+        public void Calculate_reloads_the_phase_loads_from_their_source_and_computes_the_selected_envelope()
+        {
+            var path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xlsx");
             try
             {
-                var file = ServiceLocator.Current.GetInstance<IScageFile>();
-                var project = file.ProjectCaseManager.CurrentCase.ScageProject;
-                project.CalculationParameters.SectionType = WallSectionType.Rectangular;
-                project.CalculationParameters.RectangularSectionGeometry.Thickness = Length.FromMeters(0.6);
-                project.CalculationParameters.RectangularSectionGeometry.Width = Length.FromMeters(1);
-                project.WallMaterial.Concrete.ConcreteName = "C30/37";
-                project.Phasage.PhasageParameters.Dtop = Length.FromCentimeters(6);
-                project.Phasage.PhasageParameters.Dbottom = Length.FromCentimeters(6);
-                project.Phasage.PhasageParameters.MaxCalculationStep = Length.FromMeters(1);
-
-                var source = ServiceLocator.Current.GetInstance<IPhaseSource>();
-                source.Number = 1;
-                source.PhaseSourceType = EnumPhaseSourceType.Excel;
-                source.ExcelSlsPhaseSourceFile = path;
-                source.ExcelUlsPhaseSourceFile = path;
-                project.Phasage.AddPhaseSource(source);
-                var envelope = ServiceLocator.Current.GetInstance<IEnvelope>();
-                envelope.Number = 1;
-                var zone = ServiceLocator.Current.GetInstance<ISigmaSlsZone>();
-                zone.Level = Length.FromMeters(10);
-                zone.SigmaSlsLeft = Pressure.FromMegapascals(400);
-                zone.SigmaSlsRight = Pressure.FromMegapascals(400);
-                envelope.SigmaSlsZones.Add(zone);
-                project.Phasage.AddEnvelope(envelope);
-                var phase = PhasageInfosProvider.GetProvider(source).ExtractPhases(out _).Single();
-                phase.RefEnvelope = envelope;
-                project.Phasage.AddPhase(phase);
-                project.Phasage.SelectedEnvelope = envelope;
+                var (file, phase, envelope) = NewProject(path);
 
                 ServiceLocator.Current.GetInstance<IScageCalculationProvider>().Calculate(true, file).Wait();
 
@@ -124,6 +153,28 @@ namespace Main.Tests.Providers
                 var bottom = results.First(r => r.Loads.Level.Meters == -6);
                 Assert.True(top.RequiredSteelSectionsUls.AsLeft.Section.SquareCentimeters > 0);
                 Assert.True(bottom.RequiredSteelSectionsUls.AsLeft.Section > top.RequiredSteelSectionsUls.AsLeft.Section);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void CalculateModule2_computes_the_envelopes_then_checks_the_cage()
+        {
+            var path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xlsx");
+            try
+            {
+                var (file, phase, envelope) = NewProject(path);
+                var cage = file.ProjectCaseManager.CurrentCase.ScageProject.Cage;
+
+                ServiceLocator.Current.GetInstance<IScageCalculationProvider>().CalculateModule2(true, file, true).Wait();
+
+                Assert.NotNull(phase.PhaseResult);
+                Assert.Single(envelope.Module2Results);
+                Assert.NotNull(cage.CageResults);
+                Assert.False(cage.HasChanged);
             }
             finally
             {
