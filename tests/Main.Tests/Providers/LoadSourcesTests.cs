@@ -126,6 +126,55 @@ namespace Main.Tests.Providers
             Assert.Equal(162, loads[0].UlsTorsor.MxPos.KilonewtonMeters, 6);
         }
 
+        [Fact]
+        public void Foxta_pile_group_results_give_the_loads_of_the_chosen_pile_and_load_case()
+        {
+            var path = Path.Combine(_folder, "group.f4p");
+            using (var zip = System.IO.Compression.ZipFile.Open(path, System.IO.Compression.ZipArchiveMode.Create))
+            {
+                // Index: load case, -, pile, ..., line count; one block of 3 * 2 records per pile.
+                using (var writer = new StreamWriter(zip.CreateEntry("groupie/G1/gp02.sci").Open()))
+                    writer.Write("1\t0\t7\t0\t0\t0\t0\t0\t0\t2\n1\t0\t8\t0\t0\t0\t0\t0\t0\t2\n");
+                using (var writer = new BinaryWriter(zip.CreateEntry("groupie/G1/gp04.sci").Open()))
+                {
+                    foreach (short pile in new short[] { 7, 8 })
+                    {
+                        for (int i = 0; i < 6; i++)
+                        {
+                            writer.Write((short)1);
+                            writer.Write((short)0);
+                            writer.Write(pile);
+                            writer.Write((short)0);
+                            // level, Vx, Mx, Vy, My, N, then six spare values
+                            foreach (var value in new double[] { -i, pile, 10 * pile - 20 * i, 2, -5 * i, 100 * pile, 0, 0, 0, 0, 0, 0 })
+                                writer.Write(value);
+                        }
+                    }
+                }
+            }
+            var source = NewSource(EnumPhaseSourceType.Foxta);
+            foreach (IFoxtaPhaseSourceConfig config in new IFoxtaPhaseSourceConfig[] { source.FoxtaSlsConfig, source.FoxtaUlsConfig })
+            {
+                config.PhaseSourceFile = path;
+                config.FoxtaPhaseSourceModelType = EnumFoxtaPhaseSourceModelType.Groupie;
+                new global::Providers.Foxta.FoxtaProject(source).LoadPhaseSource(config, true);
+                Assert.Equal(new[] { "7", "8" }, config.GroupieVariant.GroupiePiles.Select(p => p.Name));
+                config.GroupieVariant.GroupiePile = config.GroupieVariant.GroupiePiles[1];
+            }
+            source.FoxtaUlsConfig.PartialFactor = 1.5;
+
+            var provider = PhasageInfosProvider.GetProvider(source);
+            var loads = provider.GetCircularResults(provider.ExtractPhases(out _).Single(), Length.FromMeters(1), Length.FromMeters(10), out var error);
+
+            Assert.Equal("", error);
+            Assert.Equal(new[] { 0.0, -1, -2, -3, -4, -5 }, loads.Select(l => l.Level.Meters));
+            Assert.Equal(800, loads[0].SlsTorsor.N.Kilonewtons, 6);
+            Assert.Equal(80, loads[0].SlsTorsor.MxPos.KilonewtonMeters, 6);
+            Assert.Equal(-20 * 1.5, loads[5].UlsTorsor.MxNeg.KilonewtonMeters, 6);
+            Assert.Equal(-25, loads[5].SlsTorsor.MyNeg.KilonewtonMeters, 6);
+            Assert.Equal(12, loads[3].UlsTorsor.Vx.Kilonewtons, 6);
+        }
+
         private string NewKreaProject(bool withUls)
         {
             var path = Path.Combine(_folder, "wall.kd");

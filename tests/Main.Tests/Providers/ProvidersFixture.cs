@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.Reflection;
 using CommonServiceLocator;
 using Providers.Calculation;
 using Providers.Module2;
@@ -27,9 +29,10 @@ namespace Main.Tests.Providers
 {
     /// <summary>
     /// The Unity container as Bootstrap.BootstrapInitialize fills it for the providers and the model (the view models
-    /// left out), set as the service locator.
+    /// left out), set as the service locator. The kernel process the calculation provider started is stopped when the
+    /// tests are done.
     /// </summary>
-    public class ProvidersFixture
+    public class ProvidersFixture : IDisposable
     {
         public ProvidersFixture()
         {
@@ -94,6 +97,16 @@ namespace Main.Tests.Providers
         }
 
         public IUnityContainer Container { get; }
+
+        public void Dispose()
+        {
+            var caller = typeof(ScageCalculationProvider).GetField("_kernelCaller", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var process = (Process)caller.GetType().GetField("_kernelServer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(caller);
+            if (process != null && !process.HasExited)
+            {
+                process.Kill();
+            }
+        }
 
         private class UnityLocator : ServiceLocatorImplBase
         {

@@ -22,6 +22,7 @@ using SydeNo.ModelUtils;
 using ViewModels.ViewModel.Charts;
 using ScageBusinessLibrary.Loads;
 using OxyPlot;
+using OxyPlot.Legends;
 using SydeNo.Localisation;
 using Annotation = SydeNo.GraphWithTable.ViewModel.Annotation;
 using LineStyle = OxyPlot.LineStyle;
@@ -55,12 +56,12 @@ namespace ViewModels.ViewModel.Calculator
 
 
         /// <summary>
-        /// The legend texts are read once from the option file, so later option changes do not
-        /// reach an existing card.
+        /// The legend texts are read once from the current case's phasage parameters, so later
+        /// changes do not reach an existing card.
         /// </summary>
         public SteelSectionRatioViewModel(IGraphWithTableViewModel curves, IScageFile scageFile) : base(scageFile)
         {
-            var optLegends = ServiceLocator.Current.GetInstance<IOptionFile>();
+            var optLegends = scageFile.ProjectCaseManager.CurrentCase.ScageProject.Phasage.PhasageParameters;
             Curves = curves;
             Curves.GraphXTitle = LocalizationProvider.Get("SteelSectionRatio");
             Curves.PopulateTable = false;
