@@ -29,6 +29,9 @@ internal class k0CombinaisonsDecoder
 
     private bool estBinaire;
 
+    // .NET only knows the Windows-1252 code page the result files are written in once the code-pages provider is registered.
+    static k0CombinaisonsDecoder() => Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+
     public static k0CombinaisonsDecoder GetNewInstance(Project projet, string fileToload, K0Decoder k0decoder)
     {
         return new k0CombinaisonsDecoder(projet, fileToload, k0decoder);
