@@ -400,6 +400,7 @@ namespace KernelReinforcedConcrete.Circular
                 SteelStress = sigmaS,
                 SteelHomogenizedStress = sigmaS / alphaE,
                 SteelHomogenizedAllowableStress = steelHomogenizedAllowableStress,
+                SteelAllowableStress = steelSlsAllowedStress,
                 SteelStressPosition = -_circularSection.Diameter / 2,
                 LowerStress = lowerStress,
                 LowerStressLevel = lowerStressLevel,

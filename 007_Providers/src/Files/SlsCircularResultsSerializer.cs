@@ -33,6 +33,7 @@ namespace Providers.Files
             writer.WriteAttributeString("SteelStressPosition", Value.SteelStressPosition.Meters.ToString(System.Globalization.CultureInfo.InvariantCulture));
             writer.WriteAttributeString("SteelHomogenizedStress", Value.SteelHomogenizedStress.Megapascals.ToString(System.Globalization.CultureInfo.InvariantCulture));
             writer.WriteAttributeString("SteelHomogenizedAllowableStress", Value.SteelHomogenizedAllowableStress.Megapascals.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            writer.WriteAttributeString("SteelAllowableStress", Value.SteelAllowableStress.Megapascals.ToString(System.Globalization.CultureInfo.InvariantCulture));
             // CrackOpening is written only when crack-side results exist, so files may lack it.
             if (Value.IsThereSlsCrackSideResults)
                 writer.WriteAttributeString("CrackOpening", Value.SlsCrackSideResults.Wk.Meters.ToString(System.Globalization.CultureInfo.InvariantCulture));
@@ -71,6 +72,7 @@ namespace Providers.Files
             Value.SteelStressPosition = UnitsNet.Length.FromMeters(xFile.DoubleAttributeValue("SteelStressPosition", Value.SteelStressPosition.Meters));
             Value.SteelHomogenizedStress = UnitsNet.Pressure.FromMegapascals(xFile.DoubleAttributeValue("SteelHomogenizedStress", Value.SteelHomogenizedStress.Megapascals));
             Value.SteelHomogenizedAllowableStress = UnitsNet.Pressure.FromMegapascals(xFile.DoubleAttributeValue("SteelHomogenizedAllowableStress", Value.SteelHomogenizedAllowableStress.Megapascals));
+            Value.SteelAllowableStress = UnitsNet.Pressure.FromMegapascals(xFile.DoubleAttributeValue("SteelAllowableStress", Value.SteelAllowableStress.Megapascals));
             // The crack-side results and the interaction diagram receive the parent fromItem, not
             // xFile, so their converters search from the parent element.
             Value.SlsCrackSideResults.GetSerializerProxy().ContinueDeserialization(fromItem);

@@ -1350,6 +1350,7 @@ namespace ScageBusinessLibrary.Serialization
             item.SteelStress = reader.ReadPressure();
             item.SteelHomogenizedStress = reader.ReadPressure();
             item.SteelHomogenizedAllowableStress = reader.ReadPressure();
+            item.SteelAllowableStress = reader.ReadPressure();
             item.SteelStressPosition = reader.ReadLength();
 
             item.IsThereSlsCrackSideResults = reader.ReadBoolean();
@@ -3045,6 +3046,7 @@ namespace ScageBusinessLibrary.Serialization
             writer.Write(item.SteelStress);
             writer.Write(item.SteelHomogenizedStress);
             writer.Write(item.SteelHomogenizedAllowableStress);
+            writer.Write(item.SteelAllowableStress);
             writer.Write(item.SteelStressPosition);
 
             writer.Write(item.IsThereSlsCrackSideResults);

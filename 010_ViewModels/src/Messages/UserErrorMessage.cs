@@ -15,9 +15,9 @@ public class UserErrorMessage : MessageBase
         new(LocalizationProvider.Get("NoScageLicence"), MessageBoxButton.YesNo, delegate 
         {
             // Substring(0, 2) throws if the current language code is shorter than two characters.
-            Process.Start(
+            Process.Start(new ProcessStartInfo(
                 "https://www.software-vendor.example/" + LocalizationProvider.GetCurrentLanguage().Substring(0, 2) +
-                "/logiciels/scage-evaluation-request");
+                "/logiciels/scage-evaluation-request") { UseShellExecute = true });
         });
 
     public string ErrorMessage { get; }

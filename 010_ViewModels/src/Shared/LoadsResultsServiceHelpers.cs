@@ -91,7 +91,7 @@ namespace ViewModels.Shared
                 LineStyle = LineStyle.Dash,
                 Color = System.Windows.Media.Colors.Black,
                 ShowInTable = false,
-                Graphlegend = LocalizationProvider.Get("ASMin") ?? "",
+                Graphlegend = LocalizationProvider.Get("AsMin") ?? "",
                 ShowInLegend = true
             };
             s.DataPointValues.Add(new DataPoint(value, zMin));

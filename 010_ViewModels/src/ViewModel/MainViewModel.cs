@@ -1479,7 +1479,7 @@ namespace ViewModels.ViewModel
                 if (dataChangedMessage.DataChangedType == DataChangedType.Module1
                     || dataChangedMessage.DataChangedType == DataChangedType.PilePreliminaryDesign)
                 {
-                    LaunchCalculation(CurrentProject.Phasage.SelectedEnvelope.HasChangedShiftedCurves);
+                    LaunchCalculation(CurrentProject.Phasage.SelectedEnvelope?.HasChangedShiftedCurves ?? false);
                 }
 
                 else if (dataChangedMessage.DataChangedType == DataChangedType.Module1AllCases
@@ -1487,7 +1487,7 @@ namespace ViewModels.ViewModel
                          || dataChangedMessage.DataChangedType == DataChangedType.All
                          || dataChangedMessage.DataChangedType == DataChangedType.Module1AndCage)
                 {
-                    LaunchCalculationModule2(CurrentProject.Phasage.SelectedEnvelope.HasChangedShiftedCurves);
+                    LaunchCalculationModule2(CurrentProject.Phasage.SelectedEnvelope?.HasChangedShiftedCurves ?? false);
                 }
             }
             else

@@ -287,6 +287,8 @@ namespace Main.Tests.Kernel
             Assert.True(results[1].UlsCircularResults.MobilizationRateOfBendingStrength > results[0].UlsCircularResults.MobilizationRateOfBendingStrength);
             Assert.True(results[1].UlsCircularResults.IsValid);
             Assert.NotEmpty(results[0].SlsCircularResults.SlsInteractionDiagram.SlsPositiveInteractionDiagram.Points);
+            // The steel limit the SLS stress chart labels comes back as entered.
+            Assert.Equal(400, results[0].SlsCircularResults.SteelAllowableStress.Megapascals, 6);
         }
 
         [Fact]

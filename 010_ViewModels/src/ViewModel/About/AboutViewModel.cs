@@ -54,11 +54,11 @@ namespace ViewModels.ViewModel.About
             // French cultures get the root site, and every other language gets the English path.
             if (LocalizeDictionary.Instance.Culture.TwoLetterISOLanguageName == "fr")
             {
-                Process.Start("http://www.vendor.example");
+                Process.Start(new ProcessStartInfo("http://www.vendor.example") { UseShellExecute = true });
             }
             else
             {
-                Process.Start("http://www.vendor.example/en");
+                Process.Start(new ProcessStartInfo("http://www.vendor.example/en") { UseShellExecute = true });
             }
         }
 

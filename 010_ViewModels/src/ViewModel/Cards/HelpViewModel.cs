@@ -46,11 +46,11 @@ namespace ViewModels.ViewModel.Cards
                         // the English page opens without checking that it exists.
                         if (File.Exists(currentAssemblyDirectoryName + @"\Manual\" + LocalizeDictionary.Instance.Culture.TwoLetterISOLanguageName + "\\" + page))
                         {
-                            Process.Start(currentAssemblyDirectoryName + @"\Manual\" + LocalizeDictionary.Instance.Culture.TwoLetterISOLanguageName + "\\" + page);
+                            Process.Start(new ProcessStartInfo(currentAssemblyDirectoryName + @"\Manual\" + LocalizeDictionary.Instance.Culture.TwoLetterISOLanguageName + "\\" + page) { UseShellExecute = true });
                         }
                         else
                         {
-                            Process.Start(currentAssemblyDirectoryName + @"\Manual\" + "en" + "\\" + page);
+                            Process.Start(new ProcessStartInfo(currentAssemblyDirectoryName + @"\Manual\" + "en" + "\\" + page) { UseShellExecute = true });
                         }
                     }
                     catch (Exception e)

@@ -154,13 +154,13 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesign
                                             WPFLocalizeExtension.Engine.LocalizeDictionary.Instance.Culture
                                                 .TwoLetterISOLanguageName + @"\" + fileName))
                             {
-                                Process.Start(path + @"\Manual\" +
+                                Process.Start(new ProcessStartInfo(path + @"\Manual\" +
                                               WPFLocalizeExtension.Engine.LocalizeDictionary.Instance.Culture
-                                                  .TwoLetterISOLanguageName + @"\" + fileName);
+                                                  .TwoLetterISOLanguageName + @"\" + fileName) { UseShellExecute = true });
                             }
                             else
                             {
-                                Process.Start(path + @"\Manual\en\" + fileName);
+                                Process.Start(new ProcessStartInfo(path + @"\Manual\en\" + fileName) { UseShellExecute = true });
                             }
                         }
                         catch (Exception ex)

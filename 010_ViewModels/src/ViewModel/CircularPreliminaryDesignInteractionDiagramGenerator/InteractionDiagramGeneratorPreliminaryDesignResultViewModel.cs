@@ -125,9 +125,9 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesignInteractionDiagramGenera
                             // The manual for the UI language is opened if it exists. Otherwise the
                             // English one is used, and that file is not checked for existence.
                             if (System.IO.File.Exists(path + @"\Manual\" + WPFLocalizeExtension.Engine.LocalizeDictionary.Instance.Culture.TwoLetterISOLanguageName + @"\" + file))
-                                System.Diagnostics.Process.Start(path + @"\Manual\" + WPFLocalizeExtension.Engine.LocalizeDictionary.Instance.Culture.TwoLetterISOLanguageName + @"\" + file);
+                                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(path + @"\Manual\" + WPFLocalizeExtension.Engine.LocalizeDictionary.Instance.Culture.TwoLetterISOLanguageName + @"\" + file) { UseShellExecute = true });
                             else
-                                System.Diagnostics.Process.Start(path + @"\Manual\en\" + file);
+                                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(path + @"\Manual\en\" + file) { UseShellExecute = true });
 
                         }
                         catch (Exception e)

@@ -191,7 +191,7 @@ namespace ViewModels.ViewModel.Home
 
 		private void VisitFAQLicenses()
 		{
-			System.Diagnostics.Process.Start("https://www.software-vendor.example/faqs/licenses");
+			System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("https://www.software-vendor.example/faqs/licenses") { UseShellExecute = true });
 		}
 		#endregion
 

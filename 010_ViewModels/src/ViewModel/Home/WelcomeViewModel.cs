@@ -219,11 +219,11 @@ namespace ViewModels.ViewModel.Home
                         // the result.
                         if (WPFLocalizeExtension.Engine.LocalizeDictionary.Instance.Culture.TwoLetterISOLanguageName == "fr")
                         {
-                            Process.Start("https://www.vendor.example/events/category/formation");
+                            Process.Start(new ProcessStartInfo("https://www.vendor.example/events/category/formation") { UseShellExecute = true });
                         }
                         else
                         {
-                            Process.Start("https://www.vendor.example/events/category/formation");
+                            Process.Start(new ProcessStartInfo("https://www.vendor.example/events/category/formation") { UseShellExecute = true });
                         }
                     });
                 }

@@ -211,11 +211,11 @@ namespace ViewModels.ViewModel.PhasesEnvelopes
                             // language.
                             if (File.Exists(exeFilePath + @"\Manual\" + LocalizeDictionary.Instance.Culture.TwoLetterISOLanguageName + @"\" + excelDescription))
                             {
-                                Process.Start(exeFilePath + @"\Manual\" + LocalizeDictionary.Instance.Culture.TwoLetterISOLanguageName + @"\" + excelDescription);
+                                Process.Start(new ProcessStartInfo(exeFilePath + @"\Manual\" + LocalizeDictionary.Instance.Culture.TwoLetterISOLanguageName + @"\" + excelDescription) { UseShellExecute = true });
                             }
                             else
                             {
-                                Process.Start(exeFilePath + @"\Manual\" + "en" + @"\" + excelDescription);
+                                Process.Start(new ProcessStartInfo(exeFilePath + @"\Manual\" + "en" + @"\" + excelDescription) { UseShellExecute = true });
                             }
                         }
                         catch (Exception ex)

@@ -16,7 +16,7 @@ namespace Providers.Validation.ModelValidation.CircularPreliminaryDesign
         public ValidatableDiameter(IDiameter model) : base(model)
         {
             Value = new ValidatableProperty<Length>(() => { return Model.Value; });
-            Value.Validations.Add(new LengthMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), LocalizationProvider.Get("diameter")), () => true));
+            Value.Validations.Add(new LengthMandatoryRule(() => string.Format(LocalizationProvider.Get("IsNeededErrorMessage"), LocalizationProvider.Get("Diameter")), () => true));
             // A zero diameter fails here even though it passed the mandatory rule above.
             Value.Validations.Add(new LengthGreaterThanZeroValidationRule(() => string.Format(LocalizationProvider.Get("IsGreaterThanZeroErrorMessage"), LocalizationProvider.Get("diameter_"))));
         }
