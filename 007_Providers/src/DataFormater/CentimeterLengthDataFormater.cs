@@ -44,14 +44,14 @@ namespace Providers.DataFormater
         }
         
         /// <summary>
-        /// Empty text clears the value to NaN; text that does not parse in the current culture
+        /// Empty text clears the value to zero (UnitsNet refuses NaN); text that does not parse in the current culture
         /// keeps the current value.
         /// </summary>
         public Length FromString(string newValue, EnumUnitSystem unitSystem)
         {
             if (newValue == string.Empty)
             {
-                return Length.FromCentimeters(double.NaN);
+                return Length.FromCentimeters(0);
             }
             else if (double.TryParse(newValue, out var val))
             {

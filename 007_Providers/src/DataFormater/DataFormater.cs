@@ -285,7 +285,7 @@ namespace Providers.DataFormater
         }
 
         /// <summary>
-        /// An exactly empty string clears the value to NaN, so Get will then return empty text.
+        /// An exactly empty string clears the value to zero (UnitsNet refuses NaN).
         /// Whitespace-only text is not treated as empty: it fails to parse and keeps the current
         /// Value, as any other bad entry does.
         /// </summary>
@@ -293,7 +293,7 @@ namespace Providers.DataFormater
         {
             if (newValue == string.Empty)
             {
-                return Angle.FromDegrees(double.NaN);
+                return Angle.FromDegrees(0);
             }
 
             double newVal;
@@ -361,14 +361,13 @@ namespace Providers.DataFormater
         }
 
         /// <summary>
-        /// Empty text gives NaN. It is built from tonnes, but NaN stays NaN in every unit, so IsNan
-        /// still detects it.
+        /// Empty text gives zero (UnitsNet refuses NaN).
         /// </summary>
         public Mass FromString(string newValue, EnumUnitSystem unitSystem)
         {
             if (newValue == string.Empty)
             {
-                return Mass.FromTonnes(double.NaN);
+                return Mass.FromTonnes(0);
             }
 
             double newVal;
@@ -448,7 +447,7 @@ namespace Providers.DataFormater
         {
             if (newValue == string.Empty)
             {
-                return Mass.FromTonnes(double.NaN);
+                return Mass.FromTonnes(0);
             }
 
             double newVal;
@@ -525,7 +524,7 @@ namespace Providers.DataFormater
         {
             if (newValue == string.Empty)
             {
-                return Force.FromKilonewtons(double.NaN);
+                return Force.FromKilonewtons(0);
             }
 
             double newVal;
@@ -598,7 +597,7 @@ namespace Providers.DataFormater
         {
             if (newValue == string.Empty)
             {
-                return Force.FromMeganewtons(double.NaN);
+                return Force.FromMeganewtons(0);
             }
 
             double newVal;
@@ -674,7 +673,7 @@ namespace Providers.DataFormater
         {
             if (newValue == string.Empty)
             {
-                return Torque.FromKilonewtonMeters(double.NaN);
+                return Torque.FromKilonewtonMeters(0);
             }
 
             double newVal;
@@ -802,7 +801,7 @@ namespace Providers.DataFormater
         {
             if (newValue == string.Empty)
             {
-                return Torque.FromMeganewtonMeters(double.NaN);
+                return Torque.FromMeganewtonMeters(0);
             }
 
             double newVal;
@@ -878,7 +877,7 @@ namespace Providers.DataFormater
         {
             if (newValue == string.Empty)
             {
-                return Length.FromMeters(double.NaN);
+                return Length.FromMeters(0);
             }
 
             double newVal;
@@ -951,11 +950,10 @@ namespace Providers.DataFormater
 
         public Length FromString(string newValue, EnumUnitSystem unitSystem)
         {
-            // Empty text clears to NaN. It is built in metres, but the unit does not matter for
-            // NaN.
+            // Empty text clears to zero (UnitsNet refuses NaN).
             if (newValue == string.Empty)
             {
-                return Length.FromMeters(double.NaN);
+                return Length.FromMeters(0);
             }
 
             double newVal;
@@ -1030,7 +1028,7 @@ namespace Providers.DataFormater
         {
             if (newValue == string.Empty)
             {
-                return Length.FromMeters(double.NaN);
+                return Length.FromMeters(0);
             }
 
             double newVal;

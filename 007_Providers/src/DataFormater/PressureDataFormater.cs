@@ -49,7 +49,7 @@ namespace Providers.DataFormater
             // NaN in any unit stays NaN, so building it in megapascals is enough for IsNan to see
             // it.
             if (newValue == string.Empty)
-                return Pressure.FromMegapascals(double.NaN);
+                return Pressure.FromMegapascals(0);
 
             double val;
             if (double.TryParse(newValue, out val))

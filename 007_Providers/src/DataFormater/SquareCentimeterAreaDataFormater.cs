@@ -45,10 +45,10 @@ namespace Providers.DataFormater
 
         public Area FromString(string newValue, EnumUnitSystem unitSystem)
         {
-            // Empty text becomes a NaN area meaning "no value"; failed parsing keeps the previous
+            // Empty text becomes a zero area (UnitsNet refuses NaN); failed parsing keeps the previous
             // Value.
             if (newValue == string.Empty)
-                return Area.FromSquareCentimeters(double.NaN);
+                return Area.FromSquareCentimeters(0);
 
             double val;
             if (double.TryParse(newValue, out val))

@@ -44,10 +44,10 @@ namespace Providers.DataFormater
 
         public Area FromString(string newValue, EnumUnitSystem unitSystem)
         {
-            // Empty text yields a NaN area ("no value"); unparsable text returns the unchanged
+            // Empty text yields a zero area (UnitsNet refuses NaN); unparsable text returns the unchanged
             // current Value.
             if (newValue == string.Empty)
-                return Area.FromSquareMeters(double.NaN);
+                return Area.FromSquareMeters(0);
 
             double val;
             if (double.TryParse(newValue, out val))

@@ -45,10 +45,10 @@ namespace Providers.DataFormater
 
         public Torque FromString(string newValue, EnumUnitSystem unitSystem)
         {
-            // Empty text gives NaN torque, the "no value" marker tested by IsNan; bad text keeps
+            // Empty text gives a zero torque (UnitsNet refuses NaN); bad text keeps
             // the current Value.
             if (newValue == string.Empty)
-                return Torque.FromKilonewtonMeters(double.NaN);
+                return Torque.FromKilonewtonMeters(0);
 
             double val;
             if (double.TryParse(newValue, out val))

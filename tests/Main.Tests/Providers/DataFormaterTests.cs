@@ -19,6 +19,8 @@ namespace Main.Tests.Providers
                 Assert.Equal("2.50", length.Get(EnumUnitSystem.Metric));
                 Assert.Equal("8.20", length.Get(EnumUnitSystem.Imperial));
                 Assert.Equal(0.9144, length.FromString("3", EnumUnitSystem.Imperial).Meters, 6);
+                Assert.Equal(0, length.FromString("", EnumUnitSystem.Metric).Meters);
+                Assert.Equal(2.5, length.FromString("not a number", EnumUnitSystem.Metric).Meters);
 
                 var pressure = Pressure.FromMegapascals(25).Formater(EnumDataFormat.MegaPascalPressure);
                 Assert.Equal("25.0 MPa", pressure.Get(EnumUnitSystem.Metric) + " " + PressureDataFormater.GetUnit(EnumUnitSystem.Metric));
