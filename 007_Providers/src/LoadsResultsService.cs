@@ -36,9 +36,9 @@ namespace Providers
                 {
                     bool cageWidthIsNotEntered;
                     Length multiplicator = project.GetMultiplicator(provider.PhaseSource, out cageWidthIsNotEntered);
-                    // A missing cage width or pile spacing makes the multiplicator NaN, so every
-                    // phase of that source is skipped and left unchanged.
-                    if (cageWidthIsNotEntered && Double.IsNaN(multiplicator.Meters))
+                    // A missing cage width or pile spacing makes the multiplicator zero (the model's unset
+                    // value, UnitsNet refusing NaN), so every phase of that source is skipped and left unchanged.
+                    if (cageWidthIsNotEntered && multiplicator.Meters == 0)
                     {
                         if (project.CalculationParameters.SectionType == WallSectionType.Rectangular)
                         {

@@ -547,7 +547,7 @@ namespace ViewModels.Shared
                     // graphs keep XPos as the upper curve.
                     if(options.ChangeBendingMomentSignConvention)
                     {
-                        if(graphType == EnumGraph.Bending || graphType == EnumGraph.Bending || graphType == EnumGraph.Bending || graphType == EnumGraph.Bending || graphType == EnumGraph.Bending)
+                        if(graphType == EnumGraph.Bending)
                         {
                             valMin = -valMin;
                             valMax = -valMax;

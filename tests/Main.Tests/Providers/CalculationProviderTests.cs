@@ -9,6 +9,7 @@ using ScageBusinessLibrary.CalcParameters;
 using ScageBusinessLibrary.KernelExchange;
 using ScageBusinessLibrary.Loads;
 using ScageBusinessLibrary.Module2;
+using ScageBusinessLibrary.Options;
 using ScageBusinessLibrary.Shared;
 using ScageBusinessLibrary.Phasage;
 using ScageBusinessLibrary.Results;
@@ -153,6 +154,29 @@ namespace Main.Tests.Providers
                 var bottom = results.First(r => r.Loads.Level.Meters == -6);
                 Assert.True(top.RequiredSteelSectionsUls.AsLeft.Section.SquareCentimeters > 0);
                 Assert.True(bottom.RequiredSteelSectionsUls.AsLeft.Section > top.RequiredSteelSectionsUls.AsLeft.Section);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void Loads_of_a_cage_wide_project_without_its_width_are_refused_and_left_unchanged()
+        {
+            var path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xlsx");
+            try
+            {
+                var (file, phase, _) = NewProject(path);
+                var project = file.ProjectCaseManager.CurrentCase.ScageProject;
+                project.WorkWidth = EnumWorkWidth.Cage;
+                project.CalculationParameters.RectangularSectionGeometry.Width = Length.Zero;
+                int loadCount = phase.LoadsSection.Count;
+
+                LoadsResultsService.LoadsResults(project, out string error);
+
+                Assert.Equal(global::SydeNo.Localisation.LocalizationProvider.Get("CheckCageWidth"), error);
+                Assert.Equal(loadCount, phase.LoadsSection.Count);
             }
             finally
             {
