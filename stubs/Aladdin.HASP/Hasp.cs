@@ -6,11 +6,8 @@ namespace Aladdin.HASP
 {
     public class Hasp : IDisposable
     {
-        private readonly HaspFeature _feature;
-
         public Hasp(HaspFeature feature)
         {
-            _feature = feature;
         }
 
         public static HaspStatus GetInfo(string scope, string format, string vendorCode, ref string info)
@@ -58,12 +55,9 @@ namespace Aladdin.HASP
     {
         public HaspFeature(int featureId)
         {
-            _featureId = featureId;
         }
 
         public static HaspFeature Default => new HaspFeature(0);
-
-        private readonly int _featureId;
     }
 
     public enum HaspFileId
@@ -79,10 +73,7 @@ namespace Aladdin.HASP
     {
         public HaspFile(HaspFileId fileId)
         {
-            _fileId = fileId;
         }
-
-        private readonly HaspFileId _fileId;
 
         public HaspStatus Read(byte[] buffer, int offset, int length)
         {

@@ -8,17 +8,11 @@ namespace MonitoredUndo
         private readonly Action _undo;
         private readonly Action _redo;
 
-        public Change(object target, object changeKey, Action undo, Action redo)
+        public Change(Action undo, Action redo)
         {
-            Target = target;
-            ChangeKey = changeKey;
             _undo = undo;
             _redo = redo;
         }
-
-        public object Target { get; }
-
-        public object ChangeKey { get; }
 
         internal void Undo() => _undo();
 

@@ -7,18 +7,13 @@ namespace MonitoredUndo
     {
         private readonly List<Change> _changes;
 
-        public ChangeSet(object document, string description, IEnumerable<Change> changes)
+        public ChangeSet(string description, IEnumerable<Change> changes)
         {
-            Document = document;
             Description = description;
             _changes = new List<Change>(changes);
         }
 
-        public object Document { get; }
-
         public string Description { get; }
-
-        public IEnumerable<Change> Changes => _changes;
 
         /// <summary>
         /// Undoes the changes last to first.

@@ -24,7 +24,7 @@ namespace MonitoredUndo
             }
 
             PropertyInfo property = instance.GetType().GetProperty(propertyName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            Change change = new Change(instance, propertyName,
+            Change change = new Change(
                 () => property?.SetValue(instance, oldValue),
                 () => property?.SetValue(instance, newValue));
             UndoService.Current[supportsUndo.GetUndoRoot()].AddChange(change, descriptionOfChange);
@@ -41,7 +41,7 @@ namespace MonitoredUndo
                 return;
             }
 
-            Change change = new Change(instance, propertyName,
+            Change change = new Change(
                 () =>
                 {
                     if (e.NewItems != null)

@@ -9,13 +9,6 @@ namespace MonitoredUndo
         private readonly Stack<ChangeSet> _undoStack = new Stack<ChangeSet>();
         private readonly Stack<ChangeSet> _redoStack = new Stack<ChangeSet>();
 
-        public UndoRoot(object root)
-        {
-            Root = root;
-        }
-
-        public object Root { get; }
-
         /// <summary>
         /// Most recent first.
         /// </summary>
@@ -46,7 +39,7 @@ namespace MonitoredUndo
                 return;
             }
 
-            _undoStack.Push(new ChangeSet(Root, description, new[] { change }));
+            _undoStack.Push(new ChangeSet(description, new[] { change }));
             _redoStack.Clear();
             UndoStackChanged?.Invoke(this, EventArgs.Empty);
             RedoStackChanged?.Invoke(this, EventArgs.Empty);

@@ -18,7 +18,7 @@ namespace MonitoredUndo
                 {
                     if (!_roots.TryGetValue(root, out UndoRoot undoRoot))
                     {
-                        undoRoot = new UndoRoot(root);
+                        undoRoot = new UndoRoot();
                         _roots[root] = undoRoot;
                     }
 

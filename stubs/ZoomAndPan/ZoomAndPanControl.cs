@@ -21,8 +21,6 @@ namespace ZoomAndPan
             ClipToBounds = true;
         }
 
-        public double ContentScale => _scale.ScaleX;
-
         public void ZoomTo(Rect contentRect)
         {
             if (contentRect.Width <= 0 || contentRect.Height <= 0)

@@ -46,7 +46,7 @@ namespace KernelScage.Calculation
 
         protected override void WriteResultToOutput(List<IPhaseResult> output, BinaryWriter writer)
         {
-            // A count of phases, then each phase result, as Module1CalculationService reads them.
+            // A count of phases, then each phase result, as the program's Providers.Calculation.Module1CalculationService reads them.
             writer.Write(output.Count);
             foreach (var phaseResult in output)
             {

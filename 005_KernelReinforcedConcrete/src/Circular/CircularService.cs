@@ -634,7 +634,7 @@ namespace KernelReinforcedConcrete.Circular
 
         private EnumCompoundBendingStatus GetBendingStatusFromSlsFlexuralResults(IAppliedTorsor resultantTorsor)
         {
-            // Compression with axial force is reported only for the FlexionRxRy mode with negative
+            // Compression with axial force is reported only for the CenteredCompression mode with negative
             // N. All other cases are plain flexion.
             if (resultantTorsor.FlexionMode == EnumFlexionMode.CenteredCompression && resultantTorsor.N.Meganewtons < 0)
                 return EnumCompoundBendingStatus.FlexionWithAxialForceCompression;
@@ -904,7 +904,7 @@ namespace KernelReinforcedConcrete.Circular
 
         /// <summary>
         /// The mode is a fixed table over which of N, Mx and My are zero. For example, N ≠ 0 with
-        /// both moments zero gives FlexionRxRy, and all three zero gives FlexionRxRyRz.
+        /// both moments zero gives CenteredCompression, and all three zero gives None.
         /// </summary>
         private EnumFlexionMode GetFlexionMode(Force n, Torque mx, Torque my)
         {

@@ -6,6 +6,7 @@ using ScageBusinessLibrary.Results;
 using ScageBusinessLibrary.Results.Design;
 using ScageBusinessLibrary.Results.Design.Sls.Flexural.SimpleBending;
 using ScageBusinessLibrary.Results.Design.Uls;
+using ScageBusinessLibrary.Results.Design.Uls.Shear;
 using ScageBusinessLibrary.Wall;
 using UnitsNet;
 
@@ -64,6 +65,30 @@ namespace KernelReinforcedConcrete.Rectangular
         }
 
         /// <summary>
+        /// Keeps in a load section's result the steel its design needs: left, right and transversal
+        /// at ULS, left and right at SLS.
+        /// </summary>
+        public static void SetRequiredSteelSections(ILoadsSectionResults loadResult)
+        {
+            var uls = loadResult.Results.Design.Uls;
+            var sls = loadResult.Results.Design.Sls;
+            loadResult.RequiredSteelSectionsUls.AsLeft.Section = uls.AsLeft;
+            loadResult.RequiredSteelSectionsUls.AsRight.Section = uls.AsRight;
+            loadResult.RequiredSteelSectionsUls.AsTrans.Section = AsTransNeeded(uls.Shear);
+            loadResult.RequiredSteelSectionsSls.AsLeft.Section = sls.AsLeft;
+            loadResult.RequiredSteelSectionsSls.AsRight.Section = sls.AsRight;
+            loadResult.RequiredSteelSectionsSls.AsTrans.Section = Area.Zero;
+        }
+
+        /// <summary>
+        /// The transversal section the shear needs, never below its minimum.
+        /// </summary>
+        private static Area AsTransNeeded(ISectionDesignResultsUlsShear shear)
+        {
+            return shear.AsTransPerMeter > shear.AstransMin ? shear.AsTransPerMeter : shear.AstransMin;
+        }
+
+        /// <summary>
         /// ULS holds when the practical left, right and transversal sections reach the needed ones;
         /// SLS when the practical left and right sections reach the SLS ones and each crack width
         /// computed stays within its maximum.
@@ -73,8 +98,7 @@ namespace KernelReinforcedConcrete.Rectangular
             var practical = designParameters.PracticalSteelSectionsSet;
             var uls = sectionResults.Design.Uls;
             var sls = sectionResults.Design.Sls;
-            var asTransNeeded = uls.Shear == null ? Area.Zero
-                : (uls.Shear.AsTransPerMeter > uls.Shear.AstransMin ? uls.Shear.AsTransPerMeter : uls.Shear.AstransMin);
+            var asTransNeeded = uls.Shear == null ? Area.Zero : AsTransNeeded(uls.Shear);
 
             sectionResults.IsUlsValid = practical.AsLeft.Section >= uls.AsLeft
                                         && practical.AsRight.Section >= uls.AsRight

@@ -4,10 +4,8 @@ using ScageBusinessLibrary.KernelInputs;
 using ScageBusinessLibrary.Loads;
 using ScageBusinessLibrary.Phasage;
 using ScageBusinessLibrary.Results;
-using ScageBusinessLibrary.Results.Design;
 using ScageBusinessLibrary.Shared;
 using ScageBusinessLibrary.Wall;
-using UnitsNet;
 
 namespace KernelReinforcedConcrete.Rectangular
 {
@@ -68,18 +66,8 @@ namespace KernelReinforcedConcrete.Rectangular
                 WkMaxRight = envelope.GetWkMax(level, EnumSide.Right)
             };
 
-            var sectionResults = RectangularDesignLinesService.Design(input.WallMaterial, input.RectangularSection, designParameters);
-            loadResult.Results = sectionResults;
-
-            var uls = sectionResults.Design.Uls;
-            var sls = sectionResults.Design.Sls;
-            loadResult.RequiredSteelSectionsUls.AsLeft.Section = uls.AsLeft;
-            loadResult.RequiredSteelSectionsUls.AsRight.Section = uls.AsRight;
-            loadResult.RequiredSteelSectionsUls.AsTrans.Section = uls.Shear.AsTransPerMeter > uls.Shear.AstransMin
-                ? uls.Shear.AsTransPerMeter : uls.Shear.AstransMin;
-            loadResult.RequiredSteelSectionsSls.AsLeft.Section = sls.AsLeft;
-            loadResult.RequiredSteelSectionsSls.AsRight.Section = sls.AsRight;
-            loadResult.RequiredSteelSectionsSls.AsTrans.Section = Area.Zero;
+            loadResult.Results = RectangularDesignLinesService.Design(input.WallMaterial, input.RectangularSection, designParameters);
+            RectangularDesignLinesService.SetRequiredSteelSections(loadResult);
         }
     }
 }

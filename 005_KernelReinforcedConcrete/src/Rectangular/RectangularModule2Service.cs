@@ -105,20 +105,10 @@ namespace KernelReinforcedConcrete.Rectangular
                 PracticalSteelSectionsSet = practical
             };
 
-            var sectionResults = RectangularDesignLinesService.Design(input.WallMaterial, input.RectangularSection, designParameters);
-            loadResult.Results = sectionResults;
+            loadResult.Results = RectangularDesignLinesService.Design(input.WallMaterial, input.RectangularSection, designParameters);
             loadResult.PracticalSteelSections = practical;
             loadResult.SteelPositions = input.SteelPosition;
-
-            var uls = sectionResults.Design.Uls;
-            var sls = sectionResults.Design.Sls;
-            loadResult.RequiredSteelSectionsUls.AsLeft.Section = uls.AsLeft;
-            loadResult.RequiredSteelSectionsUls.AsRight.Section = uls.AsRight;
-            loadResult.RequiredSteelSectionsUls.AsTrans.Section = uls.Shear.AsTransPerMeter > uls.Shear.AstransMin
-                ? uls.Shear.AsTransPerMeter : uls.Shear.AstransMin;
-            loadResult.RequiredSteelSectionsSls.AsLeft.Section = sls.AsLeft;
-            loadResult.RequiredSteelSectionsSls.AsRight.Section = sls.AsRight;
-            loadResult.RequiredSteelSectionsSls.AsTrans.Section = Area.Zero;
+            RectangularDesignLinesService.SetRequiredSteelSections(loadResult);
         }
 
         /// <summary>

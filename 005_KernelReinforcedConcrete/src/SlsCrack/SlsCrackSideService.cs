@@ -136,7 +136,7 @@ namespace KernelReinforcedConcrete.SlsCrack
         }
 
         /// <summary>
-        /// Any situation other than ShortTerm is treated as long-term.
+        /// Any situation other than Frequent is treated as long-term.
         /// </summary>
         private double CalculateKt(EnumSlsSituation slsSituation) => (slsSituation == EnumSlsSituation.Frequent) ? 0.6 : 0.4;
 

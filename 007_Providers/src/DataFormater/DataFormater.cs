@@ -185,7 +185,7 @@ namespace Providers.DataFormater
         }
 
         /// <summary>
-        /// The entry is read in the unit Getter displays for the same unit system: MPa for Standard
+        /// The entry is read in the unit Getter displays for the same unit system: MPa for Metric
         /// and ksf otherwise. Text that does not parse returns target unchanged.
         /// </summary>
         public static Pressure Setter(string value, Pressure target, IProjectInfos infos)
@@ -478,7 +478,7 @@ namespace Providers.DataFormater
     }
 
     /// <summary>
-    /// The non-Standard unit system uses kiloponds here, not pound-force. Display, GetDouble and
+    /// The non-Metric unit system uses kiloponds here, not pound-force. Display, GetDouble and
     /// parsing all agree on that unit.
     /// </summary>
     public class KiloNewtonForceDataFormater : IDataFormater<Force>
@@ -551,7 +551,7 @@ namespace Providers.DataFormater
     }
 
     /// <summary>
-    /// Meganewtons are shown with one decimal, and the non-Standard unit system falls back to
+    /// Meganewtons are shown with one decimal, and the non-Metric unit system falls back to
     /// kiloponds. Because of this, the same Force reads very differently in the two systems: 1.5 MN
     /// displays as "1.5 MN" but as roughly 152,958 kp.
     /// </summary>

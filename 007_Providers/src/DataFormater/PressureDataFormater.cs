@@ -46,8 +46,7 @@ namespace Providers.DataFormater
 
         public Pressure FromString(string newValue, EnumUnitSystem unitSystem)
         {
-            // NaN in any unit stays NaN, so building it in megapascals is enough for IsNan to see
-            // it.
+            // Empty text gives a zero pressure (UnitsNet refuses NaN).
             if (newValue == string.Empty)
                 return Pressure.FromMegapascals(0);
 

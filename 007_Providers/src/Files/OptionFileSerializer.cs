@@ -75,7 +75,7 @@ namespace Providers.Files
             // read on the line above.
             Value.SelectedKey = root.XPathSelectElement("SelectedKey")?.Value ?? Value.Language;
 
-            // When UnitSystem is missing, it resets to IS.
+            // When UnitSystem is missing, it resets to Metric.
             if (Enum.TryParse(root.XPathSelectElement("UnitSystem")?.Value ?? EnumUnitSystem.Metric.ToString(), out EnumUnitSystem unitSystem))
             {
                 Value.UnitSystem = unitSystem;

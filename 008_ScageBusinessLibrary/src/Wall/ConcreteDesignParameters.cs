@@ -96,8 +96,8 @@ namespace ScageBusinessLibrary.Wall
             // 2.90 MPa, and Fctk005 is then about 2.03 MPa.
             Fctm = new LockableValue<Pressure>(() => Pressure.FromMegapascals(0.3 * Math.Pow(Concrete.Fck.Megapascals, 2.0 / 3.0)), Pressure.FromKilopascals(0));
             Fctk005 = new LockableValue<Pressure>(() => 0.7 * Fctm.Value, Pressure.FromKilopascals(0));
-            // Under the Eurocode annex the divisor is K1·K2, otherwise Kf. With defaults and fck =
-            // 40 MPa, the Eurocode annex gives min(40, 35)/1.3 ≈ 26.9 MPa. A divisor of zero gives
+            // Under the French annex the divisor is K1·K2, otherwise Kf. With defaults and fck =
+            // 40 MPa, the French annex gives min(40, 35)/1.3 ≈ 26.9 MPa. A divisor of zero gives
             // an infinite or NaN result, not an exception.
             FckStar = new LockableValue<Pressure>(() =>
             {
@@ -221,7 +221,7 @@ namespace ScageBusinessLibrary.Wall
             // Apply changes
             if (annex == StandardAnnexEnum.French)
             {
-                // The Eurocode branch returns early, so Kf keeps whatever value it already had. Kf
+                // The French branch returns early, so Kf keeps whatever value it already had. Kf
                 // is not used in FckStar under this annex.
                 K1 = 1.3;
                 K2 = 1;

@@ -71,7 +71,7 @@ namespace ScageBusinessLibrary.Wall
         /// <param name="annex">The national annex</param>
         public void ChangeNationalAnnex(StandardAnnexEnum annex)
         {
-            // Annexes other than Eurocode and Belgian leave the ratio unchanged.
+            // Annexes other than French and Belgian leave the ratio unchanged.
             if (annex == StandardAnnexEnum.French)
             {
                 EpsilonUdEpsilonUk = 0.9;

@@ -806,7 +806,7 @@ namespace ViewModels.Shared
             var maxZTmp = maxZ;
 
             // At each level the envelope takes the larger of the ULS and SLS requirements on each
-            // side. It is drawn as AsLongBottom, so the markers are checked against the provided
+            // side. It is drawn as CageLongitudinal, so the markers are checked against the provided
             // diagramLeft and diagramRight.
             var longDiagram = new BoundaryDiagramService<IPhaseResult, ILoadsSectionResults>(phaseResults, x => Math.Max(DataFormater.DataFormater.Formater(x.RequiredSteelSectionsUls.AsRight.Section, EnumDataFormat.SquareCentimeterArea).GetDouble(_projectInfos.UnitSystem), DataFormater.DataFormater.Formater(x.RequiredSteelSectionsSls.AsRight.Section, EnumDataFormat.SquareCentimeterArea).GetDouble(_projectInfos.UnitSystem)), x => -Math.Max(DataFormater.DataFormater.Formater(x.RequiredSteelSectionsUls.AsLeft.Section, EnumDataFormat.SquareCentimeterArea).GetDouble(_projectInfos.UnitSystem), DataFormater.DataFormater.Formater(x.RequiredSteelSectionsSls.AsLeft.Section, EnumDataFormat.SquareCentimeterArea).GetDouble(_projectInfos.UnitSystem))).Calculate();
             GenerateEnvelope(longDiagram, phaseResults, longGraph, EnumSlsUls.Uls, EnumGraph.CageLongitudinal, LocalizationProvider.Get("AsLong"), x => minLongTmp = Math.Min(minLongTmp, x), x => maxLongTmp = Math.Max(maxLongTmp, x), x => minZTmp = Math.Min(minZTmp, x), x => maxZTmp = Math.Max(maxZTmp, x), diagramLeft: diagramLeft, diagramRight: diagramRight);

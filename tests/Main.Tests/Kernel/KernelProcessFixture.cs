@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -42,12 +41,10 @@ namespace Main.Tests.Kernel
         public KernelCaller Caller { get; }
 
         /// <summary>
-        /// Runs one calculation and returns what the caller service read back.
+        /// Runs one calculation through the program's caller service and returns what it read back.
         /// </summary>
-        public TOutput Run<TInput, TOutput>(int serviceNumber, TInput input, int protocolVersion, Action<TInput, BinaryWriter> write,
-            Func<BinaryReader, TOutput> read) where TInput : class where TOutput : class
+        public TOutput Run<TInput, TOutput>(int serviceNumber, KernelCallerService<TInput, TOutput> service) where TInput : class where TOutput : class
         {
-            var service = new CallerService<TInput, TOutput>(input, protocolVersion, write, read);
             Caller.StartCalculation(serviceNumber, service);
             return service.Output;
         }
@@ -64,36 +61,6 @@ namespace Main.Tests.Kernel
             {
                 process.Kill();
             }
-        }
-
-        private class CallerService<TInput, TOutput> : KernelCallerService<TInput, TOutput> where TInput : class where TOutput : class
-        {
-            private readonly int _protocolVersion;
-            private readonly Action<TInput, BinaryWriter> _write;
-            private readonly Func<BinaryReader, TOutput> _read;
-
-            public CallerService(TInput input, int protocolVersion, Action<TInput, BinaryWriter> write, Func<BinaryReader, TOutput> read) : base(input, x => { })
-            {
-                _protocolVersion = protocolVersion;
-                _write = write;
-                _read = read;
-            }
-
-            public override int OutputProtocolVersion => _protocolVersion;
-
-            public override int InputProtocolVersion => _protocolVersion;
-
-            public override byte[] GetMessageFromInput()
-            {
-                var output = new MemoryStream();
-                using (var writer = new BinaryWriter(output))
-                {
-                    _write(_input, writer);
-                }
-                return output.ToArray();
-            }
-
-            protected override TOutput GetOutputFromString(BinaryReader reader) => _read(reader);
         }
 
         private class LoggerLocator : ServiceLocatorImplBase

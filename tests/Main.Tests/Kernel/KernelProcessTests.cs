@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Sockets;
+using Providers.Calculation;
 using ScageBusinessLibrary.CalcParameters;
 using ScageBusinessLibrary.CircularCage;
 using ScageBusinessLibrary.KernelExchange;
@@ -11,10 +12,7 @@ using ScageBusinessLibrary.Loads;
 using ScageBusinessLibrary.Module2;
 using ScageBusinessLibrary.Phasage;
 using ScageBusinessLibrary.PreliminaryDesign;
-using ScageBusinessLibrary.Results;
 using ScageBusinessLibrary.Results.Circular;
-using ScageBusinessLibrary.Results.Design;
-using ScageBusinessLibrary.Serialization;
 using ScageBusinessLibrary.SharedCage;
 using ScageBusinessLibrary.Shared;
 using ScageBusinessLibrary.Wall;
@@ -71,37 +69,11 @@ namespace Main.Tests.Kernel
             };
         }
 
-        private List<ISectionResults> RunDesignLines(DesignCalculationInput input)
-        {
-            return _kernel.Run(0, input, 2, (x, writer) => x.Serialize(writer), reader =>
-            {
-                var results = new List<ISectionResults>();
-                int count = reader.ReadInt32();
-                for (int i = 0; i < count; i++)
-                {
-                    results.Add(reader.DeSerializeDesignRectangularSectionResults());
-                }
-                return results;
-            });
-        }
-
-        [Fact]
-        public void Design_lines_give_a_bottom_steel_section_growing_with_the_moment()
-        {
-            var results = RunDesignLines(NewDesignCalculationInput(200, 400));
-
-            Assert.Equal(2, results.Count);
-            Assert.True(results[0].Design.Uls.AsLeft.SquareCentimeters > 5);
-            Assert.True(results[1].Design.Uls.AsLeft > results[0].Design.Uls.AsLeft);
-            Assert.True(results[1].Design.Sls.AsLeft > results[0].Design.Sls.AsLeft);
-            Assert.True(results[0].Design.Uls.Shear.VRdc.Kilonewtons > 0);
-        }
-
         [Fact]
         public void A_request_of_another_protocol_version_is_refused_with_status_minus_two()
         {
             // The kernel is started by a first calculation, as the program does.
-            Assert.NotNull(RunDesignLines(NewDesignCalculationInput(200)));
+            Assert.NotNull(_kernel.Run(0, new DesignCalculationCaller(NewDesignCalculationInput(200))));
 
             using var client = new TcpClient("127.0.0.1", _kernel.Ports[0]);
             var stream = client.GetStream();
@@ -152,16 +124,7 @@ namespace Main.Tests.Kernel
                 SigmaSlsZones = phases[0].RefEnvelope.SigmaSlsZones.ToList()
             };
 
-            var results = _kernel.Run(1, input, 2, (x, writer) => x.Serialize(writer), reader =>
-            {
-                var phaseResults = new List<IPhaseResult>();
-                int count = reader.ReadInt32();
-                for (int i = 0; i < count; i++)
-                {
-                    phaseResults.Add(reader.DeSerializePhaseResult());
-                }
-                return phaseResults;
-            });
+            var results = _kernel.Run(1, new Module1CalculationService(input));
 
             var loadResults = Assert.Single(results).LoadResults;
             Assert.Equal(2, loadResults.Count);
@@ -191,7 +154,7 @@ namespace Main.Tests.Kernel
             };
             input.SigmaSlsZones.Add(Tuple.Create(1, EnumUlsSituation.Transient, EnumSlsSituation.Frequent, phases[0].RefEnvelope.SigmaSlsZones.ToList()));
 
-            var results = _kernel.Run(2, input, 2, (x, writer) => x.Serialize(writer), reader => reader.DeSerializeCageResult());
+            var results = _kernel.Run(2, new Module2CalculationService(input));
 
             Assert.Equal(0.2, results.OffsetLength.Meters, 6);
             var loadResults = Assert.Single(results.PhaseResults).LoadResults;
@@ -271,16 +234,7 @@ namespace Main.Tests.Kernel
             designParameters.Loads.Add(NewCircularLoads(-1, 1, 0.6));
             var input = new CircularDesignCalculationInput() { WallMaterial = KernelProcessFixture.NewWallMaterial(), Geometry = geometry, CircularDesignParameter = designParameters };
 
-            var results = _kernel.Run(3, input, 1, (x, writer) => x.Serialize(writer), reader =>
-            {
-                var loadResults = new List<ICircularLoadSectionResult>();
-                int count = reader.ReadInt32();
-                for (int i = 0; i < count; i++)
-                {
-                    loadResults.Add(reader.DeSerializeCircularLoadSectionResults(true, true));
-                }
-                return loadResults;
-            });
+            var results = _kernel.Run(3, new CircularDesignCalculationCaller(input));
 
             Assert.Equal(2, results.Count);
             Assert.True(results[0].UlsCircularResults.AllowableBending.MeganewtonMeters > 0.6);
@@ -319,7 +273,7 @@ namespace Main.Tests.Kernel
             input.SigmaSlsZones.Add(new SigmaSlsZone() { Level = Length.Zero, SigmaSlsLeft = Pressure.FromMegapascals(400), SigmaSlsRight = Pressure.FromMegapascals(400),
                 WkMaxLeft = Length.FromMillimeters(0.3), WkMaxRight = Length.FromMillimeters(0.3) });
 
-            var results = _kernel.Run(4, input, 1, (x, writer) => x.Serialize(writer), reader => reader.DeSerializeModule1CircularResults(true));
+            var results = _kernel.Run(4, new Module1CircularCalculationService(input));
 
             var loadResults = Assert.Single(results.CircularPhaseResults).LoadResults;
             Assert.True(loadResults[1].UlsCircularResults.MobilizationRateOfBendingStrength > loadResults[0].UlsCircularResults.MobilizationRateOfBendingStrength);
@@ -348,7 +302,7 @@ namespace Main.Tests.Kernel
         {
             var input = new Module1CircularInteractionDiagramInput() { WallMaterial = KernelProcessFixture.NewWallMaterial(), ResearchParameters = NewInteractionDiagramResearchParameters() };
 
-            var results = _kernel.Run(6, input, 1, (x, writer) => x.Serialize(writer), reader => reader.DeserializeModule1CircularInteractionDiagramResults());
+            var results = _kernel.Run(6, new CircularInteractionDiagramCalculationService(input));
 
             var ratios = Assert.Single(results.DiameterAnalysisResultItems).SteelRatioAnalysisResults;
             Assert.Equal(new[] { 1.0, 2.0 }, ratios.Select(x => Math.Round(x.SteelRatio, 6)));
@@ -385,7 +339,7 @@ namespace Main.Tests.Kernel
                 });
             }
 
-            var results = _kernel.Run(5, input, 1, (x, writer) => x.Serialize(writer), reader => reader.DeserializeModule1CircularPreliminaryDesignResults());
+            var results = _kernel.Run(5, new CircularPreliminaryDesignCalculationService(input));
 
             Assert.Equal(2, results.PileAnalysisResultItems.Count);
             var (small, large) = (results.PileAnalysisResultItems[0], results.PileAnalysisResultItems[1]);

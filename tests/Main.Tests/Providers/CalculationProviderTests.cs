@@ -66,6 +66,7 @@ namespace Main.Tests.Providers
             Assert.True(results[0].Design.Uls.AsLeft.SquareCentimeters > 5);
             Assert.True(results[1].Design.Uls.AsLeft > results[0].Design.Uls.AsLeft);
             Assert.True(results[1].Design.Sls.AsLeft > results[0].Design.Sls.AsLeft);
+            Assert.True(results[0].Design.Uls.Shear.VRdc.Kilonewtons > 0);
         }
 
         /// <summary>

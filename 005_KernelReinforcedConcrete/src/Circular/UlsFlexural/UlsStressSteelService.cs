@@ -24,7 +24,7 @@ namespace KernelReinforcedConcrete.Circular.UlsFlexural
         {
             SteelContributionResults steelContributionResults;
 
-            // Any distribution other than Discret is handled as continuous reinforcement.
+            // Any distribution other than Discrete is handled as continuous reinforcement.
             if (circularSteelReinforcementDescription.SteelReinforcementDistribution == EnumCircularSteelReinforcementDistribution.Discrete)
             {
                 steelContributionResults = GetDiscretSteelContribution(strainDiagram,

@@ -67,7 +67,7 @@ public class CalculationDetailsViewModel : PhasesEnvelopesBasedViewModel, ICalcu
                     return;
 
                 var optionFile = ServiceLocator.Current.GetInstance<IOptionFile>();
-                // The chart's Y axis is in metres for the International system and in feet
+                // The chart's Y axis is in metres for the Metric system and in feet
                 // otherwise. The picked Y is converted so it can be compared with the stored
                 // Length levels.
                 Length level = _projectInfos.UnitSystem == EnumUnitSystem.Metric ?

@@ -311,7 +311,7 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesign
             else if (_selectedResultLine.Line.SlsFrequentResultantTorsorItems.Count == 0)
                 _selectedSlsSituation = EnumSlsSituation.Permanent;
 
-            // Same rule for ULS: Persistent is forced when there are no accidental items,
+            // Same rule for ULS: Transient is forced when there are no accidental items,
             // Accidental when there are no persistent items, otherwise the current choice is kept.
             if (_selectedResultLine.Line.UlsAccidentalResultantTorsorItems.Count == 0)
                 _selectedUlsSituation = EnumUlsSituation.Transient;

@@ -201,7 +201,7 @@ public class PropertiesEditorViewModel : UndoableDataVm<IScageFile>, IProperties
         {
             _projectInfos.LandMark = StackEnumUndo(value, _projectInfos.LandMark, nameof(LandMark));
             RaisePropertyChanged(() => LandMark);
-            // The customised landmark field shows only for Customized, so its visibility must be
+            // The customised landmark field shows only for Personnalized, so its visibility must be
             // raised with the landmark.
             RaisePropertyChanged(() => PersonnalizedLandmarkVisibility);
             ServiceLocator.Current.GetInstance<IMessenger>().Send(new DataChangedMessage(DataChangedType.NoImpact));

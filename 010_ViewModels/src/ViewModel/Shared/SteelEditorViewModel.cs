@@ -93,7 +93,7 @@ namespace ViewModels.ViewModel.Shared
         public SteelEditorViewModel(IScageFile scageFile) : base(scageFile)
         {
             // The validator is chosen by annex: French when IsStandardAnnexFrench is true,
-            // otherwise Europe.
+            // otherwise Belgian.
             SteelDesign = new ObservableSteelDesign(_steel, () => Notify(), new ValidatableSteelDesign(_steel, _standard));
         }
         #endregion

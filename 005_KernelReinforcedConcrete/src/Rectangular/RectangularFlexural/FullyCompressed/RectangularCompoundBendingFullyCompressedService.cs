@@ -115,7 +115,7 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.FullyCompress
 
         /// <summary>
         /// Picks the stored status for the sign and combination; any other value falls back to
-        /// SimpleBendingTension.
+        /// None.
         /// </summary>
         private EnumCompoundBendingStatus GetFlexuralStatus(EnumBendingSign bendingSign, EnumSlsUls combination, IRectangularCompoundBendingFlexuralStatus compoundBendingFlexuralStatus)
         {

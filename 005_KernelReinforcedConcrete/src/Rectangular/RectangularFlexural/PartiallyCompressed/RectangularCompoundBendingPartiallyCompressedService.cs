@@ -107,7 +107,7 @@ public class RectangularCompoundBendingPartiallyCompressedService
         var sidesToBeCalculated = new RectangularFlexuralCalculationSidesToBeCalculated(
             bendingSign == EnumBendingSign.Positive, bendingSign == EnumBendingSign.Negative);
 
-        // Positive bending is stored on Side0 and negative bending on Side1. Readers of the
+        // Positive bending is stored on the Positive side and negative bending on the Negative one. Readers of the
         // results rely on this pairing.
         EnumCalculationSide calculationSide =
             bendingSign == EnumBendingSign.Positive ? EnumCalculationSide.Positive : EnumCalculationSide.Negative;
@@ -199,8 +199,8 @@ public class RectangularCompoundBendingPartiallyCompressedService
                 break;
             case EnumSlsUls.Sls:
 
-                // The SLS service gets Partially_Compressed for positive bending and
-                // Clear_Negative for negative bending.
+                // The SLS service gets PartiallyCompressedOnTop for positive bending and
+                // PartiallyCompressedOnBottom for negative bending.
                 var currentBendingSign = bendingSign == EnumBendingSign.Positive
                     ? EnumCompoundBendingStatus.PartiallyCompressedOnTop
                     : EnumCompoundBendingStatus.PartiallyCompressedOnBottom;

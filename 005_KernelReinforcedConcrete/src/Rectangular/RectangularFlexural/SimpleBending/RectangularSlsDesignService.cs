@@ -212,7 +212,7 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.SimpleBending
                     break;
 
                 default:
-                    // Covers NoNeedForSectionDesign, SimpleTraction and any other status. The
+                    // Covers ReinforcementNoNeeded, SimpleTension and any other status. The
                     // areas stay zero and alphaSLimite is 1 while alphaS is 0.
                     SetComplementaryResults(0, 1, Torque.Zero, 0, Length.Zero);
                     break;

@@ -116,7 +116,7 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.StatusAnalysi
         /// </summary>
         public void GenerateAnalysisAndStatus()
         {
-            // BothSides runs the positive and the negative block; Positive or Negative runs only
+            // PositiveAndNegative runs the positive and the negative block; Positive or Negative runs only
             // the matching one.
             if (CalculationSide == EnumCalculationSide.Positive || CalculationSide == EnumCalculationSide.PositiveAndNegative)
             {
