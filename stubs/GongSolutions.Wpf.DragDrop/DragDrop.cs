@@ -2,6 +2,8 @@
 // data context of the pressed item; IsDropTarget hands the WPF drag events of an element to its
 // DropHandler (or to its DataContext when that is an IDropTarget) and applies the handler's answer.
 using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
@@ -68,6 +70,13 @@ namespace GongSolutions.Wpf.DragDrop
         private static void OnDragSourceMouseDown(object sender, MouseButtonEventArgs e)
         {
             _dragStart = e.GetPosition((IInputElement)sender);
+            _pressedItem = null;
+            // As in the library, a press on a text box, combo box, scroll bar or slider starts no drag.
+            for (var current = e.OriginalSource as DependencyObject; current is Visual && current != sender; current = VisualTreeHelper.GetParent(current))
+            {
+                if (current is TextBoxBase || current is PasswordBox || current is ComboBox || current is RangeBase) return;
+            }
+
             _pressedItem = ItemAt((UIElement)sender, e.OriginalSource as DependencyObject);
         }
 
@@ -133,11 +142,14 @@ namespace GongSolutions.Wpf.DragDrop
             _adorner = null;
         }
 
-        /// <summary>The data context of the innermost element under the pointer whose data context differs from the container's.</summary>
+        /// <summary>The item under the pointer: in a list, the item of its container; elsewhere the data context of the innermost element whose data context differs from the container's.</summary>
         private static object ItemAt(UIElement container, DependencyObject source) => (ElementAt(container, source) as FrameworkElement)?.DataContext;
 
         private static UIElement ElementAt(UIElement container, DependencyObject source)
         {
+            // In a list, the item is the one whose item container holds the pointer, however deep the pointer is inside it.
+            if (container is ItemsControl list) return source == null ? null : list.ContainerFromElement(source) as UIElement;
+
             var containerContext = (container as FrameworkElement)?.DataContext;
             for (var current = source; current != null && current != container; current = VisualTreeHelper.GetParent(current))
             {

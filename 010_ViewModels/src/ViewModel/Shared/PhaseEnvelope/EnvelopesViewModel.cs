@@ -34,7 +34,7 @@ using ViewModels.Shared;
 
 namespace ViewModels.ViewModel.Shared.PhaseEnvelope
 {
-    public class EnvelopesViewmodel : EnvelopeSelectionHandlerViewModel, IEnvelopesViewModel
+    public class EnvelopesViewmodel : EnvelopeSelectionHandlerViewModel, IEnvelopesViewModel, IDropTarget
     {
         private ICommand _reloadResultsCommand;
         private ICommand _addLineCommand;
