@@ -645,8 +645,9 @@ namespace KernelReinforcedConcrete.Circular
         private Length GetLowerLevel(CircularSlsFlexuralSingleDiagramResults slsSingleDiagramResults, Pressure lowerStress, Length radius)
         {
             // The level is measured from the diagram origin and then shifted by the radius, so it
-            // is relative to the section centre.
-            return Length.FromMeters(slsSingleDiagramResults.SlsStressDiagram.SlsStressDiagramLine.GetXFromY(lowerStress.Megapascals)) - radius;
+            // is relative to the section centre. A flat diagram gives an infinite abscissa: it is
+            // held at the section's edge on its side.
+            return Length.FromMeters(Math.Clamp(slsSingleDiagramResults.SlsStressDiagram.SlsStressDiagramLine.GetXFromY(lowerStress.Megapascals), 0, 2 * radius.Meters)) - radius;
         }
 
         private Pressure GetLowerStress(CircularSlsFlexuralSingleDiagramResults slsSingleDiagramResults)

@@ -89,28 +89,26 @@ namespace KernelReinforcedConcrete.Rectangular
         }
 
         /// <summary>
-        /// ULS holds when the practical left, right and transversal sections reach the needed ones;
-        /// SLS when the practical left and right sections reach the SLS ones and each crack width
-        /// computed stays within its maximum.
+        /// ULS holds when the practical left and right sections (the ones a line gives) reach the
+        /// needed ones; SLS when they reach the SLS ones and each crack width computed stays within
+        /// its maximum, an unset (zero) maximum being no limit.
         /// </summary>
         private static void SetValidity(ISectionResults sectionResults, IRectangularDesignParameters designParameters)
         {
             var practical = designParameters.PracticalSteelSectionsSet;
             var uls = sectionResults.Design.Uls;
             var sls = sectionResults.Design.Sls;
-            var asTransNeeded = uls.Shear == null ? Area.Zero : AsTransNeeded(uls.Shear);
 
             sectionResults.IsUlsValid = practical.AsLeft.Section >= uls.AsLeft
-                                        && practical.AsRight.Section >= uls.AsRight
-                                        && practical.AsTrans.Section >= asTransNeeded;
+                                        && practical.AsRight.Section >= uls.AsRight;
 
             var isSlsValid = practical.AsLeft.Section >= sls.AsLeft && practical.AsRight.Section >= sls.AsRight;
             var crackResults = sectionResults.SlsCheck?.CrackResults;
             if (crackResults != null && crackResults.CrackRequested)
             {
-                if (crackResults.Positive != null && !double.IsNaN(designParameters.WkMaxLeft.Meters))
+                if (crackResults.Positive != null && designParameters.WkMaxLeft.Meters > 0)
                     isSlsValid &= crackResults.Positive.Wk <= designParameters.WkMaxLeft;
-                if (crackResults.Negative != null && !double.IsNaN(designParameters.WkMaxRight.Meters))
+                if (crackResults.Negative != null && designParameters.WkMaxRight.Meters > 0)
                     isSlsValid &= crackResults.Negative.Wk <= designParameters.WkMaxRight;
             }
             sectionResults.IsSlsValid = isSlsValid;

@@ -117,8 +117,13 @@ namespace KernelReinforcedConcrete.SlsCrack
             }
 
             // SrMax must run first because it sets RhoPeff, which the strain difference divides
-            // by.
+            // by. A side without effective tension area (RhoPeff zero) is not in tension: no crack.
             SrMax = SrMaxCalculation();
+            if (RhoPeff == 0)
+            {
+                Wk = Length.Zero;
+                return;
+            }
             EpsilonSmMinusEpsilonCm = EpsilonSmMinusEpsilonCmCalculation();
             Wk = SrMax * EpsilonSmMinusEpsilonCm;
         }
@@ -150,7 +155,7 @@ namespace KernelReinforcedConcrete.SlsCrack
 
             Aceff = CalculateAceff();
             RhoPeff = CalculateRhoPeff();     //C & Aceff required 
-            return CalculateSrmax();
+            return RhoPeff == 0 ? Length.Zero : CalculateSrmax();
         }
 
         Length CalculateC()
@@ -204,7 +209,7 @@ namespace KernelReinforcedConcrete.SlsCrack
         }
 
         /// <summary>
-        /// Zero Aceff returns zero, which makes the SrMax and strain divisions by RhoPeff infinite.
+        /// Zero Aceff returns zero: the side has no crack spacing and no crack.
         /// </summary>
         double CalculateRhoPeff()
         => Aceff.SquareMeters == 0 ? 0 : AsTraction / Aceff;

@@ -70,16 +70,16 @@ namespace Providers.Calculation
 
             // Crack opening is requested only under single-sign SLS bending with a known
             // equivalent diameter on the tensioned side: positive moment uses the left diameter,
-            // negative moment uses the right. Mixed signs or a NaN diameter turn it off.
+            // negative moment uses the right. Mixed signs or an unset (zero) diameter turn it off.
             if (designParameters.LoadSection.Sls.MPos > Torque.Zero
                 && designParameters.LoadSection.Sls.MNeg.Equals(Torque.Zero)
-                && !double.IsNaN(designParameters.CrackOpeningInputParameters.EquivalentDiametersSet.Left.Value))
+                && designParameters.CrackOpeningInputParameters.EquivalentDiametersSet.Left.Value != 0)
             {
                 designParameters.CrackOpeningInputParameters.CrackOpeningRequested = true;
             }
             else if (designParameters.LoadSection.Sls.MNeg < Torque.Zero
                 && designParameters.LoadSection.Sls.MPos.Equals(Torque.Zero)
-                && !double.IsNaN(designParameters.CrackOpeningInputParameters.EquivalentDiametersSet.Right.Value))
+                && designParameters.CrackOpeningInputParameters.EquivalentDiametersSet.Right.Value != 0)
             {
                 designParameters.CrackOpeningInputParameters.CrackOpeningRequested = true;
             }

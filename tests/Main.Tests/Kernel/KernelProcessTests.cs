@@ -175,17 +175,19 @@ namespace Main.Tests.Kernel
         }
 
         /// <summary>
-        /// Twelve 20 mm bars 7 cm from the edge of a 1 m pile, from 0 down to -10 m, and 10 mm hoops every 20 cm.
+        /// Twelve 20 mm bars (or the bars given) 7 cm from the edge of a 1 m pile, from 0 down to -10 m, and 10 mm hoops
+        /// every 20 cm.
         /// </summary>
-        private static (ICircularLongitudinalBar, ICircularTransversalZone) NewCircularReinforcement(ICircularSectionGeometry geometry, ICircularCage cage, ICircularCageElement element)
+        private static (ICircularLongitudinalBar, ICircularTransversalZone) NewCircularReinforcement(ICircularSectionGeometry geometry, ICircularCage cage, ICircularCageElement element,
+            int barCount = 12, double barDiameterMillimeters = 20)
         {
             var longitudinalBar = new CircularLongitudinalBar(element, null) { Ztop = Length.Zero, Zbottom = Length.FromMeters(-10) };
-            for (int i = 0; i < 12; i++)
+            for (int i = 0; i < barCount; i++)
             {
-                longitudinalBar.BarItems.Add(new PositionedBarType(geometry, cage, longitudinalBar, NewBarType(20))
+                longitudinalBar.BarItems.Add(new PositionedBarType(geometry, cage, longitudinalBar, NewBarType(barDiameterMillimeters))
                 {
                     EdgeDistance = Length.FromMeters(0.07),
-                    PolarAngle = Angle.FromDegrees(30 * i)
+                    PolarAngle = Angle.FromDegrees(360.0 / barCount * i)
                 });
             }
             var transversalZone = new CircularTransversalZone(element, new Ring(cage, null, NewBarType(10)))
@@ -245,19 +247,18 @@ namespace Main.Tests.Kernel
             Assert.Equal(400, results[0].SlsCircularResults.SteelAllowableStress.Megapascals, 6);
         }
 
-        [Fact]
-        public void Circular_module_1_checks_each_load_against_the_cage_at_its_level()
+        /// <summary>
+        /// Circular module 1's input for one phase against the cage of NewCircularReinforcement's bars, from 0 down to -10 m.
+        /// </summary>
+        private static Module1CircularInput NewModule1CircularInput(IPhase phase, int barCount = 12, double barDiameterMillimeters = 20)
         {
             var geometry = new CircularSectionGeometry() { Diameter = Length.FromMeters(1) };
             var cage = new CircularCage(geometry);
             var element = new CircularCageElement(cage) { Ztop = Length.Zero, Zbottom = Length.FromMeters(-10) };
-            var (longitudinalBar, transversalZone) = NewCircularReinforcement(geometry, cage, element);
+            var (longitudinalBar, transversalZone) = NewCircularReinforcement(geometry, cage, element, barCount, barDiameterMillimeters);
             element.AddLongitudinalBar(longitudinalBar, false);
             element.AddTransversalZone(transversalZone);
             cage.AddCageElement(element);
-            var phase = new Phase() { BendingMode = EnumBendingMode.CombinedBiaxialFlexion };
-            phase.CircularLoadsSection.Add(NewCircularLoads(-4, 1, 0.3));
-            phase.CircularLoadsSection.Add(NewCircularLoads(-5, 1, 0.6));
             var input = new Module1CircularInput()
             {
                 UlsSituation = EnumUlsSituation.Transient,
@@ -272,8 +273,17 @@ namespace Main.Tests.Kernel
             };
             input.SigmaSlsZones.Add(new SigmaSlsZone() { Level = Length.Zero, SigmaSlsLeft = Pressure.FromMegapascals(400), SigmaSlsRight = Pressure.FromMegapascals(400),
                 WkMaxLeft = Length.FromMillimeters(0.3), WkMaxRight = Length.FromMillimeters(0.3) });
+            return input;
+        }
 
-            var results = _kernel.Run(4, new Module1CircularCalculationService(input));
+        [Fact]
+        public void Circular_module_1_checks_each_load_against_the_cage_at_its_level()
+        {
+            var phase = new Phase() { BendingMode = EnumBendingMode.CombinedBiaxialFlexion };
+            phase.CircularLoadsSection.Add(NewCircularLoads(-4, 1, 0.3));
+            phase.CircularLoadsSection.Add(NewCircularLoads(-5, 1, 0.6));
+
+            var results = _kernel.Run(4, new Module1CircularCalculationService(NewModule1CircularInput(phase)));
 
             var loadResults = Assert.Single(results.CircularPhaseResults).LoadResults;
             Assert.True(loadResults[1].UlsCircularResults.MobilizationRateOfBendingStrength > loadResults[0].UlsCircularResults.MobilizationRateOfBendingStrength);
@@ -281,6 +291,35 @@ namespace Main.Tests.Kernel
             Assert.Equal(37.7, results.CircularCageResults.PracticalSteelSections.LongitudinalDiagram.Diagram[0].Section.SquareCentimeters, 1);
             Assert.Equal(25, results.CircularCageResults.MinimalLongitudinalSteelSection.SquareCentimeters, 6);
             Assert.Equal(2, results.CircularCageResults.EnvelopeResult.SectionValidityDomains.Count);
+        }
+
+        [Fact]
+        public void Circular_module_1_gives_results_for_one_signed_moments_from_the_cage_top_down()
+        {
+            // Excel loads: positive Mx and My only (their negative parts zero, so the inversed torsor is N alone), N 2 MN,
+            // the first level at the cage top.
+            var phase = new Phase() { BendingMode = EnumBendingMode.CombinedBiaxialFlexion };
+            for (int i = 0; i < 3; i++)
+            {
+                var loads = new CircularLoadsSection() { Level = Length.FromMeters(-i) };
+                foreach (var torsor in new[] { loads.UlsTorsor, loads.SlsTorsor })
+                {
+                    torsor.N = Force.FromMeganewtons(2);
+                    torsor.Vx = Force.FromKilonewtons(100);
+                    torsor.Vy = Force.FromKilonewtons(50);
+                    torsor.MxPos = Torque.FromMeganewtonMeters(0.3 + 0.1 * i);
+                    torsor.MxNeg = Torque.Zero;
+                    torsor.MyPos = Torque.FromMeganewtonMeters(0.1);
+                    torsor.MyNeg = Torque.Zero;
+                }
+                phase.CircularLoadsSection.Add(loads);
+            }
+
+            var results = _kernel.Run(4, new Module1CircularCalculationService(NewModule1CircularInput(phase, 16, 25)));
+
+            var loadResults = Assert.Single(results.CircularPhaseResults).LoadResults;
+            Assert.Equal(3, loadResults.Count);
+            Assert.All(loadResults, x => Assert.True(x.UlsCircularResults.MobilizationRateOfBendingStrength > 0));
         }
 
         private static IInteractionDiagramGeneratorCircularPreliminaryDesignResearchParameters NewInteractionDiagramResearchParameters()

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using CommonServiceLocator;
@@ -13,6 +14,7 @@ using ScageBusinessLibrary.Options;
 using ScageBusinessLibrary.Shared;
 using ScageBusinessLibrary.Phasage;
 using ScageBusinessLibrary.Results;
+using ScageBusinessLibrary.Results.Design;
 using ScageBusinessLibrary.Wall;
 using UnitsNet;
 using Xunit;
@@ -67,6 +69,58 @@ namespace Main.Tests.Providers
             Assert.True(results[1].Design.Uls.AsLeft > results[0].Design.Uls.AsLeft);
             Assert.True(results[1].Design.Sls.AsLeft > results[0].Design.Sls.AsLeft);
             Assert.True(results[0].Design.Uls.Shear.VRdc.Kilonewtons > 0);
+        }
+
+        /// <summary>
+        /// Lines of Mu 400 kN·m/m and the axial force given on a 1.0 × 0.6 m wall with 25 cm² left and 10 cm² right, each
+        /// with its equivalent diameters (zero: left unset), computed without envelope (no crack width limit).
+        /// </summary>
+        private static List<ISectionResults> CalculateLinesWithPracticalSections(double nUlsKilonewtons, params double[] equivalentDiametersMillimeters)
+        {
+            var material = ServiceLocator.Current.GetInstance<IWallMaterial>();
+            material.Concrete.ConcreteName = "C30/37";
+            var lines = equivalentDiametersMillimeters.Select(diameter =>
+            {
+                var line = NewDesignLine(400);
+                line.LoadSection.Uls.N = Force.FromKilonewtons(nUlsKilonewtons);
+                line.LoadSection.Sls.N = Force.FromKilonewtons(nUlsKilonewtons / 1.35);
+                line.SlsSigmaLeft = Pressure.FromMegapascals(400);
+                line.SlsSigmaRight = Pressure.FromMegapascals(400);
+                line.PracticalSteelSectionsSet.AsLeft.Section = Area.FromSquareCentimeters(25);
+                line.PracticalSteelSectionsSet.AsRight.Section = Area.FromSquareCentimeters(10);
+                line.CrackOpeningInputParameters.EquivalentDiametersSet.Left = Length.FromMillimeters(diameter);
+                line.CrackOpeningInputParameters.EquivalentDiametersSet.Right = Length.FromMillimeters(diameter);
+                return line;
+            }).ToList();
+            var input = new DesignCalculationInput
+            {
+                WallMaterial = material,
+                Geometry = new RectangularSectionGeometry { Width = Length.FromMeters(1), Thickness = Length.FromMeters(0.6) },
+                DesignParameters = lines
+            };
+            return ServiceLocator.Current.GetInstance<IScageCalculationProvider>().CalculateDesignLines(input);
+        }
+
+        [Fact]
+        public void A_line_in_bending_with_compression_comes_back_and_gets_no_crack_width_where_unset_or_not_in_tension()
+        {
+            var results = CalculateLinesWithPracticalSections(500, 20, 0);
+
+            Assert.Equal(2, results.Count);
+            Assert.All(results, x => Assert.True(x.Design.Uls.AsLeft.SquareCentimeters > 5));
+            Assert.True(results[0].SlsCheck.CrackResults.Positive.Wk.Millimeters > 0);
+            Assert.Equal(0, results[0].SlsCheck.CrackResults.Negative.Wk.Millimeters);
+            Assert.Null(results[1].SlsCheck.CrackResults);
+        }
+
+        [Fact]
+        public void A_line_whose_practical_sections_cover_the_needed_ones_is_valid_without_a_crack_width_limit()
+        {
+            var result = CalculateLinesWithPracticalSections(0, 20).Single();
+
+            Assert.True(result.SlsCheck.CrackResults.Positive.Wk.Millimeters > 0);
+            Assert.True(result.IsUlsValid);
+            Assert.True(result.IsSlsValid);
         }
 
         /// <summary>

@@ -366,7 +366,9 @@ namespace KernelReinforcedConcrete.Circular.SlsFlexural
         }
         private Length GetPositionOfHomogenisedSectionCenterFromBottomLevel(Volume staticMoment, Area sectionHomogenized)
         {
-            return staticMoment / sectionHomogenized;
+            // An empty section (no compressed concrete and no available steel, as at the cage top)
+            // has no centre: zero instead of 0/0.
+            return sectionHomogenized.SquareMeters == 0 ? Length.Zero : staticMoment / sectionHomogenized;
         }
         private AreaMomentOfInertia GetInertiaConcrete(Angle phi, Length radius, Area sectionConcrete, Length sectionConcreteCenterOfGravity,
                                                                          ScageBusinessLibrary.Results.Circular.Line tangentParallelAxisToNeutralAxis)

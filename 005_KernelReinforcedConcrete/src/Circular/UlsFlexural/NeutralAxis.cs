@@ -31,7 +31,9 @@ namespace KernelReinforcedConcrete.Circular.UlsFlexural
                 return Length.Zero;
             }
 
-            return Length.FromMeters((A * point.X.Meters + B * point.Y.Meters + C) / Math.Sqrt(Math.Pow(A, 2) + Math.Pow(B, 2)));
+            // Zero A and B (centered compression) divide C by zero: the infinite distance is held
+            // as the largest length of its sign (a UnitsNet quantity holds no infinity).
+            return Length.FromMeters(Math.Clamp((A * point.X.Meters + B * point.Y.Meters + C) / Math.Sqrt(Math.Pow(A, 2) + Math.Pow(B, 2)), -double.MaxValue, double.MaxValue));
         }
         public EnumStressStatus GetPointStatus(Point2D targetPoint)
         {
@@ -190,7 +192,7 @@ namespace KernelReinforcedConcrete.Circular.UlsFlexural
         }
         private void GetResultsForCenteredCompressionNeutralAxis()
         {
-            // A and B are both zero, so every distance equals 1/0 and becomes +Infinity. Every
+            // A and B are both zero, so every distance is the largest length of C's sign. Every
             // point then has the same status as the load.
             LineType = EnumLineType.None;
             A = 0;
