@@ -24,7 +24,8 @@ namespace KernelReinforcedConcrete.Circular
             foreach (var diameter in researchParameters.DiameterItems)
             {
                 var diameterResults = new CircularPreliminaryDesignDiameterAnalysisResults() { Diameter = diameter.Value };
-                foreach (var steelRatio in GetSteelRatios(researchParameters.MinRatio, researchParameters.MaxRatio, researchParameters.RatioSteelNumberOfValues))
+                foreach (var steelRatio in GetSteelRatios(GetMinimumLongitudinalSteelRatio(researchParameters.MinimumLongitudinalSteelRatioType, researchParameters.MinRatio, diameter.Value),
+                    GetMaximumLongitudinalSteelRatio(researchParameters.MaximumLongitudinalSteelRatioType, researchParameters.MaxRatio), researchParameters.RatioSteelNumberOfValues))
                 {
                     var steelRatioResults = new CircularPreliminaryDesignSteelRatioAnalysisResults() { SteelRatio = steelRatio };
                     FillInteractionDiagrams(steelRatioResults, input.WallMaterial, diameter.Value, steelRatio, researchParameters);
@@ -33,6 +34,25 @@ namespace KernelReinforcedConcrete.Circular
                 results.DiameterAnalysisResultItems.Add(diameterResults);
             }
             return results;
+        }
+
+        /// <summary>
+        /// The user's minimum longitudinal steel ratio under Personalized, otherwise NF P94-262's for a bored pile of that
+        /// diameter: the minimal section of circular module 1 over the concrete section.
+        /// </summary>
+        public static double GetMinimumLongitudinalSteelRatio(EnumSteelRatioType ratioType, double personalizedRatio, Length diameter)
+        {
+            var concreteArea = new CircularSection(diameter).Area;
+            return ratioType == EnumSteelRatioType.Personalized ? personalizedRatio : CircularModule1Service.GetMinimalLongitudinalSteelSection(concreteArea) / concreteArea;
+        }
+
+        /// <summary>
+        /// The user's maximum longitudinal steel ratio under Personalized, otherwise NF P94-262's for a bored pile: the
+        /// Eurocode 2 maximum (9.5.2), 4 % of the concrete section.
+        /// </summary>
+        public static double GetMaximumLongitudinalSteelRatio(EnumSteelRatioType ratioType, double personalizedRatio)
+        {
+            return ratioType == EnumSteelRatioType.Personalized ? personalizedRatio : 0.04;
         }
 
         /// <summary>

@@ -99,7 +99,7 @@ namespace KernelReinforcedConcrete.Circular
         /// Minimum longitudinal section of a bored pile (Eurocode 2, 9.8.5): 0.5 % of the concrete
         /// section up to 0.5 m², 25 cm² up to 1 m², 0.25 % above.
         /// </summary>
-        private static Area GetMinimalLongitudinalSteelSection(Area concreteSection)
+        internal static Area GetMinimalLongitudinalSteelSection(Area concreteSection)
         {
             if (concreteSection.SquareMeters <= 0.5)
                 return 0.005 * concreteSection;

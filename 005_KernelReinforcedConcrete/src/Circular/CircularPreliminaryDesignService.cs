@@ -46,10 +46,13 @@ namespace KernelReinforcedConcrete.Circular
                 GetResultantTorsorItems(pileResults, item).AddRange(new IAppliedTorsor[] { regular, inversed });
             }
 
-            var steelRatios = CircularInteractionDiagramService.GetSteelRatios(researchParameters.LongitudinalRatioSteelMin,
-                researchParameters.LongitudinalRatioSteelMax, researchParameters.RatioSteelNumberOfValues);
             foreach (var diameter in researchParameters.DiameterItems.Select(x => x.Value).OrderBy(x => x.Meters))
             {
+                var concreteArea = Area.FromSquareMeters(Math.PI * Math.Pow(diameter.Meters, 2) / 4);
+                var steelRatios = CircularInteractionDiagramService.GetSteelRatios(
+                    CircularInteractionDiagramService.GetMinimumLongitudinalSteelRatio(researchParameters.MinimumLongitudinalSteelRatioType, researchParameters.LongitudinalRatioSteelMin, diameter),
+                    CircularInteractionDiagramService.GetMaximumLongitudinalSteelRatio(researchParameters.MaximumLongitudinalSteelRatioType, researchParameters.LongitudinalRatioSteelMax),
+                    researchParameters.RatioSteelNumberOfValues);
                 foreach (var steelRatio in steelRatios)
                 {
                     var diagrams = new CircularPreliminaryDesignSteelRatioAnalysisResults() { SteelRatio = steelRatio };
@@ -59,12 +62,13 @@ namespace KernelReinforcedConcrete.Circular
                         && IsEveryTorsorInside(pileResults.SlsFrequentResultantTorsorItems, diagrams.SlsFrequentInteractionDiagram)
                         && IsEveryTorsorInside(pileResults.SlsQuasiPermanentResultantTorsorItems, diagrams.SlsQuasiPermanentInteractionDiagram))
                     {
-                        var concreteArea = Area.FromSquareMeters(Math.PI * Math.Pow(diameter.Meters, 2) / 4);
                         pileResults.IsThereASolution = true;
                         pileResults.MinimumDiameter = diameter;
                         pileResults.LongitudinalMinimumSteelRatio = steelRatio;
                         pileResults.LongitudinalMinimumSteelSection = steelRatio * concreteArea;
-                        pileResults.TransversalSteelSection = researchParameters.TransversalRatioMin * concreteArea;
+                        // NF P94-262 sets no minimum transversal section by area for a bored pile (as circular module 1).
+                        pileResults.TransversalSteelSection = researchParameters.MinimumTransversalSteelRatioType == EnumSteelRatioType.Personalized
+                            ? researchParameters.TransversalRatioMin * concreteArea : Area.Zero;
                         pileResults.UlsTransientInteractionDiagram = diagrams.UlsTransientInteractionDiagram;
                         pileResults.UlsAccidentalInteractionDiagram = diagrams.UlsAccidentalInteractionDiagram;
                         pileResults.SlsFrequentInteractionDiagram = diagrams.SlsFrequentInteractionDiagram;

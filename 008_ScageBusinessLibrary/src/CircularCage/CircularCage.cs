@@ -71,15 +71,15 @@ namespace ScageBusinessLibrary.CircularCage
         }
 
         /// <summary>
-        /// After removal the selection falls back to the first remaining level, or to NaN when none
-        /// remain.
+        /// After removal the selection falls back to the first remaining level, or to zero (out of
+        /// the list: no level selected) when none remain.
         /// </summary>
         public void RemovePersonnalizedLevel(Length level)
         {
             PersonnalizedLevels.Remove(level);
             if (PersonnalizedLevels.Count == 0)
             {
-                SelectedPersonnalizedLevel = Length.FromMeters(double.NaN);
+                SelectedPersonnalizedLevel = Length.Zero;
             }
             else if (!PersonnalizedLevels.Contains(SelectedPersonnalizedLevel))
             {

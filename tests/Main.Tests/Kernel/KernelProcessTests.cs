@@ -326,7 +326,9 @@ namespace Main.Tests.Kernel
         {
             return new InteractionDiagramGeneratorCircularPreliminaryDesignResearchParameters()
             {
-                // Ratios are given in percent.
+                MinimumLongitudinalSteelRatioType = EnumSteelRatioType.Personalized,
+                MaximumLongitudinalSteelRatioType = EnumSteelRatioType.Personalized,
+                // Ratios are given in percent, and come back in percent.
                 MinRatio = 1,
                 MaxRatio = 2,
                 RatioSteelNumberOfValues = 2,
@@ -351,11 +353,36 @@ namespace Main.Tests.Kernel
             Assert.True(MaxMoment(ratios[1].SlsFrequentInteractionDiagram) > 0);
         }
 
+        /// <summary>
+        /// One ULS transient torsor per pile, of N 1 MN and the moment given, at level 0.
+        /// </summary>
+        private static Module1CircularPreliminaryDesignInput NewPreliminaryDesignInput(ICircularPreliminaryDesignResearchParameters researchParameters,
+            params (string PileName, double MxMeganewtonMeters)[] piles)
+        {
+            var input = new Module1CircularPreliminaryDesignInput() { WallMaterial = KernelProcessFixture.NewWallMaterial(), ResearchParameters = researchParameters };
+            foreach (var (pileName, moment) in piles)
+            {
+                input.CircularTorsorItems.Add(new CircularTorsorPreliminaryDesign()
+                {
+                    CircularTorsor = NewCircularLoads(0, 1, moment).UlsTorsor,
+                    Combination = EnumSlsUls.Uls,
+                    PileName = pileName,
+                    UlsSituation = EnumUlsSituation.Transient,
+                    SlsSituation = EnumSlsSituation.Frequent
+                });
+            }
+            return input;
+        }
+
         [Fact]
-        public void Preliminary_design_finds_a_larger_pile_for_a_larger_moment()
+        public void Preliminary_design_finds_a_larger_pile_for_a_larger_moment_within_the_users_ratios()
         {
             var researchParameters = new CircularPreliminaryDesignResearchParameters()
             {
+                MinimumLongitudinalSteelRatioType = EnumSteelRatioType.Personalized,
+                MaximumLongitudinalSteelRatioType = EnumSteelRatioType.Personalized,
+                MinimumTransversalSteelRatioType = EnumSteelRatioType.Personalized,
+                // Ratios are given in percent.
                 LongitudinalRatioSteelMin = 1,
                 LongitudinalRatioSteelMax = 2,
                 TransversalRatioMin = 0.1,
@@ -364,28 +391,35 @@ namespace Main.Tests.Kernel
                 SteelSlsAllowedStress = Pressure.FromMegapascals(400),
                 DiameterItems = new[] { 0.6, 0.8, 1.0, 1.2, 1.5 }.Select(x => (IDiameter)new Diameter() { Value = Length.FromMeters(x) }).ToList()
             };
-            var input = new Module1CircularPreliminaryDesignInput() { WallMaterial = KernelProcessFixture.NewWallMaterial(), ResearchParameters = researchParameters };
-            foreach (var (pileName, moment) in new[] { ("P1", 0.3), ("P2", 2.0) })
-            {
-                var loads = NewCircularLoads(0, 1, moment);
-                input.CircularTorsorItems.Add(new CircularTorsorPreliminaryDesign()
-                {
-                    CircularTorsor = loads.UlsTorsor,
-                    Combination = EnumSlsUls.Uls,
-                    PileName = pileName,
-                    UlsSituation = EnumUlsSituation.Transient,
-                    SlsSituation = EnumSlsSituation.Frequent
-                });
-            }
 
-            var results = _kernel.Run(5, new CircularPreliminaryDesignCalculationService(input));
+            var results = _kernel.Run(5, new CircularPreliminaryDesignCalculationService(NewPreliminaryDesignInput(researchParameters, ("P1", 0.3), ("P2", 2.0))));
 
             Assert.Equal(2, results.PileAnalysisResultItems.Count);
             var (small, large) = (results.PileAnalysisResultItems[0], results.PileAnalysisResultItems[1]);
             Assert.True(small.IsThereASolution && large.IsThereASolution);
             Assert.True(large.MinimumDiameter > small.MinimumDiameter);
+            Assert.Contains(Math.Round(small.LongitudinalMinimumSteelRatio, 6), new[] { 0.01, 0.02 });
             Assert.Equal(2, small.UlsPersistentResultantTorsorItems.Count);
             Assert.NotEmpty(small.UlsTransientInteractionDiagram);
+        }
+
+        [Fact]
+        public void Preliminary_design_of_a_new_project_uses_the_ratios_of_NF_P94_262()
+        {
+            // A new project's parameters: every ratio of type NFP94262, the user's values unset.
+            var researchParameters = new CircularPreliminaryDesignResearchParameters()
+            {
+                DiameterItems = new[] { 0.8, 1.0, 1.2, 1.5 }.Select(x => (IDiameter)new Diameter() { Value = Length.FromMeters(x) }).ToList()
+            };
+
+            var results = _kernel.Run(5, new CircularPreliminaryDesignCalculationService(NewPreliminaryDesignInput(researchParameters, ("P1", 0.3))));
+
+            var pile = Assert.Single(results.PileAnalysisResultItems);
+            Assert.True(pile.IsThereASolution);
+            Assert.Equal(0.8, pile.MinimumDiameter.Meters, 6);
+            // A 0.8 m pile (0.50 m²) needs at least 25 cm², its first ratio.
+            Assert.Equal(25, pile.LongitudinalMinimumSteelSection.SquareCentimeters, 6);
+            Assert.Equal(0, pile.TransversalSteelSection.SquareCentimeters, 6);
         }
     }
 }

@@ -104,7 +104,7 @@ namespace ViewModels.ViewModel.Cage
             RemoveLevel = new RelayCommand(() =>
             {
                 // Nothing to remove when no level is selected.
-                if (double.IsNaN(SelectedPersonnalizedLevelLength.Meters))
+                if (SelectedPersonnalizedLevelIndex == -1)
                     return;
 
                 Element.ParentCage.PersonnalizedLevels.Remove(SelectedPersonnalizedLevelLength);
@@ -165,10 +165,10 @@ namespace ViewModels.ViewModel.Cage
         {
             get
             {
-                // NaN stands for "no level selected". RemoveLevel and RefreshDrawing test for it
-                // with double.IsNaN.
+                // No level selected gives zero: RemoveLevel and RefreshDrawing test the index for it
+                // first.
                 if (SelectedPersonnalizedLevelIndex == -1)
-                    return Length.FromMeters(Double.NaN);
+                    return Length.Zero;
                 else
                     return Element.ParentCage.PersonnalizedLevels.Find(n => FormatLength(n) == PersonnalizedLevels[SelectedPersonnalizedLevelIndex]);
             }
@@ -237,7 +237,7 @@ namespace ViewModels.ViewModel.Cage
                     break;
                 case EnumSectionZone.PersonnalizedLevel:
                     // With no custom level selected, the whole element is drawn.
-                    if (double.IsNaN(SelectedPersonnalizedLevelLength.Meters))
+                    if (SelectedPersonnalizedLevelIndex == -1)
                     {
                         SetDrawingCurrentElement();
                     }

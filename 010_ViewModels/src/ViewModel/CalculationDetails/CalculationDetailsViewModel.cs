@@ -111,11 +111,11 @@ public class CalculationDetailsViewModel : PhasesEnvelopesBasedViewModel, ICalcu
 
                 var envelope = _project.Phasage.SelectedEnvelope;
                 // Crack opening is requested only when the picked point already has SLS crack
-                // results asking for it. Equivalent diameters start as NaN on both sides.
+                // results asking for it. Equivalent diameters start unset (zero) on both sides.
                 var crackInputParameter = new CrackOpeningInputParameters()
                 {
                     CrackOpeningRequested = pointModule1.Results.SlsCheck?.CrackResults != null ? pointModule1.Results.SlsCheck.CrackResults.CrackRequested : false,
-                    EquivalentDiametersSet = { Left = Length.FromMeters(double.NaN), Right = Length.FromMeters(double.NaN) }
+                    EquivalentDiametersSet = { Left = Length.Zero, Right = Length.Zero }
                 };
 
                 var bendingMode = listPhaseResults[numEnv].Phase.BendingMode;

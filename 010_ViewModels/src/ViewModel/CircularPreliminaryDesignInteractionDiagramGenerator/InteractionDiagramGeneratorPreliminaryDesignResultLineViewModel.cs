@@ -37,10 +37,10 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesignInteractionDiagramGenera
         /// </summary>
         public string Diameter => Line == null ? null : DataFormater.Formater(Line.Diameter, EnumDataFormat.MilimeterLength).Get(_context.ProjectInfos.UnitSystem);
         /// <summary>
-        /// Ratios are shown as percentages with two decimals, for example 0.01234 becomes 1.23. A
+        /// Ratios come from the kernel in percent and are shown with two decimals, for example 1.234 becomes 1.23. A
         /// null result becomes NaN rather than being dropped, so the positions stay aligned.
         /// </summary>
-        public List<string> SteelRatio => Line?.SteelRatioAnalysisResults.Select(x => DataFormater.Getter(Math.Round(x?.SteelRatio * 100 ?? double.NaN, 2)))
+        public List<string> SteelRatio => Line?.SteelRatioAnalysisResults.Select(x => DataFormater.Getter(Math.Round(x?.SteelRatio ?? double.NaN, 2)))
                     .ToList();
     }
 }

@@ -131,7 +131,7 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesignInteractionDiagramGenera
         public IObservableProperty<double> MaxRatio => _observableModel.MaxRatio;
 
         /// <summary> Is the maximum ratio shown </summary>
-        public bool ShowMaxRatio => _model.MaximumLongitudinalSteelRatioType == EnumSteelRatioType.NFP94262;
+        public bool ShowMaxRatio => _model.MaximumLongitudinalSteelRatioType == EnumSteelRatioType.Personalized;
 
         public string SelectedMinRatioRegulatoryScopeName => LocalizationProvider.Get(string.Format("EnumSteelRatioType_{0}", SelectedMinRatioRegulatoryScope));
         /// <inheritdoc cref= "IMomentCurve.MinimumLongitudinalSteelRatioType">
@@ -154,7 +154,7 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesignInteractionDiagramGenera
         public IObservableProperty<double> MinRatio => _observableModel.MinRatio;
 
         /// <summary> Is the minimum ratio shown </summary>
-        public bool ShowMinRatio => _model.MinimumLongitudinalSteelRatioType == EnumSteelRatioType.NFP94262;
+        public bool ShowMinRatio => _model.MinimumLongitudinalSteelRatioType == EnumSteelRatioType.Personalized;
 
         /// <inheritdoc cref= "IInteractionDiagramGeneratorCircularPreliminaryDesignResearchParameters.SteelPositionFromEdge">
         public IObservableProperty<UnitsNet.Length> SteelPositionFromEdge => _observableModel.SteelPositionFromEdge;

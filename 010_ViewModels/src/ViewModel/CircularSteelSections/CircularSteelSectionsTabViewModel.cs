@@ -256,7 +256,7 @@ namespace ViewModels.ViewModel.CircularSteelSections
         /// A NaN level means that no custom level is selected. The setter of
         /// SelectedPersonnalizedLevelIndex writes NaN for index -1.
         /// </summary>
-        public bool ShowInteractionDiagramResults => !double.IsNaN(_project.CircularCage.SelectedPersonnalizedLevel.Meters) && SelectedPhase != null;
+        public bool ShowInteractionDiagramResults => _project.CircularCage.PersonnalizedLevels.Contains(_project.CircularCage.SelectedPersonnalizedLevel) && SelectedPhase != null;
         public bool ShowInteractionDiagramDrawingResults => ShowInteractionDiagramResults && ShowElsElu == EnumSlsUls.Uls;
         /// <summary>
         /// In SLS the choice is always offered. In ULS it is hidden for the shear graphs and while
@@ -538,11 +538,11 @@ namespace ViewModels.ViewModel.CircularSteelSections
             }
             set
             {
-                // Index -1 clears the selection to a NaN level, which hides the interaction
-                // results.
+                // Index -1 clears the selection to a level out of the list (zero when the list is
+                // empty), which hides the interaction results.
                 if (value == -1)
                 {
-                    _project.CircularCage.SelectedPersonnalizedLevel = UnitsNet.Length.FromMeters(double.NaN);
+                    _project.CircularCage.SelectedPersonnalizedLevel = UnitsNet.Length.Zero;
                 }
                 else if (value < _project.CircularCage.PersonnalizedLevels.Count)
                 {
