@@ -479,7 +479,7 @@ namespace Providers
                 try
                 {
                     var val = row.GetCell(4).NumericCellValue;
-                    returned.Vx = unitSystem == EnumUnitSystem.Metric ? Force.FromKilonewtons(val * multiplicator) : Force.FromKiloPonds(val * multiplicator);
+                    returned.Vx = unitSystem == EnumUnitSystem.Metric ? Force.FromKilonewtons(val * multiplicator) : Force.FromKilopoundsForce(val * multiplicator);
                 }
                 catch (Exception)
                 {
@@ -496,7 +496,7 @@ namespace Providers
                 try
                 {
                     var val = row.GetCell(5).NumericCellValue;
-                    returned.Vy = unitSystem == EnumUnitSystem.Metric ? Force.FromKilonewtons(val * multiplicator) : Force.FromKiloPonds(val * multiplicator);
+                    returned.Vy = unitSystem == EnumUnitSystem.Metric ? Force.FromKilonewtons(val * multiplicator) : Force.FromKilopoundsForce(val * multiplicator);
                 }
                 catch (Exception)
                 {
@@ -513,7 +513,7 @@ namespace Providers
                 try
                 {
                     var val = row.GetCell(7).NumericCellValue;
-                    returned.N = unitSystem == EnumUnitSystem.Metric ? Force.FromKilonewtons(val * multiplicator) : Force.FromKiloPonds(val * multiplicator);
+                    returned.N = unitSystem == EnumUnitSystem.Metric ? Force.FromKilonewtons(val * multiplicator) : Force.FromKilopoundsForce(val * multiplicator);
                 }
                 catch (Exception)
                 {
@@ -572,7 +572,7 @@ namespace Providers
                 try
                 {
                     var val = row.GetCell(3).NumericCellValue;
-                    returned.V = unitSystem == EnumUnitSystem.Metric ? Force.FromKilonewtons(val * multiplicator) : Force.FromKiloPonds(val * multiplicator);
+                    returned.V = unitSystem == EnumUnitSystem.Metric ? Force.FromKilonewtons(val * multiplicator) : Force.FromKilopoundsForce(val * multiplicator);
                 }
                 catch (Exception)
                 {
@@ -589,7 +589,7 @@ namespace Providers
                 try
                 {
                     var val = row.GetCell(7).NumericCellValue;
-                    returned.N = unitSystem == EnumUnitSystem.Metric ? Force.FromKilonewtons(val * multiplicator) : Force.FromKiloPonds(val * multiplicator);
+                    returned.N = unitSystem == EnumUnitSystem.Metric ? Force.FromKilonewtons(val * multiplicator) : Force.FromKilopoundsForce(val * multiplicator);
                 }
                 catch (Exception)
                 {

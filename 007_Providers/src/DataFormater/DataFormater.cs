@@ -478,7 +478,7 @@ namespace Providers.DataFormater
     }
 
     /// <summary>
-    /// The non-Metric unit system uses kiloponds here, not pound-force. Display, GetDouble and
+    /// The non-Metric unit system uses kilopounds-force (kip). Display, GetDouble and
     /// parsing all agree on that unit.
     /// </summary>
     public class KiloNewtonForceDataFormater : IDataFormater<Force>
@@ -493,13 +493,13 @@ namespace Providers.DataFormater
 
         static ForceUnit GetUnitType(EnumUnitSystem unitSystem)
         {
-            return unitSystem == EnumUnitSystem.Metric ? ForceUnit.Kilonewton : ForceUnit.KiloPond;
+            return unitSystem == EnumUnitSystem.Metric ? ForceUnit.Kilonewton : ForceUnit.KilopoundForce;
         }
 
 
         public double GetDouble(EnumUnitSystem unitSystem)
         {
-            return unitSystem == EnumUnitSystem.Metric ? Value.Kilonewtons : Value.KiloPonds;
+            return unitSystem == EnumUnitSystem.Metric ? Value.Kilonewtons : Value.KilopoundsForce;
         }
         #region IDataFormater<Force> Members
 
@@ -533,7 +533,7 @@ namespace Providers.DataFormater
                 if (unitSystem == EnumUnitSystem.Metric)
                     return Force.FromKilonewtons(newVal);
                 else
-                    return Force.FromKiloPonds(newVal);
+                    return Force.FromKilopoundsForce(newVal);
             }
             else
             {
@@ -552,8 +552,8 @@ namespace Providers.DataFormater
 
     /// <summary>
     /// Meganewtons are shown with one decimal, and the non-Metric unit system falls back to
-    /// kiloponds. Because of this, the same Force reads very differently in the two systems: 1.5 MN
-    /// displays as "1.5 MN" but as roughly 152,958 kp.
+    /// kilopounds-force. Because of this, the same Force reads very differently in the two systems: 1.5 MN
+    /// displays as "1.5 MN" but as roughly 337.2 kip.
     /// </summary>
     public class MegaNewtonForceDataFormater : IDataFormater<Force>
     {
@@ -566,13 +566,13 @@ namespace Providers.DataFormater
 
         static ForceUnit GetUnitType(EnumUnitSystem unitSystem)
         {
-            return unitSystem == EnumUnitSystem.Metric ? ForceUnit.Meganewton : ForceUnit.KiloPond;
+            return unitSystem == EnumUnitSystem.Metric ? ForceUnit.Meganewton : ForceUnit.KilopoundForce;
         }
 
 
         public double GetDouble(EnumUnitSystem unitSystem)
         {
-            return unitSystem == EnumUnitSystem.Metric ? Value.Meganewtons : Value.KiloPonds;
+            return unitSystem == EnumUnitSystem.Metric ? Value.Meganewtons : Value.KilopoundsForce;
         }
         #region IDataFormater<Force> Members
 
@@ -606,7 +606,7 @@ namespace Providers.DataFormater
                 if (unitSystem == EnumUnitSystem.Metric)
                     return Force.FromMeganewtons(newVal);
                 else
-                    return Force.FromKiloPonds(newVal);
+                    return Force.FromKilopoundsForce(newVal);
             }
             else
             {

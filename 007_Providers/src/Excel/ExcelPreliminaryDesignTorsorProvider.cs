@@ -188,7 +188,7 @@ namespace Providers.Excel
                         // sets N to zero. A missing cell leaves N at the constructor default
                         // instead.
                         double value = row.GetCell(3).NumericCellValue;
-                        torsor.CircularTorsor.N = unitSystem == ModelUtils.EnumUnitSystem.Metric ? Force.FromKilonewtons(value) : Force.FromKiloPonds(value);
+                        torsor.CircularTorsor.N = unitSystem == ModelUtils.EnumUnitSystem.Metric ? Force.FromKilonewtons(value) : Force.FromKilopoundsForce(value);
                     }
                     catch (Exception)
                     {
@@ -271,9 +271,9 @@ namespace Providers.Excel
                     try
                     {
                         var value = row.GetCell(6).NumericCellValue;
-                        // Forces use kilonewtons in metric and kiloponds otherwise, to match the
+                        // Forces use kilonewtons in metric and kilopounds-force otherwise, to match the
                         // unit label read from row 1.
-                        torsor.CircularTorsor.Vx = unitSystem == ModelUtils.EnumUnitSystem.Metric ? Force.FromKilonewtons(value) : Force.FromKiloPonds(value);
+                        torsor.CircularTorsor.Vx = unitSystem == ModelUtils.EnumUnitSystem.Metric ? Force.FromKilonewtons(value) : Force.FromKilopoundsForce(value);
                     }
                     catch (Exception)
                     {
@@ -290,7 +290,7 @@ namespace Providers.Excel
                     try
                     {
                         var value = row.GetCell(7).NumericCellValue;
-                        torsor.CircularTorsor.Vy = unitSystem == ModelUtils.EnumUnitSystem.Metric ? Force.FromKilonewtons(value) : Force.FromKiloPonds(value);
+                        torsor.CircularTorsor.Vy = unitSystem == ModelUtils.EnumUnitSystem.Metric ? Force.FromKilonewtons(value) : Force.FromKilopoundsForce(value);
                     }
                     catch (Exception)
                     {
@@ -388,7 +388,7 @@ namespace Providers.Excel
                     try
                     {
                         double value = row.GetCell(1).NumericCellValue;
-                        torsor.CircularTorsor.N = unitSystem == ModelUtils.EnumUnitSystem.Metric ? Force.FromKilonewtons(value) : Force.FromKiloPonds(value);
+                        torsor.CircularTorsor.N = unitSystem == ModelUtils.EnumUnitSystem.Metric ? Force.FromKilonewtons(value) : Force.FromKilopoundsForce(value);
                     }
                     catch (Exception)
                     {
@@ -541,7 +541,7 @@ namespace Providers.Excel
                     try
                     {
                         var value = row.GetCell(1).NumericCellValue;
-                        torsor.CircularTorsor.N = unitSystem == ModelUtils.EnumUnitSystem.Metric ? Force.FromKilonewtons(value) : Force.FromKiloPonds(value);
+                        torsor.CircularTorsor.N = unitSystem == ModelUtils.EnumUnitSystem.Metric ? Force.FromKilonewtons(value) : Force.FromKilopoundsForce(value);
                     }
                     catch (Exception)
                     {

@@ -26,15 +26,15 @@ namespace Main.Tests.Providers
         /// <summary>
         /// One sheet per phase: a title row, the unit marker in A2, then level (A), moment (C), shear (D), axial force (H).
         /// </summary>
-        private string NewWorkbook(string name, double factor, bool withUnitMarker = true)
+        private string NewWorkbook(string name, double factor, string unitMarker = "m")
         {
             var workbook = new XSSFWorkbook();
             foreach (var phaseName in new[] { "Excavation", "Anchoring" })
             {
                 var sheet = workbook.CreateSheet(phaseName);
                 sheet.CreateRow(0).CreateCell(0).SetCellValue("Level");
-                if (withUnitMarker)
-                    sheet.CreateRow(1).CreateCell(0).SetCellValue("m");
+                if (unitMarker != null)
+                    sheet.CreateRow(1).CreateCell(0).SetCellValue(unitMarker);
                 for (int i = 0; i < 4; i++)
                 {
                     var row = sheet.CreateRow(i + 2);
@@ -84,11 +84,24 @@ namespace Main.Tests.Providers
         }
 
         [Fact]
+        public void A_feet_workbook_gives_its_forces_in_kips()
+        {
+            var source = NewSource(EnumPhaseSourceType.Excel);
+            source.ExcelSlsPhaseSourceFile = source.ExcelUlsPhaseSourceFile = NewWorkbook("ft.xlsx", 1, "ft");
+
+            var provider = PhasageInfosProvider.GetProvider(source);
+            var loads = provider.GetResults(provider.ExtractPhases(out _)[0], Length.FromFeet(1), out var error);
+
+            Assert.Equal("", error);
+            Assert.Equal(40, loads[0].Sls.V.KilopoundsForce, 6);
+        }
+
+        [Fact]
         public void An_excel_file_without_its_unit_marker_is_refused_as_not_matching_the_other()
         {
             var source = NewSource(EnumPhaseSourceType.Excel);
             source.ExcelSlsPhaseSourceFile = NewWorkbook("sls.xlsx", 1);
-            source.ExcelUlsPhaseSourceFile = NewWorkbook("uls.xlsx", 1.35, withUnitMarker: false);
+            source.ExcelUlsPhaseSourceFile = NewWorkbook("uls.xlsx", 1.35, unitMarker: null);
 
             var exception = Assert.Throws<FileProviderException>(() => PhasageInfosProvider.GetProvider(source).ExtractPhases(out _));
             Assert.Equal(FileProviderExceptionType.ExcelFilesNotSynchro, exception.ExceptionType);
