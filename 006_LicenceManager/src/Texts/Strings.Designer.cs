@@ -285,6 +285,15 @@ namespace LicenceManager.Texts {
         }
         
         /// <summary>
+        ///   Recherche une chaîne localisée semblable à Error.
+        /// </summary>
+        internal static string Error {
+            get {
+                return ResourceManager.GetString("Error", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Recherche une chaîne localisée semblable à La mise à jour des clés ne peut se terminer.
         ///Veuillez sauvegarder votre C2V et l&apos;envoyer au support pour permettre la génération d&apos;un V2C qui mettra à jour votre clé..
         /// </summary>

@@ -73,8 +73,9 @@ namespace Main.Tests.Providers
 
             var validation = new ValidatableScageProject(project, file.ProjectInfos);
             Assert.False(validation.Validate());
-            // Messages are the string keys here; the bar is reported at both its ends, before the zone.
-            Assert.Equal(new List<string> { "BarPositionInError", "BarPositionInError", "ShouldBeBelowErrorMessage" }, validation.Errors);
+            // Messages are the string keys and their values here; the bar is reported at both its ends, before the zone.
+            Assert.Equal(new List<string> { "BarPositionInError Right 1 -2.00 m", "BarPositionInError Right 1 -6.00 m", "ShouldBeBelowErrorMessage zTop ElementZtop" },
+                validation.Errors);
         }
     }
 }
