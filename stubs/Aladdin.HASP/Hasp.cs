@@ -62,7 +62,6 @@ namespace Aladdin.HASP
 
     public enum HaspFileId
     {
-        ReadWrite,
         ReadOnly
     }
 
@@ -83,8 +82,8 @@ namespace Aladdin.HASP
 
     public enum HaspStatus
     {
-        StatusOk = 0,
-        InvalidHandle = 9,
-        HaspNotFound = 7
+        StatusOk,
+        InvalidHandle,
+        HaspNotFound
     }
 }

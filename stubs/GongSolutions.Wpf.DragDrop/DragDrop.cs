@@ -12,7 +12,7 @@ namespace GongSolutions.Wpf.DragDrop
 {
     public static class DragDrop
     {
-        private const string DataFormat = "GongSolutions.Wpf.DragDrop";
+        private const string DataFormat = "DraggedItem";
         private static Point _dragStart;
         private static object _pressedItem;
         private static Adorner _adorner;
@@ -71,10 +71,10 @@ namespace GongSolutions.Wpf.DragDrop
         {
             _dragStart = e.GetPosition((IInputElement)sender);
             _pressedItem = null;
-            // As in the library, a press on a text box, combo box, scroll bar or slider starts no drag.
+            // A press on a card's value box or combo box, a phase's combo box or a list's scroll bar starts no drag.
             for (var current = e.OriginalSource as DependencyObject; current is Visual && current != sender; current = VisualTreeHelper.GetParent(current))
             {
-                if (current is TextBoxBase || current is PasswordBox || current is ComboBox || current is RangeBase) return;
+                if (current is TextBoxBase || current is ComboBox || current is ScrollBar) return;
             }
 
             _pressedItem = ItemAt((UIElement)sender, e.OriginalSource as DependencyObject);

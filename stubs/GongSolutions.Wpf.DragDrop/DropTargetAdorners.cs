@@ -9,14 +9,14 @@ namespace GongSolutions.Wpf.DragDrop
 {
     public static class DropTargetAdorners
     {
-        public static Type Highlight => typeof(DropTargetHighlightAdorner);
+        public static Type Highlight => typeof(FrameAdorner);
 
-        public static Type Insert => typeof(DropTargetInsertionAdorner);
+        public static Type Insert => typeof(LineAdorner);
     }
 
-    public class DropTargetHighlightAdorner : Adorner
+    internal class FrameAdorner : Adorner
     {
-        public DropTargetHighlightAdorner(UIElement adornedElement) : base(adornedElement)
+        public FrameAdorner(UIElement adornedElement) : base(adornedElement)
         {
             IsHitTestVisible = false;
         }
@@ -27,9 +27,9 @@ namespace GongSolutions.Wpf.DragDrop
         }
     }
 
-    public class DropTargetInsertionAdorner : Adorner
+    internal class LineAdorner : Adorner
     {
-        public DropTargetInsertionAdorner(UIElement adornedElement) : base(adornedElement)
+        public LineAdorner(UIElement adornedElement) : base(adornedElement)
         {
             IsHitTestVisible = false;
         }

@@ -1,14 +1,13 @@
 // Replaces the wall-design program's business library (KReaBusinessLibrary): its phase and
 // combination results.
 using System.Collections.Generic;
-using System.Linq;
 using KReaBusinessLibrary.Actions;
 using KReaBusinessLibrary.Serialization;
 
 namespace KReaBusinessLibrary.Resultats
 {
     /// <summary>
-    /// One result line at a level: internal forces per metre of wall (kN.m/m, kN/m).
+    /// One result line at a level: internal forces per metre of wall (kN.m/m, kN/m); the project reads no other value.
     /// </summary>
     public class LigneResultatsELS
     {
@@ -18,14 +17,12 @@ namespace KReaBusinessLibrary.Resultats
             ValeurCaracteristiqueMomentFlechissant = new Valeur<double>(momentFlechissant);
             ValeurCaracteristiqueEffortTranchant = new Valeur<double>(effortTranchant);
             ValeurCaracteristiqueEffortNormal = new Valeur<double>(effortNormal);
-            AutresValeurs = autresValeurs;
         }
 
         public Valeur<double> Niveau { get; }
         public Valeur<double> ValeurCaracteristiqueMomentFlechissant { get; }
         public Valeur<double> ValeurCaracteristiqueEffortTranchant { get; }
         public Valeur<double> ValeurCaracteristiqueEffortNormal { get; }
-        public double[] AutresValeurs { get; set; }
     }
 
     public class LigneResultatsELU
@@ -42,7 +39,6 @@ namespace KReaBusinessLibrary.Resultats
         public Valeur<double> ValeurCalculMomentFlechissant { get; }
         public Valeur<double> ValeurCalculEffortTranchant { get; }
         public Valeur<double> ValeurCalculEffortNormal { get; }
-        public double[] ValeursCaracteristiques { get; set; }
     }
 
     public class ResultatsEffortsAncrage
@@ -58,13 +54,12 @@ namespace KReaBusinessLibrary.Resultats
         public int NbIterations { get; set; }
         public bool AConverge { get; set; }
         public SerializableDictionary<KReaAction, ResultatsEffortsAncrage> ResultatsEffortsAncrages { get; } = new SerializableDictionary<KReaAction, ResultatsEffortsAncrage>();
-        public double MomentMin { get; private set; }
-        public double MomentMax { get; private set; }
 
+        /// <summary>
+        /// Called once the lines are read; the project reads no extreme moment, so nothing is kept.
+        /// </summary>
         public void CalculeMinMax()
         {
-            MomentMin = LignesResultats.Count == 0 ? 0 : LignesResultats.Min(n => n.ValeurCaracteristiqueMomentFlechissant.Value);
-            MomentMax = LignesResultats.Count == 0 ? 0 : LignesResultats.Max(n => n.ValeurCaracteristiqueMomentFlechissant.Value);
         }
     }
 
@@ -80,25 +75,19 @@ namespace KReaBusinessLibrary.Resultats
         public Valeur<double> ValeurCaracteristiqueResultanteButeeMobilisableDroite { get; } = new Valeur<double>();
         public Valeur<double> RapportButeesCaracteristiquesGauche { get; } = new Valeur<double>();
         public Valeur<double> RapportButeesCaracteristiquesDroite { get; } = new Valeur<double>();
-        public KReaAction.EnumCoteParoi CoteButee { get; private set; }
-        public double[] ValeursSynthese { get; set; }
-        public double MomentMin { get; private set; }
-        public double MomentMax { get; private set; }
 
         /// <summary>
-        /// The passive side is the one with the larger mobilised resultant.
+        /// Called once the passive resultants are read; the project reads no passive side from them.
         /// </summary>
         public void ActualiseCoteButee(Phase phase)
         {
-            CoteButee = ValeurCaracteristiqueResultanteButeeMobiliseeGauche.Value >= ValeurCaracteristiqueResultanteButeeMobiliseeDroite.Value
-                ? KReaAction.EnumCoteParoi.ActionGauche
-                : KReaAction.EnumCoteParoi.ActionDroite;
         }
 
+        /// <summary>
+        /// Called once the lines are read; the project reads no extreme moment, so nothing is kept.
+        /// </summary>
         public void CalculeMinMax()
         {
-            MomentMin = LignesResultats.Count == 0 ? 0 : LignesResultats.Min(n => n.ValeurCalculMomentFlechissant.Value);
-            MomentMax = LignesResultats.Count == 0 ? 0 : LignesResultats.Max(n => n.ValeurCalculMomentFlechissant.Value);
         }
 
         public void UpdateMinMaxValeurCalcul()
@@ -118,7 +107,6 @@ namespace KReaBusinessLibrary.Resultats
     public class VerifDefButMEL
     {
         public bool MethodeDReussie { get; set; }
-        public double[] Valeurs { get; set; }
     }
 
     /// <summary>
@@ -137,7 +125,6 @@ namespace KReaBusinessLibrary.Resultats
 
     public class LigneVerifBilanKranz
     {
-        public double[] Valeurs { get; set; }
     }
 
     public class ResultatsCombinaisonsEcran
@@ -147,20 +134,18 @@ namespace KReaBusinessLibrary.Resultats
     }
 
     /// <summary>
-    /// The results of the combinations of one phase, per wall, with their envelope.
+    /// The results of the combinations of one phase, per wall.
     /// </summary>
     public class ResultatsCombinaisons
     {
         public ResultatsCombinaisonsEcran resultatEcran1 { get; set; } = new ResultatsCombinaisonsEcran();
         public ResultatsCombinaisonsEcran resultatEcran2 { get; set; } = new ResultatsCombinaisonsEcran();
-        public double MomentMin { get; private set; }
-        public double MomentMax { get; private set; }
 
+        /// <summary>
+        /// Called once both walls are read; the project reads no envelope of the moments, so nothing is kept.
+        /// </summary>
         public void CalculeEnveloppe()
         {
-            var els = resultatEcran1.ResultatsELS.Concat(resultatEcran2.ResultatsELS).ToList();
-            MomentMin = els.Count == 0 ? 0 : els.Min(n => n.MomentMin);
-            MomentMax = els.Count == 0 ? 0 : els.Max(n => n.MomentMax);
         }
     }
 }

@@ -72,11 +72,10 @@ namespace KReaBusinessLibrary.Resultats
         }
 
         /// <summary>
-        /// phase, wall, side, row, characteristic values.
+        /// phase, wall, side, row, characteristic values: the project reads none of them.
         /// </summary>
         public static void Setok021LineToResultat(double[] row, LigneResultatsELU ligne)
         {
-            ligne.ValeursCaracteristiques = row.Skip(4).ToArray();
         }
 
         /// <summary>
@@ -100,9 +99,11 @@ namespace KReaBusinessLibrary.Resultats
             resultats.coteButee = row[2] == 1.0 ? KReaAction.EnumCoteParoi.ActionGauche : KReaAction.EnumCoteParoi.ActionDroite;
         }
 
+        /// <summary>
+        /// The synthesis values of a supported wall: the project reads none of them.
+        /// </summary>
         public static void Setok061LineToResultat(double[] row1, double[] row2, ResultatsELUMISS resultats)
         {
-            resultats.ValeursSynthese = row1.Skip(2).Concat(row2).ToArray();
         }
 
         /// <summary>
@@ -111,7 +112,6 @@ namespace KReaBusinessLibrary.Resultats
         public static void Setok071LineToResultat(double[] row1, double[] row2, double[] row3, double[] row4, ResultatsELUMEL resultats)
         {
             resultats.VerifDefButMEL.MethodeDReussie = row1.Length > 2 && row1[2] == 1.0;
-            resultats.VerifDefButMEL.Valeurs = row1.Skip(2).Concat(row2).Concat(row3).Concat(row4).ToArray();
         }
 
         public static void Setok081LineToResultat(double[] row1, double[] row2, double[] row3, double[] row4, ResultatsELUMEL resultats)
@@ -119,9 +119,11 @@ namespace KReaBusinessLibrary.Resultats
             Setok071LineToResultat(row1, row2, row3, row4, resultats);
         }
 
+        /// <summary>
+        /// A Kranz check line: the project reads none of its values.
+        /// </summary>
         public static void ChargeResultatsELUKRZ(LigneVerifBilanKranz ligne, double[] row)
         {
-            ligne.Valeurs = row.Skip(3).ToArray();
         }
 
         /// <summary>
@@ -190,18 +192,18 @@ namespace KReaBusinessLibrary.Resultats
         }
 
         /// <summary>
-        /// A 316-byte line body: Int32 value count, then 39 doubles.
+        /// A 316-byte line body: Int32 value count, then 39 doubles; read past, the project reads none of them.
         /// </summary>
         public static void ReadBinaryLineToResultat(BinaryReader reader, LigneResultatsELU ligne, long position)
         {
             if (position >= 0)
                 reader.BaseStream.Seek(position, SeekOrigin.Begin);
-            int count = reader.ReadInt32();
-            ligne.ValeursCaracteristiques = ReadDoubles(reader, 39).Take(Math.Min(count, 39)).ToArray();
+            reader.ReadInt32();
+            ReadDoubles(reader, 39);
         }
 
         /// <summary>
-        /// A 142-byte Kranz line body: three Int16, then 17 doubles.
+        /// A 142-byte Kranz line body: three Int16, then 17 doubles; read past, the project reads none of them.
         /// </summary>
         public static void ReadBinaryLineELUKRZ(BinaryReader reader, LigneVerifBilanKranz ligne, long position)
         {
@@ -210,15 +212,15 @@ namespace KReaBusinessLibrary.Resultats
             reader.ReadInt16();
             reader.ReadInt16();
             reader.ReadInt16();
-            ligne.Valeurs = ReadDoubles(reader, 17);
+            ReadDoubles(reader, 17);
         }
 
         /// <summary>
-        /// Int16 count, then that many doubles.
+        /// Int16 count, then that many doubles; read past, the project reads none of them.
         /// </summary>
         public static void ChargeResultatsELU_ChargeTableauxok061(BinaryReader reader, Phase phase, ResultatsELU resultats, KReaAction.EnumCoteParoi coteParoi, int numEcran, int numPhase)
         {
-            resultats.ValeursSynthese = ReadDoubles(reader, reader.ReadInt16());
+            ReadDoubles(reader, reader.ReadInt16());
         }
 
         /// <summary>
@@ -230,11 +232,6 @@ namespace KReaBusinessLibrary.Resultats
             if (resultats is ResultatsELUMEL mel)
             {
                 mel.VerifDefButMEL.MethodeDReussie = values.Length > 0 && values[0] == 1.0;
-                mel.VerifDefButMEL.Valeurs = values;
-            }
-            else
-            {
-                resultats.ValeursSynthese = values;
             }
         }
 

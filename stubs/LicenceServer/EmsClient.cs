@@ -1,15 +1,13 @@
-// Replaces the licence server (EMS) that the licence manager programs talk to: this stand-in is
-// reached by nothing and refuses every request, so it never hands out an activation or an update.
+// Replaces the licence server (EMS) that the licence manager programs talk to: HaspProvider reaches it
+// for its address checks, activations, C2V answers and update checks, and it refuses every request,
+// so it never hands out an activation or an update.
 namespace LicenceServer
 {
     public class EmsClient
     {
         public EmsClient(string url)
         {
-            Url = url;
         }
-
-        public string Url { get; }
 
         /// <summary>
         /// Whether the local licence manager knows the server's address and reaches it.
@@ -59,7 +57,7 @@ namespace LicenceServer
 
         private string Refused(string request)
         {
-            return "The licence server " + Url + " refused the " + request + ".";
+            return "The licence server refused the " + request + ".";
         }
     }
 }

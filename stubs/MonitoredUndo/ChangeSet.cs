@@ -1,4 +1,4 @@
-// Replaces MonitoredUndo's ChangeSet: the changes undone or redone together, with their text.
+// Replaces MonitoredUndo's ChangeSet: the changes undone or redone together.
 using System.Collections.Generic;
 
 namespace MonitoredUndo
@@ -7,13 +7,10 @@ namespace MonitoredUndo
     {
         private readonly List<Change> _changes;
 
-        public ChangeSet(string description, IEnumerable<Change> changes)
+        public ChangeSet(IEnumerable<Change> changes)
         {
-            Description = description;
             _changes = new List<Change>(changes);
         }
-
-        public string Description { get; }
 
         /// <summary>
         /// Undoes the changes last to first.
@@ -33,7 +30,5 @@ namespace MonitoredUndo
                 change.Redo();
             }
         }
-
-        public override string ToString() => Description;
     }
 }

@@ -27,7 +27,7 @@ namespace MonitoredUndo
             Change change = new Change(
                 () => property?.SetValue(instance, oldValue),
                 () => property?.SetValue(instance, newValue));
-            UndoService.Current[supportsUndo.GetUndoRoot()].AddChange(change, descriptionOfChange);
+            UndoService.Current[supportsUndo.GetUndoRoot()].AddChange(change);
         }
 
         /// <summary>
@@ -78,7 +78,7 @@ namespace MonitoredUndo
                         }
                     }
                 });
-            UndoService.Current[supportsUndo.GetUndoRoot()].AddChange(change, descriptionOfChange);
+            UndoService.Current[supportsUndo.GetUndoRoot()].AddChange(change);
         }
     }
 }

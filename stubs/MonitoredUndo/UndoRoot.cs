@@ -23,7 +23,7 @@ namespace MonitoredUndo
         /// <summary>
         /// True while an undo or redo runs; the changes it makes are not recorded again.
         /// </summary>
-        public bool IsUndoingOrRedoing { get; private set; }
+        private bool _isUndoingOrRedoing;
 
         public event EventHandler UndoStackChanged;
 
@@ -32,14 +32,14 @@ namespace MonitoredUndo
         /// <summary>
         /// Records a change as a change set of its own; a new change empties the redo stack.
         /// </summary>
-        public void AddChange(Change change, string description)
+        public void AddChange(Change change)
         {
-            if (IsUndoingOrRedoing)
+            if (_isUndoingOrRedoing)
             {
                 return;
             }
 
-            _undoStack.Push(new ChangeSet(description, new[] { change }));
+            _undoStack.Push(new ChangeSet(new[] { change }));
             _redoStack.Clear();
             UndoStackChanged?.Invoke(this, EventArgs.Empty);
             RedoStackChanged?.Invoke(this, EventArgs.Empty);
@@ -75,14 +75,14 @@ namespace MonitoredUndo
 
         private void Run(Action action)
         {
-            IsUndoingOrRedoing = true;
+            _isUndoingOrRedoing = true;
             try
             {
                 action();
             }
             finally
             {
-                IsUndoingOrRedoing = false;
+                _isUndoingOrRedoing = false;
             }
         }
     }

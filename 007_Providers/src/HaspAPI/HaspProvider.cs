@@ -21,8 +21,8 @@ namespace Providers.HaspAPI
 
         private const string LocalScope = "<?xml version=\"1.0\" encoding=\"UTF-8\" ?><haspscope><license_manager hostname=\"localhost\" /></haspscope>";
         private const string VersionFormat = "<?xml version=\"1.0\" encoding=\"UTF-8\" ?><haspformat root=\"hasp_info\"><license_manager><element name=\"version\" /></license_manager></haspformat>";
-        private const string FingerprintFormat = "<haspformat format=\"host_fingerprint\"/>";
-        private const string UpdateInfoFormat = "<haspformat format=\"updateinfo\"/>";
+        private const string FingerprintFormat = "fingerprint";
+        private const string UpdateInfoFormat = "update information";
         private const string KeysFormat =
             "<haspformat root=\"hasp_info\">" +
             "    <hasp>" +
