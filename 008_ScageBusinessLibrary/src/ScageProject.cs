@@ -54,13 +54,14 @@ namespace ScageBusinessLibrary
         /// <summary>
         /// The width the loads of a source are multiplied by, the sources giving loads per metre:
         /// the pile spacing for a circular section, the section width when the work width is the
-        /// cage. A unit length, not used, otherwise. A width not entered gives zero.
+        /// cage. A unit length, not used, otherwise. A width not entered gives zero. A pile-program
+        /// source gives the loads of one pile: its spacing is not used.
         /// </summary>
         public Length GetMultiplicator(IPhaseSource phaseSource, out bool isMultiplicatorUsed)
         {
             if (CalculationParameters.SectionType == WallSectionType.Circular)
             {
-                isMultiplicatorUsed = true;
+                isMultiplicatorUsed = phaseSource.PhaseSourceType != EnumPhaseSourceType.Foxta;
                 return phaseSource.PileSpacing;
             }
 

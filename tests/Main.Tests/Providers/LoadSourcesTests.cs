@@ -6,6 +6,8 @@ using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
 using Providers;
 using Providers.Shared;
+using ScageBusinessLibrary;
+using ScageBusinessLibrary.CalcParameters;
 using ScageBusinessLibrary.Phasage;
 using UnitsNet;
 using Xunit;
@@ -94,8 +96,10 @@ namespace Main.Tests.Providers
             Assert.Equal(FileProviderExceptionType.ExcelFilesNotSynchro, exception.ExceptionType);
         }
 
-        [Fact]
-        public void Foxta_transversal_results_give_the_pile_loads_by_level()
+        /// <summary>
+        /// A pile-program source on a single-pile result (variant V1), its ULS partial factor 1.35.
+        /// </summary>
+        private IPhaseSource NewFoxtaSource()
         {
             var path = Path.Combine(_folder, "piles.f4p");
             using (var zip = System.IO.Compression.ZipFile.Open(path, System.IO.Compression.ZipArchiveMode.Create))
@@ -111,6 +115,13 @@ namespace Main.Tests.Providers
             var project = new global::Providers.Foxta.FoxtaProject(source);
             project.LoadPhaseSource(source.FoxtaSlsConfig, true);
             project.LoadPhaseSource(source.FoxtaUlsConfig, true);
+            return source;
+        }
+
+        [Fact]
+        public void Foxta_transversal_results_give_the_pile_loads_by_level()
+        {
+            var source = NewFoxtaSource();
             Assert.Equal("V1", source.FoxtaSlsConfig.DirectionXPiecoefVariant.Name);
 
             var provider = PhasageInfosProvider.GetProvider(source);
@@ -173,6 +184,28 @@ namespace Main.Tests.Providers
             Assert.Equal(-20 * 1.5, loads[5].UlsTorsor.MxNeg.KilonewtonMeters, 6);
             Assert.Equal(-25, loads[5].SlsTorsor.MyNeg.KilonewtonMeters, 6);
             Assert.Equal(12, loads[3].UlsTorsor.Vx.Kilonewtons, 6);
+        }
+
+        [Fact]
+        public void In_a_circular_project_a_foxta_source_loads_without_a_pile_spacing_while_an_excel_one_is_refused()
+        {
+            var project = ServiceLocator.Current.GetInstance<IScageProject>();
+            project.CalculationParameters.SectionType = WallSectionType.Circular;
+            var excel = NewSource(EnumPhaseSourceType.Excel);
+            excel.ExcelSlsPhaseSourceFile = NewWorkbook("sls.xlsx", 1);
+            excel.ExcelUlsPhaseSourceFile = NewWorkbook("uls.xlsx", 1.35);
+            var foxta = NewFoxtaSource();
+            foreach (var source in new[] { excel, foxta })
+            {
+                project.Phasage.AddPhaseSource(source);
+                PhasageInfosProvider.GetProvider(source).ExtractPhases(out _);
+            }
+
+            LoadsResultsService.LoadsResults(project, out string error);
+
+            Assert.Equal(global::SydeNo.Localisation.LocalizationProvider.Get("CheckPileSpacing"), error);
+            Assert.All(excel.PhasesRef, p => Assert.Empty(p.CircularLoadsSection));
+            Assert.NotEmpty(foxta.PhasesRef.Single().CircularLoadsSection);
         }
 
         private string NewKreaProject(bool withUls)

@@ -10,6 +10,7 @@ using ScageBusinessLibrary.Phasage;
 using ScageBusinessLibrary.Shared;
 using SydeNo.ModelUtils;
 using SydeNo.ViewModels;
+using UnitsNet;
 using ViewModels.Messages;
 
 namespace ViewModels.ViewModel.PhasesEnvelopes
@@ -79,6 +80,33 @@ namespace ViewModels.ViewModel.PhasesEnvelopes
             }
         }
 
+        /// <summary>
+        /// The level an Excel source's depths are measured from.
+        /// </summary>
+        public Length ExcelRefLevel
+        {
+            get => PhaseSource.ExcelRefLevel;
+            set
+            {
+                PhaseSource.ExcelRefLevel = StackUndo(value, PhaseSource.ExcelRefLevel, nameof(ExcelRefLevel));
+                OnSourceChanged();
+            }
+        }
+
+        /// <summary>
+        /// The spacing the loads per metre of an Excel or wall-program source are multiplied by in a
+        /// circular project.
+        /// </summary>
+        public Length PileSpacing
+        {
+            get => PhaseSource.PileSpacing;
+            set
+            {
+                PhaseSource.PileSpacing = StackUndo(value, PhaseSource.PileSpacing, nameof(PileSpacing));
+                OnSourceChanged();
+            }
+        }
+
         public ICommand SelectFileCommand => _selectFileCommand ?? (_selectFileCommand = new RelayCommand(() =>
         {
             var fileName = AskFile(InternalEffortFile);
@@ -142,6 +170,8 @@ namespace ViewModels.ViewModel.PhasesEnvelopes
             RaisePropertyChanged(nameof(UlsInternalEffortFile));
             RaisePropertyChanged(nameof(UlsInternalEffortFileName));
             RaisePropertyChanged(nameof(SelectedWallChoice));
+            RaisePropertyChanged(nameof(ExcelRefLevel));
+            RaisePropertyChanged(nameof(PileSpacing));
             RaisePropertyChanged(nameof(ShowRefLevel));
             RaisePropertyChanged(nameof(ShowDoubleWallSelector));
             RaisePropertyChanged(nameof(ShowCreationWizard));
