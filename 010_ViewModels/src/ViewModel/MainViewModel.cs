@@ -536,6 +536,8 @@ namespace ViewModels.ViewModel
 
             ILicenceProvider licenceProvider = ServiceLocator.Current.GetInstance<ILicenceProvider>();
             licenceProvider.LogIn();
+            // The footer shows the details of the licence just read.
+            FooterViewModel.SetProtectionProvider(new global::ViewModels.Shared.LicenceProtectionProvider(licenceProvider));
 
             _firstTime = true;
 
@@ -1291,7 +1293,11 @@ namespace ViewModels.ViewModel
         {
             // The examples are offered through the open dialog, starting in the "Exemples" folder
             // next to the executing assembly.
-            OpenFile("", Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase), "Exemples"));
+            // CodeBase is a URI: its directory begins with "file:\", cut off as at the other call sites.
+            string path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase);
+            if (path.StartsWith(@"file:\"))
+                path = path.Substring(6);
+            OpenFile("", Path.Combine(path, "Exemples"));
         }
 
         /// <summary>

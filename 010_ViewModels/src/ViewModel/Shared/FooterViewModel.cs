@@ -108,9 +108,11 @@ namespace ViewModels.ViewModel.Shared
         public string CustomerName => _protectionProvider.CustomerName;
 
         /// <summary>
-        /// Date d'expiration de la licence
+        /// Date d'expiration de la licence (empty for DateTime.MinValue: no expiry, or no licence read)
         /// </summary>
-        public string ExpirationDate => _protectionProvider.ExpirationDate.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
+        public string ExpirationDate => _protectionProvider.ExpirationDate == DateTime.MinValue
+            ? ""
+            : _protectionProvider.ExpirationDate.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
 
         #endregion
 
