@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Windows;
 using GalaSoft.MvvmLight.Messaging;
@@ -18,12 +19,22 @@ namespace Desktop
 
         public static void Register(IMessenger messenger)
         {
-            messenger.Register<OnErrorDialogMessage>(Application.Current, m => Show(m.Parent, m.Error, MessageBoxButton.OK, MessageBoxImage.Error));
-            messenger.Register<OnWarningDialogMessage>(Application.Current, m => Show(m.Parent, m.Error, MessageBoxButton.OK, MessageBoxImage.Warning));
-            messenger.Register<UserErrorMessage>(Application.Current, OnUserError);
-            messenger.Register<OnConfirmationDialogMessage>(Application.Current, OnConfirmation);
-            messenger.Register<OnOpenFileDialogMessage>(Application.Current, OnOpenFileDialog);
-            messenger.Register<OnOpenDialogMessage>(Application.Current, OnOpenDialog);
+            Register<OnErrorDialogMessage>(messenger, m => Show(m.Parent, m.Error, MessageBoxButton.OK, MessageBoxImage.Error));
+            Register<OnWarningDialogMessage>(messenger, m => Show(m.Parent, m.Error, MessageBoxButton.OK, MessageBoxImage.Warning));
+            Register<UserErrorMessage>(messenger, OnUserError);
+            Register<OnConfirmationDialogMessage>(messenger, OnConfirmation);
+            Register<OnOpenFileDialogMessage>(messenger, OnOpenFileDialog);
+            Register<OnOpenDialogMessage>(messenger, OnOpenDialog);
+        }
+
+        /// <summary>
+        /// The calculation tasks send some of these messages from a worker thread: each dialog is shown on the UI
+        /// thread, and the sender goes on once it is answered.
+        /// </summary>
+        private static void Register<TMessage>(IMessenger messenger, Action<TMessage> handler)
+        {
+            var dispatcher = Application.Current.Dispatcher;
+            messenger.Register<TMessage>(Application.Current, m => dispatcher.Invoke(() => handler(m)));
         }
 
         private static MessageBoxResult Show(Window parent, string text, MessageBoxButton button, MessageBoxImage image)

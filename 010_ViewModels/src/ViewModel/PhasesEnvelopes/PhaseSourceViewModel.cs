@@ -5,9 +5,11 @@ using CommonServiceLocator;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using Microsoft.Win32;
+using Providers.Shared;
 using ScageBusinessLibrary;
 using ScageBusinessLibrary.Phasage;
 using ScageBusinessLibrary.Shared;
+using SydeNo.Localisation;
 using SydeNo.ModelUtils;
 using SydeNo.ViewModels;
 using ViewModels.Messages;
@@ -92,13 +94,22 @@ namespace ViewModels.ViewModel.PhasesEnvelopes
         }));
 
         /// <summary>
-        /// Reads the phases of the source; null when no provider can read it, so the caller skips
-        /// the source.
+        /// Reads the phases of the source; null when no provider can read it, or when its files are
+        /// refused (the reason, the text named like the exception type, shown in the error dialog),
+        /// so the caller skips the source.
         /// </summary>
         public List<IPhase> ReloadPhasesList()
         {
             var provider = InfosProvider;
-            return provider?.ExtractPhases(out bool isDepth).ToList();
+            try
+            {
+                return provider?.ExtractPhases(out bool isDepth).ToList();
+            }
+            catch (FileProviderException e)
+            {
+                ServiceLocator.Current.GetInstance<IMessenger>().Send(new OnErrorDialogMessage(LocalizationProvider.Get(e.ExceptionType.ToString())));
+                return null;
+            }
         }
 
         public bool ShowRefLevel => PhaseSource.PhaseSourceType == EnumPhaseSourceType.Excel;
