@@ -37,11 +37,11 @@ namespace SydeNo.PrintingHelpers.FlowDocTable
 			{
 				for (var columnPageCount = 0; columnPageCount <= numberOfColumnXPages; columnPageCount++)
 				{
-					// Full pages take up to 13 columns: column 0 plus 12. The last page's count
-					// comes from the modulo and can be 0, which leaves that page with no columns.
+					// Full pages take up to 13 columns: column 0 plus 12. The last page takes
+					// column 0 and the columns left, e.g. 12 columns give one page of 12.
 					var columnsLimit = columnPageCount < numberOfColumnXPages
 						? Math.Min(13, numberOfColumns)
-						: (numberOfColumns - ((columnPageCount * 12 ))) % (12);
+						: numberOfColumns - columnPageCount * 12;
 
 					var grid = new Grid()
 					{
