@@ -19,6 +19,7 @@ namespace ViewModels.ViewModel.Print
         /// </summary>
         bool IsCaseToPrint { get; }
         string CaseName { get; }
+        bool IsRectangular { get; }
         IScageCase Case { get; }
         bool GeneralData { get; }
         bool BehavioralLaw { get; }
