@@ -25,6 +25,10 @@ using Unity;
 using Unity.Lifetime;
 using Xunit;
 
+// The service locator is one for the whole process, set by this fixture and the kernel one: the test collections run one
+// after the other so that neither replaces it while the other's tests run.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Main.Tests.Providers
 {
     /// <summary>
