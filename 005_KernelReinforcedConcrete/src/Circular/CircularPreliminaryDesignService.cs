@@ -119,7 +119,7 @@ namespace KernelReinforcedConcrete.Circular
                 var nextPoint = pointsSortedByN[i + 1];
                 if (point.N <= n && n <= nextPoint.N)
                 {
-                    if (nextPoint.N == point.N)
+                    if (nextPoint.N.Meganewtons == point.N.Meganewtons)
                         return Torque.FromMeganewtonMeters(Math.Min(Math.Abs(point.M.MeganewtonMeters), Math.Abs(nextPoint.M.MeganewtonMeters)));
                     return Torque.FromMeganewtonMeters(DalveNo.DiagramManager.CalculationTools2D.GetInterpolatedValue(n.Meganewtons,
                         point.N.Meganewtons, point.M.MeganewtonMeters, nextPoint.N.Meganewtons, nextPoint.M.MeganewtonMeters));

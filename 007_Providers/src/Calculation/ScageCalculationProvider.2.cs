@@ -72,13 +72,13 @@ namespace Providers.Calculation
             // equivalent diameter on the tensioned side: positive moment uses the left diameter,
             // negative moment uses the right. Mixed signs or an unset (zero) diameter turn it off.
             if (designParameters.LoadSection.Sls.MPos > Torque.Zero
-                && designParameters.LoadSection.Sls.MNeg.Equals(Torque.Zero)
+                && designParameters.LoadSection.Sls.MNeg.Value == 0
                 && designParameters.CrackOpeningInputParameters.EquivalentDiametersSet.Left.Value != 0)
             {
                 designParameters.CrackOpeningInputParameters.CrackOpeningRequested = true;
             }
             else if (designParameters.LoadSection.Sls.MNeg < Torque.Zero
-                && designParameters.LoadSection.Sls.MPos.Equals(Torque.Zero)
+                && designParameters.LoadSection.Sls.MPos.Value == 0
                 && designParameters.CrackOpeningInputParameters.EquivalentDiametersSet.Right.Value != 0)
             {
                 designParameters.CrackOpeningInputParameters.CrackOpeningRequested = true;

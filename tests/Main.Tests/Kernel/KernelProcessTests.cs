@@ -322,6 +322,48 @@ namespace Main.Tests.Kernel
             Assert.All(loadResults, x => Assert.True(x.UlsCircularResults.MobilizationRateOfBendingStrength > 0));
         }
 
+        [Fact]
+        public void Circular_module_1_gives_a_result_at_every_level_of_shifted_one_signed_moments_below_a_pile_head_without_moment()
+        {
+            // Excel loads in kN·m: the pile head at level 0 with N 2000 kN and no moment, then Mx 250 to 600 kN·m and
+            // My = Mx / 3 every 2 m below, in the combined biaxial mode and in the default mode (simple flexion about X, no
+            // N: the opposite moments give a torsor with no load).
+            var phases = new[] { EnumBendingMode.CombinedBiaxialFlexion, EnumBendingMode.SimpleFlexionX }.Select(mode => new Phase() { BendingMode = mode }).ToList();
+            var moments = new[] { 0, 250, 366, 483, 600 };
+            foreach (var phase in phases)
+            {
+                for (int i = 0; i < moments.Length; i++)
+                {
+                    var loads = new CircularLoadsSection() { Level = Length.FromMeters(-2 * i) };
+                    foreach (var torsor in new[] { loads.UlsTorsor, loads.SlsTorsor })
+                    {
+                        torsor.N = Force.FromKilonewtons(2000);
+                        torsor.Vx = Force.Zero;
+                        torsor.Vy = Force.Zero;
+                        torsor.MxPos = Torque.FromKilonewtonMeters(moments[i]);
+                        torsor.MxNeg = Torque.Zero;
+                        torsor.MyPos = Torque.FromKilonewtonMeters(moments[i] / 3.0);
+                        torsor.MyNeg = Torque.Zero;
+                    }
+                    phase.CircularLoadsSection.Add(loads);
+                }
+            }
+            var input = NewModule1CircularInput(phases[0], 16, 25);
+            input.PhasesItems.Add(phases[1]);
+            // The diagrams shifted by 0.5 m come back in kN·m, their zero moments included.
+            input.OffsetLength = Length.FromMeters(0.5);
+            input.RecalculateShiftedDiagrams = true;
+
+            var results = _kernel.Run(4, new Module1CircularCalculationService(input));
+
+            Assert.Equal(2, results.CircularPhaseResults.Count);
+            foreach (var loadResults in results.CircularPhaseResults.Select(x => x.LoadResults))
+            {
+                Assert.Equal(moments.Length, loadResults.Count);
+                Assert.True(loadResults[4].UlsCircularResults.MobilizationRateOfBendingStrength > loadResults[1].UlsCircularResults.MobilizationRateOfBendingStrength);
+            }
+        }
+
         private static IInteractionDiagramGeneratorCircularPreliminaryDesignResearchParameters NewInteractionDiagramResearchParameters()
         {
             return new InteractionDiagramGeneratorCircularPreliminaryDesignResearchParameters()

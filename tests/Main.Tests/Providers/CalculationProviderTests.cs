@@ -35,8 +35,11 @@ namespace Main.Tests.Providers
             line.SteelPositionModule1.Dbottom = Length.FromMeters(0.05);
             line.SteelPositionModule1.Dtop = Length.FromMeters(0.05);
             line.LoadSection.Level = Length.FromMeters(-2);
-            line.LoadSection.Uls = new Torsor { MPos = Torque.FromKilonewtonMeters(mUlsKilonewtonMeters), MNeg = Torque.Zero, N = Force.Zero, V = Force.FromKilonewtons(100) };
-            line.LoadSection.Sls = new Torsor { MPos = Torque.FromKilonewtonMeters(mUlsKilonewtonMeters / 1.35), MNeg = Torque.Zero, N = Force.Zero, V = Force.FromKilonewtons(74) };
+            // The line's own torsors, as its page fills them: the moment left unset is a zero in kN·m.
+            line.LoadSection.Uls.MPos = Torque.FromKilonewtonMeters(mUlsKilonewtonMeters);
+            line.LoadSection.Uls.V = Force.FromKilonewtons(100);
+            line.LoadSection.Sls.MPos = Torque.FromKilonewtonMeters(mUlsKilonewtonMeters / 1.35);
+            line.LoadSection.Sls.V = Force.FromKilonewtons(74);
             return line;
         }
 

@@ -20,7 +20,7 @@ namespace KernelReinforcedConcrete.Circular.SlsFlexural
             var angle = (slsStressDiagramLine.AppliedTorsor.N.Meganewtons < 0) && (slsStressDiagramLine.ConcreteCompressedSide == EnumTopBottom.Bottom) ? Angle.FromRadians(Math.PI) - slsStressDiagramLine.PhiAtNeutralAxis : slsStressDiagramLine.PhiAtNeutralAxis;
             Point3 = new PointOnCircularSection { Z = Radius * Math.Cos(angle.Radians), Angle = angle };
             // Equal angles mean there is no compressed segment. N and M then stay zero.
-            IsThereCompressedHeigth = !Point1.Angle.Equals(Point3.Angle);
+            IsThereCompressedHeigth = Point1.Angle.Radians != Point3.Angle.Radians;
             Slope = SlsStressDiagramLine.Slope;
             // Re-expresses the stress line with its origin at the section centre, which is a
             // distance R from the original reference. For example, slope 2, ordinate -1 and R 0.5

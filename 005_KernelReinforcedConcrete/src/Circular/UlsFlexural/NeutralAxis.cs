@@ -232,7 +232,8 @@ namespace KernelReinforcedConcrete.Circular.UlsFlexural
             A = double.NaN;
             B = double.NaN;
             C = double.NaN;
-            Slope = double.NaN;
+            // A torsor with no load has no axis: its tangent lines are taken horizontal, as a UnitsNet length holds no NaN.
+            Slope = 0;
         }
     }
 }

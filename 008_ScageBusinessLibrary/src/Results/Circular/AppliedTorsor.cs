@@ -39,8 +39,8 @@ namespace ScageBusinessLibrary.Results.Circular
         /// </summary>
         private double GetMomentsRatio( Torque m1 , Torque m2 )
             {
-            // Only an exact zero is caught; a tiny nonzero m2 still gives a very large ratio.
-            if ( Equals( m2 , Torque.Zero ) )
+            // Only an exact zero (in any unit) is caught; a tiny nonzero m2 still gives a very large ratio.
+            if ( m2.NewtonMeters == 0 )
                 return 0;
             return m1 / m2;
             }

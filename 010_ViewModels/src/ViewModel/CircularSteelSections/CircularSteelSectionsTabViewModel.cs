@@ -806,7 +806,7 @@ namespace ViewModels.ViewModel.CircularSteelSections
             for (var i = 0; i < _project.Phasage.SelectedPhase.CircularPhaseResult.LoadResults.Count; i++)
             {
                 var slResults1 = _project.Phasage.SelectedPhase.CircularPhaseResult.LoadResults[i];
-                if (slResults1.Loads.Level.Equals(_project.CircularCage.SelectedPersonnalizedLevel))
+                if (slResults1.Loads.Level.Meters == _project.CircularCage.SelectedPersonnalizedLevel.Meters)
                 {
                     foundResult = slResults1;
                     break;
