@@ -34,7 +34,7 @@ namespace Desktop
         private static void Register<TMessage>(IMessenger messenger, Action<TMessage> handler)
         {
             var dispatcher = Application.Current.Dispatcher;
-            messenger.Register<TMessage>(Application.Current, m => dispatcher.Invoke(() => handler(m)));
+            messenger.Register<TMessage>(Application.Current, m => dispatcher.Invoke(() => handler(m)), keepTargetAlive: true);
         }
 
         private static MessageBoxResult Show(Window parent, string text, MessageBoxButton button, MessageBoxImage image)

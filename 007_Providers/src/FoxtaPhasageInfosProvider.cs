@@ -57,7 +57,7 @@ namespace Providers
             }
             catch (Exception exception)
             {
-                error = LocalizationProvider.Get("ProblemReadingExcelFilePhase");
+                error = string.Format(LocalizationProvider.Get("ProblemReadingExcelFilePhase"), phase.Name);
                 error += Environment.NewLine + exception.Message;
                 return new List<ICircularLoadsSection>();
             }

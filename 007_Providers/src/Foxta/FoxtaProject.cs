@@ -96,7 +96,7 @@ namespace Providers.Foxta
             var uls = ReadTorsors(PhaseSource.FoxtaUlsConfig, PhaseSource.FoxtaUlsConfig.PartialFactor);
             if (sls == null || uls == null)
             {
-                error = LocalizationProvider.Get("ProblemReadingExcelFilePhase");
+                error = string.Format(LocalizationProvider.Get("ProblemReadingExcelFilePhase"), sls == null ? PhaseSource.FoxtaSlsConfig.PhaseSourceFile : PhaseSource.FoxtaUlsConfig.PhaseSourceFile);
                 return new List<ICircularLoadsSection>();
             }
 

@@ -151,6 +151,20 @@ namespace Main.Tests.Providers
         }
 
         [Fact]
+        public void A_foxta_source_whose_file_is_gone_gives_no_loads_and_an_error_naming_the_file()
+        {
+            var source = NewFoxtaSource();
+            var provider = PhasageInfosProvider.GetProvider(source);
+            var phase = provider.ExtractPhases(out _).Single();
+            File.Delete(source.FoxtaSlsConfig.PhaseSourceFile);
+
+            var loads = provider.GetCircularResults(phase, Length.FromMeters(1), Length.FromMeters(10), out var error);
+
+            Assert.Empty(loads);
+            Assert.Equal(string.Format(global::SydeNo.Localisation.LocalizationProvider.Get("ProblemReadingExcelFilePhase"), source.FoxtaSlsConfig.PhaseSourceFile), error);
+        }
+
+        [Fact]
         public void Foxta_pile_group_results_give_the_loads_of_the_chosen_pile_and_load_case()
         {
             var path = Path.Combine(_folder, "group.f4p");
