@@ -1507,6 +1507,11 @@ namespace ViewModels.ViewModel
             }
         }
 
+        /// <summary>
+        /// The calculation last launched, until it has ended and its results are handed to the page shown.
+        /// </summary>
+        public Task Calculation { get; private set; } = Task.CompletedTask;
+
         private void LaunchCalculationModule2(bool reload)
         {
             //wait previous calculation end
@@ -1515,7 +1520,7 @@ namespace ViewModels.ViewModel
             // Set before the task starts so that a Refresh raised during the calculation does not
             // launch another one.
             _isCalculating = true;
-            Task.Run(async () =>
+            Calculation = Task.Run(async () =>
             {
                 // The licence is checked again inside the task. Without a licence, no calculation
                 // runs, but the flag is still cleared and the results are still reloaded.
@@ -1554,7 +1559,7 @@ namespace ViewModels.ViewModel
             }
 
             _isCalculating = true;
-            Task.Run(async () =>
+            Calculation = Task.Run(async () =>
             {
                 ILicenceProvider licenceProvider = ServiceLocator.Current.GetInstance<ILicenceProvider>();
                 licenceProvider.LogIn();

@@ -305,12 +305,12 @@ public class CalculationDetailsViewModel : PhasesEnvelopesBasedViewModel, ICalcu
 
     /// <summary>
     /// OnDataChanged is started and not awaited, so the sub-view refreshes below may run before the
-    /// recalculation finishes.
+    /// recalculation finishes; ShowResults waits for it.
     /// </summary>
     public override void Refresh()
     {
         base.Refresh();
-        _ = Task.Run(() => OnDataChanged());
+        _dataChanged = Task.Run(() => OnDataChanged());
         CalculatorResultsCardViewModel.Refresh();
         GraphicalPickerViewModel.Refresh();
         Design.Refresh();
@@ -424,9 +424,12 @@ public class CalculationDetailsViewModel : PhasesEnvelopesBasedViewModel, ICalcu
     {
     }
 
+    private Task _dataChanged = Task.CompletedTask;
+
     public override async Task ShowResults()
     {
         await base.ShowResults();
+        await _dataChanged;
 
         GraphicalPickerViewModel.Refresh();
     }

@@ -295,7 +295,7 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesign
             }
 
             RefreshSituationsChoice();
-            ReloadInteractionDiagrams();
+            await ReloadInteractionDiagrams();
             GraphReloadingVisibility = Visibility.Collapsed;
             ServiceLocator.Current.GetInstance<ILoggerService>().Info($"Preliminary design results refreshed in {watch.ElapsedMilliseconds} ms");
             Refresh();
@@ -320,10 +320,10 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesign
         }
 
         /// <summary>
-        /// Async void, so callers cannot await it and exceptions are not returned to them; the two
+        /// ShowResults awaits it; the selection setters start it without waiting. The two
         /// diagrams are rebuilt one after the other, ULS first then SLS, each off the UI thread.
         /// </summary>
-        private async void ReloadInteractionDiagrams()
+        private async Task ReloadInteractionDiagrams()
         {
             var resDiagram = _selectedResultLine?.Line;
             if (resDiagram == null) return;

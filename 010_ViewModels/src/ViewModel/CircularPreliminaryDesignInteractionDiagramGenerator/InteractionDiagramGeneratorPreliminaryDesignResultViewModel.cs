@@ -593,7 +593,7 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesignInteractionDiagramGenera
                 _selectedResultSubLine = SubLines[0];
             }
 
-            ReloadInteractionDiagrams();
+            await ReloadInteractionDiagrams();
 
             GraphReloadingVisibility = Visibility.Collapsed;
 
@@ -602,25 +602,23 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesignInteractionDiagramGenera
         }
 
        
-        private void ReloadInteractionDiagrams()
+        private System.Threading.Tasks.Task ReloadInteractionDiagrams()
         {
             // The "all" sub-line draws every steel ratio of the selected diameter in one chart,
             // grouped through GetRatio. Any other sub-line draws a single curve.
             if (_selectedResultSubLine is AllInteractionDiagramGeneratorPreliminaryDesignResultSubLineViewModel)
             {
-                ReloadAllInteractionDiagrams();
-                return;
+                return ReloadAllInteractionDiagrams();
             }
-            ReloadSingleInteractionDiagrams();
+            return ReloadSingleInteractionDiagrams();
 
         }
 
         /// <summary>
-        /// This is async void, so callers do not wait for it and exceptions thrown here are not
-        /// seen by them. The ULS diagram is updated first and the SLS diagram only after it
-        /// finishes.
+        /// ShowResults awaits it; the selection setters start it without waiting. The ULS diagram
+        /// is updated first and the SLS diagram only after it finishes.
         /// </summary>
-        private async void ReloadAllInteractionDiagrams()
+        private async System.Threading.Tasks.Task ReloadAllInteractionDiagrams()
         {
             var results = _context.ProjectCaseManager.CurrentCase.ScageProject.CircularPreliminaryDesign?.InteractionDiagramGeneratorPreliminaryDesignResults?.DiameterAnalysisResultItems;
 
@@ -637,7 +635,7 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesignInteractionDiagramGenera
            
         }
 
-        private async void ReloadSingleInteractionDiagrams()
+        private async System.Threading.Tasks.Task ReloadSingleInteractionDiagrams()
         {
             // Without a selected sub-line there is nothing to draw, and the current diagrams are
             // kept.

@@ -150,7 +150,9 @@ namespace ViewModels.ViewModel.Print
         /// Prints one document on SelectedPrinter: for each case to print, its name, then each of its sections
         /// switched on, in the view the program shows it with on screen. Each case is made current as the case
         /// manager does, and its sections are written to the printer before the next case is made current, since
-        /// the screens show the current case; the case that was current is made current again at the end.
+        /// the screens show the current case; the case that was current is made current again at the end. A
+        /// calculation running is waited for before a case is made current, and the one that making it current
+        /// launches (automatic calculation) before its sections are built.
         /// </summary>
         private async void Print()
         {
@@ -166,9 +168,12 @@ namespace ViewModels.ViewModel.Print
                 var page = new Size(dialog.PrintableAreaWidth, dialog.PrintableAreaHeight);
                 var collator = PrintQueue.CreateXpsDocumentWriter(dialog.PrintQueue).CreateVisualsCollator();
                 collator.BeginBatchWrite();
+                var main = (MainViewModel) MainViewModel;
                 foreach (var printCase in Cases.Where(x => x.IsCaseToPrint).ToList())
                 {
+                    await main.Calculation;
                     MakeCurrent(printCase.Case);
+                    await main.Calculation;
                     var document = new FlowDocument
                     {
                         PageWidth = page.Width, PageHeight = page.Height, ColumnWidth = page.Width, PagePadding = new Thickness(48)
@@ -267,7 +272,7 @@ namespace ViewModels.ViewModel.Print
                         (circular.ConcreteCompressiveStress, retained && circular.ShowConcreteCompressiveStress),
                         (circular.CircularSlsCrack, retained && circular.ShowCircularSlsCrack));
                     if (printCase.CircularElevation)
-                        blocks.Add(Drawing(circular.ElevationDrawingService, 400));
+                        blocks.Add(Drawing(circular.ElevationDrawingService, width, 400));
                     if (printCase.PhaseDesignSteelGraph)
                         blocks.AddRange(graphs.Select(Graph));
                     if (printCase.PhaseDesignSteelTable)
@@ -287,7 +292,7 @@ namespace ViewModels.ViewModel.Print
                 if (printCase.Mod2Sections)
                     blocks.Add(View(cage.CageEditorViewModel));
                 if (printCase.Mod2Elevation)
-                    blocks.Add(Drawing(cage.CageResultViewModel.DrawingService, 450));
+                    blocks.Add(Drawing(cage.CageResultViewModel.DrawingService, width, 450));
                 if (printCase.Mod2Graphs)
                     blocks.AddRange(new[] {cage.CageResultViewModel.LongitudinalGraph, cage.CageResultViewModel.TransversalGraph}.Select(Graph));
             }
@@ -342,8 +347,18 @@ namespace ViewModels.ViewModel.Print
 
         private static Block Graph(IGraphWithTableViewModel graph) => new BlockUIContainer(new GraphWithTable {DataContext = graph, Height = 300});
 
-        private static Block Drawing(IDrawingService drawingService, double height) =>
-            new BlockUIContainer(new InteractiveDrawingControl {DrawingService = drawingService, Height = height});
+        /// <summary>
+        /// The drawing laid out and drawn at its printed size, since the control draws at its own size and
+        /// again only when that size changes.
+        /// </summary>
+        private static Block Drawing(IDrawingService drawingService, double width, double height)
+        {
+            var control = new InteractiveDrawingControl {DrawingService = drawingService, Width = width, Height = height};
+            control.Measure(new Size(width, height));
+            control.Arrange(new Rect(0, 0, width, height));
+            control.Draw(drawingService);
+            return new BlockUIContainer(control);
+        }
 
         /// <summary>
         /// The rows of the graphs' tables, as the page shows them in its table view, laid out by the report's
