@@ -353,10 +353,10 @@ namespace ViewModels.ViewModel.Print
         /// </summary>
         private static Block Drawing(IDrawingService drawingService, double width, double height)
         {
-            var control = new InteractiveDrawingControl {DrawingService = drawingService, Width = width, Height = height};
+            var control = new InteractiveDrawingControl {Width = width, Height = height};
             control.Measure(new Size(width, height));
             control.Arrange(new Rect(0, 0, width, height));
-            control.Draw(drawingService);
+            control.DrawingService = drawingService;
             return new BlockUIContainer(control);
         }
 
