@@ -253,8 +253,8 @@ namespace ViewModels.ViewModel.CircularSteelSections
             }
         }
         /// <summary>
-        /// A NaN level means that no custom level is selected. The setter of
-        /// SelectedPersonnalizedLevelIndex writes NaN for index -1.
+        /// A level out of the list means that no custom level is selected. The setter of
+        /// SelectedPersonnalizedLevelIndex writes zero for index -1.
         /// </summary>
         public bool ShowInteractionDiagramResults => _project.CircularCage.PersonnalizedLevels.Contains(_project.CircularCage.SelectedPersonnalizedLevel) && SelectedPhase != null;
         public bool ShowInteractionDiagramDrawingResults => ShowInteractionDiagramResults && ShowElsElu == EnumSlsUls.Uls;
@@ -529,7 +529,7 @@ namespace ViewModels.ViewModel.CircularSteelSections
             get
             {
                 // This returns -1 when the selected level is not in the list, including when the
-                // selection is NaN, so the combo box shows nothing selected.
+                // selection is cleared, so the combo box shows nothing selected.
                 if (_project.CircularCage.PersonnalizedLevels.Exists(x => x.Equals(_project.CircularCage.SelectedPersonnalizedLevel)))
                 {
                     return _project.CircularCage.PersonnalizedLevels.IndexOf(_project.CircularCage.SelectedPersonnalizedLevel);
