@@ -348,9 +348,9 @@ namespace SydeNo.GraphWithTable.ViewModel
                     model.Annotations.Add(textAnnotation);
                 }
             }
-            // Clears any previous table. The change is only announced when the table view is the
-            // one shown.
-            TableResult = null;
+            // Rebuilds the table when the table view is shown and clears it otherwise. The change
+            // is only announced when the table view is the one shown.
+            TableResult = ShowTable ? GenerateTable() : null;
             OxyModel = model;
             if (ShowTable)
             {
@@ -378,7 +378,7 @@ namespace SydeNo.GraphWithTable.ViewModel
         {
             for (int i = 0; i < SeriesCollection.Count; i++)
             {
-                if (i > OxyModel.Series.Count - 1)
+                if (OxyModel == null || i > OxyModel.Series.Count - 1)
                 {
                     break;
                 }
