@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Sockets;
+using System.Threading;
 using SydeNo.InterProcessCommunication.Kernel.Logging;
 
 namespace SydeNo.InterProcessCommunication.Kernel
@@ -18,7 +19,7 @@ namespace SydeNo.InterProcessCommunication.Kernel
         /// Set while a request runs so SendAdvancement can push progress on the same socket; null
         /// means no progress is sent.
         /// </summary>
-        private Socket _currentSocket;
+        private readonly AsyncLocal<Socket> _currentSocket = new AsyncLocal<Socket>();
 
         public KernelService(int portNumber)
         {
@@ -37,7 +38,7 @@ namespace SydeNo.InterProcessCommunication.Kernel
 
         public void HandleCommunication(Socket socket)
         {
-            _currentSocket = socket;
+            _currentSocket.Value = socket;
             try
             {
                 KernelLogger.Logger.Info("Connected");
@@ -52,7 +53,7 @@ namespace SydeNo.InterProcessCommunication.Kernel
                 {
                     KernelLogger.Logger.Error($"Wrong protocol version {protocolVersion} shoud be {InputProtocolVersion}");
                     // Cleared before the error reply so no progress message can follow it.
-                    _currentSocket = null;
+                    _currentSocket.Value = null;
                     // Status -2 marks a version mismatch or a failed computation; the client logs
                     // any negative status as a failure.
                     socket.Send(InterProcessUtils.GetSmallMessage(new List<ValueType>() { OutputProtocolVersion, -2 }));
@@ -69,7 +70,7 @@ namespace SydeNo.InterProcessCommunication.Kernel
                 }
                 catch (Exception)
                 {
-                    _currentSocket = null;
+                    _currentSocket.Value = null;
                     socket.Send(InterProcessUtils.GetSmallMessage(new List<ValueType>() { OutputProtocolVersion, -2 }));
                     return;
                 }
@@ -89,17 +90,18 @@ namespace SydeNo.InterProcessCommunication.Kernel
                 // Status -1 reports a read or write failure of the exchange itself.
                 socket.Send(InterProcessUtils.GetSmallMessage(new List<ValueType>() { OutputProtocolVersion, -1 }));
             }    
-            _currentSocket = null;
+            _currentSocket.Value = null;
         }
 
         public void SendAdvancement(double percentage)
         {
-            if (_currentSocket != null)
+            Socket currentSocket = _currentSocket.Value;
+            if (currentSocket != null)
             {
                 KernelLogger.Logger.Info($"Sending advancement : {percentage} %");
                 // Status 0 with a double is the 16-byte progress message the client expects.
                 byte[] advMsg = InterProcessUtils.GetSmallMessage(new List<ValueType>() { OutputProtocolVersion, 0, percentage});
-                _currentSocket.Send(advMsg);
+                currentSocket.Send(advMsg);
             }
         }
     }
