@@ -6,14 +6,15 @@ namespace SydeNo.InteractiveDrawing.Control
     class SimpleCommand : ICommand
     {
         /// <summary>
-        /// The action is held weakly. If only this command references it, it may be collected, and
-        /// Execute then does nothing.
+        /// The action is also held strongly, so it stays alive as long as this command does.
         /// </summary>
         private readonly WeakReference<Action> _execute;
+        private readonly Action _action;
 
         public SimpleCommand(Action action)
         {
             _execute = new WeakReference<Action>(action);
+            _action = action;
         }
 
         public bool CanExecute(object parameter)
