@@ -244,9 +244,9 @@ namespace SydeNo.InteractiveDrawing.Utils
                 }
             };
             TransformGroup tg = new TransformGroup();
-            // Texts are already placed in screen units, so only the vertical margin is scaled and
-            // nothing else.
-            tg.Children.Add(new TranslateTransform(_scale.Xmargin, _scale.Ymargin * _scale.Scale));
+            // Texts are already placed in screen units, so the margins are applied unscaled, as
+            // for shapes.
+            tg.Children.Add(new TranslateTransform(_scale.Xmargin, _scale.Ymargin));
             pathStyle.Setters.Add(new Setter()
             {
                 Property = TextBlock.RenderTransformProperty,
