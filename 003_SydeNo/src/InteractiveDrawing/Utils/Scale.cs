@@ -76,6 +76,10 @@ namespace SydeNo.InteractiveDrawing.Utils
         /// </summary>
         private double GetThicks()
         {
+            if (Max == Min)
+            {
+                return 1;
+            }
             int deltaLog10 = (int)Math.Log10(Max - Min);
             if (deltaLog10 == 0)
             {
