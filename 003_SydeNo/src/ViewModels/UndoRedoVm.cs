@@ -20,6 +20,7 @@ namespace SydeNo.ViewModels
         private ICommand _handleRedo;
         private ICommand _windowLoadedCommand;
         private readonly CommandBindingCollection _commandBindings = new CommandBindingCollection();
+        private static readonly ConcurrentDictionary<Type, bool> _classBindingTypes = new ConcurrentDictionary<Type, bool>();
 
         /// <summary>
         /// <para>The undo root value for this view model. Undo/redo events are created
@@ -157,15 +158,20 @@ namespace SydeNo.ViewModels
         /// </summary>
         protected virtual void InitialiseCommandBindings()
         {
-            // The same binding objects are registered at class level and also kept in
-            // CommandBindings, where an element can pick them up.
+            // Instance bindings are kept in CommandBindings, where an element can pick them up.
+            // The class-level bindings route to the instance passed as sender.
             var undo = new CommandBinding(ApplicationCommands.Undo, UndoExecuted, UndoCanExecute);
             var redo = new CommandBinding(ApplicationCommands.Redo, RedoExecuted, RedoCanExecute);
 
             // GetType() is the concrete derived type, so bindings are registered for that type,
-            // once per constructed instance.
-            CommandManager.RegisterClassCommandBinding(GetType(), undo);
-            CommandManager.RegisterClassCommandBinding(GetType(), redo);
+            // once per type.
+            if (_classBindingTypes.TryAdd(GetType(), true))
+            {
+                CommandManager.RegisterClassCommandBinding(GetType(), new CommandBinding(ApplicationCommands.Undo,
+                    (s, e) => (s as UndoRedoVm)?.UndoExecuted(s, e), (s, e) => (s as UndoRedoVm)?.UndoCanExecute(s, e)));
+                CommandManager.RegisterClassCommandBinding(GetType(), new CommandBinding(ApplicationCommands.Redo,
+                    (s, e) => (s as UndoRedoVm)?.RedoExecuted(s, e), (s, e) => (s as UndoRedoVm)?.RedoCanExecute(s, e)));
+            }
 
             CommandBindings.Add(undo);
             CommandBindings.Add(redo);
