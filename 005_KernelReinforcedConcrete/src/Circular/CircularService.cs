@@ -698,7 +698,7 @@ namespace KernelReinforcedConcrete.Circular
             bool isValidShearEffort = Math.Abs(ulsResultantTorsor.Vres.Kilonewtons) < Math.Abs(shearService.VRdMax.Kilonewtons);
             // The check uses a strict inequality, so a need exactly equal to the available area is
             // also invalid.
-            bool isValidShearReinforcementArea = shearService.AsTransPerMeter < asTransPractical;
+            bool isValidShearReinforcementArea = Area.FromSquareMeters(Math.Max(shearService.AsTransPerMeter.SquareMeters, shearService.AstransMin.SquareMeters)) < asTransPractical;
 
             // The rate uses the larger of the minimum and the required area. For example, 8 cm²/m
             // needed against 10 cm²/m available gives 80. With no hoops, the rate is set to 200.
