@@ -38,12 +38,12 @@ namespace KernelReinforcedConcrete.Circular.UlsFlexural
             // Each region starts indexing after the previous one. Regions reuse their end diagram
             // as the next start, so boundary diagrams appear twice.
             List<StrainDiagram> region2StrainDiagrams = GetStrainDiagramsRegion2(_concreteDesign, _steelDesign, _diameter, _cbottom, isInversed: false, lastIndex: region1StrainDiagrams.Count - 1);
-            List<StrainDiagram> region3StrainDiagrams = GetStrainDiagramsRegion3(_concreteDesign, _steelDesign, _diameter, _cbottom, isInversed: false, lastIndex: region2StrainDiagrams.Count - 1);
-            List<StrainDiagram> region4StrainDiagrams = GetStrainDiagramsRegion4(_concreteDesign, _steelDesign, _diameter, _cbottom, isInversed: false, lastIndex: region3StrainDiagrams.Count - 1);
+            List<StrainDiagram> region3StrainDiagrams = GetStrainDiagramsRegion3(_concreteDesign, _steelDesign, _diameter, _cbottom, isInversed: false, lastIndex: region1StrainDiagrams.Count + region2StrainDiagrams.Count - 1);
+            List<StrainDiagram> region4StrainDiagrams = GetStrainDiagramsRegion4(_concreteDesign, _steelDesign, _diameter, _cbottom, isInversed: false, lastIndex: region1StrainDiagrams.Count + region2StrainDiagrams.Count + region3StrainDiagrams.Count - 1);
             // Region 5 pivots about the level where the last region-4 diagram reaches EpsilonC2.
             // Region 4 therefore has to be generated first and must not be empty.
             Length pivot_c_level = region4StrainDiagrams.Last().GetLevelOfStrain(_concreteDesign.EpsilonC2);
-            List<StrainDiagram> region5StrainDiagrams = GetStrainDiagramsRegion5(_concreteDesign, _diameter, _cbottom, isInversed: false, lastIndex: region4StrainDiagrams.Count - 1, pivot_c_level);
+            List<StrainDiagram> region5StrainDiagrams = GetStrainDiagramsRegion5(_concreteDesign, _diameter, _cbottom, isInversed: false, lastIndex: region1StrainDiagrams.Count + region2StrainDiagrams.Count + region3StrainDiagrams.Count + region4StrainDiagrams.Count - 1, pivot_c_level);
             strainDiagrams.AddRange(region1StrainDiagrams);
             strainDiagrams.AddRange(region2StrainDiagrams);
             strainDiagrams.AddRange(region3StrainDiagrams);
@@ -52,14 +52,14 @@ namespace KernelReinforcedConcrete.Circular.UlsFlexural
 
             if (calculateInversedDiagrams)
             {
-                // The inversed set gives the same diagrams flagged IsInversed. lastIndex restarts
-                // from the region-5 count, not from the total count.
-                List<StrainDiagram> region1StrainDiagramsInversedSection = GetStrainDiagramsRegion1(_steelDesign, _diameter, _cbottom, isInversed: true, lastIndex: region5StrainDiagrams.Count - 1);
-                List<StrainDiagram> region2StrainDiagramsInversedSection = GetStrainDiagramsRegion2(_concreteDesign, _steelDesign, _diameter, _cbottom, isInversed: true, lastIndex: region1StrainDiagramsInversedSection.Count - 1);
-                List<StrainDiagram> region3StrainDiagramsInversedSection = GetStrainDiagramsRegion3(_concreteDesign, _steelDesign, _diameter, _cbottom, isInversed: true, lastIndex: region2StrainDiagramsInversedSection.Count - 1);
-                List<StrainDiagram> region4StrainDiagramsInversedSection = GetStrainDiagramsRegion4(_concreteDesign, _steelDesign, _diameter, _cbottom, isInversed: true, lastIndex: region3StrainDiagramsInversedSection.Count - 1);
+                // The inversed set gives the same diagrams flagged IsInversed. lastIndex continues
+                // from the total count.
+                List<StrainDiagram> region1StrainDiagramsInversedSection = GetStrainDiagramsRegion1(_steelDesign, _diameter, _cbottom, isInversed: true, lastIndex: strainDiagrams.Count - 1);
+                List<StrainDiagram> region2StrainDiagramsInversedSection = GetStrainDiagramsRegion2(_concreteDesign, _steelDesign, _diameter, _cbottom, isInversed: true, lastIndex: strainDiagrams.Count + region1StrainDiagramsInversedSection.Count - 1);
+                List<StrainDiagram> region3StrainDiagramsInversedSection = GetStrainDiagramsRegion3(_concreteDesign, _steelDesign, _diameter, _cbottom, isInversed: true, lastIndex: strainDiagrams.Count + region1StrainDiagramsInversedSection.Count + region2StrainDiagramsInversedSection.Count - 1);
+                List<StrainDiagram> region4StrainDiagramsInversedSection = GetStrainDiagramsRegion4(_concreteDesign, _steelDesign, _diameter, _cbottom, isInversed: true, lastIndex: strainDiagrams.Count + region1StrainDiagramsInversedSection.Count + region2StrainDiagramsInversedSection.Count + region3StrainDiagramsInversedSection.Count - 1);
                 Length pivot_c_level_inversedSection = region4StrainDiagramsInversedSection.Last().GetLevelOfStrain(_concreteDesign.EpsilonC2);
-                List<StrainDiagram> region5StrainDiagramsInversedSection = GetStrainDiagramsRegion5(_concreteDesign, _diameter, _cbottom, isInversed: true, lastIndex: region4StrainDiagramsInversedSection.Count - 1, pivot_c_level_inversedSection);
+                List<StrainDiagram> region5StrainDiagramsInversedSection = GetStrainDiagramsRegion5(_concreteDesign, _diameter, _cbottom, isInversed: true, lastIndex: strainDiagrams.Count + region1StrainDiagramsInversedSection.Count + region2StrainDiagramsInversedSection.Count + region3StrainDiagramsInversedSection.Count + region4StrainDiagramsInversedSection.Count - 1, pivot_c_level_inversedSection);
                 strainDiagrams.AddRange(region1StrainDiagramsInversedSection);
                 strainDiagrams.AddRange(region2StrainDiagramsInversedSection);
                 strainDiagrams.AddRange(region3StrainDiagramsInversedSection);
