@@ -74,7 +74,7 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.FullyCompress
                     // Xi picks the branch: zero or above uses the zone 4 formulas, a negative
                     // value uses the zone 5 formulas with uniform strain.
                     Xi = GetXi(geometricAnalysis.TopSteelPositionFromTop, _rectangularSection.Thickness, geometricAnalysis.BottomSteelPositionFromTop, _designParameters.LoadSection.Uls.N, M1, _rectangularSection.Width, Fcu);
-                    MuCu = GetMucu(M1, _rectangularSection.Thickness, geometricAnalysis.BottomSteelPositionFromTop);
+                    MuCu = GetMucu(M1, _rectangularSection.Width, geometricAnalysis.BottomSteelPositionFromTop);
                     // AlphaR and MuR do not depend on the loads; they are computed only to be
                     // reported with the results.
                     AlphaR = GetAlphaR(_designMaterials.ConcreteDesignUls.EpsilonCu2, _designMaterials.SteelDesignUls.EpsilonE);
@@ -179,7 +179,7 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.FullyCompress
         }
         /// <summary>
         /// Reduced moment M1 / (b d^2 fcu) in kN and metres; the parameter named b receives the
-        /// section thickness from the caller.
+        /// section width from the caller.
         /// </summary>
         private double GetMucu(Torque m, Length b, Length bottomDistanceFromTop)
         {
