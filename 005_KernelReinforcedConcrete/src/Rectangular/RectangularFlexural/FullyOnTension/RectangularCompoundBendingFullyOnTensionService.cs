@@ -76,7 +76,7 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.FullyOnTensio
             // CalculateFullyOnTractionSteelAxialLoad reads it back from FullyOnTractionResults.
             FillFullyOnTractionSteelAxialLoad(FullyOnTractionResults, combination);
             // Stresses and axial load must both be filled before this call, since the area split
-            // divides by SigmaS1.
+            // divides by SigmaS1 and SigmaS2.
             CalculateFullyOnTractionSteelAxialLoad(FullyOnTractionResults);
 
             var resultsUls = new UlsDesignRectangularBendingResults();
@@ -125,6 +125,9 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.FullyOnTensio
                 //MNegative
                 if (combination == EnumSlsUls.Uls)
                 {
+                    sectionDesignResultsUls.LoadsSection = new LoadsSection(_designParametersInitial.LoadSection);
+                    sectionDesignResultsUls.CompoundBendingStatus = EnumCompoundBendingStatus.FullyOnTension;
+                    resultsUls.CompoundBendingStatus = EnumCompoundBendingStatus.FullyOnTension;
                     sectionDesignResultsUls.As1Uls = FullyOnTractionResults.As1;
                     sectionDesignResultsUls.AsTop = FullyOnTractionResults.As1;
                     sectionDesignResultsUls.SigmaAs1 = FullyOnTractionResults.SigmaS1;
@@ -137,6 +140,8 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.FullyOnTensio
                 else
                 {
                     //SLS
+                    sectionDesignResultsSlsOpposite.LoadsSection = new LoadsSection(_designParametersInitial.LoadSection);
+                    sectionDesignResultsSlsOpposite.FlexuralSectionStatus = EnumCompoundBendingStatus.FullyOnTension;
                     sectionDesignResultsSlsOpposite.AsTraction = FullyOnTractionResults.As1;
                     sectionDesignResultsSlsOpposite.AsTop = FullyOnTractionResults.As1;
                     sectionDesignResultsSlsOpposite.SigmaS1 = FullyOnTractionResults.SigmaS1;
@@ -162,9 +167,9 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.FullyOnTensio
         {
             IRectangularCompoundBendingFullyOnTensionResults res = fullyOnTractionResults;
 
-            // Both layers are sized with SigmaS1, so SigmaS2 has no effect on the areas.
+            // Each layer is sized with its own stress: As1 with SigmaS1 and As2 with SigmaS2.
             fullyOnTractionResults.As1 = GetAsForFullyOnTraction(res.AxialLoad, res.EccentricityAs1, res.EccentricityAs2, res.SigmaS1, EnumSide.Left);
-            fullyOnTractionResults.As2 = GetAsForFullyOnTraction(res.AxialLoad, res.EccentricityAs1, res.EccentricityAs2, res.SigmaS1, EnumSide.Right);
+            fullyOnTractionResults.As2 = GetAsForFullyOnTraction(res.AxialLoad, res.EccentricityAs1, res.EccentricityAs2, res.SigmaS2, EnumSide.Right);
         }
 
         /// <summary>
