@@ -359,12 +359,12 @@ public class RectangularCompoundBendingPartiallyCompressedService
     }
 
     /// <summary>
-    /// Solves μ = λα(1 − λα/2) for α with 1/λ = 1.25. Example: μ = 0.2 gives 1.25·(1 − √0.6) ≈
+    /// Solves μ = λα(1 − λα/2) for α. Example: λ = 0.8 and μ = 0.2 give 1.25·(1 − √0.6) ≈
     /// 0.282. If μ &gt; 0.5 the root is of a negative number and the result is NaN.
     /// </summary>
     private double CalculateAlphaUZone2(double lambda, double muCu)
     {
-        return 1.25 * (1 - Math.Sqrt(1 - 2 * muCu));
+        return (1 - Math.Sqrt(1 - 2 * muCu)) / lambda;
     }
 
     private double CalculateMuCuZone2(Torque m1, Length width, Length d1, Pressure fcu)
@@ -459,7 +459,7 @@ public class RectangularCompoundBendingPartiallyCompressedService
             // εe at the tension steel. Its stress then comes from the steel law, so it may be
             // below yield.
             ulsDesignResultsSide.EpsilonS2u = Calculate_EpsilonS2(_designMaterials.ConcreteDesignUls.EpsilonCu2, 
-                bottomSteelPositionFromTop, _rectangularSection.Thickness, _designMaterials.SteelDesignUls.EpsilonE);
+                bottomSteelPositionFromTop, bottomSteelPositionFromTop + topSteelPositionFromTop, _designMaterials.SteelDesignUls.EpsilonE);
             
             ulsDesignResultsSide.SigmaAs2 = _designMaterials.SteelDesignUls.Sigma(ulsDesignResultsSide.EpsilonS2u);
 
