@@ -62,6 +62,14 @@ namespace Main.Tests.Kernel
         }
 
         [Fact]
+        public void A_large_compression_is_designed_at_sls_too()
+        {
+            var sls = Design(6, 100).Design.Sls.PositiveFlexural;
+
+            Assert.Equal(EnumCompoundBendingStatus.FullyCompressedOnTop, sls.FlexuralSectionStatus);
+        }
+
+        [Fact]
         public void A_tension_without_moment_is_simple_tension_shared_by_both_faces()
         {
             var uls = Design(-1, 0).Design.Uls.PositiveFlexural;

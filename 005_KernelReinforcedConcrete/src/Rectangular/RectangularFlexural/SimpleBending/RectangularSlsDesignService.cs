@@ -340,9 +340,10 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.SimpleBending
             _asTopStep = Area.Zero;
 
             _asBottomStep = _asStepIni;
+            _currentResults = slsFlexuralCheckResults;
 
-            // If the incoming result already meets the limit, nothing runs and _currentResults
-            // keeps whatever value it had before, which may be null on a fresh instance.
+            // If the incoming result already meets the limit, nothing runs and that result is
+            // returned.
             if (IsThisConcreteStressGreaterThanLimit(slsFlexuralCheckResults.ConcreteBottomStress))
             {
                 _iterations = 0;
@@ -389,6 +390,7 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.SimpleBending
         {
             _asTopStep = _asStepIni;
             _asBottomStep = Area.Zero;
+            _currentResults = slsFlexuralCheckResults;
 
             if (IsThisConcreteStressGreaterThanLimit(slsFlexuralCheckResults.ConcreteTopStress))
             {
