@@ -58,8 +58,8 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.StatusAnalysi
         /// </summary>
         private EnumCompoundBendingStatus GetStatusOnOneSide(EnumBendingSign bendingSign, EnumSlsUls combination, IRectangularCompoundBendingStatusAnalysisResults positiveSide, IRectangularCompoundBendingStatusAnalysisResults negativeSide)
         {
-            var positiveStatus = GetSideStatus(bendingSign, positiveSide, combination);
-            var negativeStatus = GetSideStatus(bendingSign, negativeSide, combination);
+            var positiveStatus = bendingSign == Positive ? GetSideStatus(bendingSign, positiveSide, combination) : default(EnumCompoundBendingStatus);
+            var negativeStatus = bendingSign != Positive ? GetSideStatus(bendingSign, negativeSide, combination) : default(EnumCompoundBendingStatus);
             if (bendingSign == Positive)
             {
                 if (!new[] { EnumCompoundBendingStatus.SimpleTension, SimpleCompressed }.Contains(positiveStatus) || negativeSide.BendingFromCentreOfGravity.MeganewtonMeters == 0)
@@ -138,7 +138,7 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.StatusAnalysi
             var d = bendingSign == Positive ? DesignParameters.SteelPositionModule1.Dtop.Meters : DesignParameters.SteelPositionModule1.Dbottom.Meters;
             var Zc = Ht - D;
             var N = side.AxialLoad.Meganewtons;
-            var MCu = side.BendingFromTensionSteel.MeganewtonMeters;
+            var MCu = bendingSign == Positive ? side.BendingFromTensionSteel.MeganewtonMeters : -side.BendingFromTensionSteel.MeganewtonMeters;
             var fcu = ConcreteDesignUls.GetFcu(DesignParameters.UlsSituation).Megapascals;
             // Compares the moment about the tension steel with a concrete capacity term that
             // scales with b·Ht²·fcu; at or below that limit the face counts as partially
