@@ -16,7 +16,7 @@ namespace LicenceManager.Converters
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            if ((targetType == typeof(bool)) || (targetType == typeof(bool)))
+            if ((targetType == typeof(bool)) || (targetType == typeof(bool?)))
             {
                 return !System.Convert.ToBoolean(value, culture);
             }
