@@ -109,12 +109,11 @@ namespace LicenceManager.UserControls
 
                             NotifyPropertyChanged("AddSolnerexAddressErrorMessage");
                             NotifyPropertyChanged("ShowAddSolnerexAdressErrorMessage");
+                            // Starts a fresh diagnostic once the registration worker has finished.
+                            RunDiagnostic();
                         };
 
                         bw.RunWorkerAsync();
-                        // Starts a fresh diagnostic straight away, alongside the registration
-                        // worker.
-                        RunDiagnostic();
                     });
 
                 return _addSolnerexAddressCommand;
@@ -246,6 +245,8 @@ namespace LicenceManager.UserControls
         #region Event
         private void RunDiagnosticButton_Click(object sender, RoutedEventArgs e)
         {
+            // A diagnostic the user asks for clears the last registration error.
+            ShowAddSolnerexAdressErrorMessage = false;
             RunDiagnostic();
         }
         #endregion
@@ -274,10 +275,11 @@ namespace LicenceManager.UserControls
                 if (string.IsNullOrEmpty(haspGetCommunicationErrorMessage))
                 {
                     string ldkVersionExpectedStr = ConfigurationManager.AppSettings.Get("LDKVersion");
-                    // The installed version passes when it sorts at or after the configured
-                    // "LDKVersion" value under string.Compare. A null installed version sorts
+                    // The installed version passes when it is at or after the configured
+                    // "LDKVersion" value, compared component by component when both parse as
+                    // versions and under string.Compare otherwise. A null installed version sorts
                     // before any text, so it fails.
-                    IsLDKVersionInstalledOk = string.Compare(ldkVersionStr, ldkVersionExpectedStr) >= 0;
+                    IsLDKVersionInstalledOk = CompareVersions(ldkVersionStr, ldkVersionExpectedStr) >= 0;
 
                     IsLDKFound = true;
                     _showLDKVersionStr = true;
@@ -347,7 +349,6 @@ namespace LicenceManager.UserControls
                 }
 
                 //EMS Url
-                ShowAddSolnerexAdressErrorMessage = false;
                 SolnerexAdressOk = haspProvider.CheckEMSUrl(out string errorAdress);
                 if (string.IsNullOrEmpty(errorAdress))
                 {
@@ -410,6 +411,13 @@ namespace LicenceManager.UserControls
             };
 
             bw.RunWorkerAsync();
+        }
+
+        private static int CompareVersions(string installed, string expected)
+        {
+            if (Version.TryParse(installed, out Version installedVersion) && Version.TryParse(expected, out Version expectedVersion))
+                return installedVersion.CompareTo(expectedVersion);
+            return string.Compare(installed, expected);
         }
 
         #endregion
