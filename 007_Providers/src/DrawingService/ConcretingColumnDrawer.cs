@@ -39,7 +39,7 @@ namespace Providers.DrawingService
         {
             var circle = new ReactivePath
             {
-                Geometry = new EllipseGeometry(new Point(_centerX - 2, _centerY - 2), _radius - 2, _radius - 2),
+                Geometry = new EllipseGeometry(new Point(_centerX, _centerY), _radius, _radius),
                 Thickness = 1,
                 ThicknessOnSelection = 0,
                 Color = Brushes.DarkKhaki,
