@@ -117,9 +117,10 @@ namespace Providers.DrawingService
             }
 
 
-            // The second column reuses maxDiameter only after it is reset by slot 2; if slot 2 is
-            // empty, slot 3 stacks on the first column's value.
+            // The second column starts maxDiameter again from 0; if slot 2 is
+            // empty, slot 3 sits against the face.
             groupCenterX = _position.LeftPosition.Centimeters + _position.GetGroupWidth(_side).Centimeters;
+            maxDiameter = 0d;
             longitudinalBar = _position.GetLongitudinalBarWithMaxOverallDiameter(positioningOrder[2], _side, upperLevel, lowerLevel);
             if (longitudinalBar != null)
             {
