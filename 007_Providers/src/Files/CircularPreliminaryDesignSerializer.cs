@@ -81,8 +81,9 @@ namespace Providers.Files
             XElement? torsorItems = rootNode.XPathSelectElement("CircularTorsorPreliminaryDesignItems");
             if (torsorItems != null)
             {
-                // Torsor items are appended without clearing first, so loading into a Value that
-                // already holds items keeps the old ones alongside the new.
+                // Torsor items are cleared before reading, so loading into a Value that already
+                // holds items replaces the old ones with the loaded ones.
+                Value.CircularTorsorPreliminaryDesignItems.Clear();
                 foreach (XElement aItem in torsorItems.Elements("Torsor"))
                 {
                     ICircularTorsorPreliminaryDesign torsor = ServiceLocator.Current.GetInstance<ICircularTorsorPreliminaryDesign>();
