@@ -47,11 +47,9 @@ namespace Providers.Files
                 foreach (XElement aItem in rootNode.Elements("Point"))
                 {
                     IResistantResultantTorsor torsor = ServiceLocator.Current.GetInstance<IResistantResultantTorsor>();
-                    // The torsor proxy reads first, and the N and M attributes are then applied on
-                    // top of it, defaulting to whatever that proxy produced.
-                    torsor.GetSerializerProxy().ContinueDeserialization(aItem);
                     torsor.N = Force.FromMeganewtons(aItem.DoubleAttributeValue("N", torsor.N.Meganewtons));
                     torsor.M = Torque.FromMeganewtonMeters(aItem.DoubleAttributeValue("M", torsor.M.MeganewtonMeters));
+                    Value.Points.Add(torsor);
                 }
             }
         }
