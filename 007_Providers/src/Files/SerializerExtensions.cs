@@ -97,6 +97,7 @@ namespace Providers.Files
                 catch (System.Xml.XmlException ex)
                 {
                     CommonServiceLocator.ServiceLocator.Current.GetInstance<SydeNo.Logging.ILoggerService>().Error(ex.Message + ": " + ex.StackTrace);
+                    throw;
                 }
             }
         }
