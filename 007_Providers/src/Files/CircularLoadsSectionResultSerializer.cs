@@ -60,10 +60,9 @@ namespace Providers.Files
                 Value.Loads = ServiceLocator.Current.GetInstance<ICircularLoadsSection>();
                 Value.Loads.GetSerializerProxy().ContinueDeserialization(csObj);
             }
-            var csObj1 = fromItem.XPathSelectElement("UlsCircularResults");
-            // The result proxies receive null when their element is missing, so they must handle a
-            // null element.
-            Value.UlsCircularResults.GetSerializerProxy().ContinueDeserialization(csObj1);
+            // The ULS proxy looks up its own "UlsCircularResults" element. The SLS proxy receives
+            // null when its element is missing, so it must handle a null element.
+            Value.UlsCircularResults.GetSerializerProxy().ContinueDeserialization(fromItem);
             var csObj2 = fromItem.XPathSelectElement("SlsCircularResults");
             Value.SlsCircularResults.GetSerializerProxy().ContinueDeserialization(csObj2);
         }

@@ -61,10 +61,10 @@ namespace Providers.Files
 			Value.EquivalentTorsor = new Tuple<Force, Torque>(Force.FromKilonewtons(descendant.DoubleAttributeValue("EquivalentTorsor1", Value.EquivalentTorsor.Item1.Kilonewtons)),
 													Torque.FromKilonewtonMeters(descendant.DoubleAttributeValue("EquivalentTorsor2", Value.EquivalentTorsor.Item2.KilonewtonMeters)));
 
-			// The shear results and diagram get the outer element, not the one holding these
-			// attributes, so they look up their own wrappers from that level.
-			Value.UlsShearResults.GetSerializerProxy().ContinueDeserialization(fromItem);
-			Value.UlsInteractionDiagram.GetSerializerProxy().ContinueDeserialization(fromItem);
+			// The shear results and diagram get the element holding these attributes, so they
+			// look up their own wrappers from that level.
+			Value.UlsShearResults.GetSerializerProxy().ContinueDeserialization(descendant);
+			Value.UlsInteractionDiagram.GetSerializerProxy().ContinueDeserialization(descendant);
 		}
 		#endregion //Methods
 	}
