@@ -37,7 +37,7 @@ namespace Providers.Krea
         }
 
         /// <summary>
-        /// Labelled as an orthoradial force, but it prints results.Moment. It reports force, not
+        /// Labelled as an orthoradial force, and it prints results.Effort. It reports force, not
         /// moment, on the synthesis.
         /// </summary>
         public class OrthoradialAnchorFormater : IAnchorResultFormater
@@ -46,7 +46,7 @@ namespace Providers.Krea
             {
                 // Each display string starts with the localized action type and its number,
                 // followed by the labelled value with its unit and a trailing space.
-                return $"{Localizer[$"EnumComboActionsAncragesEcran.{action.TypeAction}", LocalizedGroup.Enums]} n°{action.NumeroAction} | {Localizer["KreaPrintResultsTab.EffortOrthoradial", LocalizedGroup.Print]} {results.Moment.DisplayValueAndUnit} ";
+                return $"{Localizer[$"EnumComboActionsAncragesEcran.{action.TypeAction}", LocalizedGroup.Enums]} n°{action.NumeroAction} | {Localizer["KreaPrintResultsTab.EffortOrthoradial", LocalizedGroup.Print]} {results.Effort.DisplayValueAndUnit} ";
             }
 
             public bool ShowMomentOnSynthesis => false;
