@@ -95,8 +95,7 @@ internal class k0CombinaisonsDecoder
             ChargeResultatsCombinaisonsELU(zip, result, phaseMere, listePhasesCombinaisons);
         }
         // Runs last because it writes iteration counts into entries created by the ELS and ELU
-        // loaders; with ELU checks off, a row whose first value is not 1 would index an empty
-        // ResultatsELU list.
+        // loaders; with ELU checks off, only the ResultatsELS entries are updated.
         ChargeResultatsLogInfos(zip, result, listePhasesCombinaisons);
     }
 
@@ -157,7 +156,7 @@ internal class k0CombinaisonsDecoder
             }
             else
             {
-                if (resultComb.resultatEcran1.ResultatsELU[num].NbIterations < num4)
+                if (project.ProjectOptions.EffectuerVerificationsELU && resultComb.resultatEcran1.ResultatsELU[num].NbIterations < num4)
                 {
                     resultComb.resultatEcran1.ResultatsELU[num].NbIterations = num4;
                 }
@@ -166,7 +165,10 @@ internal class k0CombinaisonsDecoder
                     resultComb.resultatEcran1.ResultatsELS[num].NbIterations = num4;
                 }
                 resultComb.resultatEcran1.ResultatsELS[num].AConverge = resultComb.resultatEcran1.ResultatsELS[num].NbIterations < project.ProjectOptions.NbIterationParPhase.Value;
-                resultComb.resultatEcran1.ResultatsELU[num].AConverge = resultComb.resultatEcran1.ResultatsELU[num].NbIterations < project.ProjectOptions.NbIterationParPhase.Value;
+                if (project.ProjectOptions.EffectuerVerificationsELU)
+                {
+                    resultComb.resultatEcran1.ResultatsELU[num].AConverge = resultComb.resultatEcran1.ResultatsELU[num].NbIterations < project.ProjectOptions.NbIterationParPhase.Value;
+                }
             }
             if (project.ProjectOptions.TypeProjet != EnumTypeProjet.PCBorde)
             {
@@ -297,21 +299,12 @@ internal class k0CombinaisonsDecoder
                 continue;
             }
             List<ResultatsELU> list = ((num6 == 1) ? result.resultatEcran1.ResultatsELU : result.resultatEcran2.ResultatsELU);
-            // Text mode adds new result objects to the lists already filled in
-            // ChargeResultatsCombinaisonsELU, so num3 points at the newly appended entries rather
-            // than at the first ones.
+            // Text mode fills the result objects already created in
+            // ChargeResultatsCombinaisonsELU, so num3 is the combination position.
             if (num5 != num2 || (num4 != num6 && num6 == 2))
             {
                 num2 = num5;
-                if (phaseMere.EcranConsole)
-                {
-                    list.Add(new ResultatsELUMEL());
-                }
-                else
-                {
-                    list.Add(new ResultatsELUMISS());
-                }
-                num3 = list.Count - 1;
+                num3 = listePhasesCombinaisons.IndexOf(num5);
                 num4 = num6;
             }
             if (phaseMere.EcranConsole)
@@ -810,11 +803,9 @@ internal class k0CombinaisonsDecoder
                 k0Tools.ReadBinaryPhaseok13(binaryReader, resultatsELS, listePhasesCombinaison, 1, flag);
                 if (flag)
                 {
-                    // In binary mode, wall 2 gets new ELS entries here, after the ones already
-                    // added by the table reader, so later loaders that index by combination
-                    // position look only at the earlier entries.
-                    result.resultatEcran2.ResultatsELS.Add(new ResultatsELS());
-                    resultatsELS = result.resultatEcran2.ResultatsELS[result.resultatEcran2.ResultatsELS.Count - 1];
+                    // In binary mode, wall 2 fills the ELS entry added by the table reader at the
+                    // same combination position.
+                    resultatsELS = result.resultatEcran2.ResultatsELS[num2];
                     k0Tools.ReadBinaryPhaseok13(binaryReader, resultatsELS, listePhasesCombinaison, 2, flag);
                 }
             }
