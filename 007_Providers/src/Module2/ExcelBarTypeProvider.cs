@@ -68,7 +68,7 @@ namespace Providers.Module2
             
             // Row 0 is a header. Reading stops at the first missing row or empty name, or after
             // row 999.
-            for (int i = 1; sheet.GetRow(i)!=null && sheet.GetRow(i).GetCell(0).ToString()!= String.Empty &&  i < 1000 ; i++)
+            for (int i = 1; sheet.GetRow(i)!=null && (sheet.GetRow(i).GetCell(0)?.ToString() ?? String.Empty)!= String.Empty &&  i < 1000 ; i++)
             {
                 string name = sheet.GetRow(i).GetCell(0).ToString();
                 string description = sheet.GetRow(i).GetCell(1).ToString();

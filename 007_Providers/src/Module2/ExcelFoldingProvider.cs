@@ -69,7 +69,7 @@ namespace Providers.Module2
                 ISheet sheet = WorkbookFactory.Create(file).GetSheet(sheetName);
 
                 // Row 0 is a header: name, additional length (mm), mandrel (mm).
-                for (int i = 1; sheet.GetRow(i) != null && sheet.GetRow(i).GetCell(0).ToString() != String.Empty && i < 1000; i++)
+                for (int i = 1; sheet.GetRow(i) != null && (sheet.GetRow(i).GetCell(0)?.ToString() ?? String.Empty) != String.Empty && i < 1000; i++)
                 {
                     string name = sheet.GetRow(i).GetCell(0).ToString();
                     double.TryParse(sheet.GetRow(i).GetCell(1).ToString(), out double additionalLength);
