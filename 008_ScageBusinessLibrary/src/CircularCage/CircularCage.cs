@@ -121,8 +121,8 @@ namespace ScageBusinessLibrary.CircularCage
         public void CopyFrom(ICircularCage cage)
         {
             HasChanged = cage.HasChanged;
-            // The copied properties point to the source cage, not to this one.
-            CageProperties = cage.CageProperties.GetCopy(cage);
+            // The copied properties point to this cage.
+            CageProperties = cage.CageProperties.GetCopy(this);
             ConcretingColumnItems.Clear();
             foreach (IConcretingColumn concretingColumn in cage.ConcretingColumnItems)
             {
