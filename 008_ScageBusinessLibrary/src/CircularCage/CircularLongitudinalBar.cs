@@ -49,7 +49,7 @@ namespace ScageBusinessLibrary.CircularCage
 
             foreach (IPositionedBarType bar in this.BarItems)
             {
-                longitudinalBar.BarItems.Add(bar.GetCopy(ParentCircularCage, longitudinalBar));
+                longitudinalBar.BarItems.Add(bar.GetCopy(longitudinalBar.ParentCircularCage, longitudinalBar));
             }
             return longitudinalBar;
         }

@@ -56,7 +56,7 @@ public class CircularTransversalZone
         ScageBusinessLibrary.CircularCage.ICircularCageElement? parent)
     {
         var result = new ScageBusinessLibrary.CircularCage.CircularTransversalZone(parent,
-            this.Ring.GetCopy(this.ParentCircularCage))
+            this.Ring.GetCopy(parent?.ParentCircularCage))
         {
             Ztop = this.Ztop,
             Spacing = this.Spacing,
