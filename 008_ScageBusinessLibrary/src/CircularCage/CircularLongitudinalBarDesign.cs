@@ -91,7 +91,8 @@ public class CircularLongitudinalBarDesign : ICircularLongitudinalBarDesign
                 foreach (var barItem in this._bars.BarItems)
                 {
                     // Each diagram has four points: zero at Ztop, full section at Ztop - lbd, full
-                    // at Zbottom + lbd, zero at Zbottom.
+                    // at Zbottom + lbd, zero at Zbottom; or three when the bar is no longer than
+                    // 2 * lbd.
                     var barLoadingDiagram = this.GetLoadingDiagram(this._lbdValues[barItem], barItem);
 
                     var barLoadingDiagramKeys
@@ -243,10 +244,10 @@ public class CircularLongitudinalBarDesign : ICircularLongitudinalBarDesign
 
         UnitsNet.Length lbd = alphaBd * alphaTotal * factorAccordingToMoldFace * lbdRequired;
 
-        // Lower bound is the smallest of 0.6 times the basic length, 10 diameters and 100 mm, so
-        // it never exceeds 100 mm.
-        double tenDiam = System.Math.Min(
-            System.Math.Min(0.6 * lbdRequired.Millimeters,
+        // Lower bound is the largest of 0.6 times the basic length, 10 diameters and 100 mm, so
+        // it is never below 100 mm.
+        double tenDiam = System.Math.Max(
+            System.Math.Max(0.6 * lbdRequired.Millimeters,
                 10 * bar.BarType.NominalDiameter.Millimeters)
             , 100);
 
@@ -281,8 +282,8 @@ public class CircularLongitudinalBarDesign : ICircularLongitudinalBarDesign
     }
 
     /// <summary>
-    /// Empty when Ztop, Zbottom or lbd is NaN. If 2 * lbd exceeds the bar height, the two middle
-    /// keys cross over.
+    /// Empty when Ztop, Zbottom or lbd is NaN. If 2 * lbd reaches the bar height, the two middle
+    /// keys merge into one at mid-height.
     /// </summary>
     private System.Collections.Generic.Dictionary<UnitsNet.Length, UnitsNet.Area> GetLoadingDiagram(
         UnitsNet.Length lbd, ScageBusinessLibrary.CircularCage.IPositionedBarType bar)
@@ -299,13 +300,26 @@ public class CircularLongitudinalBarDesign : ICircularLongitudinalBarDesign
             {
                 if (!double.IsNaN(lbd.Value))
                 {
-                    result = new System.Collections.Generic.Dictionary<UnitsNet.Length, UnitsNet.Area>()
+                    if (this._bars.Ztop - lbd > this._bars.Zbottom + lbd)
                     {
-                        { this._bars.Ztop, UnitsNet.Area.Zero },
-                        { this._bars.Ztop - lbd, barSection },
-                        { this._bars.Zbottom + lbd, barSection },
-                        { this._bars.Zbottom, UnitsNet.Area.Zero }
-                    };
+                        result = new System.Collections.Generic.Dictionary<UnitsNet.Length, UnitsNet.Area>()
+                        {
+                            { this._bars.Ztop, UnitsNet.Area.Zero },
+                            { this._bars.Ztop - lbd, barSection },
+                            { this._bars.Zbottom + lbd, barSection },
+                            { this._bars.Zbottom, UnitsNet.Area.Zero }
+                        };
+                    }
+                    else
+                    {
+                        var zMid = (this._bars.Ztop + this._bars.Zbottom) / 2;
+                        result = new System.Collections.Generic.Dictionary<UnitsNet.Length, UnitsNet.Area>()
+                        {
+                            { this._bars.Ztop, UnitsNet.Area.Zero },
+                            { zMid, this.GetBarAvailableSection(zMid, lbd, bar) },
+                            { this._bars.Zbottom, UnitsNet.Area.Zero }
+                        };
+                    }
                 }
             }
         }
@@ -354,7 +368,8 @@ public class CircularLongitudinalBarDesign : ICircularLongitudinalBarDesign
             this._bars.Zbottom + ldb;
         UnitsNet.Area barSection =
             bar.BarType.NominalSection;
-        if (atZ > zTopLimit)
+        // On a bar no longer than 2 * ldb, the top ramp holds only down to mid-height.
+        if (atZ > zTopLimit && this._bars.Ztop - atZ < atZ - this._bars.Zbottom)
         {
             return barSection * (this._bars.Ztop - atZ) / (this._bars.Ztop - zTopLimit);
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using ScageBusinessLibrary.CalcParameters;
+using ScageBusinessLibrary.CircularCage;
 using ScageBusinessLibrary.Module2;
 using ScageBusinessLibrary.SharedCage;
 using UnitsNet;
@@ -47,6 +48,23 @@ namespace Main.Tests.ScageBusinessLibrary
             // Removing a bar that is not there is refused with an error.
             zone.GeometricalExceptions.Add(new RemoveItemGeomException { ItemIndex = 5 });
             Assert.Throws<ArgumentOutOfRangeException>(() => zone.GetTransversalLevels());
+        }
+
+        [Fact]
+        public void A_bar_is_anchored_over_at_least_six_tenths_of_its_basic_anchorage_length()
+        {
+            // Twelve 20 mm bars from 0 down to -10 m in a 1 m pile; fbd = 2.25 x 1.2 MPa, so the basic length is
+            // 0.02 / 4 x (500 / 1.15) / 2.7 = 0.805 m and its six tenths, 0.483 m, bound the anchorage length.
+            var geometry = new CircularSectionGeometry { Diameter = Length.FromMeters(1) };
+            var bars = new CircularLongitudinalBar(null, null) { Ztop = Length.Zero, Zbottom = Length.FromMeters(-10) };
+            var diameter = Length.FromMillimeters(20);
+            var barType = new BarType("HA20", "HA", diameter, diameter * 1.15, diameter * 4, Area.FromSquareMeters(Math.PI * 0.0001), Mass.FromKilograms(2.47));
+            for (int i = 0; i < 12; i++)
+                bars.BarItems.Add(new PositionedBarType(geometry, null, bars, barType) { EdgeDistance = Length.FromMeters(0.07), PolarAngle = Angle.FromDegrees(30 * i) });
+
+            var design = new CircularLongitudinalBarDesign(geometry, bars, Pressure.FromMegapascals(1.2), Pressure.FromMegapascals(500), 1.15);
+
+            Assert.Equal(0.3 / (0.6 * 0.02 / 4 * (500 / 1.15) / 2.7), design.RatioAvailableSection(Length.FromMeters(-0.3), bars.BarItems[0]), 6);
         }
     }
 }
