@@ -39,7 +39,10 @@ namespace ScageBusinessLibrary.Module2
                 MaxElementLength = MaxElementLength,
                 MaxLongitudinalBarLength = MaxLongitudinalBarLength,
                 MinimalDistanceBetweenTransversalZoneLevels = MinimalDistanceBetweenTransversalZoneLevels,
-                NumberOfBarEndsToBeChecked = NumberOfBarEndsToBeChecked
+                NumberOfBarEndsToBeChecked = NumberOfBarEndsToBeChecked,
+                Offset = Offset,
+                Dtop = Dtop,
+                DBottom = DBottom
             };
         }
 
