@@ -25,7 +25,7 @@ namespace ScageBusinessLibrary.Module2
         public void CopyFrom(IRectangularCage cage)
         {
             HasChanged = cage.HasChanged;
-            CageProperties = cage.CageProperties.GetCopy(cage);
+            CageProperties = cage.CageProperties.GetCopy(this);
             // The groups are rebuilt as new positions owned by this cage, so their left positions
             // come from ComputeBarPositions and are not copied.
             SetBarItemsCount(cage.BarGroupPositionItems.Count, () => new BarGroupPosition(this));
@@ -257,6 +257,8 @@ namespace ScageBusinessLibrary.Module2
                 foreach (var l in ce.GetLongitudinalBarItems())
                 {
                     {
+                        weightDist1 = 0; leadCross1 = 0;
+                        weightDist2 = 0; leadCross2 = 0;
                         foreach (var b in GetLongitudinalBarAt(l.Ztop))
                         {
                             // The section-weighted distance from the face to each bar axis,
