@@ -121,8 +121,8 @@ namespace ScageBusinessLibrary.Module2
             double fsyd = _fyk.Megapascals / _gammaSUlsFond;
             Length lb = _bars.BarType.NominalDiameter / 4 * fsyd / _fbd.Megapascals;
             Length lbd = _al1 * _al2 * _al3 * _al4 * _al5 * lb;
-            // Lower bound is the smallest of 0.6*lb, 10 diameters and 100 mm.
-            double lbdmin = Math.Min(Math.Min(0.6 * lb.Millimeters, 10 * _bars.BarType.NominalDiameter.Millimeters), 100);
+            // Lower bound is the largest of 0.6*lb, 10 diameters and 100 mm.
+            double lbdmin = Math.Max(Math.Max(0.6 * lb.Millimeters, 10 * _bars.BarType.NominalDiameter.Millimeters), 100);
             return Length.FromMillimeters(Math.Max(lbd.Millimeters, lbdmin));
         }
 
@@ -139,7 +139,7 @@ namespace ScageBusinessLibrary.Module2
 
         /// <summary>
         /// Four-point trapezoid: zero at both ends, full section of all bars from lbd inside each
-        /// end; empty if any level is NaN.
+        /// end, or a triangle peaking at mid-height if the bar is no longer than 2*lbd; empty if any level is NaN.
         /// </summary>
         private Dictionary<Length, Area> GetLoadingDiagram(Length lbd)
         {
@@ -147,7 +147,16 @@ namespace ScageBusinessLibrary.Module2
             Dictionary<Length, Area> retour = new Dictionary<Length, Area>();
             if (!Double.IsNaN(_bars.Ztop.Value))
             {
-                if (!Double.IsNaN(_bars.Zbottom.Value) && !Double.IsNaN(lbd.Value))
+                if (!Double.IsNaN(_bars.Zbottom.Value) && !Double.IsNaN(lbd.Value) && !(_bars.Ztop - _bars.Zbottom > 2 * lbd))
+                {
+                    retour = new Dictionary<Length, Area>
+                    {
+                        { _bars.Ztop, Area.Zero },
+                        { _bars.Zbottom + (_bars.Ztop - _bars.Zbottom) / 2, sectionBar * _bars.BarItems.Count * ((_bars.Ztop - _bars.Zbottom).Meters / 2 / lbd.Meters) },
+                        { _bars.Zbottom, Area.Zero }
+                    };
+                }
+                else if (!Double.IsNaN(_bars.Zbottom.Value) && !Double.IsNaN(lbd.Value))
                 {
                     retour = new Dictionary<Length, Area>
                     {
@@ -179,7 +188,8 @@ namespace ScageBusinessLibrary.Module2
             Length ztopLessLBD = _bars.Ztop - ldb;
             Length zbottomMoreLBD = _bars.Zbottom + ldb;
             Area barSection = _bars.BarType.NominalSection;
-            if (atZ > ztopLessLBD)
+            // On a bar no longer than 2 * ldb, the top ramp holds only down to mid-height.
+            if (atZ > ztopLessLBD && _bars.Ztop - atZ < atZ - _bars.Zbottom)
             {
                 return _bars.BarItems.Count * barSection * (_bars.Ztop - atZ) / (_bars.Ztop - ztopLessLBD);
             }
@@ -206,7 +216,7 @@ namespace ScageBusinessLibrary.Module2
             Area retour = Area.Zero;
             foreach (IBar rlbb in _bars.BarItems)
             {
-                if (_lbdValues.ContainsKey(rlbb))
+                if (_lbdValues != null && _lbdValues.ContainsKey(rlbb))
                 {
                     retour += GetBarAvailableSection(atZ, _lbdValues[rlbb]);
                 }
