@@ -9,11 +9,12 @@ namespace ScageBusinessLibrary.SharedCage
         public int ItemIndex { get; set; }
 
         /// <summary>
-        /// The index is not checked, so an index outside the list throws.
+        /// An index outside the list is ignored.
         /// </summary>
         public void ApplyOn(ref List<UnitsNet.Length> transversalLevelItems)
         {
-            transversalLevelItems.RemoveAt(ItemIndex);
+            if (ItemIndex >= 0 && ItemIndex < transversalLevelItems.Count)
+                transversalLevelItems.RemoveAt(ItemIndex);
         }
     }
 }

@@ -45,9 +45,9 @@ namespace Main.Tests.ScageBusinessLibrary
             zone.GeometricalExceptions.Add(new RemoveItemGeomException { ItemIndex = 0 });
             Assert.Equal(new[] { 9.65, 9.6, 9.5, 9.25, 9 }, Levels(zone));
 
-            // Removing a bar that is not there is refused with an error.
+            // Removing a bar that is not there leaves the grid as it is.
             zone.GeometricalExceptions.Add(new RemoveItemGeomException { ItemIndex = 5 });
-            Assert.Throws<ArgumentOutOfRangeException>(() => zone.GetTransversalLevels());
+            Assert.Equal(new[] { 9.65, 9.6, 9.5, 9.25, 9 }, Levels(zone));
         }
 
         [Fact]
