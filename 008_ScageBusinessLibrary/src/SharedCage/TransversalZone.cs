@@ -252,6 +252,11 @@ namespace ScageBusinessLibrary.SharedCage
                 // zone's top, or to its element bottom when the next zone starts below that
                 // bottom.
                 index++;
+                // From the second zone on, the walk starts from that zone's first bar.
+                if (index > 0)
+                {
+                    actualLevel = transversalZoneItems[index].GetUpperTransversalLevel();
+                }
 
                 double minLevel;
                 if (transversalZoneItems[index + 1].Ztop.Meters < transversalZoneItems[index].ParentCageElement.Zbottom.Meters)
@@ -263,7 +268,7 @@ namespace ScageBusinessLibrary.SharedCage
                     minLevel = transversalZoneItems[index + 1].Ztop.Meters;
                 }
 
-                double quotient = (minLevel - transversalZoneItems[index].Ztop.Meters) / transversalZoneItems[index].Spacing.Meters;
+                double quotient = (minLevel - actualLevel.Meters) / transversalZoneItems[index].Spacing.Meters;
                 int q;
 
                 if (Math.Abs(Math.Round(quotient) - quotient) < 0.0000001)
@@ -290,10 +295,7 @@ namespace ScageBusinessLibrary.SharedCage
             // rounding with snapping.
             if (transversalZoneItems[transversalZoneItems.Count - 1] == this)
             {
-                if ((actualLevel - transversalZoneItems[index].Spacing) > transversalZoneItems[index + 1].Ztop)
-                {
-                    actualLevel = transversalZoneItems[index + 1].Ztop;
-                }
+                actualLevel = GetUpperTransversalLevel();
                 double quotient = (ParentCageElement.Zbottom.Meters - actualLevel.Meters) / Spacing.Meters;
                 int q;
 

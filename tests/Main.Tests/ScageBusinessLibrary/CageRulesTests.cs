@@ -66,5 +66,30 @@ namespace Main.Tests.ScageBusinessLibrary
 
             Assert.Equal(0.3 / (0.6 * 0.02 / 4 * (500 / 1.15) / 2.7), design.RatioAvailableSection(Length.FromMeters(-0.3), bars.BarItems[0]), 6);
         }
+
+        // One element from 10 m down to its bottom, with zones given as (top, spacing) from the top down.
+        private static RectangularTransversalZone[] Zones(double bottom, params (double Top, double Spacing)[] zones)
+        {
+            var cage = new RectangularCage(new RectangularSectionGeometry { Thickness = Length.FromMeters(0.6), Width = Length.FromMeters(2) });
+            var element = new RectangularCageElement(cage) { Ztop = Length.FromMeters(10), Zbottom = Length.FromMeters(bottom) };
+            cage.AddCageElement(element);
+            var items = zones.Select(z => new RectangularTransversalZone(element) { Ztop = Length.FromMeters(z.Top), Spacing = Length.FromMeters(z.Spacing) }).ToArray();
+            foreach (var zone in items)
+                element.AddTransversalZone(zone);
+            return items;
+        }
+
+        [Fact]
+        public void Each_zone_lays_its_bars_down_to_the_next_zone_or_the_element_bottom()
+        {
+            // The second zone starts on its top; the third one spacing below the last bar of the second.
+            var zones = Zones(0.1, (10, 0.3), (5, 0.2), (2.05, 0.25));
+            Assert.Equal(new[] { 1.95, 1.7, 1.45, 1.2, 0.95, 0.7, 0.45, 0.2 }, Levels(zones[2]));
+
+            // The second zone goes on to 2.1 m, above the top of the third at 2.03 m.
+            zones = Zones(0, (10, 0.5), (5.1, 0.12), (2.03, 0.25));
+            Assert.Equal(2.1, Levels(zones[1]).Last());
+            Assert.Equal(new[] { 1.85, 1.6, 1.35, 1.1, 0.85, 0.6, 0.35, 0.1 }, Levels(zones[2]));
+        }
     }
 }
