@@ -117,6 +117,8 @@ namespace ScageBusinessLibrary.Wall
         {
             // Up to the elastic limit εe = Fyd/Es the stress is linear. With Fyk = 500 MPa and γs
             // = 1.15, Fyd ≈ 434.8 MPa and εe ≈ 0.00217.
+            if (epsilon < 0)
+                return -Sigma(-epsilon);
             if (EpsilonUs < epsilon)
             {
                 // A horizontal branch caps the stress at Fyd for any strain above the elastic

@@ -81,6 +81,14 @@ namespace Main.Tests.Kernel
         }
 
         [Fact]
+        public void Steel_in_compression_follows_the_law_it_follows_in_tension_past_yield()
+        {
+            var steel = new SteelDesign(new Steel(), 1.15, 15);
+
+            Assert.Equal(-steel.Sigma(0.01).Megapascals, steel.Sigma(-0.01).Megapascals, 6);
+        }
+
+        [Fact]
         public void A_section_without_loads_needs_no_reinforcement()
         {
             var uls = Design(0, 0).Design.Uls.PositiveFlexural;
