@@ -43,12 +43,16 @@ namespace DalveNo.DiagramManager
 
     /// <summary>
     /// A level listed twice in a row marks a jump; the first copy takes the value above the jump
-    /// and the second the value below. Needs at least two levels when itemIndex is 0.
+    /// and the second the value below. A lone level is always Single.
     /// </summary>
     private EnumRelativePosition GetRelativePosition(int itemIndex, List<IBoundaryDiagramResult> finalOrderedDiagram)
     {
       if (itemIndex == 0)
       {
+        if (finalOrderedDiagram.Count == 1)
+        {
+          return EnumRelativePosition.Single;
+        }
         IBoundaryDiagramResult currentLevel = finalOrderedDiagram[itemIndex];
         IBoundaryDiagramResult nextLevel = finalOrderedDiagram[itemIndex + 1];
         if (!CalculationTools2D.IsSameValue(currentLevel.Z, nextLevel.Z))

@@ -55,6 +55,10 @@ namespace Main.Tests.DalveNo
             Assert.Equal(new[] { 3.0, 2.5, 2.0, 3.0 }, res.Select(x => x.XPos).ToArray());
             Assert.Equal(new[] { -1.5, -1.5, -2.0, -3.0 }, res.Select(x => x.XNeg).ToArray());
             Assert.Empty(new BoundaryDiagramService<Diagram, Level>(new List<Diagram>(), x => x.Pos).Calculate());
+
+            // A diagram of a single level gives that level.
+            res = new BoundaryDiagramService<Diagram, Level>(new List<Diagram> { new Diagram(new Level(0, 2, -1)) }, x => x.Pos, x => x.Neg).Calculate();
+            Assert.Equal((0.0, 2.0, -1.0), (Assert.Single(res).Z, res[0].XPos, res[0].XNeg));
         }
 
         [Fact]
