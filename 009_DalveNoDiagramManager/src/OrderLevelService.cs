@@ -25,9 +25,9 @@ namespace DalveNo.DiagramManager
 
       double minimumDiagramLevel = GetBottomLevel(diagramItems);
       int counter = 0;
-      // Total entry count caps the loop so it always ends even if tolerance stops the pointers
-      // from moving.
-      int counterBound = GetCounterBound(diagramItems);
+      // Entry and intersection counts cap the loop so it always ends even if tolerance stops
+      // the pointers from moving.
+      int counterBound = GetCounterBound(diagramItems) + intersectionLevels.Count;
       do
       {
         if (CalculationTools2D.IsSameValue(referenceLevel, minimumDiagramLevel))

@@ -92,6 +92,11 @@ namespace Main.Tests.DalveNo
 
             Assert.Equal(new[] { 0.0, -0.5, -1.0, -2.0, -2.5, -3.0 }, Zs(res).Distinct().ToArray());
             Assert.True(Zs(res).Count(z => z == -1.0) >= 2);
+
+            // More crossings than diagram levels: every one is kept.
+            intersections = new[] { -0.5, -1, -1.5, -2 }.Select(z => (IBoundaryDiagramResult)new BoundaryDiagramResult { Z = z }).ToList();
+            res = new OrderLevelService<Diagram, Level>().GetOrderedLevels(new List<Diagram> { new Diagram(new Level(0, 0), new Level(-3, 0)) }, intersections);
+            Assert.Equal(new[] { 0.0, -0.5, -1.0, -1.5, -2.0, -3.0 }, Zs(res).Distinct().ToArray());
         }
 
         [Fact]
