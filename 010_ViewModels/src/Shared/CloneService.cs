@@ -28,37 +28,44 @@ namespace ViewModels.Shared
                 NewLineHandling = NewLineHandling.Entitize
             };
 
-            // The round trip goes through a new temporary file, and nothing here deletes it
-            // afterwards.
+            // The round trip goes through a new temporary file, which is deleted once the
+            // round trip ends.
             string tempFile = Path.GetTempFileName();
 
-            using (var writer = XmlWriter.Create(tempFile, settings))
+            try
             {
-                writer.WriteStartDocument();
-                // The proxy output is wrapped in a "Clone" element so the file has a single root;
-                // reading back takes that whole element.
-                writer.WriteStartElement("Clone");
+                using (var writer = XmlWriter.Create(tempFile, settings))
+                {
+                    writer.WriteStartDocument();
+                    // The proxy output is wrapped in a "Clone" element so the file has a single root;
+                    // reading back takes that whole element.
+                    writer.WriteStartElement("Clone");
 
-                objToClone.GetSerializerProxy().WriteXml(writer);
-                
-                writer.WriteEndElement();
-                writer.WriteEndDocument();
+                    objToClone.GetSerializerProxy().WriteXml(writer);
+                    
+                    writer.WriteEndElement();
+                    writer.WriteEndDocument();
+                }
+
+                // The new instance is created only after writing succeeds, so a failed write never
+                // calls the provider.
+                var newInstanceToReturn = newInstanceProvider();
+
+                using (var reader = XmlReader.Create(tempFile))
+                {
+                    // Skips the XML declaration so ReadFrom starts at the "Clone" root element.
+                    reader.MoveToContent();
+
+                    var xml = XNode.ReadFrom(reader) as XElement;
+                    newInstanceToReturn.GetSerializerProxy().ContinueDeserialization(xml);
+                }
+
+                return newInstanceToReturn;
             }
-
-            // The new instance is created only after writing succeeds, so a failed write never
-            // calls the provider.
-            var newInstanceToReturn = newInstanceProvider();
-
-            using (var reader = XmlReader.Create(tempFile))
+            finally
             {
-                // Skips the XML declaration so ReadFrom starts at the "Clone" root element.
-                reader.MoveToContent();
-
-                var xml = XNode.ReadFrom(reader) as XElement;
-                newInstanceToReturn.GetSerializerProxy().ContinueDeserialization(xml);
+                File.Delete(tempFile);
             }
-
-            return newInstanceToReturn;
         }
     }
 
