@@ -631,7 +631,7 @@ namespace ViewModels.Shared
                             // The left-hand values are plotted as negatives, so valMax is negated
                             // back to a positive area before it is compared with the provided left
                             // steel.
-                            if (IsAsInError(diagramLeft, -valMax, level))
+                            if (IsAsInError(diagramLeft, -valMax, item.Z))
                             {
                                 inErrorDiagramMax.DataPointValues.Add(new OxyPlot.DataPoint(valMax, level));
                             }
@@ -643,7 +643,7 @@ namespace ViewModels.Shared
 
                         if (diagramRight != null)
                         {
-                            if (IsAsInError(diagramRight, valMin, level))
+                            if (IsAsInError(diagramRight, valMin, item.Z))
                             {
                                 inErrorDiagramMin.DataPointValues.Add(new OxyPlot.DataPoint(valMin, level));
                             }
