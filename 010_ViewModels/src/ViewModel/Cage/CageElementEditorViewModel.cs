@@ -337,6 +337,8 @@ namespace ViewModels.ViewModel.Cage
             // The previous index is kept only while it still falls inside the rebuilt list.
             if (tempSelectedPersonnalizedLevelIndex != -1 && tempSelectedPersonnalizedLevelIndex < PersonnalizedLevels.Count)
                 _selectedPersonnalizedLevelIndex = tempSelectedPersonnalizedLevelIndex;
+            else if (tempSelectedPersonnalizedLevelIndex >= PersonnalizedLevels.Count)
+                _selectedPersonnalizedLevelIndex = PersonnalizedLevels.Count - 1;
             
         }
 
