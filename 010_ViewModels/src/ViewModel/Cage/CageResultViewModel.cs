@@ -213,7 +213,7 @@ namespace ViewModels.ViewModel.Cage
             var isValidated = new ValidatableRectangularCage(_project.Cage, _project, _projectInfos).Validate();
             // If no envelopes or cage results exist, the graphs are rendered with the freshly
             // cleared, empty series collections.
-            if (_project?.Phasage?.Envelopes == null || _project.Phasage.Envelopes.Count < 0 || _project.Cage.CageResults == null)
+            if (_project?.Phasage?.Envelopes == null || _project.Phasage.Envelopes.Count == 0 || _project.Cage.CageResults == null)
             {
                 LongitudinalGraph.Render();
                 TransversalGraph.Render();
