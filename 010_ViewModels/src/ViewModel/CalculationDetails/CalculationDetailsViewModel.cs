@@ -390,11 +390,11 @@ public class CalculationDetailsViewModel : PhasesEnvelopesBasedViewModel, ICalcu
     private void UpdataCrossSectionProperties(IScageProject project)
     {
         // With no envelopes the existing situations are kept. Otherwise the SLS and ULS situations
-        // of the first envelope, not the selected one, are copied onto every design parameter set.
+        // of the selected envelope are copied onto every design parameter set.
         if (project.Phasage.Envelopes.Count ==0)
             return;
 
-        var envelope = project.Phasage.Envelopes[0];
+        var envelope = project.Phasage.SelectedEnvelope;
         foreach (var para in project.CrossSectionsCalculator.DesignParameters)
         {
             para.SlsSituation = envelope.SlsSituation;
