@@ -377,6 +377,10 @@ namespace ViewModels.ViewModel.Calculator.Circular
             // Removing by index relies on Loads and DesignParameters.Loads being in the same
             // order.
             DesignParameters.Loads.RemoveAt(lineIndex);
+            if (_selectedLoad == line)
+            {
+                SelectedLoad = Loads.Count > 0 ? Loads[Math.Min(lineIndex, Loads.Count - 1)] : null;
+            }
             Notify();
         }
 
@@ -426,11 +430,12 @@ namespace ViewModels.ViewModel.Calculator.Circular
 
             // Update the list
             Loads.Clear();
+            int number = 1;
             foreach (ICircularLoadsSection referenceLoadSection in DesignParameters.Loads)
             {
-                // Rows are numbered with the section's existing Number, which the view model
+                // Rows are numbered by their position in the model, which the view model
                 // constructor writes back to the section.
-                CircularLoadViewModel vm = new CircularLoadViewModel(referenceLoadSection.Number, _context, referenceLoadSection, DesignParameters, () => Notify()) { UndoRootValue = UndoRootValue };
+                CircularLoadViewModel vm = new CircularLoadViewModel(number++, _context, referenceLoadSection, DesignParameters, () => Notify()) { UndoRootValue = UndoRootValue };
                 vm.ConnectMessaging();
                 Loads.Add(vm);
             }
