@@ -341,16 +341,16 @@ namespace ViewModels.ViewModel.Calculator
         // Lines whose parameters failed validation get null results; valid lines take results in
         // the order they were sent, which is the order of the snapshot.
         int j = 0;
-        for (int index = 0; index < Design.DesignLines.Count; index++)
+        for (int index = 0; index < designLinesList.Count; index++)
         {
           if (j > resultList.Count) break;
           if (!designs.Contains(designLinesList[index].DesignParameters))
           {
-            Design.DesignLines[index].Results = null;
+            designLinesList[index].Results = null;
           }
           else
           {
-            Design.DesignLines[index].Results = resultList[j];
+            designLinesList[index].Results = resultList[j];
             j++;
           }
         }
