@@ -81,6 +81,7 @@ namespace ViewModels.ViewModel.Cards
 
         public PartialFactorViewModel() : base(null)
         {
+            PartialFactors = new ObservableCollection<IPartialFactorLineViewModel>();
         }
 
         public PartialFactorViewModel(IScageFile scageFile):base(scageFile)
