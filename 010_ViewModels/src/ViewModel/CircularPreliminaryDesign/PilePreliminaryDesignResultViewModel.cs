@@ -132,7 +132,7 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesign
             set
             {
                 // A null selection is ignored, which keeps _selectedResultLine non-null once
-                // ShowResults has set it; RefreshSituationsChoice relies on that.
+                // ShowResults has set it to a pile; RefreshSituationsChoice relies on that.
                 if (value == null) return;
                 // The change goes through the undo stack before diagrams are reloaded, so undo
                 // restores the previous pile.
@@ -289,12 +289,12 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesign
             }
             else
             {
-                // An empty result list throws here: SynthesisTable[0] has no element, so callers
-                // must only reach this with at least one pile result.
-                _selectedResultLine = SynthesisTable[0];
+                // An empty result list leaves no pile selected.
+                _selectedResultLine = SynthesisTable.FirstOrDefault();
             }
 
-            RefreshSituationsChoice();
+            if (_selectedResultLine != null)
+                RefreshSituationsChoice();
             await ReloadInteractionDiagrams();
             GraphReloadingVisibility = Visibility.Collapsed;
             ServiceLocator.Current.GetInstance<ILoggerService>().Info($"Preliminary design results refreshed in {watch.ElapsedMilliseconds} ms");
