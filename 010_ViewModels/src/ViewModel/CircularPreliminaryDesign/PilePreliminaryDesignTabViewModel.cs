@@ -317,7 +317,7 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesign
         /// </summary>
         public async Task ReloadResults()
         {
-            await Task.Run(() => Results.ReloadResults());
+            await Task.Run(() => Results.ReloadResults()).ConfigureAwait(false);
         }
 
 
