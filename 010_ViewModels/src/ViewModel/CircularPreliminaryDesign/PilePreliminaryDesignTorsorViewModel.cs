@@ -56,6 +56,7 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesign
                 // StackEnumUndo records the old value for undo and returns the value to store.
                 Torsor.Combination = StackEnumUndo(value, Torsor.Combination, nameof(SelectedCombination));
                 RaisePropertyChanged(nameof(SelectedCombination));
+                RaisePropertyChanged(nameof(SelectedCombinationName));
                 RaisePropertyChanged(nameof(ShowSlsSituation));
                 RefreshValues();
             }
