@@ -391,7 +391,8 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesignInteractionDiagramGenera
             }
             set
             {
-                if (SelectedResultLine == value)
+                // A null selection is ignored, as in the pile results, so _selectedResultLine stays set.
+                if (value == null || SelectedResultLine == value)
                     return;
 
                 var currentSelectedSubLine = _selectedResultSubLine;
@@ -408,8 +409,7 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesignInteractionDiagramGenera
                 }
                 else
                 {
-                    // SubLines[0] throws if the new line is null or has no sub-lines, for example
-                    // when the selection is cleared.
+                    // SubLines[0] is the "All" entry, which every line has.
                     _selectedResultSubLine = SubLines[0];
                 }
                 ReloadInteractionDiagrams();
@@ -576,9 +576,14 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesignInteractionDiagramGenera
             }
             else
             {
-                // Results[0] throws when DiameterAnalysisResultItems is empty. The null check
-                // above only covers a missing list, not an empty one.
-                _selectedResultLine = Results[0];
+                // An empty result list leaves no diameter selected.
+                _selectedResultLine = Results.FirstOrDefault();
+            }
+            if (_selectedResultLine == null)
+            {
+                GraphReloadingVisibility = Visibility.Collapsed;
+                Refresh();
+                return;
             }
 
             // SubLines is read from the line just chosen above, so this must run after
