@@ -49,7 +49,7 @@ namespace ViewModels.ViewModel.CircularPreliminaryDesignInteractionDiagramGenera
         public void ReloadResultsSync() => ReloadResults().Wait();
 
         /// <inheritdoc cref= "IContainsResultViewModel.ReloadResults">
-        public async Task ReloadResults() => await Task.Run(() => Results.ReloadResults());
+        public async Task ReloadResults() => await Task.Run(() => Results.ReloadResults()).ConfigureAwait(false);
 
         /// <inheritdoc cref= "IContainsResultViewModel.WaitForResults">
         public void WaitForResults() => Results.WaitForResults();
