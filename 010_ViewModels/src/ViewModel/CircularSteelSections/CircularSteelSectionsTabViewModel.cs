@@ -811,11 +811,11 @@ namespace ViewModels.ViewModel.CircularSteelSections
                     foundResult = slResults1;
                     break;
                 }
-                // When the last entry is reached without a match, the method returns without
-                // writing, so _loadSectionResult keeps its previous value. The same happens when
-                // the level is outside every bracket.
+                // When the last entry is reached without a match, the current result is cleared.
+                // The same happens when the level is outside every bracket.
                 if (i == _project.Phasage.SelectedPhase.CircularPhaseResult.LoadResults.Count - 1)
                 {
+                    _loadSectionResult = null;
                     return;
                 }
                 var slResults2 = _project.Phasage.SelectedPhase.CircularPhaseResult.LoadResults[i + 1];
