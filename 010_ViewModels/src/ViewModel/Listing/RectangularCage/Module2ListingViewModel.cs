@@ -52,6 +52,7 @@ namespace ViewModels.ViewModel.Listing.RectangularCage
             // through these notifications; a new bound property needs its own notification here.
             RaisePropertyChanged(nameof(ElementListingItems));
             RaisePropertyChanged(nameof(MillimeterLengthUnit));
+            RaisePropertyChanged(nameof(MeterLengthUnit));
             RaisePropertyChanged(nameof(MassUnit));
             RaisePropertyChanged(nameof(BarTotalSynthesis));
             RaisePropertyChanged(nameof(CageSynthesis));
