@@ -332,7 +332,7 @@ namespace ViewModels.ViewModel.Project
       if (dropInfo.TargetItem == null)
         return;
       IScageCaseViewModel source = dropInfo.Data as IScageCaseViewModel;
-      if (source == null)
+      if (source?.Case == null)
         return;
       IScageCaseViewModel target = dropInfo.TargetItem as IScageCaseViewModel;
       if (target == null)
