@@ -182,14 +182,14 @@ namespace ViewModels.ViewModel.Shared
                 designLine.Refresh();
             }
 
-            // AreaUnitPerMeter and CentimeterLengthUnit are not raised here, so their labels keep
-            // the old unit until something else rebinds them.
             RaisePropertyChanged(nameof(ForceUnit));
             RaisePropertyChanged(nameof(TorqueUnit));
             RaisePropertyChanged(nameof(LengthUnit));
             RaisePropertyChanged(nameof(MiliLengthUnit));
             RaisePropertyChanged(nameof(AreaUnit));
             RaisePropertyChanged(nameof(PressureUnit));
+            RaisePropertyChanged(nameof(AreaUnitPerMeter));
+            RaisePropertyChanged(nameof(CentimeterLengthUnit));
         }
 
         public abstract void Notify();
