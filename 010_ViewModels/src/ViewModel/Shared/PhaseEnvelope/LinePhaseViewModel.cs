@@ -28,6 +28,7 @@ namespace ViewModels.ViewModel.Shared.PhaseEnvelope
             AssignEnvelopeCommand = new RelayCommand<ILineEnvelopeViewModel>(AssignEnvelope);
 
             BendingModes = new ObservableCollection<EnumBendingMode>(Phase.AvailableBendingModes);
+            ColorBrush = new SolidColorBrush(Color);
         }
 
         #endregion
@@ -59,8 +60,7 @@ namespace ViewModels.ViewModel.Shared.PhaseEnvelope
             get => string.IsNullOrEmpty(Phase.Color) ? Colors.Black : (Color)ColorConverter.ConvertFromString(Phase.Color);
             set
             {
-                // ColorBrush is set only here and raises no change notification, so it stays null
-                // until Color is assigned.
+                // ColorBrush is set here and in the constructor, and raises no change notification.
                 Phase.Color = value.ToString();
                 ColorBrush = new SolidColorBrush(value);
             }
