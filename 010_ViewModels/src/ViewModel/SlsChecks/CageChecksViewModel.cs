@@ -660,8 +660,10 @@ namespace ViewModels.ViewModel.SlsChecks
                 // These reads assume each phase's LoadResults is ordered from the highest level
                 // first to the lowest last. Taking the first and last entries gives the phase's
                 // vertical extent.
-                _yMin = Math.Min(_yMin, phaseRes.LoadResults[phaseRes.LoadResults.Count - 1].Loads.Level.Meters);
-                _yMax = Math.Max(_yMax, phaseRes.LoadResults[0].Loads.Level.Meters);
+                _yMin = Math.Min(_yMin, phaseRes.LoadResults[phaseRes.LoadResults.Count - 1].Loads.Level
+                    .Formater(EnumDataFormat.MeterLength).GetDouble(_projectInfos.UnitSystem));
+                _yMax = Math.Max(_yMax, phaseRes.LoadResults[0].Loads.Level
+                    .Formater(EnumDataFormat.MeterLength).GetDouble(_projectInfos.UnitSystem));
 
 
                 // One colour is used per phase and shared by all of its series, so a phase reads
