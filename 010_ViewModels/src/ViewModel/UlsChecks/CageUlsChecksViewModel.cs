@@ -353,10 +353,10 @@ namespace ViewModels.ViewModel.UlsChecks
             foreach (IPhaseResult phaseResult in phaseResults)
             {
                 // Each phase's LoadResults is read as top-to-bottom: the last item gives the
-                // lowest level and the first gives the highest. Raw meters are used here, although
-                // the points themselves are in the project unit system.
-                _yMin = Math.Min(_yMin, phaseResult.LoadResults[phaseResult.LoadResults.Count - 1].Loads.Level.Meters);
-                _yMax = Math.Max(_yMax, phaseResult.LoadResults[0].Loads.Level.Meters);
+                // lowest level and the first gives the highest. Levels are converted to the
+                // project unit system, like the points themselves.
+                _yMin = Math.Min(_yMin, DataFormater.Formater(phaseResult.LoadResults[phaseResult.LoadResults.Count - 1].Loads.Level, EnumDataFormat.MeterLength).GetDouble(_projectInfos.UnitSystem));
+                _yMax = Math.Max(_yMax, DataFormater.Formater(phaseResult.LoadResults[0].Loads.Level, EnumDataFormat.MeterLength).GetDouble(_projectInfos.UnitSystem));
 
                 Color color = colors.Current;
                 colors.MoveNext();
