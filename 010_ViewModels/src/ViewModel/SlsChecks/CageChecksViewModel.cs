@@ -595,11 +595,11 @@ namespace ViewModels.ViewModel.SlsChecks
                 Color = Colors.Black,
                 Title = "Mres-"
             };
-            // The limits sit 0.2 m beyond the first and last section validity levels. Both reads
-            // require SectionValidityDomain to hold at least one entry.
-            var LessThanMinimalLevel = _project.Cage.CageResults.EnvelopeResults.SectionValidityDomain[0].Level
+            // The limits sit 0.2 m inside the first (highest) and last (lowest) section validity
+            // levels. Both reads require SectionValidityDomain to hold at least one entry.
+            var topLevelConsidered = _project.Cage.CageResults.EnvelopeResults.SectionValidityDomain[0].Level
                                        - Length.FromMeters(0.2);
-            var MoreThanMaximalLevel = _project.Cage.CageResults.EnvelopeResults.SectionValidityDomain[
+            var bottomLevelConsidered = _project.Cage.CageResults.EnvelopeResults.SectionValidityDomain[
                                            _project.Cage.CageResults.EnvelopeResults.SectionValidityDomain.Count - 1]
                                            .Level
                                        + Length.FromMeters(0.2);
@@ -610,8 +610,8 @@ namespace ViewModels.ViewModel.SlsChecks
                         .GetDouble(_projectInfos.UnitSystem), 2);
                 // Levels that meet this test are plotted at zero and take no part in the axis
                 // extremes.
-                if (sectionValidityDomain.Level > LessThanMinimalLevel ||
-                    sectionValidityDomain.Level < MoreThanMaximalLevel)
+                if (sectionValidityDomain.Level > topLevelConsidered ||
+                    sectionValidityDomain.Level < bottomLevelConsidered)
                 {
                     minimalMomentSeries.DataPointValues.Add(new DataPoint(0, levelForDisplay));
                     maximalMomentSeries.DataPointValues.Add(new DataPoint(0, levelForDisplay));
@@ -758,8 +758,8 @@ namespace ViewModels.ViewModel.SlsChecks
 
                     // The same exclusion test as for the resistant moments applies here.
                     // Out-of-band levels are plotted at zero and skipped for the extremes.
-                    if (loadsRes.Loads.Level > LessThanMinimalLevel ||
-                        loadsRes.Loads.Level < MoreThanMaximalLevel)
+                    if (loadsRes.Loads.Level > topLevelConsidered ||
+                        loadsRes.Loads.Level < bottomLevelConsidered)
                     {
                         negativeMoment.DataPointValues.Add(new DataPoint(0, graphLevel));
                         positiveMoment.DataPointValues.Add(new DataPoint(0, graphLevel));
