@@ -55,12 +55,12 @@ internal class k0CombinaisonsDecoder
             // this list fixes the index of each combination in every result list filled
             // afterwards.
             List<Combinaison> combinaisonsDemandeesForPhase = combinaisonsDeCharges.GetCombinaisonsDemandeesForPhase(phase.NumeroPhase);
-            List<int> list = new List<int>();
-            foreach (Combinaison item in combinaisonsDemandeesForPhase)
+            List<int> listePhasesCombinaisons = new List<int>();
+            foreach (Combinaison combinaison in combinaisonsDemandeesForPhase)
             {
-                list.Add(combinaisonsDeCharges.GetNumeroPhaseCombinaison(phase.NumeroPhase, item));
+                listePhasesCombinaisons.Add(combinaisonsDeCharges.GetNumeroPhaseCombinaison(phase.NumeroPhase, combinaison));
             }
-            ChargeResultatsCombinaisons(resultatsCombinaisons, phase, list);
+            ChargeResultatsCombinaisons(resultatsCombinaisons, phase, listePhasesCombinaisons);
             // The envelope is only computed for the all-combinations request; the
             // single-combination method below returns raw results without one.
             resultatsCombinaisons.CalculeEnveloppe();
@@ -77,9 +77,9 @@ internal class k0CombinaisonsDecoder
     {
         ResultatsCombinaisons resultatsCombinaisons = new ResultatsCombinaisons();
         TableauCombinaisons combinaisonsDeCharges = project.ProjectOptions.CombinaisonsDeCharges;
-        List<int> list = new List<int>();
-        list.Add(combinaisonsDeCharges.GetNumeroPhaseCombinaison(phase.NumeroPhase, combinaison));
-        ChargeResultatsCombinaisons(resultatsCombinaisons, phase, list);
+        List<int> listePhasesCombinaisons = new List<int>();
+        listePhasesCombinaisons.Add(combinaisonsDeCharges.GetNumeroPhaseCombinaison(phase.NumeroPhase, combinaison));
+        ChargeResultatsCombinaisons(resultatsCombinaisons, phase, listePhasesCombinaisons);
         return resultatsCombinaisons;
     }
 
@@ -99,36 +99,36 @@ internal class k0CombinaisonsDecoder
         ChargeResultatsLogInfos(zip, result, listePhasesCombinaisons);
     }
 
-    private void ChargeResultatsCombinaisonsELS(ZipFile zip1, ResultatsCombinaisons result, List<int> listePhasesCombinaisons)
+    private void ChargeResultatsCombinaisonsELS(ZipFile zip, ResultatsCombinaisons result, List<int> listePhasesCombinaisons)
     {
-        ChargeResultatsCombinaisonsTableauxELS(zip1, result, listePhasesCombinaisons);
-        ChargeResultatsCombinaisonsSyntheseELS(zip1, result, listePhasesCombinaisons);
-        ChargeResultatsCombinaisonsAncragesELS(zip1, result, listePhasesCombinaisons);
+        ChargeResultatsCombinaisonsTableauxELS(zip, result, listePhasesCombinaisons);
+        ChargeResultatsCombinaisonsSyntheseELS(zip, result, listePhasesCombinaisons);
+        ChargeResultatsCombinaisonsAncragesELS(zip, result, listePhasesCombinaisons);
         // Min and max are computed only after tables, synthesis and anchor forces have all been
         // loaded, because they draw on all three.
-        foreach (ResultatsELS item in result.resultatEcran1.ResultatsELS)
+        foreach (ResultatsELS resultatsELS in result.resultatEcran1.ResultatsELS)
         {
-            item.CalculeMinMax();
+            resultatsELS.CalculeMinMax();
         }
         if (project.ProjectOptions.TypeProjet == EnumTypeProjet.PCBorde)
         {
-            foreach (ResultatsELS item2 in result.resultatEcran2.ResultatsELS)
+            foreach (ResultatsELS resultatsELS in result.resultatEcran2.ResultatsELS)
             {
-                item2.CalculeMinMax();
+                resultatsELS.CalculeMinMax();
             }
         }
     }
 
-    private void ChargeResultatsLogInfos(ZipFile zip1, ResultatsCombinaisons resultComb, List<int> listePhasesCombinaisons)
+    private void ChargeResultatsLogInfos(ZipFile zip, ResultatsCombinaisons resultComb, List<int> listePhasesCombinaisons)
     {
-        ZipEntry zipEntry = zip1.FindFirst((ZipEntry item) => item.FileName == "file.info");
+        ZipEntry zipEntry = zip.FindFirst((ZipEntry item) => item.FileName == "file.info");
         using MemoryStream memoryStream = new MemoryStream();
         zipEntry.Extract(memoryStream);
         memoryStream.Position = 0L;
         using StreamReader streamReader = new StreamReader(memoryStream, Encoding.GetEncoding("Windows-1252"));
         // Holds the position in listePhasesCombinaisons of the current row's phase, so results for
         // combination k always land at index k.
-        int num = -1;
+        int combinationIndex = -1;
         while (!streamReader.EndOfStream)
         {
             double[] nextArrayFromStreamReader = k0Tools.getNextArrayFromStreamReader(streamReader);
@@ -136,38 +136,38 @@ internal class k0CombinaisonsDecoder
             {
                 continue;
             }
-            int num2 = (int)nextArrayFromStreamReader[0];
-            int num3 = (int)nextArrayFromStreamReader[1];
-            int num4 = (int)nextArrayFromStreamReader[2];
-            if (!listePhasesCombinaisons.Contains(num3))
+            int rowKind = (int)nextArrayFromStreamReader[0];
+            int phaseNumber = (int)nextArrayFromStreamReader[1];
+            int iterationCount = (int)nextArrayFromStreamReader[2];
+            if (!listePhasesCombinaisons.Contains(phaseNumber))
             {
                 continue;
             }
-            num = listePhasesCombinaisons.IndexOf(num3);
+            combinationIndex = listePhasesCombinaisons.IndexOf(phaseNumber);
             // Kind 1 rows carry the serviceability iteration count directly; every other kind
             // keeps the largest count seen so far on both ELS and ELU. For example, rows with 12
             // then 30 leave 30 in both lists.
-            if (num2 == 1)
+            if (rowKind == 1)
             {
-                resultComb.resultatEcran1.ResultatsELS[num].NbIterations = num4;
+                resultComb.resultatEcran1.ResultatsELS[combinationIndex].NbIterations = iterationCount;
                 // Convergence means the count stayed strictly below the per-phase iteration limit;
                 // reaching the limit counts as not converged.
-                resultComb.resultatEcran1.ResultatsELS[num].AConverge = num4 < project.ProjectOptions.NbIterationParPhase.Value;
+                resultComb.resultatEcran1.ResultatsELS[combinationIndex].AConverge = iterationCount < project.ProjectOptions.NbIterationParPhase.Value;
             }
             else
             {
-                if (project.ProjectOptions.EffectuerVerificationsELU && resultComb.resultatEcran1.ResultatsELU[num].NbIterations < num4)
+                if (project.ProjectOptions.EffectuerVerificationsELU && resultComb.resultatEcran1.ResultatsELU[combinationIndex].NbIterations < iterationCount)
                 {
-                    resultComb.resultatEcran1.ResultatsELU[num].NbIterations = num4;
+                    resultComb.resultatEcran1.ResultatsELU[combinationIndex].NbIterations = iterationCount;
                 }
-                if (resultComb.resultatEcran1.ResultatsELS[num].NbIterations < num4)
+                if (resultComb.resultatEcran1.ResultatsELS[combinationIndex].NbIterations < iterationCount)
                 {
-                    resultComb.resultatEcran1.ResultatsELS[num].NbIterations = num4;
+                    resultComb.resultatEcran1.ResultatsELS[combinationIndex].NbIterations = iterationCount;
                 }
-                resultComb.resultatEcran1.ResultatsELS[num].AConverge = resultComb.resultatEcran1.ResultatsELS[num].NbIterations < project.ProjectOptions.NbIterationParPhase.Value;
+                resultComb.resultatEcran1.ResultatsELS[combinationIndex].AConverge = resultComb.resultatEcran1.ResultatsELS[combinationIndex].NbIterations < project.ProjectOptions.NbIterationParPhase.Value;
                 if (project.ProjectOptions.EffectuerVerificationsELU)
                 {
-                    resultComb.resultatEcran1.ResultatsELU[num].AConverge = resultComb.resultatEcran1.ResultatsELU[num].NbIterations < project.ProjectOptions.NbIterationParPhase.Value;
+                    resultComb.resultatEcran1.ResultatsELU[combinationIndex].AConverge = resultComb.resultatEcran1.ResultatsELU[combinationIndex].NbIterations < project.ProjectOptions.NbIterationParPhase.Value;
                 }
             }
             if (project.ProjectOptions.TypeProjet != EnumTypeProjet.PCBorde)
@@ -176,17 +176,17 @@ internal class k0CombinaisonsDecoder
             }
             // A second wall shares the first wall's iteration counts and convergence flags, since
             // the log only describes wall 1.
-            resultComb.resultatEcran2.ResultatsELS[num].NbIterations = resultComb.resultatEcran1.ResultatsELS[num].NbIterations;
-            resultComb.resultatEcran2.ResultatsELS[num].AConverge = resultComb.resultatEcran1.ResultatsELS[num].AConverge;
+            resultComb.resultatEcran2.ResultatsELS[combinationIndex].NbIterations = resultComb.resultatEcran1.ResultatsELS[combinationIndex].NbIterations;
+            resultComb.resultatEcran2.ResultatsELS[combinationIndex].AConverge = resultComb.resultatEcran1.ResultatsELS[combinationIndex].AConverge;
             if (project.ProjectOptions.EffectuerVerificationsELU)
             {
-                resultComb.resultatEcran2.ResultatsELU[num].NbIterations = resultComb.resultatEcran1.ResultatsELU[num].NbIterations;
-                resultComb.resultatEcran2.ResultatsELU[num].AConverge = resultComb.resultatEcran1.ResultatsELU[num].AConverge;
+                resultComb.resultatEcran2.ResultatsELU[combinationIndex].NbIterations = resultComb.resultatEcran1.ResultatsELU[combinationIndex].NbIterations;
+                resultComb.resultatEcran2.ResultatsELU[combinationIndex].AConverge = resultComb.resultatEcran1.ResultatsELU[combinationIndex].AConverge;
             }
         }
     }
 
-    private void ChargeResultatsCombinaisonsELU(ZipFile zip1, ResultatsCombinaisons result, Phase phase, List<int> listePhasesCombinaisons)
+    private void ChargeResultatsCombinaisonsELU(ZipFile zip, ResultatsCombinaisons result, Phase phase, List<int> listePhasesCombinaisons)
     {
         for (int i = 0; i < listePhasesCombinaisons.Count; i++)
         {
@@ -215,45 +215,45 @@ internal class k0CombinaisonsDecoder
         }
         // The synthesis files are read before the tables because the binary table reader checks
         // VerifDefButMEL.MethodeDReussie, which the MEL synthesis fills.
-        ChargeResultatsCombinaisonsSyntheseELU(zip1, result, listePhasesCombinaisons, phase);
-        ChargeResultatsCombinaisonsTableauxELU(zip1, result, listePhasesCombinaisons, phase);
-        ChargeResultatsCombinaisonsTableauxCaractELU(zip1, result, listePhasesCombinaisons, phase);
-        ChargeResultatsCombinaisonsSyntheseCaractELU(zip1, result, listePhasesCombinaisons, phase);
+        ChargeResultatsCombinaisonsSyntheseELU(zip, result, listePhasesCombinaisons, phase);
+        ChargeResultatsCombinaisonsTableauxELU(zip, result, listePhasesCombinaisons, phase);
+        ChargeResultatsCombinaisonsTableauxCaractELU(zip, result, listePhasesCombinaisons, phase);
+        ChargeResultatsCombinaisonsSyntheseCaractELU(zip, result, listePhasesCombinaisons, phase);
         // Anchor forces and the Kranz check exist only for anchored walls; the Kranz reader casts
         // to ResultatsELUMISS, so it relies on the phase not being a cantilever.
         if (phase.EcranAncre)
         {
-            ChargeResultatsCombinaisonsAncragesELU(zip1, result, listePhasesCombinaisons);
-            ChargeResultatsCombinaisonsELUKRZ(zip1, result, listePhasesCombinaisons);
+            ChargeResultatsCombinaisonsAncragesELU(zip, result, listePhasesCombinaisons);
+            ChargeResultatsCombinaisonsELUKRZ(zip, result, listePhasesCombinaisons);
         }
-        foreach (ResultatsELU item in result.resultatEcran1.ResultatsELU)
+        foreach (ResultatsELU resultatsELU in result.resultatEcran1.ResultatsELU)
         {
-            item.CalculeMinMax();
-            item.UpdateMinMaxValeurCalcul();
+            resultatsELU.CalculeMinMax();
+            resultatsELU.UpdateMinMaxValeurCalcul();
         }
         if (project.ProjectOptions.TypeProjet == EnumTypeProjet.PCBorde)
         {
-            foreach (ResultatsELU item2 in result.resultatEcran2.ResultatsELU)
+            foreach (ResultatsELU resultatsELU in result.resultatEcran2.ResultatsELU)
             {
-                item2.CalculeMinMax();
-                item2.UpdateMinMaxValeurCalcul();
+                resultatsELU.CalculeMinMax();
+                resultatsELU.UpdateMinMaxValeurCalcul();
             }
         }
     }
 
-    private void ChargeResultatsCombinaisonsTableauxELU(ZipFile zip1, ResultatsCombinaisons result, List<int> listePhasesCombinaisons, Phase phaseMere)
+    private void ChargeResultatsCombinaisonsTableauxELU(ZipFile zip, ResultatsCombinaisons result, List<int> listePhasesCombinaisons, Phase phaseMere)
     {
         if (estBinaire)
         {
             bool isDouble = project.ProjectOptions.TypeProjet == EnumTypeProjet.PCBorde;
-            int num = -1;
-            foreach (int listePhasesCombinaison in listePhasesCombinaisons)
+            int combinationPosition = -1;
+            foreach (int phaseNumber in listePhasesCombinaisons)
             {
-                num++;
-                ChargeResultatsELUPhase(zip1, result.resultatEcran1.ResultatsELU[num], phaseMere, listePhasesCombinaison, 1, isDouble);
+                combinationPosition++;
+                ChargeResultatsELUPhase(zip, result.resultatEcran1.ResultatsELU[combinationPosition], phaseMere, phaseNumber, 1, isDouble);
                 if (isDouble)
                 {
-                    ChargeResultatsELUPhase(zip1, result.resultatEcran2.ResultatsELU[num], phaseMere, listePhasesCombinaison, 2, isDouble);
+                    ChargeResultatsELUPhase(zip, result.resultatEcran2.ResultatsELU[combinationPosition], phaseMere, phaseNumber, 2, isDouble);
                 }
             }
             return;
@@ -276,14 +276,14 @@ internal class k0CombinaisonsDecoder
         {
             fileok = "file.ok062";
         }
-        ZipEntry zipEntry = zip1.FindFirst((ZipEntry item) => item.FileName == fileok);
+        ZipEntry zipEntry = zip.FindFirst((ZipEntry item) => item.FileName == fileok);
         using MemoryStream memoryStream = new MemoryStream();
         zipEntry.Extract(memoryStream);
         memoryStream.Position = 0L;
         using StreamReader streamReader = new StreamReader(memoryStream, Encoding.GetEncoding("Windows-1252"));
-        int num2 = 0;
-        int num3 = -1;
-        int num4 = 0;
+        int lastPhaseNumber = 0;
+        int combinationIndex = -1;
+        int lastWallNumber = 0;
         while (!streamReader.EndOfStream)
         {
             double[] nextArrayFromStreamReader = k0Tools.getNextArrayFromStreamReader(streamReader);
@@ -292,33 +292,33 @@ internal class k0CombinaisonsDecoder
             {
                 continue;
             }
-            int num5 = Convert.ToInt32(nextArrayFromStreamReader[0]);
-            int num6 = Convert.ToInt32(nextArrayFromStreamReader[1]);
-            if (!listePhasesCombinaisons.Contains(num5))
+            int phaseNumber = Convert.ToInt32(nextArrayFromStreamReader[0]);
+            int wallNumber = Convert.ToInt32(nextArrayFromStreamReader[1]);
+            if (!listePhasesCombinaisons.Contains(phaseNumber))
             {
                 continue;
             }
-            List<ResultatsELU> list = ((num6 == 1) ? result.resultatEcran1.ResultatsELU : result.resultatEcran2.ResultatsELU);
+            List<ResultatsELU> wallResults = ((wallNumber == 1) ? result.resultatEcran1.ResultatsELU : result.resultatEcran2.ResultatsELU);
             // Text mode fills the result objects already created in
-            // ChargeResultatsCombinaisonsELU, so num3 is the combination position.
-            if (num5 != num2 || (num4 != num6 && num6 == 2))
+            // ChargeResultatsCombinaisonsELU, so combinationIndex is the combination position.
+            if (phaseNumber != lastPhaseNumber || (lastWallNumber != wallNumber && wallNumber == 2))
             {
-                num2 = num5;
-                num3 = listePhasesCombinaisons.IndexOf(num5);
-                num4 = num6;
+                lastPhaseNumber = phaseNumber;
+                combinationIndex = listePhasesCombinaisons.IndexOf(phaseNumber);
+                lastWallNumber = wallNumber;
             }
             if (phaseMere.EcranConsole)
             {
-                list[num3].LignesResultats.Add(k0Tools.Getok0782LineToResultat(nextArrayFromStreamReader));
+                wallResults[combinationIndex].LignesResultats.Add(k0Tools.Getok0782LineToResultat(nextArrayFromStreamReader));
             }
             else
             {
-                list[num3].LignesResultats.Add(k0Tools.Getok062LineToResultat(nextArrayFromStreamReader));
+                wallResults[combinationIndex].LignesResultats.Add(k0Tools.Getok062LineToResultat(nextArrayFromStreamReader));
             }
         }
     }
 
-    private void ChargeResultatsELUPhase(ZipFile zip1, ResultatsELU resultats, Phase phaseMere, int numPhase, int numEcran, bool isDouble)
+    private void ChargeResultatsELUPhase(ZipFile zip, ResultatsELU resultats, Phase phaseMere, int numPhase, int numEcran, bool isDouble)
     {
         Phase phase = ((numEcran == 1) ? project.DonneesProjet1.Phasage.Phases[phaseMere.NumeroPhase] : project.DonneesProjet2.Phasage.Phases[phaseMere.NumeroPhase]);
         bool isBoM = false;
@@ -330,15 +330,15 @@ internal class k0CombinaisonsDecoder
             // method D, a flag set by the synthesis reader that runs before this.
             isBoM = actionMEL != null && actionMEL.CalculMEL == ActionCoefficientMEL.EnumCalculMEL.Mobilisable && resultatsELUMEL.VerifDefButMEL.MethodeDReussie;
         }
-        k0Tools.ChargeBinaryResultatsELUPhase(zip1, numPhase, numEcran, resultats, phase.EcranConsole, isBoM, isDouble);
+        k0Tools.ChargeBinaryResultatsELUPhase(zip, numPhase, numEcran, resultats, phase.EcranConsole, isBoM, isDouble);
     }
 
-    private void ChargeResultatsCombinaisonsTableauxCaractELU(ZipFile zip1, ResultatsCombinaisons result, List<int> listePhasesCombinaisons, Phase phase)
+    private void ChargeResultatsCombinaisonsTableauxCaractELU(ZipFile zip, ResultatsCombinaisons result, List<int> listePhasesCombinaisons, Phase phase)
     {
-        ZipEntry zipEntry = zip1.FindFirst((ZipEntry item) => item.FileName == "file.ok021");
+        ZipEntry zipEntry = zip.FindFirst((ZipEntry item) => item.FileName == "file.ok021");
         using MemoryStream memoryStream = new MemoryStream();
-        int num = 0;
-        int num2 = -1;
+        int lastPhaseNumber = 0;
+        int combinationIndex = -1;
         zipEntry.Extract(memoryStream);
         memoryStream.Position = 0L;
         if (estBinaire)
@@ -352,26 +352,26 @@ internal class k0CombinaisonsDecoder
             }
             while (binaryReader.BaseStream.Position < binaryReader.BaseStream.Length)
             {
-                int num3 = binaryReader.ReadInt16();
-                int num4 = binaryReader.ReadInt16();
-                int num5 = binaryReader.ReadInt16();
-                int num6 = binaryReader.ReadInt16();
-                if (listePhasesCombinaisons.Contains(num3))
+                int phaseNumber = binaryReader.ReadInt16();
+                int wallNumber = binaryReader.ReadInt16();
+                int sideNumber = binaryReader.ReadInt16();
+                int rowNumber = binaryReader.ReadInt16();
+                if (listePhasesCombinaisons.Contains(phaseNumber))
                 {
                     // The result index moves forward only when the phase number changes, so this
                     // depends on the file listing phases in the same order as
                     // listePhasesCombinaisons.
-                    if (num3 != num)
+                    if (phaseNumber != lastPhaseNumber)
                     {
-                        num2++;
-                        num = num3;
+                        combinationIndex++;
+                        lastPhaseNumber = phaseNumber;
                     }
-                    if (!((num4 == 1) ? project.DonneesProjet1.Phasage.Phases[phase.NumeroPhase].EcranConsole : project.DonneesProjet2.Phasage.Phases[phase.NumeroPhase].EcranConsole))
+                    if (!((wallNumber == 1) ? project.DonneesProjet1.Phasage.Phases[phase.NumeroPhase].EcranConsole : project.DonneesProjet2.Phasage.Phases[phase.NumeroPhase].EcranConsole))
                     {
                         // Each wall side (column 3) has two rows (column 4), stored in pairs: for
                         // example side 2, row 1 gives index (2-1)*2 + (1-1) = 2.
-                        int num7 = (num5 - 1) * 2 + (num6 - 1);
-                        LigneResultatsELU ligneResultatsELU = ((num4 == 1) ? result.resultatEcran1.ResultatsELU[num2] : result.resultatEcran2.ResultatsELU[num2]).LignesResultats[num7];
+                        int lineIndex = (sideNumber - 1) * 2 + (rowNumber - 1);
+                        LigneResultatsELU ligneResultatsELU = ((wallNumber == 1) ? result.resultatEcran1.ResultatsELU[combinationIndex] : result.resultatEcran2.ResultatsELU[combinationIndex]).LignesResultats[lineIndex];
                         k0Tools.ReadBinaryLineToResultat(binaryReader, ligneResultatsELU, -1L);
                     }
                     else
@@ -394,32 +394,32 @@ internal class k0CombinaisonsDecoder
         while (!streamReader.EndOfStream)
         {
             double[] nextArrayFromStreamReader = k0Tools.getNextArrayFromStreamReader(streamReader);
-            int num8 = Convert.ToInt32(nextArrayFromStreamReader[0]);
-            int num9 = Convert.ToInt32(nextArrayFromStreamReader[1]);
-            if (!listePhasesCombinaisons.Contains(num8))
+            int phaseNumber = Convert.ToInt32(nextArrayFromStreamReader[0]);
+            int wallNumber = Convert.ToInt32(nextArrayFromStreamReader[1]);
+            if (!listePhasesCombinaisons.Contains(phaseNumber))
             {
                 continue;
             }
-            if (num8 != num)
+            if (phaseNumber != lastPhaseNumber)
             {
-                num2++;
-                num = num8;
+                combinationIndex++;
+                lastPhaseNumber = phaseNumber;
             }
             if (!phase.EcranConsole)
             {
-                int num10 = Convert.ToInt32(nextArrayFromStreamReader[2] - 1.0) * 2 + Convert.ToInt32(nextArrayFromStreamReader[3] - 1.0);
-                LigneResultatsELU ligneResultatsELU2 = ((num9 == 1) ? result.resultatEcran1.ResultatsELU[num2] : result.resultatEcran2.ResultatsELU[num2]).LignesResultats[num10];
-                k0Tools.Setok021LineToResultat(nextArrayFromStreamReader, ligneResultatsELU2);
+                int lineIndex = Convert.ToInt32(nextArrayFromStreamReader[2] - 1.0) * 2 + Convert.ToInt32(nextArrayFromStreamReader[3] - 1.0);
+                LigneResultatsELU ligneResultatsELU = ((wallNumber == 1) ? result.resultatEcran1.ResultatsELU[combinationIndex] : result.resultatEcran2.ResultatsELU[combinationIndex]).LignesResultats[lineIndex];
+                k0Tools.Setok021LineToResultat(nextArrayFromStreamReader, ligneResultatsELU);
             }
         }
     }
 
-    private void ChargeResultatsCombinaisonsSyntheseCaractELU(ZipFile zip1, ResultatsCombinaisons result, List<int> listePhasesCombinaisons, Phase phase)
+    private void ChargeResultatsCombinaisonsSyntheseCaractELU(ZipFile zip, ResultatsCombinaisons result, List<int> listePhasesCombinaisons, Phase phase)
     {
-        int num = 0;
+        int lastPhaseNumber = 0;
         ResultatsELU resultatsELU;
-        int num2 = -1;
-        ZipEntry zipEntry = zip1.FindFirst((ZipEntry item) => item.FileName == "file.ok023");
+        int combinationIndex = -1;
+        ZipEntry zipEntry = zip.FindFirst((ZipEntry item) => item.FileName == "file.ok023");
         using MemoryStream memoryStream = new MemoryStream();
         zipEntry.Extract(memoryStream);
         memoryStream.Position = 0L;
@@ -430,22 +430,22 @@ internal class k0CombinaisonsDecoder
                 _ = project.DonneesProjet1.Phasage.Phases.Count;
                 while (binaryReader.BaseStream.Position < binaryReader.BaseStream.Length)
                 {
-                    int num3 = binaryReader.ReadInt16();
-                    int num4 = binaryReader.ReadInt16();
-                    if (!listePhasesCombinaisons.Contains(num3))
+                    int phaseNumber = binaryReader.ReadInt16();
+                    int wallNumber = binaryReader.ReadInt16();
+                    if (!listePhasesCombinaisons.Contains(phaseNumber))
                     {
                         // Skips the six 8-byte doubles of a record that belongs to another
                         // combination.
                         binaryReader.BaseStream.Seek(48L, SeekOrigin.Current);
                         continue;
                     }
-                    List<ResultatsELU> list = ((num4 == 1) ? result.resultatEcran1.ResultatsELU : result.resultatEcran2.ResultatsELU);
-                    if (num3 != num)
+                    List<ResultatsELU> wallResults = ((wallNumber == 1) ? result.resultatEcran1.ResultatsELU : result.resultatEcran2.ResultatsELU);
+                    if (phaseNumber != lastPhaseNumber)
                     {
-                        num2++;
-                        num = num3;
+                        combinationIndex++;
+                        lastPhaseNumber = phaseNumber;
                     }
-                    resultatsELU = list[num2];
+                    resultatsELU = wallResults[combinationIndex];
                     // Each value is rounded to 2 decimals, and the order of these six reads
                     // matches the layout of the record on disk.
                     resultatsELU.ValeurCaracteristiqueResultanteButeeMobiliseeGauche.Value = Math.Round(binaryReader.ReadDouble(), 2);
@@ -464,26 +464,26 @@ internal class k0CombinaisonsDecoder
         while (!streamReader.EndOfStream)
         {
             double[] nextArrayFromStreamReader = k0Tools.getNextArrayFromStreamReader(streamReader);
-            int num5 = (int)nextArrayFromStreamReader[0];
-            if (listePhasesCombinaisons.Contains(num5))
+            int phaseNumber = (int)nextArrayFromStreamReader[0];
+            if (listePhasesCombinaisons.Contains(phaseNumber))
             {
-                List<ResultatsELU> list2 = (((int)nextArrayFromStreamReader[1] == 1) ? result.resultatEcran1.ResultatsELU : result.resultatEcran2.ResultatsELU);
-                if (num5 != num)
+                List<ResultatsELU> wallResults = (((int)nextArrayFromStreamReader[1] == 1) ? result.resultatEcran1.ResultatsELU : result.resultatEcran2.ResultatsELU);
+                if (phaseNumber != lastPhaseNumber)
                 {
-                    num2++;
-                    num = num5;
+                    combinationIndex++;
+                    lastPhaseNumber = phaseNumber;
                 }
-                resultatsELU = list2[num2];
+                resultatsELU = wallResults[combinationIndex];
                 k0Tools.Setok023LineToResultat(nextArrayFromStreamReader, resultatsELU);
             }
         }
     }
 
-    private void ChargeResultatsCombinaisonsELUKRZ(ZipFile zip1, ResultatsCombinaisons result, List<int> listePhasesCombinaisons)
+    private void ChargeResultatsCombinaisonsELUKRZ(ZipFile zip, ResultatsCombinaisons result, List<int> listePhasesCombinaisons)
     {
-        int num = 0;
-        int num2 = -1;
-        ZipEntry zipEntry = zip1.FindFirst((ZipEntry item) => item.FileName == "file.okz01");
+        int lastPhaseNumber = 0;
+        int combinationIndex = -1;
+        ZipEntry zipEntry = zip.FindFirst((ZipEntry item) => item.FileName == "file.okz01");
         using MemoryStream memoryStream = new MemoryStream();
         zipEntry.Extract(memoryStream);
         memoryStream.Position = 0L;
@@ -492,42 +492,42 @@ internal class k0CombinaisonsDecoder
             using BinaryReader binaryReader = new BinaryReader(memoryStream);
             while (binaryReader.BaseStream.Position < binaryReader.BaseStream.Length)
             {
-                int num3 = binaryReader.ReadInt16();
-                int num4 = binaryReader.ReadInt16();
-                int value = binaryReader.ReadInt16();
-                int num5 = binaryReader.ReadInt16();
+                int phaseNumber = binaryReader.ReadInt16();
+                int wallNumber = binaryReader.ReadInt16();
+                int massifSide = binaryReader.ReadInt16();
+                int kranzLineCount = binaryReader.ReadInt16();
                 // The fourth key gives the number of Kranz lines that follow; records with zero
                 // lines carry no body.
-                if (listePhasesCombinaisons.Contains(num3) && num5 > 0)
+                if (listePhasesCombinaisons.Contains(phaseNumber) && kranzLineCount > 0)
                 {
-                    if (num3 != num)
+                    if (phaseNumber != lastPhaseNumber)
                     {
-                        num2++;
-                        num = num3;
+                        combinationIndex++;
+                        lastPhaseNumber = phaseNumber;
                     }
-                    ResultatsELUMISS resultatsELUMISS = (ResultatsELUMISS)((num4 == 1) ? result.resultatEcran1.ResultatsELU : result.resultatEcran2.ResultatsELU)[num2];
+                    ResultatsELUMISS resultatsELUMISS = (ResultatsELUMISS)((wallNumber == 1) ? result.resultatEcran1.ResultatsELU : result.resultatEcran2.ResultatsELU)[combinationIndex];
                     if (resultatsELUMISS.VerifBilanKranz.LignesVerifBilanKranz == null)
                     {
                         resultatsELUMISS.VerifBilanKranz.LignesVerifBilanKranz = new List<LigneVerifBilanKranz>();
                     }
-                    resultatsELUMISS.VerifBilanKranz.coteMassif = ((value == 1) ? KReaAction.EnumCoteParoi.CoteGauche : KReaAction.EnumCoteParoi.CoteDroit);
-                    for (int i = 0; i < num5; i++)
+                    resultatsELUMISS.VerifBilanKranz.coteMassif = ((massifSide == 1) ? KReaAction.EnumCoteParoi.CoteGauche : KReaAction.EnumCoteParoi.CoteDroit);
+                    for (int i = 0; i < kranzLineCount; i++)
                     {
                         // Each Kranz line repeats its three 16-bit keys; they are read again only
                         // to move past them.
-                        num3 = binaryReader.ReadInt16();
-                        num4 = binaryReader.ReadInt16();
-                        value = binaryReader.ReadInt16();
+                        phaseNumber = binaryReader.ReadInt16();
+                        wallNumber = binaryReader.ReadInt16();
+                        massifSide = binaryReader.ReadInt16();
                         LigneVerifBilanKranz ligneVerifBilanKranz = new LigneVerifBilanKranz();
                         k0Tools.ReadBinaryLineELUKRZ(binaryReader, ligneVerifBilanKranz, -1L);
                         resultatsELUMISS.VerifBilanKranz.LignesVerifBilanKranz.Add(ligneVerifBilanKranz);
                     }
                 }
-                else if (num5 > 0)
+                else if (kranzLineCount > 0)
                 {
                     // Each Kranz line takes 148 bytes, so an unused record with n lines is skipped
                     // by 148*n bytes.
-                    binaryReader.BaseStream.Seek(148 * num5, SeekOrigin.Current);
+                    binaryReader.BaseStream.Seek(148 * kranzLineCount, SeekOrigin.Current);
                 }
             }
             return;
@@ -541,97 +541,97 @@ internal class k0CombinaisonsDecoder
             {
                 continue;
             }
-            int num6 = (int)nextArrayFromStreamReader[0];
-            if (listePhasesCombinaisons.Contains(num6))
+            int phaseNumber = (int)nextArrayFromStreamReader[0];
+            if (listePhasesCombinaisons.Contains(phaseNumber))
             {
-                if (num6 != num)
+                if (phaseNumber != lastPhaseNumber)
                 {
-                    num2++;
-                    num = num6;
+                    combinationIndex++;
+                    lastPhaseNumber = phaseNumber;
                 }
-                ResultatsELUMISS resultatsELUMISS2 = (ResultatsELUMISS)(((int)nextArrayFromStreamReader[1] == 1) ? result.resultatEcran1.ResultatsELU : result.resultatEcran2.ResultatsELU)[num2];
-                if (resultatsELUMISS2.VerifBilanKranz.LignesVerifBilanKranz == null)
+                ResultatsELUMISS resultatsELUMISS = (ResultatsELUMISS)(((int)nextArrayFromStreamReader[1] == 1) ? result.resultatEcran1.ResultatsELU : result.resultatEcran2.ResultatsELU)[combinationIndex];
+                if (resultatsELUMISS.VerifBilanKranz.LignesVerifBilanKranz == null)
                 {
-                    resultatsELUMISS2.VerifBilanKranz.LignesVerifBilanKranz = new List<LigneVerifBilanKranz>();
+                    resultatsELUMISS.VerifBilanKranz.LignesVerifBilanKranz = new List<LigneVerifBilanKranz>();
                 }
-                resultatsELUMISS2.VerifBilanKranz.coteMassif = ((nextArrayFromStreamReader[2] == 1.0) ? KReaAction.EnumCoteParoi.CoteGauche : KReaAction.EnumCoteParoi.CoteDroit);
-                LigneVerifBilanKranz ligneVerifBilanKranz2 = new LigneVerifBilanKranz();
-                k0Tools.ChargeResultatsELUKRZ(ligneVerifBilanKranz2, nextArrayFromStreamReader);
-                resultatsELUMISS2.VerifBilanKranz.LignesVerifBilanKranz.Add(ligneVerifBilanKranz2);
+                resultatsELUMISS.VerifBilanKranz.coteMassif = ((nextArrayFromStreamReader[2] == 1.0) ? KReaAction.EnumCoteParoi.CoteGauche : KReaAction.EnumCoteParoi.CoteDroit);
+                LigneVerifBilanKranz ligneVerifBilanKranz = new LigneVerifBilanKranz();
+                k0Tools.ChargeResultatsELUKRZ(ligneVerifBilanKranz, nextArrayFromStreamReader);
+                resultatsELUMISS.VerifBilanKranz.LignesVerifBilanKranz.Add(ligneVerifBilanKranz);
             }
         }
     }
 
-    private void ChargeResultatsCombinaisonsAncragesELU(ZipFile zip1, ResultatsCombinaisons result, List<int> listePhasesCombinaisons)
+    private void ChargeResultatsCombinaisonsAncragesELU(ZipFile zip, ResultatsCombinaisons result, List<int> listePhasesCombinaisons)
     {
-        ZipEntry zipEntry = zip1.FindFirst((ZipEntry item) => item.FileName == "file.ok065");
+        ZipEntry zipEntry = zip.FindFirst((ZipEntry item) => item.FileName == "file.ok065");
         using MemoryStream memoryStream = new MemoryStream();
         zipEntry.Extract(memoryStream);
         memoryStream.Position = 0L;
         if (estBinaire)
         {
-            int num = -1;
+            int combinationPosition = -1;
             using BinaryReader binaryReader = new BinaryReader(memoryStream);
-            foreach (int listePhasesCombinaison in listePhasesCombinaisons)
+            foreach (int phaseNumber in listePhasesCombinaisons)
             {
-                num++;
-                SerializableDictionary<KReaAction, ResultatsEffortsAncrage> resultatsEffortsAncrages = result.resultatEcran1.ResultatsELU[num].ResultatsEffortsAncrages;
+                combinationPosition++;
+                SerializableDictionary<KReaAction, ResultatsEffortsAncrage> resultatsEffortsAncrages = result.resultatEcran1.ResultatsELU[combinationPosition].ResultatsEffortsAncrages;
                 // A single-wall project has no second dictionary; the shared reader receives null
                 // for wall 2.
-                SerializableDictionary<KReaAction, ResultatsEffortsAncrage> resultatsEffortsAncrages2 = ((project.ProjectOptions.TypeProjet == EnumTypeProjet.PCSeul) ? null : result.resultatEcran2.ResultatsELU[num].ResultatsEffortsAncrages);
-                k0Tools.ReadBinaryPhaseok1525(binaryReader, project, resultatsEffortsAncrages, resultatsEffortsAncrages2, listePhasesCombinaison);
+                SerializableDictionary<KReaAction, ResultatsEffortsAncrage> resultatsEffortsAncrages2 = ((project.ProjectOptions.TypeProjet == EnumTypeProjet.PCSeul) ? null : result.resultatEcran2.ResultatsELU[combinationPosition].ResultatsEffortsAncrages);
+                k0Tools.ReadBinaryPhaseok1525(binaryReader, project, resultatsEffortsAncrages, resultatsEffortsAncrages2, phaseNumber);
             }
             return;
         }
         using StreamReader streamReader = new StreamReader(memoryStream, Encoding.GetEncoding("Windows-1252"));
-        int num2 = 0;
-        int num3 = -1;
+        int lastPhaseNumber = 0;
+        int combinationIndex = -1;
         k0ListAncrageProjet listeAncrages = new k0ListAncrageProjet(project);
         while (!streamReader.EndOfStream)
         {
             double[] nextArrayFromStreamReader = k0Tools.getNextArrayFromStreamReader(streamReader);
-            int num4 = Convert.ToInt32(nextArrayFromStreamReader[0]);
-            if (!listePhasesCombinaisons.Contains(num4))
+            int phaseNumber = Convert.ToInt32(nextArrayFromStreamReader[0]);
+            if (!listePhasesCombinaisons.Contains(phaseNumber))
             {
                 continue;
             }
-            if (num4 != num2)
+            if (phaseNumber != lastPhaseNumber)
             {
-                num3++;
-                num2 = num4;
+                combinationIndex++;
+                lastPhaseNumber = phaseNumber;
             }
-            int num5 = Convert.ToInt32(nextArrayFromStreamReader[1]);
+            int anchorKind = Convert.ToInt32(nextArrayFromStreamReader[1]);
             Tuple<KReaAction, ResultatsEffortsAncrage> resultatAncrageFromok015Line = k0Tools.GetResultatAncrageFromok015Line(nextArrayFromStreamReader, listeAncrages);
             // Kind 4 anchors are added to both walls, because they connect the two of them.
-            if (num5 == 4)
+            if (anchorKind == 4)
             {
-                result.resultatEcran1.ResultatsELU[num3].ResultatsEffortsAncrages.Add(resultatAncrageFromok015Line.Item1, resultatAncrageFromok015Line.Item2);
+                result.resultatEcran1.ResultatsELU[combinationIndex].ResultatsEffortsAncrages.Add(resultatAncrageFromok015Line.Item1, resultatAncrageFromok015Line.Item2);
                 // With a single wall resultatEcran2 is not used by the loaders, so this line
                 // depends on kind 4 appearing only in two-wall projects.
-                result.resultatEcran2.ResultatsELU[num3].ResultatsEffortsAncrages.Add(resultatAncrageFromok015Line.Item1, resultatAncrageFromok015Line.Item2);
+                result.resultatEcran2.ResultatsELU[combinationIndex].ResultatsEffortsAncrages.Add(resultatAncrageFromok015Line.Item1, resultatAncrageFromok015Line.Item2);
             }
             else
             {
-                ((resultatAncrageFromok015Line.Item1.ParentPhase.ParentPhasage.ParentDonneesProjet.Equals(project.DonneesProjet1) ? 1 : 2) == 1 ? result.resultatEcran1.ResultatsELU : result.resultatEcran2.ResultatsELU)[num3].ResultatsEffortsAncrages.Add(resultatAncrageFromok015Line.Item1, resultatAncrageFromok015Line.Item2);
+                ((resultatAncrageFromok015Line.Item1.ParentPhase.ParentPhasage.ParentDonneesProjet.Equals(project.DonneesProjet1) ? 1 : 2) == 1 ? result.resultatEcran1.ResultatsELU : result.resultatEcran2.ResultatsELU)[combinationIndex].ResultatsEffortsAncrages.Add(resultatAncrageFromok015Line.Item1, resultatAncrageFromok015Line.Item2);
             }
         }
     }
 
-    private void ChargeResultatsCombinaisonsSyntheseELU(ZipFile zip1, ResultatsCombinaisons result, List<int> listePhasesCombinaisons, Phase phaseMere)
+    private void ChargeResultatsCombinaisonsSyntheseELU(ZipFile zip, ResultatsCombinaisons result, List<int> listePhasesCombinaisons, Phase phaseMere)
     {
         // All three synthesis files are read no matter what wall type the phase has. In binary
         // mode each call reads a block per combination, so none of them can be skipped.
-        ChargeResultatsCombinaisonsSyntheseELUMISS(zip1, result, listePhasesCombinaisons, phaseMere);
-        ChargeResultatsCombinaisonsSyntheseELUMELD(zip1, result, listePhasesCombinaisons, phaseMere);
-        ChargeResultatsCombinaisonsSyntheseELUMELF(zip1, result, listePhasesCombinaisons, phaseMere);
+        ChargeResultatsCombinaisonsSyntheseELUMISS(zip, result, listePhasesCombinaisons, phaseMere);
+        ChargeResultatsCombinaisonsSyntheseELUMELD(zip, result, listePhasesCombinaisons, phaseMere);
+        ChargeResultatsCombinaisonsSyntheseELUMELF(zip, result, listePhasesCombinaisons, phaseMere);
     }
 
-    private void ChargeResultatsCombinaisonsSyntheseELUMISS(ZipFile zip1, ResultatsCombinaisons result, List<int> listePhasesCombinaisons, Phase phaseMere)
+    private void ChargeResultatsCombinaisonsSyntheseELUMISS(ZipFile zip, ResultatsCombinaisons result, List<int> listePhasesCombinaisons, Phase phaseMere)
     {
-        int num = 0;
+        int lastPhaseNumber = 0;
         ResultatsELU resultatsELU;
-        int num2 = -1;
-        ZipEntry zipEntry = zip1.FindFirst((ZipEntry item) => item.FileName == "file.ok061");
+        int combinationIndex = -1;
+        ZipEntry zipEntry = zip.FindFirst((ZipEntry item) => item.FileName == "file.ok061");
         using MemoryStream memoryStream = new MemoryStream();
         zipEntry.Extract(memoryStream);
         memoryStream.Position = 0L;
@@ -639,19 +639,19 @@ internal class k0CombinaisonsDecoder
         {
             using (BinaryReader binaryReader = new BinaryReader(memoryStream))
             {
-                foreach (int i in listePhasesCombinaisons)
+                foreach (int phaseNumber in listePhasesCombinaisons)
                 {
-                    num2++;
-                    resultatsELU = result.resultatEcran1.ResultatsELU[num2];
-                    KReaAction.EnumCoteParoi coteParoi = result.resultatEcran1.ResultatsELS[num2].coteButee;
+                    combinationIndex++;
+                    resultatsELU = result.resultatEcran1.ResultatsELU[combinationIndex];
+                    KReaAction.EnumCoteParoi coteParoi = result.resultatEcran1.ResultatsELS[combinationIndex].coteButee;
                     Phase phase = project.DonneesProjet1.Phasage.Phases[phaseMere.NumeroPhase];
-                    k0Tools.ChargeResultatsELU_ChargeTableauxok061(binaryReader, phase, resultatsELU, coteParoi, 1, i);
+                    k0Tools.ChargeResultatsELU_ChargeTableauxok061(binaryReader, phase, resultatsELU, coteParoi, 1, phaseNumber);
                     if (project.ProjectOptions.TypeProjet == EnumTypeProjet.PCBorde)
                     {
                         phase = project.DonneesProjet2.Phasage.Phases[phaseMere.NumeroPhase];
-                        resultatsELU = result.resultatEcran2.ResultatsELU[num2];
-                        coteParoi = result.resultatEcran2.ResultatsELS[num2].coteButee;
-                        k0Tools.ChargeResultatsELU_ChargeTableauxok061(binaryReader, phase, resultatsELU, coteParoi, 2, i);
+                        resultatsELU = result.resultatEcran2.ResultatsELU[combinationIndex];
+                        coteParoi = result.resultatEcran2.ResultatsELS[combinationIndex].coteButee;
+                        k0Tools.ChargeResultatsELU_ChargeTableauxok061(binaryReader, phase, resultatsELU, coteParoi, 2, phaseNumber);
                     }
                 }
                 return;
@@ -664,27 +664,27 @@ internal class k0CombinaisonsDecoder
             // Every record in file.ok061 takes two lines, read as one pair even when the
             // combination is not wanted, so that the lines stay paired.
             double[] nextArrayFromStreamReader2 = k0Tools.getNextArrayFromStreamReader(streamReader);
-            int num3 = (int)nextArrayFromStreamReader[0];
-            int num4 = (int)nextArrayFromStreamReader[1];
-            if (listePhasesCombinaisons.Contains(num3))
+            int phaseNumber = (int)nextArrayFromStreamReader[0];
+            int wallNumber = (int)nextArrayFromStreamReader[1];
+            if (listePhasesCombinaisons.Contains(phaseNumber))
             {
-                List<ResultatsELU> list = ((num4 == 1) ? result.resultatEcran1.ResultatsELU : result.resultatEcran2.ResultatsELU);
-                if (num3 != num)
+                List<ResultatsELU> wallResults = ((wallNumber == 1) ? result.resultatEcran1.ResultatsELU : result.resultatEcran2.ResultatsELU);
+                if (phaseNumber != lastPhaseNumber)
                 {
-                    num2++;
-                    num = num3;
+                    combinationIndex++;
+                    lastPhaseNumber = phaseNumber;
                 }
-                k0Tools.Setok061LineToResultat(nextArrayFromStreamReader, nextArrayFromStreamReader2, (ResultatsELUMISS)list[num2]);
+                k0Tools.Setok061LineToResultat(nextArrayFromStreamReader, nextArrayFromStreamReader2, (ResultatsELUMISS)wallResults[combinationIndex]);
             }
         }
     }
 
-    private void ChargeResultatsCombinaisonsSyntheseELUMELD(ZipFile zip1, ResultatsCombinaisons result, List<int> listePhasesCombinaisons, Phase phaseMere)
+    private void ChargeResultatsCombinaisonsSyntheseELUMELD(ZipFile zip, ResultatsCombinaisons result, List<int> listePhasesCombinaisons, Phase phaseMere)
     {
-        int num = 0;
+        int lastPhaseNumber = 0;
         ResultatsELU resultatsELU;
-        int num2 = -1;
-        ZipEntry zipEntry = zip1.FindFirst((ZipEntry item) => item.FileName == "file.ok081");
+        int combinationIndex = -1;
+        ZipEntry zipEntry = zip.FindFirst((ZipEntry item) => item.FileName == "file.ok081");
         using MemoryStream memoryStream = new MemoryStream();
         zipEntry.Extract(memoryStream);
         memoryStream.Position = 0L;
@@ -692,17 +692,17 @@ internal class k0CombinaisonsDecoder
         {
             using (BinaryReader binaryReader = new BinaryReader(memoryStream))
             {
-                foreach (int i in listePhasesCombinaisons)
+                foreach (int phaseNumber in listePhasesCombinaisons)
                 {
-                    num2++;
-                    resultatsELU = result.resultatEcran1.ResultatsELU[num2];
+                    combinationIndex++;
+                    resultatsELU = result.resultatEcran1.ResultatsELU[combinationIndex];
                     Phase phase = project.DonneesProjet1.Phasage.Phases[phaseMere.NumeroPhase];
-                    k0Tools.ChargeResultatsELU_ChargeTableauxok081(binaryReader, phase, resultatsELU, 1, i);
+                    k0Tools.ChargeResultatsELU_ChargeTableauxok081(binaryReader, phase, resultatsELU, 1, phaseNumber);
                     if (project.ProjectOptions.TypeProjet == EnumTypeProjet.PCBorde)
                     {
                         phase = project.DonneesProjet2.Phasage.Phases[phaseMere.NumeroPhase];
-                        resultatsELU = result.resultatEcran2.ResultatsELU[num2];
-                        k0Tools.ChargeResultatsELU_ChargeTableauxok081(binaryReader, phase, resultatsELU, 2, i);
+                        resultatsELU = result.resultatEcran2.ResultatsELU[combinationIndex];
+                        k0Tools.ChargeResultatsELU_ChargeTableauxok081(binaryReader, phase, resultatsELU, 2, phaseNumber);
                     }
                 }
                 return;
@@ -716,27 +716,27 @@ internal class k0CombinaisonsDecoder
             // file.ok081 records span four lines and are always read as a group of four.
             double[] nextArrayFromStreamReader3 = k0Tools.getNextArrayFromStreamReader(streamReader);
             double[] nextArrayFromStreamReader4 = k0Tools.getNextArrayFromStreamReader(streamReader);
-            int num3 = (int)nextArrayFromStreamReader[0];
-            int num4 = (int)nextArrayFromStreamReader[1];
-            if (listePhasesCombinaisons.Contains(num3))
+            int phaseNumber = (int)nextArrayFromStreamReader[0];
+            int wallNumber = (int)nextArrayFromStreamReader[1];
+            if (listePhasesCombinaisons.Contains(phaseNumber))
             {
-                List<ResultatsELU> list = ((num4 == 1) ? result.resultatEcran1.ResultatsELU : result.resultatEcran2.ResultatsELU);
-                if (num3 != num)
+                List<ResultatsELU> wallResults = ((wallNumber == 1) ? result.resultatEcran1.ResultatsELU : result.resultatEcran2.ResultatsELU);
+                if (phaseNumber != lastPhaseNumber)
                 {
-                    num2++;
-                    num = num3;
+                    combinationIndex++;
+                    lastPhaseNumber = phaseNumber;
                 }
-                k0Tools.Setok081LineToResultat(nextArrayFromStreamReader, nextArrayFromStreamReader2, nextArrayFromStreamReader3, nextArrayFromStreamReader4, (ResultatsELUMEL)list[num2]);
+                k0Tools.Setok081LineToResultat(nextArrayFromStreamReader, nextArrayFromStreamReader2, nextArrayFromStreamReader3, nextArrayFromStreamReader4, (ResultatsELUMEL)wallResults[combinationIndex]);
             }
         }
     }
 
-    private void ChargeResultatsCombinaisonsSyntheseELUMELF(ZipFile zip1, ResultatsCombinaisons result, List<int> listePhasesCombinaisons, Phase phaseMere)
+    private void ChargeResultatsCombinaisonsSyntheseELUMELF(ZipFile zip, ResultatsCombinaisons result, List<int> listePhasesCombinaisons, Phase phaseMere)
     {
-        int num = 0;
+        int lastPhaseNumber = 0;
         ResultatsELU resultatsELU;
-        int num2 = -1;
-        ZipEntry zipEntry = zip1.FindFirst((ZipEntry item) => item.FileName == "file.ok071");
+        int combinationIndex = -1;
+        ZipEntry zipEntry = zip.FindFirst((ZipEntry item) => item.FileName == "file.ok071");
         using MemoryStream memoryStream = new MemoryStream();
         zipEntry.Extract(memoryStream);
         memoryStream.Position = 0L;
@@ -744,17 +744,17 @@ internal class k0CombinaisonsDecoder
         {
             using (BinaryReader binaryReader = new BinaryReader(memoryStream))
             {
-                foreach (int i in listePhasesCombinaisons)
+                foreach (int phaseNumber in listePhasesCombinaisons)
                 {
-                    num2++;
-                    resultatsELU = result.resultatEcran1.ResultatsELU[num2];
+                    combinationIndex++;
+                    resultatsELU = result.resultatEcran1.ResultatsELU[combinationIndex];
                     Phase phase = project.DonneesProjet1.Phasage.Phases[phaseMere.NumeroPhase];
-                    k0Tools.ChargeResultatsELU_ChargeTableauxok071(binaryReader, phase, resultatsELU, 1, i);
+                    k0Tools.ChargeResultatsELU_ChargeTableauxok071(binaryReader, phase, resultatsELU, 1, phaseNumber);
                     if (project.ProjectOptions.TypeProjet == EnumTypeProjet.PCBorde)
                     {
                         phase = project.DonneesProjet2.Phasage.Phases[phaseMere.NumeroPhase];
-                        resultatsELU = result.resultatEcran2.ResultatsELU[num2];
-                        k0Tools.ChargeResultatsELU_ChargeTableauxok071(binaryReader, phase, resultatsELU, 2, i);
+                        resultatsELU = result.resultatEcran2.ResultatsELU[combinationIndex];
+                        k0Tools.ChargeResultatsELU_ChargeTableauxok071(binaryReader, phase, resultatsELU, 2, phaseNumber);
                     }
                 }
                 return;
@@ -769,44 +769,44 @@ internal class k0CombinaisonsDecoder
             // step.
             double[] nextArrayFromStreamReader3 = k0Tools.getNextArrayFromStreamReader(streamReader);
             double[] nextArrayFromStreamReader4 = k0Tools.getNextArrayFromStreamReader(streamReader);
-            int num3 = (int)nextArrayFromStreamReader[0];
-            int num4 = (int)nextArrayFromStreamReader[1];
-            if (listePhasesCombinaisons.Contains(num3))
+            int phaseNumber = (int)nextArrayFromStreamReader[0];
+            int wallNumber = (int)nextArrayFromStreamReader[1];
+            if (listePhasesCombinaisons.Contains(phaseNumber))
             {
-                List<ResultatsELU> list = ((num4 == 1) ? result.resultatEcran1.ResultatsELU : result.resultatEcran2.ResultatsELU);
-                if (num3 != num)
+                List<ResultatsELU> wallResults = ((wallNumber == 1) ? result.resultatEcran1.ResultatsELU : result.resultatEcran2.ResultatsELU);
+                if (phaseNumber != lastPhaseNumber)
                 {
-                    num2++;
-                    num = num3;
+                    combinationIndex++;
+                    lastPhaseNumber = phaseNumber;
                 }
-                k0Tools.Setok071LineToResultat(nextArrayFromStreamReader, nextArrayFromStreamReader2, nextArrayFromStreamReader3, nextArrayFromStreamReader4, (ResultatsELUMEL)list[num2]);
+                k0Tools.Setok071LineToResultat(nextArrayFromStreamReader, nextArrayFromStreamReader2, nextArrayFromStreamReader3, nextArrayFromStreamReader4, (ResultatsELUMEL)wallResults[combinationIndex]);
             }
         }
     }
 
-    private void ChargeResultatsCombinaisonsSyntheseELS(ZipFile zip1, ResultatsCombinaisons result, List<int> listePhasesCombinaisons)
+    private void ChargeResultatsCombinaisonsSyntheseELS(ZipFile zip, ResultatsCombinaisons result, List<int> listePhasesCombinaisons)
     {
-        ZipEntry zipEntry = zip1.FindFirst((ZipEntry item) => item.FileName == "file.ok013");
+        ZipEntry zipEntry = zip.FindFirst((ZipEntry item) => item.FileName == "file.ok013");
         using MemoryStream memoryStream = new MemoryStream();
         zipEntry.Extract(memoryStream);
         memoryStream.Position = 0L;
-        int num = 0;
-        int num2 = -1;
+        int lastPhaseNumber = 0;
+        int combinationIndex = -1;
         if (estBinaire)
         {
             using BinaryReader binaryReader = new BinaryReader(memoryStream);
-            bool flag = project.ProjectOptions.TypeProjet == EnumTypeProjet.PCBorde;
-            foreach (int listePhasesCombinaison in listePhasesCombinaisons)
+            bool isDouble = project.ProjectOptions.TypeProjet == EnumTypeProjet.PCBorde;
+            foreach (int phaseNumber in listePhasesCombinaisons)
             {
-                num2++;
-                ResultatsELS resultatsELS = result.resultatEcran1.ResultatsELS[num2];
-                k0Tools.ReadBinaryPhaseok13(binaryReader, resultatsELS, listePhasesCombinaison, 1, flag);
-                if (flag)
+                combinationIndex++;
+                ResultatsELS resultatsELS = result.resultatEcran1.ResultatsELS[combinationIndex];
+                k0Tools.ReadBinaryPhaseok13(binaryReader, resultatsELS, phaseNumber, 1, isDouble);
+                if (isDouble)
                 {
                     // In binary mode, wall 2 fills the ELS entry added by the table reader at the
                     // same combination position.
-                    resultatsELS = result.resultatEcran2.ResultatsELS[num2];
-                    k0Tools.ReadBinaryPhaseok13(binaryReader, resultatsELS, listePhasesCombinaison, 2, flag);
+                    resultatsELS = result.resultatEcran2.ResultatsELS[combinationIndex];
+                    k0Tools.ReadBinaryPhaseok13(binaryReader, resultatsELS, phaseNumber, 2, isDouble);
                 }
             }
             return;
@@ -817,81 +817,81 @@ internal class k0CombinaisonsDecoder
         while (!streamReader.EndOfStream)
         {
             double[] nextArrayFromStreamReader = k0Tools.getNextArrayFromStreamReader(streamReader);
-            int num3 = (int)nextArrayFromStreamReader[0];
-            int num4 = (int)nextArrayFromStreamReader[1];
-            if (!listePhasesCombinaisons.Contains(num3))
+            int phaseNumber = (int)nextArrayFromStreamReader[0];
+            int wallNumber = (int)nextArrayFromStreamReader[1];
+            if (!listePhasesCombinaisons.Contains(phaseNumber))
             {
                 continue;
             }
-            List<ResultatsELS> list = ((num4 == 1) ? result.resultatEcran1.ResultatsELS : result.resultatEcran2.ResultatsELS);
-            if (num3 != num)
+            List<ResultatsELS> wallResults = ((wallNumber == 1) ? result.resultatEcran1.ResultatsELS : result.resultatEcran2.ResultatsELS);
+            if (phaseNumber != lastPhaseNumber)
             {
-                num2++;
-                num = num3;
+                combinationIndex++;
+                lastPhaseNumber = phaseNumber;
             }
-            ResultatsELS resultatsELS2 = list[num2];
-            k0Tools.Setok013LineToResultat(nextArrayFromStreamReader, resultatsELS2);
+            ResultatsELS resultatsELS = wallResults[combinationIndex];
+            k0Tools.Setok013LineToResultat(nextArrayFromStreamReader, resultatsELS);
         }
     }
 
-    private void ChargeResultatsCombinaisonsAncragesELS(ZipFile zip1, ResultatsCombinaisons result, List<int> listePhasesCombinaisons)
+    private void ChargeResultatsCombinaisonsAncragesELS(ZipFile zip, ResultatsCombinaisons result, List<int> listePhasesCombinaisons)
     {
-        ZipEntry zipEntry = zip1.FindFirst((ZipEntry item) => item.FileName == "file.ok015");
+        ZipEntry zipEntry = zip.FindFirst((ZipEntry item) => item.FileName == "file.ok015");
         using MemoryStream memoryStream = new MemoryStream();
         zipEntry.Extract(memoryStream);
         memoryStream.Position = 0L;
         if (estBinaire)
         {
-            int num = -1;
-            bool flag = project.ProjectOptions.TypeProjet == EnumTypeProjet.PCBorde;
+            int combinationPosition = -1;
+            bool isDouble = project.ProjectOptions.TypeProjet == EnumTypeProjet.PCBorde;
             using BinaryReader binaryReader = new BinaryReader(memoryStream);
-            foreach (int listePhasesCombinaison in listePhasesCombinaisons)
+            foreach (int phaseNumber in listePhasesCombinaisons)
             {
-                num++;
-                SerializableDictionary<KReaAction, ResultatsEffortsAncrage> resultatsEffortsAncrages = result.resultatEcran1.ResultatsELS[num].ResultatsEffortsAncrages;
-                SerializableDictionary<KReaAction, ResultatsEffortsAncrage> resultatsEffortsAncrages2 = (flag ? result.resultatEcran2.ResultatsELS[num].ResultatsEffortsAncrages : null);
-                k0Tools.ReadBinaryPhaseok1525(binaryReader, project, resultatsEffortsAncrages, resultatsEffortsAncrages2, listePhasesCombinaison);
+                combinationPosition++;
+                SerializableDictionary<KReaAction, ResultatsEffortsAncrage> resultatsEffortsAncrages = result.resultatEcran1.ResultatsELS[combinationPosition].ResultatsEffortsAncrages;
+                SerializableDictionary<KReaAction, ResultatsEffortsAncrage> resultatsEffortsAncrages2 = (isDouble ? result.resultatEcran2.ResultatsELS[combinationPosition].ResultatsEffortsAncrages : null);
+                k0Tools.ReadBinaryPhaseok1525(binaryReader, project, resultatsEffortsAncrages, resultatsEffortsAncrages2, phaseNumber);
             }
             return;
         }
         using StreamReader streamReader = new StreamReader(memoryStream, Encoding.GetEncoding("Windows-1252"));
-        int num2 = 0;
-        int num3 = -1;
+        int lastPhaseNumber = 0;
+        int combinationIndex = -1;
         k0ListAncrageProjet listeAncrages = new k0ListAncrageProjet(project);
         while (!streamReader.EndOfStream)
         {
             double[] nextArrayFromStreamReader = k0Tools.getNextArrayFromStreamReader(streamReader);
-            int num4 = Convert.ToInt32(nextArrayFromStreamReader[0]);
-            if (!listePhasesCombinaisons.Contains(num4))
+            int phaseNumber = Convert.ToInt32(nextArrayFromStreamReader[0]);
+            if (!listePhasesCombinaisons.Contains(phaseNumber))
             {
                 continue;
             }
-            if (num4 != num2)
+            if (phaseNumber != lastPhaseNumber)
             {
-                num3++;
-                num2 = num4;
+                combinationIndex++;
+                lastPhaseNumber = phaseNumber;
             }
-            int num5 = Convert.ToInt32(nextArrayFromStreamReader[1]);
+            int anchorKind = Convert.ToInt32(nextArrayFromStreamReader[1]);
             Tuple<KReaAction, ResultatsEffortsAncrage> resultatAncrageFromok015Line = k0Tools.GetResultatAncrageFromok015Line(nextArrayFromStreamReader, listeAncrages);
-            if (num5 == 4)
+            if (anchorKind == 4)
             {
-                result.resultatEcran1.ResultatsELS[num3].ResultatsEffortsAncrages.Add(resultatAncrageFromok015Line.Item1, resultatAncrageFromok015Line.Item2);
-                result.resultatEcran2.ResultatsELS[num3].ResultatsEffortsAncrages.Add(resultatAncrageFromok015Line.Item1, resultatAncrageFromok015Line.Item2);
+                result.resultatEcran1.ResultatsELS[combinationIndex].ResultatsEffortsAncrages.Add(resultatAncrageFromok015Line.Item1, resultatAncrageFromok015Line.Item2);
+                result.resultatEcran2.ResultatsELS[combinationIndex].ResultatsEffortsAncrages.Add(resultatAncrageFromok015Line.Item1, resultatAncrageFromok015Line.Item2);
             }
             else
             {
-                ((resultatAncrageFromok015Line.Item1.ParentPhase.ParentPhasage.ParentDonneesProjet.Equals(project.DonneesProjet1) ? 1 : 2) == 1 ? result.resultatEcran1.ResultatsELS : result.resultatEcran2.ResultatsELS)[num3].ResultatsEffortsAncrages.Add(resultatAncrageFromok015Line.Item1, resultatAncrageFromok015Line.Item2);
+                ((resultatAncrageFromok015Line.Item1.ParentPhase.ParentPhasage.ParentDonneesProjet.Equals(project.DonneesProjet1) ? 1 : 2) == 1 ? result.resultatEcran1.ResultatsELS : result.resultatEcran2.ResultatsELS)[combinationIndex].ResultatsEffortsAncrages.Add(resultatAncrageFromok015Line.Item1, resultatAncrageFromok015Line.Item2);
             }
         }
     }
 
-    private void ChargeResultatsCombinaisonsTableauxELS(ZipFile zip1, ResultatsCombinaisons result, List<int> listePhasesCombinaisons)
+    private void ChargeResultatsCombinaisonsTableauxELS(ZipFile zip, ResultatsCombinaisons result, List<int> listePhasesCombinaisons)
     {
         // Must run before every other loader: it is the only place estBinaire is set, and every
         // later reader branches on it, so calling any other loader first would read with the value
         // left by the previous call.
         estBinaire = false;
-        ZipEntry zipEntry = zip1.FindFirst((ZipEntry item) => item.FileName == "file.ok011");
+        ZipEntry zipEntry = zip.FindFirst((ZipEntry item) => item.FileName == "file.ok011");
         using MemoryStream memoryStream = new MemoryStream();
         zipEntry.Extract(memoryStream);
         memoryStream.Position = 0L;
@@ -899,33 +899,33 @@ internal class k0CombinaisonsDecoder
         // and handed to the StreamReader when the binary test fails.
         using (BinaryReader binaryReader = new BinaryReader(memoryStream, Encoding.UTF8, true))
         {
-            bool flag = project.ProjectOptions.TypeProjet == EnumTypeProjet.PCBorde;
+            bool isDouble = project.ProjectOptions.TypeProjet == EnumTypeProjet.PCBorde;
             binaryReader.BaseStream.Seek(0L, SeekOrigin.Begin);
             binaryReader.ReadInt16();
-            int num = binaryReader.ReadInt16();
+            int secondFormatValue = binaryReader.ReadInt16();
             // A two-wall project stores one extra pair of 16-bit header values, so the probe reads
             // two more values before the pair that decides the format.
-            if (flag)
+            if (isDouble)
             {
                 binaryReader.ReadInt16();
-                num = binaryReader.ReadInt16();
+                secondFormatValue = binaryReader.ReadInt16();
             }
-            short num2 = binaryReader.ReadInt16();
-            num = binaryReader.ReadInt16();
+            short firstFormatValue = binaryReader.ReadInt16();
+            secondFormatValue = binaryReader.ReadInt16();
             // The archive is treated as binary only when the two 16-bit values read after the
             // header words both equal 1; anything else falls back to text, so a text file whose
             // first bytes happen to decode that way would be misread as binary.
-            if (num2 == 1 && num == 1)
+            if (firstFormatValue == 1 && secondFormatValue == 1)
             {
                 estBinaire = true;
-                foreach (int listePhasesCombinaison in listePhasesCombinaisons)
+                foreach (int phaseNumber in listePhasesCombinaisons)
                 {
                     result.resultatEcran1.ResultatsELS.Add(new ResultatsELS());
-                    result.resultatEcran1.ResultatsELS[result.resultatEcran1.ResultatsELS.Count - 1].LignesResultats = k0Tools.ReadBinaryPhaseok11(binaryReader, listePhasesCombinaison, 1, flag);
-                    if (flag)
+                    result.resultatEcran1.ResultatsELS[result.resultatEcran1.ResultatsELS.Count - 1].LignesResultats = k0Tools.ReadBinaryPhaseok11(binaryReader, phaseNumber, 1, isDouble);
+                    if (isDouble)
                     {
                         result.resultatEcran2.ResultatsELS.Add(new ResultatsELS());
-                        result.resultatEcran2.ResultatsELS[result.resultatEcran2.ResultatsELS.Count - 1].LignesResultats = k0Tools.ReadBinaryPhaseok11(binaryReader, listePhasesCombinaison, 2, flag);
+                        result.resultatEcran2.ResultatsELS[result.resultatEcran2.ResultatsELS.Count - 1].LignesResultats = k0Tools.ReadBinaryPhaseok11(binaryReader, phaseNumber, 2, isDouble);
                     }
                 }
             }
@@ -934,28 +934,28 @@ internal class k0CombinaisonsDecoder
         {
             memoryStream.Position = 0L;
             using StreamReader streamReader = new StreamReader(memoryStream, Encoding.GetEncoding("Windows-1252"));
-            int num3 = 0;
-            int num4 = 0;
+            int lastPhaseNumber = 0;
+            int lastWallNumber = 0;
             ResultatsELS resultatsELS = new ResultatsELS();
             while (!streamReader.EndOfStream)
             {
                 double[] nextArrayFromStreamReader = k0Tools.getNextArrayFromStreamReader(streamReader);
-                int num5 = Convert.ToInt32(nextArrayFromStreamReader[0]);
-                int num6 = Convert.ToInt32(nextArrayFromStreamReader[1]);
-                if (!listePhasesCombinaisons.Contains(num5))
+                int phaseNumber = Convert.ToInt32(nextArrayFromStreamReader[0]);
+                int wallNumber = Convert.ToInt32(nextArrayFromStreamReader[1]);
+                if (!listePhasesCombinaisons.Contains(phaseNumber))
                 {
                     continue;
                 }
-                List<ResultatsELS> list = ((num6 == 1) ? result.resultatEcran1.ResultatsELS : result.resultatEcran2.ResultatsELS);
+                List<ResultatsELS> wallResults = ((wallNumber == 1) ? result.resultatEcran1.ResultatsELS : result.resultatEcran2.ResultatsELS);
                 // A new result block starts when the combination phase number changes, or when
                 // lines switch to wall 2 within the same phase; the switch back to wall 1 is
                 // caught by the phase change, since wall 1 always comes first for a new phase.
-                if (num5 != num3 || (num4 != num6 && num6 == 2))
+                if (phaseNumber != lastPhaseNumber || (lastWallNumber != wallNumber && wallNumber == 2))
                 {
-                    list.Add(new ResultatsELS());
-                    resultatsELS = list[list.Count - 1];
-                    num3 = num5;
-                    num4 = num6;
+                    wallResults.Add(new ResultatsELS());
+                    resultatsELS = wallResults[wallResults.Count - 1];
+                    lastPhaseNumber = phaseNumber;
+                    lastWallNumber = wallNumber;
                 }
                 // Columns 2, 3, 24 and 25 are not read into the line; the text row must therefore
                 // carry at least 27 values or indexing throws.
