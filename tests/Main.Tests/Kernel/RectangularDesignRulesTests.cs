@@ -15,17 +15,17 @@ namespace Main.Tests.Kernel
     /// </summary>
     public class RectangularDesignRulesTests
     {
-        private static ISectionResults Design(double nMeganewtons, double mPosKilonewtonMeters)
+        private static ISectionResults Design(double nMeganewtons, double mPosKilonewtonMeters, double slsSigmaLeftMegapascals = 400, double dbottomMeters = 0.05)
         {
             var wallMaterial = KernelProcessFixture.NewWallMaterial();
             var designParameters = new RectangularDesignParameters()
             {
                 UlsSituation = EnumUlsSituation.Transient,
                 SlsSituation = EnumSlsSituation.Frequent,
-                SlsSigmaLeft = Pressure.FromMegapascals(400),
+                SlsSigmaLeft = Pressure.FromMegapascals(slsSigmaLeftMegapascals),
                 SlsSigmaRight = Pressure.FromMegapascals(400)
             };
-            designParameters.SteelPositionModule1.Dbottom = Length.FromMeters(0.05);
+            designParameters.SteelPositionModule1.Dbottom = Length.FromMeters(dbottomMeters);
             designParameters.SteelPositionModule1.Dtop = Length.FromMeters(0.05);
             foreach (var torsor in new[] { designParameters.LoadSection.Uls, designParameters.LoadSection.Sls })
             {
@@ -86,6 +86,26 @@ namespace Main.Tests.Kernel
             var steel = new SteelDesign(new Steel(), 1.15, 15);
 
             Assert.Equal(-steel.Sigma(0.01).Megapascals, steel.Sigma(-0.01).Megapascals, 6);
+        }
+
+        [Fact]
+        public void A_large_moment_strains_the_top_steel_at_its_own_depth()
+        {
+            // Steel 5 cm from the top and 10 cm from the bottom (d = 0.40 m), the compressed zone at its limit depth:
+            // the top steel's strain is εcu2 - d2 (εcu2 + εe) / d.
+            var uls = Design(0, 1200, dbottomMeters: 0.10).Design.Uls.PositiveFlexural;
+
+            Assert.Equal(0.0035 - 0.05 * (0.0035 + 500 / 1.15 / 200000) / 0.40, uls.EpsilonS2u, 6);
+        }
+
+        [Fact]
+        public void A_tension_with_a_small_moment_sizes_each_face_with_its_own_sls_stress_limit()
+        {
+            // 1 MN of tension 5 cm off the centre: 0.375 MN on the top steel, 20 cm above it, at its own limit of 400 MPa.
+            var sls = Design(-1, 50, slsSigmaLeftMegapascals: 300).Design.Sls.PositiveFlexural;
+
+            Assert.Equal(EnumCompoundBendingStatus.FullyOnTension, sls.FlexuralSectionStatus);
+            Assert.Equal(0.375 / 400 * 1e4, sls.AsTop.SquareCentimeters, 1);
         }
 
         [Fact]
