@@ -245,6 +245,12 @@ namespace Main.Tests.Kernel
             Assert.NotEmpty(results[0].SlsCircularResults.SlsInteractionDiagram.SlsPositiveInteractionDiagram.Points);
             // The steel limit the SLS stress chart labels comes back as entered.
             Assert.Equal(400, results[0].SlsCircularResults.SteelAllowableStress.Megapascals, 6);
+
+            // 10 mm hoops every metre give 1.6 cm²/m, below the minimum: not valid, as their rate over 100 % shows.
+            transversalZone.Spacing = Length.FromMeters(1);
+            var shear = _kernel.Run(3, new CircularDesignCalculationCaller(input))[0].UlsCircularResults.UlsShearResults;
+            Assert.True(shear.MobilizationRateOfShearStrength > 100);
+            Assert.False(shear.IsValidShearReinforcementArea);
         }
 
         /// <summary>
