@@ -65,6 +65,8 @@ namespace Main.Tests.Providers
             unityContainer.RegisterType<ISigmaSlsZone, SigmaSlsZone>();
             unityContainer.RegisterType<ILoadsSectionResults, LoadsSectionResults>();
             unityContainer.RegisterType<ICircularLoadSectionResult, CircularLoadSectionResult>();
+            unityContainer.RegisterType<IInteractionDiagramSegment, InteractionDiagramSegment>();
+            unityContainer.RegisterType<IResistantResultantTorsor, ResistantResultantTorsor>();
             unityContainer.RegisterType<ICrackOpeningInputParameters, CrackOpeningInputParameters>();
             unityContainer.RegisterType<IRectangularDesignParameters, RectangularDesignParameters>();
             unityContainer.RegisterType<ICircularDesignParameters, CircularDesignParameters>();

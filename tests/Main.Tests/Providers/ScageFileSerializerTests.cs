@@ -8,6 +8,7 @@ using ScageBusinessLibrary.CircularCage;
 using ScageBusinessLibrary.Loads;
 using ScageBusinessLibrary.Module2;
 using ScageBusinessLibrary.Phasage;
+using ScageBusinessLibrary.Results.Circular;
 using ScageBusinessLibrary.Shared;
 using UnitsNet;
 using Xunit;
@@ -94,6 +95,15 @@ namespace Main.Tests.Providers
                 var ring = new Ring(project.CircularCage, ServiceLocator.Current.GetInstance<IRingFoldingProvider>().GetFoldingByName("Folding_3"),
                     ServiceLocator.Current.GetInstance<IBarTypeProvider>().GetBarTypeByName("HA14"));
                 element.AddTransversalZone(new CircularTransversalZone(element, ring) { Ztop = Length.FromMeters(-0.5), Spacing = Length.FromMeters(0.25), NumberOfBars = 2 });
+
+                // A level as a calculation leaves it: its ULS moment capacity and a point of its interaction diagram.
+                var result = ServiceLocator.Current.GetInstance<ICircularLoadSectionResult>();
+                result.UlsCircularResults.AllowableBending = Torque.FromKilonewtonMeters(123);
+                var segment = ServiceLocator.Current.GetInstance<IInteractionDiagramSegment>();
+                segment.Points.Add(new ResistantResultantTorsor { N = Force.FromMeganewtons(2), M = Torque.FromMeganewtonMeters(1) });
+                result.UlsCircularResults.UlsInteractionDiagram.UlsPositiveInteractionDiagram.Add(segment);
+                phase.CircularPhaseResult = new CircularPhaseResult();
+                phase.CircularPhaseResult.LoadResults.Add(result);
             }
             return file;
         }
@@ -144,6 +154,9 @@ namespace Main.Tests.Providers
                     Assert.Equal(12, bar.BarItems.Count);
                     Assert.Equal(15 + 30, bar.BarItems[1].PolarAngle.Degrees, 6);
                     Assert.Equal("Folding_3", project.CircularCage.CageElementItems.Single().GetTransversalZoneItems().Single().Ring.Folding.Name);
+                    var uls = phase.CircularPhaseResult.LoadResults.Single().UlsCircularResults;
+                    Assert.Equal(123, uls.AllowableBending.KilonewtonMeters, 6);
+                    Assert.Equal(1, uls.UlsInteractionDiagram.UlsPositiveInteractionDiagram.Single().Points.Single().M.MeganewtonMeters, 6);
                 }
 
                 Assert.Equal(saved, SaveToText(opened, again));
