@@ -3,6 +3,7 @@ using System.Linq;
 using ScageBusinessLibrary.CalcParameters;
 using ScageBusinessLibrary.CircularCage;
 using ScageBusinessLibrary.Module2;
+using ScageBusinessLibrary.Shared;
 using ScageBusinessLibrary.SharedCage;
 using UnitsNet;
 using Xunit;
@@ -50,6 +51,37 @@ namespace Main.Tests.ScageBusinessLibrary
             Assert.Equal(new[] { 9.65, 9.6, 9.5, 9.25, 9 }, Levels(zone));
         }
 
+        private static BarType NewBarType(double diameterMillimeters)
+        {
+            var diameter = Length.FromMillimeters(diameterMillimeters);
+            return new BarType("HA" + diameterMillimeters, "HA", diameter, diameter * 1.15, diameter * 4,
+                Area.FromSquareMeters(Math.PI * Math.Pow(diameter.Meters, 2) / 4), Mass.FromKilograms(7850 * Math.PI * Math.Pow(diameter.Meters, 2) / 4));
+        }
+
+        [Fact]
+        public void The_steel_centroid_of_a_level_counts_the_bars_of_that_level_only()
+        {
+            // 32 mm bars on the left face of the upper element, 12 mm bars on the lower one: the smallest distance from the
+            // face to the steel centroid is that of the 12 mm bars, the cover and half their overall diameter.
+            var cage = new RectangularCage(new RectangularSectionGeometry { Thickness = Length.FromMeters(0.5), Width = Length.FromMeters(1) });
+            cage.CageProperties.Thickness = Length.FromMeters(0.4);
+            foreach (var (top, bottom, diameter) in new[] { (0.0, -5.0, 32.0), (-6.0, -12.0, 12.0) })
+            {
+                var element = new RectangularCageElement(cage) { Ztop = Length.FromMeters(top), Zbottom = Length.FromMeters(bottom) };
+                cage.AddCageElement(element);
+                element.AddLongitudinalBar(new RectangularLongitudinalBar(element, NewBarType(diameter))
+                {
+                    Ztop = Length.FromMeters(top),
+                    Zbottom = Length.FromMeters(bottom),
+                    Side = EnumSide.Left
+                }, false);
+            }
+
+            cage.CalculateOffsetLength(1, out _, out Length leftDistance, out _);
+
+            Assert.Equal(cage.GetCoating().Meters + 0.012 * 1.15 / 2, leftDistance.Meters, 6);
+        }
+
         [Fact]
         public void A_bar_is_anchored_over_at_least_six_tenths_of_its_basic_anchorage_length()
         {
@@ -57,8 +89,7 @@ namespace Main.Tests.ScageBusinessLibrary
             // 0.02 / 4 x (500 / 1.15) / 2.7 = 0.805 m and its six tenths, 0.483 m, bound the anchorage length.
             var geometry = new CircularSectionGeometry { Diameter = Length.FromMeters(1) };
             var bars = new CircularLongitudinalBar(null, null) { Ztop = Length.Zero, Zbottom = Length.FromMeters(-10) };
-            var diameter = Length.FromMillimeters(20);
-            var barType = new BarType("HA20", "HA", diameter, diameter * 1.15, diameter * 4, Area.FromSquareMeters(Math.PI * 0.0001), Mass.FromKilograms(2.47));
+            var barType = NewBarType(20);
             for (int i = 0; i < 12; i++)
                 bars.BarItems.Add(new PositionedBarType(geometry, null, bars, barType) { EdgeDistance = Length.FromMeters(0.07), PolarAngle = Angle.FromDegrees(30 * i) });
 
