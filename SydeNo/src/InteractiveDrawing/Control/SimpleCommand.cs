@@ -6,14 +6,12 @@ namespace SydeNo.InteractiveDrawing.Control
     class SimpleCommand : ICommand
     {
         /// <summary>
-        /// The action is also held strongly, so it stays alive as long as this command does.
+        /// The action is held strongly, so it stays alive as long as this command does.
         /// </summary>
-        private readonly WeakReference<Action> _execute;
         private readonly Action _action;
 
         public SimpleCommand(Action action)
         {
-            _execute = new WeakReference<Action>(action);
             _action = action;
         }
 
@@ -24,8 +22,7 @@ namespace SydeNo.InteractiveDrawing.Control
 
         public void Execute(object parameter)
         {
-            Action executeAction;
-            if (_execute.TryGetTarget(out executeAction)) executeAction();
+            _action?.Invoke();
         }
 
 #pragma warning disable CS0067
