@@ -139,7 +139,8 @@ namespace ScageBusinessLibrary.Module2
 
         /// <summary>
         /// Four-point trapezoid: zero at both ends, full section of all bars from lbd inside each
-        /// end, or a triangle peaking at mid-height if the bar is no longer than 2*lbd; empty if any level is NaN.
+        /// end, or three points peaking at mid-height if the bar is no longer than 2*lbd; empty if
+        /// any level is NaN.
         /// </summary>
         private Dictionary<Length, Area> GetLoadingDiagram(Length lbd)
         {
@@ -147,24 +148,28 @@ namespace ScageBusinessLibrary.Module2
             Dictionary<Length, Area> retour = new Dictionary<Length, Area>();
             if (!Double.IsNaN(_bars.Ztop.Value))
             {
-                if (!Double.IsNaN(_bars.Zbottom.Value) && !Double.IsNaN(lbd.Value) && !(_bars.Ztop - _bars.Zbottom > 2 * lbd))
+                if (!Double.IsNaN(_bars.Zbottom.Value) && !Double.IsNaN(lbd.Value))
                 {
-                    retour = new Dictionary<Length, Area>
+                    if (_bars.Ztop - _bars.Zbottom > 2 * lbd)
                     {
-                        { _bars.Ztop, Area.Zero },
-                        { _bars.Zbottom + (_bars.Ztop - _bars.Zbottom) / 2, sectionBar * _bars.BarItems.Count * ((_bars.Ztop - _bars.Zbottom).Meters / 2 / lbd.Meters) },
-                        { _bars.Zbottom, Area.Zero }
-                    };
-                }
-                else if (!Double.IsNaN(_bars.Zbottom.Value) && !Double.IsNaN(lbd.Value))
-                {
-                    retour = new Dictionary<Length, Area>
+                        retour = new Dictionary<Length, Area>
+                        {
+                            { _bars.Ztop, Area.Zero },
+                            { _bars.Ztop - lbd, sectionBar * _bars.BarItems.Count },
+                            { _bars.Zbottom + lbd, sectionBar * _bars.BarItems.Count },
+                            { _bars.Zbottom, Area.Zero }
+                        };
+                    }
+                    else
                     {
-                        { _bars.Ztop, Area.Zero },
-                        { _bars.Ztop - lbd, sectionBar * _bars.BarItems.Count },
-                        { _bars.Zbottom + lbd, sectionBar * _bars.BarItems.Count },
-                        { _bars.Zbottom, Area.Zero }
-                    };
+                        var zMid = _bars.Zbottom + (_bars.Ztop - _bars.Zbottom) / 2;
+                        retour = new Dictionary<Length, Area>
+                        {
+                            { _bars.Ztop, Area.Zero },
+                            { zMid, GetBarAvailableSection(zMid, lbd) },
+                            { _bars.Zbottom, Area.Zero }
+                        };
+                    }
                 }
             }
             return retour;
