@@ -453,9 +453,9 @@ namespace KernelReinforcedConcrete.Circular
             AppliedTorsor slsResultantTorsor, EnumSlsSituation slsSituation, List<IPositionedBarType> positionedLongitudinalBars, List<double> availableSectionRatio,
             CircularSlsFlexuralSingleDiagramResults slsSingleDiagramResults)
         {
-            // Crack opening is computed only for the characteristic combination. Every other SLS
-            // situation returns null.
-            if (slsSituation != EnumSlsSituation.Frequent)
+            // Crack opening is computed only for the characteristic combination, and only with
+            // longitudinal bars. Every other case returns null.
+            if (slsSituation != EnumSlsSituation.Frequent || positionedLongitudinalBars.Count == 0)
                 return null;
 
             var rectangularSectionGeometry = new RectangularSectionGeometry()

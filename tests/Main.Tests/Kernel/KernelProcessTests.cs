@@ -297,6 +297,13 @@ namespace Main.Tests.Kernel
             Assert.Equal(37.7, results.CircularCageResults.PracticalSteelSections.LongitudinalDiagram.Diagram[0].Section.SquareCentimeters, 1);
             Assert.Equal(25, results.CircularCageResults.MinimalLongitudinalSteelSection.SquareCentimeters, 6);
             Assert.Equal(2, results.CircularCageResults.EnvelopeResult.SectionValidityDomains.Count);
+
+            // Below the cage, no bar carries the loads: the ULS check fails, and the SLS stresses are still given.
+            var below = new Phase() { BendingMode = EnumBendingMode.CombinedBiaxialFlexion };
+            below.CircularLoadsSection.Add(NewCircularLoads(-12, 1, 0.3));
+            var belowResult = Assert.Single(Assert.Single(_kernel.Run(4, new Module1CircularCalculationService(NewModule1CircularInput(below))).CircularPhaseResults).LoadResults);
+            Assert.False(belowResult.UlsCircularResults.IsValid);
+            Assert.False(belowResult.SlsCircularResults.IsThereSlsCrackSideResults);
         }
 
         [Fact]
