@@ -88,7 +88,7 @@ namespace ScageBusinessLibrary.CircularCage
         }
 
         /// <summary>
-        /// Sums the developed bar length, counting each ring once per transversal level, then
+        /// Sums the developed bar length, counting each ring of every transversal level, then
         /// divides the mass by 7850 times that length. For 785 kg over 1000 m this gives 1e-4 m².
         /// </summary>
         protected override Area GetAverageSection()
@@ -103,7 +103,7 @@ namespace ScageBusinessLibrary.CircularCage
                 }
                 foreach (ICircularTransversalZone dalot in item.GetTransversalZoneItems())
                 {
-                    int nbreRings = dalot.GetTransversalLevels().Count;
+                    int nbreRings = dalot.GetTransversalLevels().Count * dalot.NumberOfBars;
                     totalBarLength += dalot.Ring.GetTotalNeededBarLength().Meters * nbreRings;
                 }
             }

@@ -60,23 +60,19 @@ namespace ScageBusinessLibrary.Wall
         public RectangularDesignParameters(IRectangularDesignParameters designParameters)
         {
             BendingMode = designParameters.BendingMode;
-            // The load section is rebuilt from the source, but the steel positions, crack opening
-            // parameters and practical steel sections end up as the source's own instances. A
-            // change through either object is therefore seen by both.
+            // The load section, the steel positions and the crack opening parameters are the
+            // copy's own; the practical steel sections and the equivalent diameters stay the
+            // source's instances, so a change to those is seen by both.
             LoadSection = new LoadsSection(designParameters.LoadSection);
             SteelPositionModule1 = ServiceLocator.Current.GetInstance<ISteelPositions>();
-            // This assignment replaces the instance resolved on the line above, so the stored
-            // value is the source's object.
-            SteelPositionModule1 = designParameters.SteelPositionModule1;
+            SteelPositionModule1.Dbottom = designParameters.SteelPositionModule1.Dbottom;
+            SteelPositionModule1.Dtop = designParameters.SteelPositionModule1.Dtop;
             UlsSituation = designParameters.UlsSituation;
             SlsSituation = designParameters.SlsSituation;
             SlsSigmaLeft = designParameters.SlsSigmaLeft;
             SlsSigmaRight = designParameters.SlsSigmaRight;
             CrackOpeningInputParameters = new CrackOpeningInputParameters() { CrackOpeningRequested = designParameters.CrackOpeningInputParameters.CrackOpeningRequested,
                                                                               EquivalentDiametersSet = designParameters.CrackOpeningInputParameters.EquivalentDiametersSet };
-            // This assignment replaces the object built just above, so the source's crack opening
-            // instance is the one stored.
-            CrackOpeningInputParameters = designParameters.CrackOpeningInputParameters;
             PracticalSteelSectionsSet = designParameters.PracticalSteelSectionsSet;
         }
 

@@ -98,6 +98,23 @@ namespace Main.Tests.ScageBusinessLibrary
             Assert.Equal(0.3 / (0.6 * 0.02 / 4 * (500 / 1.15) / 2.7), design.RatioAvailableSection(Length.FromMeters(-0.3), bars.BarItems[0]), 6);
         }
 
+        [Fact]
+        public void The_average_diameter_of_a_cage_counts_every_ring_of_a_level()
+        {
+            // A 1 m pile whose only steel is a zone of two 10 mm rings a level: its average bar is a 10 mm bar.
+            var cage = new CircularCage(new CircularSectionGeometry { Diameter = Length.FromMeters(1) });
+            var element = new CircularCageElement(cage) { Ztop = Length.Zero, Zbottom = Length.FromMeters(-2) };
+            cage.AddCageElement(element);
+            element.AddTransversalZone(new CircularTransversalZone(element, new Ring(cage, new RingFolding("R", Length.FromMeters(0.3), Length.FromMillimeters(40)), NewBarType(10)))
+            {
+                Ztop = Length.Zero,
+                Spacing = Length.FromMeters(0.2),
+                NumberOfBars = 2
+            });
+
+            Assert.Equal(10, cage.GetAverageDiameter().Millimeters, 6);
+        }
+
         // One element from 10 m down to its bottom, with zones given as (top, spacing) from the top down.
         private static RectangularTransversalZone[] Zones(double bottom, params (double Top, double Spacing)[] zones)
         {

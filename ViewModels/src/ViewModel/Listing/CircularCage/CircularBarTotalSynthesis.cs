@@ -6,7 +6,7 @@ namespace ViewModels.ViewModel.Listing.CircularCage
 {
     /// <summary>
     /// Bar totals for a circular cage: each longitudinal bar counts once, each ring once per
-    /// transversal level.
+    /// transversal level and ring of that level.
     /// </summary>
     internal class CircularBarTotalSynthesis : BarTotalSynthesis<ICircularCage, ICircularCageElement, ICircularLongitudinalBar, ICircularTransversalZone>, ICircularBarTotalSynthesis
     {
@@ -22,9 +22,9 @@ namespace ViewModels.ViewModel.Listing.CircularCage
             });
             obj.GetTransversalZoneItems().ForEach(n =>
             {
-                var amount = n.GetTransversalLevels().Count;
-                // A zone holds a single ring repeated at every level, so a zone with 15 levels
-                // contributes 15 rings.
+                var amount = n.GetTransversalLevels().Count * n.NumberOfBars;
+                // A zone holds NumberOfBars rings at every level, so a zone with 15 levels of two
+                // rings contributes 30 rings.
                 HandleSteelBarObject(n.Ring, amount);
             });
         }
