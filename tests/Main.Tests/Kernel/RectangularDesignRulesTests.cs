@@ -15,7 +15,8 @@ namespace Main.Tests.Kernel
     /// </summary>
     public class RectangularDesignRulesTests
     {
-        private static ISectionResults Design(double nMeganewtons, double mPosKilonewtonMeters, double slsSigmaLeftMegapascals = 400, double dbottomMeters = 0.05)
+        private static ISectionResults Design(double nMeganewtons, double mPosKilonewtonMeters, double slsSigmaLeftMegapascals = 400, double dbottomMeters = 0.05,
+            double asLeftSquareCentimeters = 0, double asRightSquareCentimeters = 0)
         {
             var wallMaterial = KernelProcessFixture.NewWallMaterial();
             var designParameters = new RectangularDesignParameters()
@@ -27,6 +28,8 @@ namespace Main.Tests.Kernel
             };
             designParameters.SteelPositionModule1.Dbottom = Length.FromMeters(dbottomMeters);
             designParameters.SteelPositionModule1.Dtop = Length.FromMeters(0.05);
+            designParameters.PracticalSteelSectionsSet.AsLeft.Section = Area.FromSquareCentimeters(asLeftSquareCentimeters);
+            designParameters.PracticalSteelSectionsSet.AsRight.Section = Area.FromSquareCentimeters(asRightSquareCentimeters);
             foreach (var torsor in new[] { designParameters.LoadSection.Uls, designParameters.LoadSection.Sls })
             {
                 torsor.FillWith(0);
@@ -106,6 +109,17 @@ namespace Main.Tests.Kernel
 
             Assert.Equal(EnumCompoundBendingStatus.FullyOnTension, sls.FlexuralSectionStatus);
             Assert.Equal(0.375 / 400 * 1e4, sls.AsTop.SquareCentimeters, 1);
+        }
+
+        [Fact]
+        public void The_sls_check_of_a_sagging_moment_reports_the_tension_in_the_bottom()
+        {
+            // 20 cm² at the bottom (left) and 5 cm² at the top (right): the top steel is compressed, the bottom steel tensioned.
+            var check = Design(0, 300, asLeftSquareCentimeters: 20, asRightSquareCentimeters: 5).SlsCheck.PositiveFlexural;
+
+            Assert.True(check.SteelTopStress.Megapascals > 0);
+            Assert.True(check.SteelBottomStress.Megapascals < 0);
+            Assert.Equal(EnumCompoundBendingStatus.FlexionWithTensionInBottom, check.BendingStatus);
         }
 
         [Fact]

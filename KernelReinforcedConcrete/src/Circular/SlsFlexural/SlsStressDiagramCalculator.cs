@@ -45,7 +45,7 @@ namespace KernelReinforcedConcrete.Circular.SlsFlexural
             Volume W = GetW(staticMomentConcrete, staticMomentSteel);
             AreaMomentOfInertia T = GetT(inertiaConcrete, inertiaSteel);
 
-            return GetSlsStressDiagramStraightLine(resultantTorsor, initialNeutralAxis, compressedTangent, oppositeTangentParallelAxisToNeutralAxis.PointOnCircle, U, W, T);
+            return GetSlsStressDiagramStraightLine(resultantTorsor, initialNeutralAxis, compressedTangent, resultantTorsor.IsInversed ? tangentParallelAxisToNeutralAxis.PointOnCircle : oppositeTangentParallelAxisToNeutralAxis.PointOnCircle, U, W, T);
         }
 
         private SlsStressDiagramLine GetSlsStressDiagramStraightLine(IAppliedTorsor resultantTorsor, NeutralAxis initialNeutralAxis, ScageBusinessLibrary.Results.Circular.Line tangentParallelAxisToNeutralAxis, Point2D topTangentPoint, Area U, Volume W, AreaMomentOfInertia T)
@@ -129,7 +129,7 @@ namespace KernelReinforcedConcrete.Circular.SlsFlexural
             linearSlsStressDiagram.CompressedHeigth = compressedHeight;
             linearSlsStressDiagram.InitialNeutralAxis = initialNeutralAxis;
             // The intersection points are placed symmetrically at ±phi around the polar angle of
-            // the opposite tangent point, not around the tangent chosen as the compressed one.
+            // the tangent point facing the tangent chosen as the compressed one.
             linearSlsStressDiagram.IntersectionPointsWithCircle = GetIntersectionPointsWithCircle(CircularSection, phiAtComputedNeutralAxis, topTangentPoint);
             linearSlsStressDiagram.AppliedTorsor = resultantTorsor;
             linearSlsStressDiagram.TangentParallelAxisToNeutralAxis = tangentParallelAxisToNeutralAxis;

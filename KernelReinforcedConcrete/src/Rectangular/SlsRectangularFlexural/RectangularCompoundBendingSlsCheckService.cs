@@ -189,7 +189,7 @@ namespace KernelReinforcedConcrete.Rectangular.SlsRectangularFlexural
             {
                 if (c.SteelBottomStress.Megapascals < 0)
                 {
-                    return EnumCompoundBendingStatus.FlexionWithTensionInTop;
+                    return EnumCompoundBendingStatus.FlexionWithTensionInBottom;
                 }
             }
             //2
@@ -197,7 +197,7 @@ namespace KernelReinforcedConcrete.Rectangular.SlsRectangularFlexural
             {
                 if (c.SteelBottomStress.Megapascals > 0)
                 {
-                    return EnumCompoundBendingStatus.FlexionWithTensionInBottom;
+                    return EnumCompoundBendingStatus.FlexionWithTensionInTop;
                 }
             }
             //3
