@@ -114,14 +114,14 @@ namespace DalveNo.DiagramManager
     }
 
     /// <summary>
-    /// Steps every pointer back by one; a pointer at 0 becomes -1.
+    /// Steps every pointer back by one; a pointer at 0 stays at 0.
     /// </summary>
     internal static List<int> GetNewPointersByReducingAnIndex(List<int> targetPointerItems)
     {
       List<int> res = new List<int>(targetPointerItems);
       for (int i = 0; i < res.Count; i++)
       {
-        res[i] = res[i] - 1;
+        res[i] = Math.Max(res[i] - 1, 0);
       }
       return res;
     }
@@ -184,7 +184,8 @@ namespace DalveNo.DiagramManager
 
     /// <summary>
     /// Moves each diagram's pointer forward to the first entry at currentLevel; Below points one
-    /// past it, onto the lower entry of a repeated level. Pointers with no match stay unchanged.
+    /// past it when that diagram repeats the level, onto the lower entry of its jump. Pointers with
+    /// no match stay unchanged.
     /// </summary>
     internal static List<int> GetNewPointers<TContainer, TLevel>(
       double currentLevel,
@@ -209,7 +210,7 @@ namespace DalveNo.DiagramManager
                 newPointerItems[i] = Math.Min(pointer, diagramValues.Count - 1);
                 break;
               case EnumRelativePosition.Below:
-                newPointerItems[i] = Math.Min(pointer + 1, diagramValues.Count - 1);
+                newPointerItems[i] = pointer + 1 < diagramValues.Count && CalculationTools2D.IsSameValue(currentLevel, diagramValues[pointer + 1].GetZ()) ? pointer + 1 : pointer;
                 break;
               case EnumRelativePosition.Single:
               default:

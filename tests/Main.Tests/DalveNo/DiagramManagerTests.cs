@@ -147,6 +147,37 @@ namespace Main.Tests.DalveNo
             Assert.Equal(new[] { 1.0, 1.0, 5.0, 5.0 }, res.Select(x => x.XPos).ToArray());
         }
 
+        [Fact]
+        public void BoundaryDiagramService_keeps_a_plain_entry_at_the_depth_of_another_diagram_s_jump()
+        {
+            // A jumps from 1 to 2 at z = -1, where B has a plain entry of 5: the envelope is 5 on both
+            // sides of the jump.
+            var diagrams = new List<Diagram>
+            {
+                new Diagram(new Level(0, 1), new Level(-1, 1), new Level(-1, 2), new Level(-2, 2)),
+                new Diagram(new Level(0, 0), new Level(-1, 5), new Level(-2, 0)),
+            };
+
+            List<IBoundaryDiagramResult> res = new BoundaryDiagramService<Diagram, Level>(diagrams, x => x.Pos).Calculate();
+
+            Assert.All(res.Where(x => x.Z == -1.0), x => Assert.Equal(5.0, x.XPos));
+        }
+
+        [Fact]
+        public void IntersectionLevelsGenerator_handles_a_later_diagram_without_the_source_levels()
+        {
+            // B has no entry at z = -1; A and B cross at z = -1.5.
+            var diagrams = new List<Diagram>
+            {
+                new Diagram(new Level(0, 0), new Level(-1, 1), new Level(-2, 3)),
+                new Diagram(new Level(0, 2), new Level(-2, 2)),
+            };
+
+            List<IBoundaryDiagramResult> res = new BoundaryDiagramService<Diagram, Level>(diagrams, x => x.Pos).Calculate();
+
+            Assert.Equal(new[] { 0.0, -1.0, -1.5, -2.0 }, Zs(res));
+        }
+
         private class UniformService : UniformDiagramService<Level>
         {
             protected override Level CreateLine(Length level) => new Level(level.Meters, double.NaN);
