@@ -426,7 +426,7 @@ namespace KernelReinforcedConcrete.Circular
                 slsCircularResults.IsThereSlsCrackSideResults = true;
                 slsCircularResults.SlsCrackSideResults = crackOpeningResults;
                 // The crack width can only make the result invalid. It is checked only when crack
-                // results exist, which means only for the characteristic combination.
+                // results exist, which means only for the quasi-permanent combination.
                 slsCircularResults.IsValid = slsCircularResults.IsValid && crackOpeningResults.Wk <= wkMax;
             }
 
@@ -453,9 +453,9 @@ namespace KernelReinforcedConcrete.Circular
             AppliedTorsor slsResultantTorsor, EnumSlsSituation slsSituation, List<IPositionedBarType> positionedLongitudinalBars, List<double> availableSectionRatio,
             CircularSlsFlexuralSingleDiagramResults slsSingleDiagramResults)
         {
-            // Crack opening is computed only for the characteristic combination, and only with
+            // Crack opening is computed only for the quasi-permanent combination, and only with
             // longitudinal bars. Every other case returns null.
-            if (slsSituation != EnumSlsSituation.Frequent || positionedLongitudinalBars.Count == 0)
+            if (slsSituation != EnumSlsSituation.Permanent || positionedLongitudinalBars.Count == 0)
                 return null;
 
             var rectangularSectionGeometry = new RectangularSectionGeometry()

@@ -251,6 +251,10 @@ namespace Main.Tests.Kernel
             var shear = _kernel.Run(3, new CircularDesignCalculationCaller(input))[0].UlsCircularResults.UlsShearResults;
             Assert.True(shear.MobilizationRateOfShearStrength > 100);
             Assert.False(shear.IsValidShearReinforcementArea);
+
+            // Crack widths, which the screens show for the quasi-permanent situation, are computed for it.
+            designParameters.SlsSituation = EnumSlsSituation.Permanent;
+            Assert.True(_kernel.Run(3, new CircularDesignCalculationCaller(input))[0].SlsCircularResults.IsThereSlsCrackSideResults);
         }
 
         /// <summary>
@@ -301,7 +305,9 @@ namespace Main.Tests.Kernel
             // Below the cage, no bar carries the loads: the ULS check fails, and the SLS stresses are still given.
             var below = new Phase() { BendingMode = EnumBendingMode.CombinedBiaxialFlexion };
             below.CircularLoadsSection.Add(NewCircularLoads(-12, 1, 0.3));
-            var belowResult = Assert.Single(Assert.Single(_kernel.Run(4, new Module1CircularCalculationService(NewModule1CircularInput(below))).CircularPhaseResults).LoadResults);
+            var belowInput = NewModule1CircularInput(below);
+            belowInput.SlsSituation = EnumSlsSituation.Permanent;
+            var belowResult = Assert.Single(Assert.Single(_kernel.Run(4, new Module1CircularCalculationService(belowInput)).CircularPhaseResults).LoadResults);
             Assert.False(belowResult.UlsCircularResults.IsValid);
             Assert.False(belowResult.SlsCircularResults.IsThereSlsCrackSideResults);
         }
