@@ -683,8 +683,8 @@ namespace ViewModels.Shared
                     case EnumGraph.CircularSlsCrack:
                         boundaryDiagram = new BoundaryDiagramService<ICircularPhaseResult, ICircularLoadSectionResult>(
                                 phaseResults,
-                                x => DataFormater.Formater(x.SlsCircularResults.SlsCrackSideResults.Wk, EnumDataFormat.MilimeterLength).GetDouble(this._projectInfos.UnitSystem) > 0 ? DataFormater.Formater(x.SlsCircularResults.SlsCrackSideResults.Wk, EnumDataFormat.MilimeterLength).GetDouble(this._projectInfos.UnitSystem) : 0,
-                                x => DataFormater.Formater(x.SlsCircularResults.SlsCrackSideResults.Wk, EnumDataFormat.MilimeterLength).GetDouble(this._projectInfos.UnitSystem) < 0 ? DataFormater.Formater(x.SlsCircularResults.SlsCrackSideResults.Wk, EnumDataFormat.MilimeterLength).GetDouble(this._projectInfos.UnitSystem) : 0
+                                x => DataFormater.Formater((x.SlsCircularResults.SlsCrackSideResults?.Wk ?? Length.Zero), EnumDataFormat.MilimeterLength).GetDouble(this._projectInfos.UnitSystem) > 0 ? DataFormater.Formater((x.SlsCircularResults.SlsCrackSideResults?.Wk ?? Length.Zero), EnumDataFormat.MilimeterLength).GetDouble(this._projectInfos.UnitSystem) : 0,
+                                x => DataFormater.Formater((x.SlsCircularResults.SlsCrackSideResults?.Wk ?? Length.Zero), EnumDataFormat.MilimeterLength).GetDouble(this._projectInfos.UnitSystem) < 0 ? DataFormater.Formater((x.SlsCircularResults.SlsCrackSideResults?.Wk ?? Length.Zero), EnumDataFormat.MilimeterLength).GetDouble(this._projectInfos.UnitSystem) : 0
                         ).Calculate();
                         this.GenerateEnvelope(boundaryDiagram, envelopeGraphResult.CircularSlsCrack, graph, LocalizationProvider.Get("EnumGraph_CircularSlsCrack"), x => envelopeGraphResult.Bounds.MinCircularSlsCrack = x, x => envelopeGraphResult.Bounds.MaxCircularSlsCrack = x, x => envelopeGraphResult.Bounds.MinZ = Utils.NoNaNMin(envelopeGraphResult.Bounds.MinZ, x), x => envelopeGraphResult.Bounds.MaxZ = Utils.NoNaNMax(envelopeGraphResult.Bounds.MaxZ, x));
                         break;

@@ -79,34 +79,35 @@ public class CalculationDetailsViewModel : PhasesEnvelopesBasedViewModel, ICalcu
                 // tolerance). The first load section at that level is taken from the phase at
                 // index numEnv of the selected envelope.
                 var pointModule1 = (ILoadsSectionResults)listPhaseResults[numEnv].LoadResults.FindFirst(x => ((ILoadsSectionResultsModule1)x).Loads.Level.Equals(level, 0, ComparisonType.Absolute));
+                var loads = pointModule1.Loads.Copy();
 
                 // The sign of the picked moment decides which side is kept. The opposite moment is
                 // set to zero for both SLS and ULS, so the design line carries only the picked
-                // side. These writes go onto the loads object held in the phase results.
+                // side. These writes go onto a copy, so the phase results keep both sides.
                 if (p.X < 0)
                 {
                     // With the swapped sign convention the mapping is reversed: a negative X
                     // zeroes MNeg instead of MPos.
                     if (GraphicalPickerViewModel.SelectedGraph == EnumGraph.Bending && optionFile.ChangeBendingMomentSignConvention)
                     {
-                        pointModule1.Loads.Sls.MNeg = Torque.Zero;
-                        pointModule1.Loads.Uls.MNeg = Torque.Zero;
+                        loads.Sls.MNeg = Torque.Zero;
+                        loads.Uls.MNeg = Torque.Zero;
                     }
                     else
                     {
-                        pointModule1.Loads.Sls.MPos = Torque.Zero;
-                        pointModule1.Loads.Uls.MPos = Torque.Zero;
+                        loads.Sls.MPos = Torque.Zero;
+                        loads.Uls.MPos = Torque.Zero;
                     }
                 }
                 else if (GraphicalPickerViewModel.SelectedGraph == EnumGraph.Bending && optionFile.ChangeBendingMomentSignConvention)
                 {
-                    pointModule1.Loads.Sls.MPos = Torque.Zero;
-                    pointModule1.Loads.Uls.MPos = Torque.Zero;
+                    loads.Sls.MPos = Torque.Zero;
+                    loads.Uls.MPos = Torque.Zero;
                 }
                 else
                 {
-                    pointModule1.Loads.Sls.MNeg = Torque.Zero;
-                    pointModule1.Loads.Uls.MNeg = Torque.Zero;
+                    loads.Sls.MNeg = Torque.Zero;
+                    loads.Uls.MNeg = Torque.Zero;
                 }
 
                 var envelope = _project.Phasage.SelectedEnvelope;
@@ -123,12 +124,12 @@ public class CalculationDetailsViewModel : PhasesEnvelopesBasedViewModel, ICalcu
                 // force component is cleared for SLS and ULS.
                 if (bendingMode == EnumBendingMode.Simple)
                 {
-                    pointModule1.Loads.Sls.N = Force.Zero;
-                    pointModule1.Loads.Sls.NPos = Force.Zero;
-                    pointModule1.Loads.Sls.NNeg = Force.Zero;
-                    pointModule1.Loads.Uls.N = Force.Zero;
-                    pointModule1.Loads.Uls.NPos = Force.Zero;
-                    pointModule1.Loads.Uls.NNeg = Force.Zero;
+                    loads.Sls.N = Force.Zero;
+                    loads.Sls.NPos = Force.Zero;
+                    loads.Sls.NNeg = Force.Zero;
+                    loads.Uls.N = Force.Zero;
+                    loads.Uls.NPos = Force.Zero;
+                    loads.Uls.NNeg = Force.Zero;
                 }
 
                 var designParameters = new RectangularDesignParameters()
@@ -141,7 +142,7 @@ public class CalculationDetailsViewModel : PhasesEnvelopesBasedViewModel, ICalcu
                     SlsSigmaRight = envelope.GetSigmaSls(level, EnumSide.Right),
                     WkMaxLeft = envelope.GetWkMax(level, EnumSide.Left),
                     WkMaxRight = envelope.GetWkMax(level, EnumSide.Right),
-                    LoadSection = pointModule1.Loads,
+                    LoadSection = loads,
                     PracticalSteelSectionsSet = pointModule1.PracticalSteelSections,
                     SteelPositionModule1 = new SteelPositions()
                     {
