@@ -189,14 +189,14 @@ namespace ViewModels.ViewModel.Results
         /// A NaN moment counts as no bending, so the comparison never runs on NaN; a null load
         /// section also yields false because the lifted comparison with null is false.
         /// </summary>
-        private bool UlsBendingPositive => _parameters?.LoadSection.Uls?.MPos.KilonewtonMeters is double.NaN ? false : _parameters?.LoadSection.Uls?.MPos.KilonewtonMeters > 0;
+        private bool UlsBendingPositive => _parameters?.LoadSection?.Uls?.MPos.KilonewtonMeters is double.NaN ? false : _parameters?.LoadSection?.Uls?.MPos.KilonewtonMeters > 0;
         /// <summary>
         /// Negative bending is only recognised when MNeg is strictly below zero; zero, NaN or a
         /// missing SLS/ULS load gives false.
         /// </summary>
-        private bool UlsBendingNegative => _parameters?.LoadSection.Uls?.MNeg.KilonewtonMeters is double.NaN ? false : _parameters?.LoadSection.Uls?.MNeg.KilonewtonMeters < 0;
-        private bool SlsBendingPositive => _parameters?.LoadSection.Sls?.MPos.KilonewtonMeters is double.NaN ? false : _parameters?.LoadSection.Sls?.MPos.KilonewtonMeters > 0;
-        private bool SlsBendingNegative => _parameters?.LoadSection.Sls?.MNeg.KilonewtonMeters is double.NaN ? false : _parameters?.LoadSection.Sls?.MNeg.KilonewtonMeters < 0;
+        private bool UlsBendingNegative => _parameters?.LoadSection?.Uls?.MNeg.KilonewtonMeters is double.NaN ? false : _parameters?.LoadSection?.Uls?.MNeg.KilonewtonMeters < 0;
+        private bool SlsBendingPositive => _parameters?.LoadSection?.Sls?.MPos.KilonewtonMeters is double.NaN ? false : _parameters?.LoadSection?.Sls?.MPos.KilonewtonMeters > 0;
+        private bool SlsBendingNegative => _parameters?.LoadSection?.Sls?.MNeg.KilonewtonMeters is double.NaN ? false : _parameters?.LoadSection?.Sls?.MNeg.KilonewtonMeters < 0;
 
 
         #region réservé à la stabi
@@ -842,7 +842,7 @@ namespace ViewModels.ViewModel.Results
         {
             get
             {
-                if (_results is null || _parameters?.LoadSection.Uls is null) return string.Empty;
+                if (_results is null || _parameters?.LoadSection?.Uls is null) return string.Empty;
                 return Providers.DataFormater.DataFormater.Formater(_results.Design.Uls.AsLeft, EnumDataFormat.SquareCentimeterArea).Get(_infos.UnitSystem);
             }
         }
@@ -851,7 +851,7 @@ namespace ViewModels.ViewModel.Results
         {
             get
             {
-                if (_results is null || _parameters?.LoadSection.Uls is null) return string.Empty;
+                if (_results is null || _parameters?.LoadSection?.Uls is null) return string.Empty;
                 return Providers.DataFormater.DataFormater.Formater(_results.Design.Uls.AsRight, EnumDataFormat.SquareCentimeterArea).Get(_infos.UnitSystem);
             }
         }
@@ -981,7 +981,7 @@ namespace ViewModels.ViewModel.Results
         {
             get
             {
-                if (_results is null || _parameters?.LoadSection.Sls is null) return string.Empty;
+                if (_results is null || _parameters?.LoadSection?.Sls is null) return string.Empty;
                 return Providers.DataFormater.DataFormater.Formater(_results.Design.Sls.AsLeft, EnumDataFormat.SquareCentimeterArea).Get(_infos.UnitSystem);
             }
         }
@@ -990,7 +990,7 @@ namespace ViewModels.ViewModel.Results
         {
             get
             {
-                if (_results is null || _parameters?.LoadSection.Sls is null) return string.Empty;
+                if (_results is null || _parameters?.LoadSection?.Sls is null) return string.Empty;
                 return Providers.DataFormater.DataFormater.Formater(_results.Design.Sls.AsRight, EnumDataFormat.SquareCentimeterArea).Get(_infos.UnitSystem);
             }
         }
