@@ -1415,7 +1415,8 @@ namespace ViewModels.ViewModel
                     }
                 case DataChangedType.Module1AndCage:
                     {
-                        CurrentProject.Phasage.SelectedEnvelope.HasChanged = true;
+                        if (CurrentProject.Phasage.SelectedEnvelope != null)
+                            CurrentProject.Phasage.SelectedEnvelope.HasChanged = true;
                         CurrentProject.Cage.HasChanged = true;
                         CurrentProject.Phasage.Envelopes.ForEach(env =>
                         {

@@ -527,7 +527,11 @@ namespace SydeNo.GraphWithTable.ViewModel
                 }
 
                 // Names must stay distinct after stripping, because a DataTable rejects two
-                // columns with the same name.
+                // columns with the same name: a repeated name gets a trailing space.
+                while (data.Columns.Contains(colName))
+                {
+                    colName += " ";
+                }
                 data.Columns.Add(new DataColumn(colName));
             }
 

@@ -23,13 +23,13 @@ namespace SydeNo.PrintingHelpers.FlowDocTable
 		{
 			var numberOfColumns = dataTable.Columns.Count;
 			// This is the number of extra horizontal pages. Column 0 repeats on every page, and
-			// each page shows 12 further columns. For example, 25 columns give floor(24/12)=2, so
-			// three column pages.
-			var numberOfColumnXPages = (int) Math.Floor((double) (numberOfColumns - 1) / maxColumnsPerPage);
+			// each page shows 12 further columns. For example, 25 columns give floor(23/12)=1, so
+			// two column pages.
+			var numberOfColumnXPages = (int) Math.Floor((double) Math.Max(numberOfColumns - 2, 0) / maxColumnsPerPage);
 
-			// Integer division plus the <= loop below makes an exact multiple produce one empty
-			// trailing page of rows. The row loop also uses a fixed 80 rows, not maxLinePerPage.
-			var numberOfDataLinesPages = (int) Math.Floor((double) dataTable.DataLines.Count / maxLinePerPage);
+			// An exact multiple of rows fills its last page, with no empty page after it. The row
+			// loop uses a fixed 80 rows, not maxLinePerPage.
+			var numberOfDataLinesPages = (int) Math.Floor((double) Math.Max(dataTable.DataLines.Count - 1, 0) / maxLinePerPage);
 
 			var grids = new List<Grid>();
 
