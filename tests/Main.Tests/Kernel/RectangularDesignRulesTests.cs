@@ -1,4 +1,6 @@
 using KernelReinforcedConcrete.Rectangular;
+using KernelReinforcedConcrete.Rectangular.RectangularFlexural.Shared;
+using KernelReinforcedConcrete.Rectangular.RectangularFlexural.SimpleBending;
 using ScageBusinessLibrary.CalcParameters;
 using ScageBusinessLibrary.KernelInputs;
 using ScageBusinessLibrary.Loads;
@@ -16,6 +18,12 @@ namespace Main.Tests.Kernel
     public class RectangularDesignRulesTests
     {
         private static ISectionResults Design(double nMeganewtons, double mPosKilonewtonMeters, double slsSigmaLeftMegapascals = 400, double dbottomMeters = 0.05,
+            double asLeftSquareCentimeters = 0, double asRightSquareCentimeters = 0)
+        {
+            return new RectangularDesignService().Calculate(Input(nMeganewtons, mPosKilonewtonMeters, slsSigmaLeftMegapascals, dbottomMeters, asLeftSquareCentimeters, asRightSquareCentimeters));
+        }
+
+        private static DesignRectangularSectionInput Input(double nMeganewtons, double mPosKilonewtonMeters, double slsSigmaLeftMegapascals = 400, double dbottomMeters = 0.05,
             double asLeftSquareCentimeters = 0, double asRightSquareCentimeters = 0)
         {
             var wallMaterial = KernelProcessFixture.NewWallMaterial();
@@ -43,7 +51,7 @@ namespace Main.Tests.Kernel
                 DesignMaterials = DesignMaterialsProvider.GetDesignMaterials(wallMaterial, EnumUlsSituation.Transient, EnumSlsSituation.Frequent),
                 DesignParameters = designParameters
             };
-            return new RectangularDesignService().Calculate(input);
+            return input;
         }
 
         [Fact]
@@ -120,6 +128,21 @@ namespace Main.Tests.Kernel
             Assert.True(check.SteelTopStress.Megapascals > 0);
             Assert.True(check.SteelBottomStress.Megapascals < 0);
             Assert.Equal(EnumCompoundBendingStatus.FlexionWithTensionInBottom, check.BendingStatus);
+        }
+
+        [Fact]
+        public void With_compression_steel_and_the_concrete_governing_the_tension_steel_balances_both_forces_at_its_own_stress()
+        {
+            var input = Input(0, 900);
+            var bendingService = new RectangulareSlsDesignSimpleBendingService(input.DesignParameters, input.RectangularSection, input.DesignMaterials.SteelDesignSls, EnumBendingSign.Positive,
+                input.DesignMaterials.ConcreteDesignSls, false, new GeometryAnalysis(input.DesignParameters, input.RectangularSection, EnumBendingSign.Positive));
+            bendingService.Calculate();
+            var sls = bendingService.GetResults();
+
+            Assert.True(sls.As2Needed);
+            Assert.True(sls.SigmaS1.Megapascals < 400);
+            Assert.Equal(sls.Mrc.MeganewtonMeters / sls.Zc.Meters + sls.AsCompression.SquareMeters * sls.SigmaS2.Megapascals,
+                sls.AsTraction.SquareMeters * sls.SigmaS1.Megapascals, 6);
         }
 
         [Fact]

@@ -361,7 +361,7 @@ namespace KernelReinforcedConcrete.Rectangular.RectangularFlexural.SimpleBending
             // With compression steel, Mrc is carried on lever arm Zc. The compression force
             // As2·σs2 must also be balanced by extra tension steel at stress σs1.
             return As2Needed
-                ? Area.FromSquareMeters(Mrc.MeganewtonMeters / (Zc.Meters * SigmaS1.Megapascals) + AsCompression.SquareMeters * SigmaS2.Megapascals / _steelSlsStressS1.Megapascals)
+                ? Area.FromSquareMeters(Mrc.MeganewtonMeters / (Zc.Meters * SigmaS1.Megapascals) + AsCompression.SquareMeters * SigmaS2.Megapascals / SigmaS1.Megapascals)
                 : Area.FromSquareMeters(_slsDrivingBending.MeganewtonMeters / (Zc.Meters * SigmaS1.Megapascals));
         }
 
