@@ -850,10 +850,10 @@ namespace ViewModels.Shared
                 }
                 double xPos = pointValue.XPos;
                 double xNeg = pointValue.XNeg;
-                // The sign convention applies only to the Mx and My graphs. After negation, the
-                // former negative value gives the maximum and the former positive value gives the
-                // minimum.
-                if (globalOptions.ChangeBendingMomentSignConvention && (graphType == EnumGraph.BendingX || graphType == EnumGraph.BendingY))
+                // The sign convention applies only to the Mx, My and combined moment graphs, as in
+                // the phase series. After negation, the former negative value gives the maximum
+                // and the former positive value gives the minimum.
+                if (globalOptions.ChangeBendingMomentSignConvention && (graphType == EnumGraph.BendingX || graphType == EnumGraph.BendingY || graphType == EnumGraph.MCombined))
                 {
                     xPos = -xPos;
                     xNeg = -xNeg;
