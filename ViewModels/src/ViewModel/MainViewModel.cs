@@ -969,6 +969,10 @@ namespace ViewModels.ViewModel
                 if (result == MessageBoxResult.Yes)
                 {
                     SaveFile();
+                    if (ProjectHasChanged)
+                    {
+                        return;
+                    }
                 }
                 else if (result == MessageBoxResult.Cancel)
                 {
@@ -1036,8 +1040,8 @@ namespace ViewModels.ViewModel
                 return;
             }
 
-            // Yes saves and then continues, No discards the changes, and Cancel aborts the whole
-            // operation.
+            // Yes saves and then continues, No discards the changes, and Cancel, or a cancelled
+            // Save As, aborts the whole operation.
             if (ProjectHasChanged)
             {
                 MessageBoxResult result = MessageBox.Show(LocalizationProvider.Get("AskSave"), "Scage", MessageBoxButton.YesNoCancel, MessageBoxImage.Information);
@@ -1045,6 +1049,10 @@ namespace ViewModels.ViewModel
                 if (result == MessageBoxResult.Yes)
                 {
                     SaveFile();
+                    if (ProjectHasChanged)
+                    {
+                        return;
+                    }
                 }
                 else if (result == MessageBoxResult.Cancel)
                 {
@@ -1141,8 +1149,9 @@ namespace ViewModels.ViewModel
 
         public void Close()
         {
-            // The caller reads CanBeClosed after Close returns. Only Cancel on the save prompt
-            // keeps the window open, and choosing Yes closes the window after saving.
+            // The caller reads CanBeClosed after Close returns. Cancel on the save prompt keeps
+            // the window open, and so does Yes when the project is still unsaved afterwards (the
+            // Save As dialog was cancelled).
             CanBeClosed = true;
             if (ProjectHasChanged)
             {
@@ -1152,6 +1161,7 @@ namespace ViewModels.ViewModel
                 if (result == MessageBoxResult.Yes)
                 {
                     SaveFile();
+                    CanBeClosed = !ProjectHasChanged;
                 }
                 else if (result == MessageBoxResult.Cancel)
                 {
