@@ -22,8 +22,14 @@ namespace Providers.Calculation
         /// </summary>
         Task Calculate(bool reload, IScageFile context);
 
+        /// <summary>
+        /// Circular counterpart of CalculateDesignLines, giving one result per load section.
+        /// </summary>
         List<ICircularLoadSectionResult> CalculateCircularLineDesign(ICircularDesignCalculationInput input);
 
+        /// <summary>
+        /// Runs the rectangular design lines and returns one result per section.
+        /// </summary>
         List<ISectionResults> CalculateDesignLines(IDesignCalculationInput input);
     }
 }
