@@ -753,10 +753,10 @@ namespace ViewModels.Shared
                 }
                 else
                 {
-                    envelopeGraphResult.Bounds.MaxM = Utils.NoNaNMax(envelopeGraphResult.Bounds.MaxMx, xValue);
-                    envelopeGraphResult.Bounds.MinM = Utils.NoNaNMin(envelopeGraphResult.Bounds.MinMx, xValueM2Ulstr);
-                    envelopeGraphResult.Bounds.MaxM = Utils.NoNaNMax(envelopeGraphResult.Bounds.MaxMy, yValueM1Ulstr);
-                    envelopeGraphResult.Bounds.MinM = Utils.NoNaNMin(envelopeGraphResult.Bounds.MinMy, yValueM2Ulstr);
+                    envelopeGraphResult.Bounds.MaxMx = Utils.NoNaNMax(envelopeGraphResult.Bounds.MaxMx, xValue);
+                    envelopeGraphResult.Bounds.MinMx = Utils.NoNaNMin(envelopeGraphResult.Bounds.MinMx, xValueM2Ulstr);
+                    envelopeGraphResult.Bounds.MaxMy = Utils.NoNaNMax(envelopeGraphResult.Bounds.MaxMy, yValueM1Ulstr);
+                    envelopeGraphResult.Bounds.MinMy = Utils.NoNaNMin(envelopeGraphResult.Bounds.MinMy, yValueM2Ulstr);
                 }
 
                 // Mx positive and negative go to the BendingX curves. My positive and negative go
