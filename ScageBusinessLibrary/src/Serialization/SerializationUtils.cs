@@ -193,9 +193,9 @@ namespace ScageBusinessLibrary.Serialization
             for (int i = 0; i < envelopeCount; i++)
             {
                 var refEnvelope = reader.ReadInt32();
-                // The lookup uses the numbers collected from the phases. Find returns null when a
-                // number in this block matched no phase.
-                var envelope = envelopeList.Find(x => x.Number == refEnvelope);
+                // The lookup uses the numbers collected from the phases. An envelope that no phase
+                // uses is read into a new one that nothing keeps, so the stream stays aligned.
+                var envelope = envelopeList.Find(x => x.Number == refEnvelope) ?? new Envelope { Number = refEnvelope };
                 envelope.UlsSituation = (EnumUlsSituation)reader.ReadInt32();
                 envelope.SlsSituation = (EnumSlsSituation)reader.ReadInt32();
                 var sigmaSlsZoneCount = reader.ReadInt32();

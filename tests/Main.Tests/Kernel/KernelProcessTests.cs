@@ -153,6 +153,8 @@ namespace Main.Tests.Kernel
                 Cage = new RectangularCage(geometry)
             };
             input.SigmaSlsZones.Add(Tuple.Create(1, EnumUlsSituation.Transient, EnumSlsSituation.Frequent, phases[0].RefEnvelope.SigmaSlsZones.ToList()));
+            // An envelope that no phase uses yet is sent too.
+            input.SigmaSlsZones.Add(Tuple.Create(2, EnumUlsSituation.Transient, EnumSlsSituation.Frequent, new List<ISigmaSlsZone>()));
 
             var results = _kernel.Run(2, new Module2CalculationService(input));
 
