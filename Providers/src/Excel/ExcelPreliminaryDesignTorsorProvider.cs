@@ -78,7 +78,7 @@ namespace Providers.Excel
                 return new List<ICircularTorsorPreliminaryDesign>();
             }
             //Check if torsors are in Kn.m or Kp.ft !
-            var unitSystem = torsorSheet.GetRow(1).GetCell(3).ToString().ToLower() == "kp" ? ModelUtils.EnumUnitSystem.Imperial : ModelUtils.EnumUnitSystem.Metric;
+            var unitSystem = torsorSheet.GetRow(1)?.GetCell(3)?.ToString().ToLower() == "kp" ? ModelUtils.EnumUnitSystem.Imperial : ModelUtils.EnumUnitSystem.Metric;
 
             // Rows are read until the first row whose column A cell is missing. A blank pile name
             // in the middle of the table therefore ends the import, and later rows are ignored.
@@ -345,7 +345,7 @@ namespace Providers.Excel
                 return new List<ICircularTorsorPreliminaryDesign>();
             }
 
-            var unitSystem = torsorSheet.GetRow(1).GetCell(3).ToString().ToLower() == "kp" ? ModelUtils.EnumUnitSystem.Imperial : ModelUtils.EnumUnitSystem.Metric;
+            var unitSystem = torsorSheet.GetRow(1)?.GetCell(3)?.ToString().ToLower() == "kp" ? ModelUtils.EnumUnitSystem.Imperial : ModelUtils.EnumUnitSystem.Metric;
 
             // The data loop ends at the first missing cell in column A, which here is the
             // situation code rather than a pile name.
@@ -503,7 +503,7 @@ namespace Providers.Excel
                 return new List<ICircularTorsorPreliminaryDesign>();
             }
 
-            var unitSystem = torsorSheet.GetRow(1).GetCell(3).ToString().ToLower() == "kp" ? ModelUtils.EnumUnitSystem.Imperial : ModelUtils.EnumUnitSystem.Metric;
+            var unitSystem = torsorSheet.GetRow(1)?.GetCell(3)?.ToString().ToLower() == "kp" ? ModelUtils.EnumUnitSystem.Imperial : ModelUtils.EnumUnitSystem.Metric;
             
             while (torsorSheet.GetRow(rowIndex)?.GetCell(0) != null)
             {

@@ -5,6 +5,7 @@ using CommonServiceLocator;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
 using Providers;
+using Providers.Excel;
 using Providers.Shared;
 using ScageBusinessLibrary;
 using ScageBusinessLibrary.CalcParameters;
@@ -107,6 +108,29 @@ namespace Main.Tests.Providers
 
             var exception = Assert.Throws<FileProviderException>(() => PhasageInfosProvider.GetProvider(source).ExtractPhases(out _));
             Assert.Equal(FileProviderExceptionType.ExcelFilesNotSynchro, exception.ExceptionType);
+        }
+
+        [Fact]
+        public void A_pile_torsor_workbook_without_a_unit_marker_reads_in_kilonewtons()
+        {
+            // A title row, no row 2 (so no marker in D2), then one torsor: pile, ULS, transient, N, Mx.
+            var workbook = new XSSFWorkbook();
+            var sheet = workbook.CreateSheet("Torsors");
+            sheet.CreateRow(0).CreateCell(0).SetCellValue("Pile");
+            var row = sheet.CreateRow(2);
+            row.CreateCell(0).SetCellValue("P1");
+            row.CreateCell(1).SetCellValue(1);
+            row.CreateCell(2).SetCellValue(1);
+            row.CreateCell(3).SetCellValue(500);
+            row.CreateCell(4).SetCellValue(-35);
+            var path = Path.Combine(_folder, "torsors.xlsx");
+            using (var stream = File.Create(path))
+                workbook.Write(stream);
+
+            var torsor = Assert.Single(new ExcelPreliminaryDesignTorsorProvider().ImportTorsors(path, out var error)).CircularTorsor;
+
+            Assert.Equal(500, torsor.N.Kilonewtons, 6);
+            Assert.Equal(-35, torsor.MxNeg.KilonewtonMeters, 6);
         }
 
         /// <summary>
